@@ -1,0 +1,964 @@
+using UnityEngine;
+
+public enum eCAMERAWALKSTATS
+{
+	UNKNOWN,
+	WAVE_ZOOM_IN,
+	WAVE_ZOOM_OUT,
+	BATTLE_ZOOM_IN,
+	BATTLE_ZOOM_OUT,
+}
+
+public enum eCAMERA_USE_TYPE
+{
+	DEFENCE_MODE_START,
+}
+
+public enum eCOLLECTION_TYPE
+{
+	eNONE,
+	eWEAPON,
+	eARMOR,
+	eAVATAR,
+	eEPIC,
+}
+
+public enum eCONDITION_TOKEN
+{
+	NONE,
+	STUN,
+	SILENT,
+	DOT,
+	INVINCIBLE,
+	BARRIER,
+	IGNORE_NOCKBACK,
+	FIXED_POSITION,
+	MODIFICATION,
+	ANTI_DEBUFF,
+	DOT_HEAL,
+	WEAPON_SPOIL,
+	ARMOR_SPOIL,
+	JEWEL_SPOIL,
+	MOVE_CONTROL,
+	PHYSICAL_INVINCIBLE,
+	MAGIC_INVINCIBLE,
+	PHYSICAL_BARRIER,
+	MAGIC_BARRIER,
+	DAZE,
+	HORROR,
+	STEALTH,
+	WALL,
+	PHYSICAL_WALL,
+	MAGIC_WALL,
+	LEVITATION,
+	ATTACK_SUMMON,
+	DEFENCE_SUMMON,
+	ATTRIBUTE_CHANGE,
+	RANGE_FAST_SHOT,
+	HEALTHPOINT_ADD,
+	DAMAGE_CHANGE,
+	PULL,
+	TELEPORT_ATTACK,
+	RISING,
+	CHAOS,
+	SHARE_HP,
+	REVIVAL,
+	DEBUFF_IMMUNE,
+	CHANGE_TO_RANGE,
+	CHANGE_TO_MELEE,
+	HEAD_BUTT,
+	IL_SEOM,
+	PROJECTILE_BACK_ATTACK,
+	HP_0,
+	DOT_HEAL_PER,
+	TARGET_PROJECTILE,
+	INCREASE_HEAL_DAMAGE_PER,
+	/// <summary>
+	/// MAX is 48, the count of members before it including NONE, so it fits as an array length
+	/// indexed by token.
+	/// </summary>
+	MAX,
+}
+
+public enum eCatalogueType
+{
+	NONE,
+	ARENA,
+	RAID_EASY,
+	RAID_NORMAL,
+	RAID_HARD,
+	ADVENTURE_CHAPTER_1,
+	ADVENTURE_CHAPTER_2,
+	ADVENTURE_CHAPTER_3,
+	ADVENTURE_CHAPTER_4,
+	ADVENTURE_CHAPTER_5,
+	ADVENTURE_CHAPTER_6,
+	ADVENTURE_CHAPTER_7,
+	ADVENTURE_CHAPTER_8,
+	ADVENTURE_CHAPTER_9,
+	ADVENTURE_CHAPTER_10,
+	ADVENTURE_CHAPTER_11,
+	ADVENTURE_CHAPTER_12,
+	ADVENTURE_CHAPTER_13,
+	ADVENTURE_CHAPTER_14,
+	ADVENTURE_CHAPTER_15,
+	/// <summary>
+	/// Jumps to 100, so chapter entries can be appended up to value 99 without reaching it.
+	/// </summary>
+	SKILL_AVATAR = 100,
+}
+
+public enum eChapterSwipe
+{
+	Left,
+	Right,
+	Up,
+	Down,
+}
+
+public enum eDAMAGE_ABSOLUTEVALUETYPE
+{
+	NONE,
+	DAMAGE_ABSOLUTEVALUE,
+	DAMAGE_TOTAL_HP_PER,
+	DAMAGE_CURRENT_HP_PER,
+	TOTAL_ACTOR_DMG,
+}
+
+/// <summary>
+/// NONE at -1 keeps TALK_APPEAR at 0.
+/// </summary>
+public enum eDIRECTION_STEP
+{
+	NONE = -1,
+	TALK_APPEAR,
+	TALK_VIEW,
+	SKILL_APPEAR,
+	SKILL_DISAPPEAR,
+}
+
+public enum eDamageDepthType
+{
+	ENUM_ONLY_NUMBER,
+	ENUM_ONLY_IMAGEFONT,
+	ENUM_NORMAL_ATTRIBUTE,
+	ENUM_NORMAL_DAMAGE,
+	ENUM_CRITICAL_DAMAGE,
+	ENUM_SUPERIOR_ATTRIBUTE,
+	ENUM_HEAL,
+}
+
+public enum eDamageLabelColorType
+{
+	eHERO_DMG,
+	eMONSTER_DMG,
+	eWATER_DMG,
+	eWIND_DMG,
+	eTREE_DMG,
+	eFIRE_DMG,
+	eLIGHT_DMG,
+	eDARK_DMG,
+	eHEAL_DMG,
+}
+
+public enum eEFFECT_ANIMATION_TYPE
+{
+	AMBULANCE,
+	AMBULANCE_DROP,
+	SKILL_SPECIALBOX_001,
+	SNOW_MAN,
+	SLIME,
+}
+
+/// <summary>
+/// UNKNOWN at -1 keeps Normal at 0. MAX is 9, the count of Normal through Tutorial, so it includes
+/// Mix and Tutorial.
+/// </summary>
+public enum eELEMENTTYPE
+{
+	UNKNOWN = -1,
+	Normal,
+	Wind,
+	Water,
+	Tree,
+	Fire,
+	Light,
+	Dark,
+	Mix,
+	Tutorial,
+	MAX,
+}
+
+/// <summary>
+/// Each slot carries a resource path segment in StringValue. EQUIPPARTS_COUNT is 8, the number of
+/// slots, and loops over the slots stop before it.
+/// </summary>
+public enum eEQUIPPARTS
+{
+	[StringValue("Weapon/Blade")]
+	EQUIPPARTS_BLADE,
+	[StringValue("Weapon/Axe")]
+	EQUIPPARTS_AXE,
+	[StringValue("Weapon/Dagger")]
+	EQUIPPARTS_DAGGER,
+	[StringValue("Armor/Helmet")]
+	EQUIPPARTS_HELMET,
+	[StringValue("Armor/Shield")]
+	EQUIPPARTS_SHIELD,
+	[StringValue("Armor/Belt")]
+	EQUIPPARTS_BELT,
+	[StringValue("Necklace")]
+	EQUIPPARTS_NECKLACE,
+	[StringValue("Ring")]
+	EQUIPPARTS_RING,
+	[StringValue("Count")]
+	EQUIPPARTS_COUNT,
+}
+
+public enum eEVENT_PACKETTYPE
+{
+	EVENT_PUSH,
+	EVENT_GAME,
+	EVENT_PURCHASE,
+	EVENT_BILLING,
+}
+
+/// <summary>
+/// NONE carries no StringValue. Only the seven named emotions have one.
+/// </summary>
+public enum eEmotionType
+{
+	NONE,
+	[StringValue("Emotion_Thrill")]
+	THRILL,
+	[StringValue("Emotion_Angry")]
+	ANGRY,
+	[StringValue("Emotion_Recognition")]
+	RECOGNITION,
+	[StringValue("Emotion_Embarrassment")]
+	EMBARRASSMENT,
+	[StringValue("Emotion_Wit")]
+	WIT,
+	[StringValue("Emotion_Question")]
+	QUESTION,
+	[StringValue("Emotion_Longing")]
+	LONGING,
+}
+
+/// <summary>
+/// Grouped by tens: increases are 1 to 3, decreases 11 to 13, mail 21. A member added after
+/// PROVIDE_MAIL takes 22.
+/// </summary>
+public enum eEventBuffCategory
+{
+	None,
+	INC_PER,
+	INC_COUNT,
+	INC_COST,
+	DEC_PER = 11,
+	DEC_COUNT,
+	DEC_COST,
+	PROVIDE_MAIL = 21,
+}
+
+public enum eEventBuffType
+{
+	UNKNOWN,
+	INGAME_GOLD,
+	INGAME_JEWEL,
+	INGAME_SOUL,
+	INGAME_EPIC,
+	INGAME_ITEM,
+	/// <summary>
+	/// Jumps to 11 after INGAME_ITEM (5), leaving 6 to 10 free. BATTLE_BUFF_MAX counts on from here
+	/// to 18, so it is not the number of members.
+	/// </summary>
+	ACCOUNT_EXP = 11,
+	CHAR_EXP,
+	ENCHANT,
+	UPGRADE,
+	CRAFT,
+	LOGIN,
+	ATTENDANCE,
+	BATTLE_BUFF_MAX,
+}
+
+public enum eFACIAL_SITUATION
+{
+	None = -1,
+	BattlePower,
+	LevelUp,
+	Arena,
+	Skill,
+	MainLobby,
+	Teammanage,
+	EnchantSuccess,
+	InGameResult,
+}
+
+public enum eFACIAL_TYPE
+{
+	NONE,
+	Laugh,
+	Cry,
+	Ready,
+	Skill_Attack_003,
+	Skill_Attack_004,
+	Walk_Slip,
+	Walk_Yawn,
+	Walk_Doze,
+	Walk_Coin,
+	Walk_Broom,
+	Walk_Butterfly,
+	Walk_Fire,
+	Win,
+	Win_02,
+	Walk_Pray,
+	Walk_Free,
+	Ice_Guard,
+	Max,
+}
+
+public enum eFAILED_TIP_TYPE
+{
+	ENUM_TIP_LEVEL,
+	ENUM_TIP_POWER_SCORE,
+	ENUM_TIP_ELEMENT,
+	ENUM_TIP_BUFF,
+}
+
+public enum eFORCE_TOUCH_LEVEL
+{
+	NONE,
+	LEVEL_1,
+	LEVEL_2,
+}
+
+/// <summary>
+/// Seven modes share InGameMainScene, so the mode cannot be told from the loaded scene name.
+/// GAMEMODE_UNKNOWN and MAX have no scene name attached.
+/// </summary>
+public enum eGAMEMODE
+{
+	GAMEMODE_UNKNOWN,
+	[StringValue("InGameMainScene")]
+	NORMAL,
+	[StringValue("InGameMainScene")]
+	PVP,
+	[StringValue("InGameMainScene")]
+	WEEK_RAID,
+	[StringValue("InGameMainScene")]
+	WORLD_BOSS,
+	[StringValue("InGameMainScene")]
+	ORDEAL_SEA,
+	[StringValue("InGameMainScene")]
+	INFINITY_TOWER,
+	[StringValue("InGameMainScene")]
+	DEFENCE,
+	[StringValue("BattleStory")]
+	BATTLE_STORY,
+	[StringValue("InGame_Tutorial")]
+	TUTORIAL_INGAME,
+	MAX,
+}
+
+public enum eHeroHouseObjectType
+{
+	NONE,
+	FISHERY,
+	TRAINING_ROOM,
+	MINIMG,
+	MAX,
+}
+
+public enum eIFFTYPE
+{
+	IFFTYPE_UNKNOWN,
+	IFFTYPE_FRIEND,
+	IFFTYPE_FOE,
+}
+
+public enum eINGAMEOUT_AFTER_PROCESS
+{
+	ENUM_RETRY_RAID,
+	ENUM_WEEK_RAID,
+	ENUM_ENCHANT,
+	ENUM_CRAFT,
+	ENUM_SOUL_ARMOR,
+	ENUM_EPIC_SWORD,
+	ENUM_RANKING_ARENA_READY,
+	ENUM_GUIDE_QUEST,
+	ENUM_SHOP_ARENA,
+	ENUM_SHOP_RAID,
+	MAX,
+}
+
+/// <summary>
+/// NONE at -1 keeps WAIT at 0. The later states are numbered implicitly, so inserting one shifts
+/// the value of every state after it.
+/// </summary>
+public enum eINGAMESTATS
+{
+	NONE = -1,
+	WAIT,
+	PAUSE,
+	EVENT,
+	MEET_EVENT,
+	PLAY,
+	WAVE_CAMERA_WALK_FOR_FIRST,
+	WAVE_ACTOR_CONGREGATE,
+	WAVE_CONGREGATE_ZOOM_IN,
+	WAVE_GO_OUT,
+	WAVE_SET_CAMERA_WALK,
+	WAVE_CAMERA_ZOOM_IN,
+	WAVE_CAMERA_ZOOM_OUT,
+	WAVE_START_ACTOR_RUN,
+	WAVE_START_BRIGHT_START,
+	WAVE_END_PLAY_READY,
+	RIGHT_BEFORE_WAVE_LABEL,
+	WAVE_READY,
+	WAVE_INFINITY_DIRECTION,
+	WAVE_INFINITY_MODE,
+	WAVE,
+	BOSS_APPEAR,
+	AFTER_BOSS_APPEAR,
+	WIN_POSE_SET_POSITION,
+	WIN_POSE_SET_CONGREGATE,
+	WIN_POSE_PLAY,
+	WIN_POSE_PLAY_NEXT,
+	LAST_WAVE_DIALOG,
+	RESULT_SLOW_PLAY,
+	RESULT,
+}
+
+public enum eINGAME_ELEMENTS
+{
+	BATTLE_GAUGE_UI,
+	HERO_ICON_LIST_UI,
+	HERO_ICON_LIST_UI_5_SLOT,
+	AUTOSKILL_BTN_UI,
+	TEAMSKILL_UI,
+	REVIVAL_UI,
+	CAMERA_ZOOM_UI,
+	INGAME_TOP_UI,
+	INGAME_LEFTTOP_BUFF_UI,
+	BOSS_HP_BAR,
+	MAX,
+}
+
+public enum eInOrderType
+{
+	NONE = -1,
+	LOGIN,
+	LOAD_UI,
+	IN_GAME,
+	STAGE_DETAIL,
+	WORLDMAP_OPEN,
+	SET_WORLDMAP_SLOT,
+	INVENTORY_OPEN,
+	ORDEAL_SEA_WORLDMAP_OPEN,
+	WORLDBOSS_JOIN_INFO,
+}
+
+public enum eLIMIT_CASH_COUNT
+{
+	eFREE_MATCH,
+	eARENA_RANKING,
+	eSOUL_DUNGEON,
+	eMARDON_DUNGEON,
+	eRAID_EASY,
+	eRAID_NORMAL,
+	eRAID_HARD,
+	eRAID_VERY_HARD,
+}
+
+/// <summary>
+/// Detail ids restart at 1 inside each log group, so many names share one value. Enum.ToString on
+/// such a value may return any of its names, and a switch cannot hold two case labels with the same
+/// value. Read a detail id only together with its eLOG_ID.
+/// </summary>
+public enum eLOG_DETAIL_ID
+{
+	ACCOUNT_JOIN = 1,
+	ACCOUNT_LOGIN = 2,
+	ACCOUNT_LOGOUT = 3,
+	ACCOUNT_APP_START = 4,
+	ACCOUNT_ = 5,
+	ACCOUNT_PATCH_START = 6,
+	ACCOUNT_PATCH_CONTINUE = 7,
+	ACCOUNT_PATCH_END = 8,
+
+	BILLING_CASH_CHARGE = 1,
+	BILLING_CASH_EXCHANGE = 2,
+	BILLING_FIRST_MONTHLY = 3,
+
+	INGAME_GAME_START = 1,
+	INGAME_GAME_END = 2,
+	INGAME_TUTORIAL_START = 3,
+	INGAME_TUTORIAL_END = 4,
+	INGAME_GAME_REVIVAL = 5,
+	INGAME_FIRST_CLEAR_REWARD = 6,
+
+	ITEM_BUY = 1,
+	ITEM_SELL = 2,
+	ITEM_UPGRADE = 3,
+	ITEM_GROWTH = 4,
+
+	MISSION_MISSION = 1,
+
+	EVENT_ATTENDANCE = 1,
+
+	COSTUME_BUY = 1,
+
+	ACCOUNT_BALANCE = 1,
+
+	RAID_START = 1,
+	RAID_END = 2,
+
+	ARENA_FREE_START = 1,
+	ARENA_FREE_END = 2,
+	ARENA_RANKING_START = 3,
+	ARENA_RANKING_END = 4,
+	ARENA_REWARD = 5,
+
+	GAME_USAGE_CHARACTER = 1,
+	GAME_USAGE_SOUL_ARMOR = 2,
+	GAME_USAGE_EPIC_SWORD = 3,
+
+	INVITE_FRIEND = 1,
+
+	GUILD_CREATE = 1,
+	GUILD_DELETE = 2,
+	GUILD_JOIN = 3,
+	GUILD_WITHDRAW = 4,
+	GUILD_SUPPORT = 5,
+
+	MAIL_RECV = 1,
+
+	EVENT_COUPON = 1,
+	EVENT_LOGIN = 2,
+
+	BOOK_REWARD = 1,
+
+	ORDEAL_SEA_START = 1,
+	ORDEAL_SEA_END = 2,
+	ORDEAL_SHIP_UPGRADE = 3,
+
+	HERO_HOUSE_START = 1,
+	HERO_HOUSE_END = 2,
+
+	GUIDE_QUEST_UPDATE = 1,
+	GUIDE_QUEST_REWARD = 2,
+
+	INFINITY_START = 1,
+	INFINITY_END = 2,
+
+	DEFENSE_START = 1,
+	DEFENSE_END = 2,
+}
+
+/// <summary>
+/// Values are explicit: 5 and 6 are unused, and the groups from 100 on form a second range. Keep
+/// existing numbers when adding a group.
+/// </summary>
+public enum eLOG_ID
+{
+	ACCOUNT = 1,
+	BILLING = 2,
+	INGAME = 3,
+	ITEM = 4,
+	MISSION = 7,
+	EVENT_ATTENDANCE = 8,
+	COSTUME = 9,
+	ACCOUNT_BALANCE = 100,
+	RAID = 101,
+	ARENA = 102,
+	GAME_USAGE = 103,
+	INVITE = 104,
+	GUILD = 105,
+	MAIL = 106,
+	EVENT = 107,
+	BOOK = 108,
+	ORDEAL_SEA = 109,
+	HERO_HOUSE = 110,
+	GUIDE_QUEST = 111,
+	INFINITY = 112,
+	DEFENSE = 113,
+}
+
+public enum eLoadingType
+{
+	/// <summary>
+	/// LT_NONE at -1 keeps LT_CENTER_ROUND at 0. LT_MAX is 8, the count of loading types.
+	/// </summary>
+	LT_NONE = -1,
+	LT_CENTER_ROUND,
+	LT_GAMETIP,
+	LT_FULL_IMG,
+	LT_PROGRESS_ASYNC,
+	LT_3D_CHARACTER,
+	LT_BASE_TYPE_1,
+	LT_IMAGE_CUT,
+	LT_UNIT_ANIMATION,
+	LT_MAX,
+}
+
+/// <summary>
+/// Values are set explicitly and skip 5, 7 and 8. Casting one of those numbers gives a value with
+/// no name.
+/// </summary>
+public enum eMonsterAppearMode
+{
+	ADVENTURE = 1,
+	RAID = 2,
+	ORDEAL_SEA = 3,
+	BATTLE_STORY = 4,
+	INFINITY_TOWER = 6,
+	TUTORIAL = 9,
+}
+
+public enum eMsgOrder
+{
+	NICKNAME,
+	TYPE,
+	PLACE,
+	ITEM_ID,
+	SKILL_ID,
+	CHAT_MSG,
+	LANGUAGE,
+	WORLDBOSS_ROOM_UID,
+	WORLDBOSS_ROOM_NO,
+	WORLDBOSS_UID,
+	/// <summary>
+	/// Members run from 0 to 10 in declared order. Moving or inserting one changes the number of
+	/// every member after it.
+	/// </summary>
+	UTC_TIME,
+}
+
+public enum eMsgType
+{
+	NORMAL,
+	NORMAL_MINE,
+	NORMAL_TIP,
+	NORMAL_OBTAIN_ITEM_FROM_PLACE,
+	NORMAL_OBTAIN_JEWEL_FROM_PLACE,
+	NORMAL_OBTAIN_AVATAR_FROM_PLACE,
+	SYSTEM_CLIENT_SELF,
+	SYSTEM_NOTIFICATION,
+	SYSTEM_ALERT,
+	GUILD,
+	GUILD_MINE,
+	GUILD_INVITE_ALL,
+	GUILD_IN,
+	GUILD_OUT,
+}
+
+public enum eOBJECTACTORSTATS
+{
+	UNKNOWN,
+	IDLE,
+	MOVE,
+	ATTACK,
+	KNOCKBACK,
+	DEAD,
+}
+
+public enum eOBJECTACTOR_TYPE
+{
+	eNORMAL,
+	eWORLD_RAIDBOSS,
+	eCHAPTER_BOSS,
+	eORDEAL_SEA_BOSS,
+}
+
+public enum eOptionSlotUI
+{
+	NormalPopup,
+	ResultPopup,
+	HeroManageInfoPopup,
+	PolishOptionListPopup,
+}
+
+public enum eOrdealStageType
+{
+	Normal,
+	SpecialReward,
+	SprcialMonster,
+	ArrivedStage,
+}
+
+public enum ePACKET_URL_ATTRIBUTE
+{
+	NONE = -1,
+	FENRETO,
+	FENRETO_LOG,
+}
+
+public enum ePLANE_TYPE
+{
+	eINGAME_FONT,
+	eINGAME_UI_BATTLEGAUGE,
+	eINGAME_UI_GHOST,
+}
+
+public enum ePROJTYPE
+{
+	PROJTYPE_UNKNOWN,
+	PROJTYPE_NORMAL,
+	PROJTYPE_SKILL_NORMAL,
+	PROJTYPE_CURVE_TARGET,
+	PROJTYPE_CURVE_TARGET_SKILL,
+}
+
+public enum ePerformType
+{
+	NONE,
+	THIEF,
+	MAGICIAN,
+	ARCHER,
+}
+
+public enum ePostType
+{
+	NONE,
+	ACTION,
+	GOLD,
+	CASH,
+	SUMMON_TICKET,
+	COMMUNITY,
+	BATTLE,
+	DUNGEON,
+	MAX_COUNT,
+}
+
+public enum eRANGETYPE
+{
+	RANGETYPE_UNKNOWN,
+	RANGETYPE_WIDE_FRIEND,
+	RANGETYPE_WIDE_FOE,
+	RANGETYPE_NARROW_FOE,
+	RANGETYPE_NARROW_SELF,
+	RANGETYPE_NARROW_LOW_HP,
+}
+
+public enum eREQUESTSTATE
+{
+	UNKNOWN,
+	WAITING,
+	READING,
+	DONE,
+}
+
+public enum eSKILLACTIONTYPE
+{
+	SKILLACTIONTYPE_UNKNOWN,
+	SKILLACTIONTYPE_PROJECTILE,
+	SKILLACTIONTYPE_ALL,
+}
+
+public enum eSKILLACTPROTYPE
+{
+	SKILLACTPROTYPE_UNKNOWN,
+	SKILLACTPROTYPE_START,
+	SKILLACTPROTYPE_ALLY_HELP,
+	SKILLACTPROTYPE_ENEMY_BUFF,
+	SKILLACTPROTYPE_LOW_HP,
+}
+
+public enum eSKILLAPPLYCONDITION
+{
+	SKILLAPPLYCONDITION_UNKNOWN,
+	SKILLAPPLYCONDITION_RANDOM,
+	SKILLAPPLYCONDITION_LOW_HP,
+	SKILLAPPLYCONDITION_HIGH_HP,
+	SKILLAPPLYCONDITION_DEBUFF,
+	SKILLAPPLYCONDITION_BUFF,
+	SKILLAPPLYCONDITION_CONDITION,
+	SKILLAPPLYCONDITION_FRONTLINE,
+	SKILLAPPLYCONDITION_FINALLINE,
+	SKILLAPLLYCONDITION_HIGH_POWER,
+	SKILLAPPLYCONDITION_HIGH_MAGICPOWER,
+	SKILLAPPLYCONDITION_HIGH_DEFENSE,
+	SKILLAPPLYCONDITION_HIGH_MAGICDEFENSE,
+	SKILLAPPLYCONDITION_LOW_POWER,
+	SKILLAPPLYCONDITION_LOW_MAGICPOWER,
+	SKILLAPPLYCONDITION_LOW_DEFENSE,
+	SKILLAPPLYCONDITION_LOW_MAGICDEFENSE,
+}
+
+public enum eSKILLAPPLYTARGET
+{
+	SKILLAPPLYTARGET_UNKNOWN,
+	SKILLAPPLYTARGET_MYSELF,
+	SKILLAPPLYTARGET_ALLY,
+	SKILLAPPLYTARGET_ENEMY,
+}
+
+public enum eSKILLBUFFTYPE
+{
+	SKILL_BUFFTYPE_UNKNOWN,
+	SKILL_BUFFTYPE_PASSIVE,
+	SKILL_BUFFTYPE_BUFF,
+	SKILL_BUFFTYPE_DEBUFF,
+	SKILL_BUFFTYPE_CONDITION,
+}
+
+public enum eSKILLDAMAGEACTIONTYPE
+{
+	SKILLDAMAGEACTIONTYPE_UNKNOWN,
+	SKILLDAMAGEACTIONTYPE_IMMEDIATELY,
+	SKILLDAMAGEACTIONTYPE_PARTITION,
+	SKILLDAMAGEACTIONTYPE_DOT,
+	SKILLDAMAGEACTIONTYPE_PROJECTILE,
+}
+
+public enum eSKILLDAMAGETYPE
+{
+	SKILLDAMAGETYPE_UNKNOWN,
+	SKILLDAMAGETYPE_PROJECTILEDAMAGE,
+	SKILLDAMAGETYPE_DAMAGE,
+	SKILLDAMAGETYPE_HEAL,
+	SKILLDAMAGETYPE_TARGET,
+	SKILLDAMAGETYPE_CONSECUTIVELY,
+	SKILLDAMAGETYPE_ATTACKEFFECT,
+	SKILLDAMAGETYPE_RANGE_TARGET_ENEMY,
+	SKILLDAMAGETYPE_RANGE_TARGET_ALLY_ALL,
+	SKILLDAMAGETYPE_RANGE_TARGET_ALLY,
+	SKILLDAMAGETYPE_RANGE_TARGET_ENEMY_ALL,
+	SKILLDAMAGETYPE_TARGET_PROJECTILE,
+}
+
+public enum eSKILLTYPE
+{
+	SKILLTYPE_UNKOWN,
+	SKILLTYPE_ACTIVE,
+	SKILLTYPE_SPECIAL_PASSIVE,
+	SKILLTYPE_BUFF_DEBUFF_PASSIVE,
+}
+
+public enum eSPECIAL_PASSIVE_TYPE
+{
+	NONE,
+	KILL_SUCCESS,
+	CHECK_HP,
+	MELEE_COLLISION,
+	ALIVE_ALLY_HIGH,
+	HP_LOW_SUCCESS_BY_ATTACK,
+	KNIGHT_WITHOUT,
+	NORMAL_MONSTER_HIT,
+	SPECIAL_PROJECTILE,
+	ALIVE_ENEMY,
+	CHECK_HP_ALLY,
+	ALIVE_ALLY_LOW,
+	EXIST_ROGUE,
+	ALLY_DEAD,
+	MAX,
+}
+
+public enum eScrollViewType
+{
+	EGRID,
+	ETABLE,
+}
+
+public enum eTODO_TYPE
+{
+	CONNECT_CREATEROOM,
+	CONNECT_JOINROOM,
+	CONNECT_INVITE_JOINROOM,
+}
+
+public enum eTWEEN_TYPE
+{
+	TweenScale_Rubber,
+	TweenScale_Linear,
+	TweenPosition_Curve,
+	TweenAlpha_Disappear,
+}
+
+public enum eTimeChecker
+{
+	NONE = -1,
+	FRIEND_LIST,
+	FRIEND_LIST_HAVE_GUILD,
+	SKILL_POINT_COOL_TIME_REFRESH,
+}
+
+public enum eTooltipType
+{
+	NONE,
+	SIMPLE_TIP,
+	ITEM_INFO_TIP,
+	STAGE_ITEM_INFO,
+	STAGE_MONSTER_INFO,
+	CHARACTER_TALK,
+	DESCRITION_TIP,
+	COMMON_TIP,
+	STAGE_BATTLE_INFO,
+	ITEM_STAT_INFO,
+	AchievementNotice,
+}
+
+public enum eUI_InstanceType
+{
+	/// <summary>
+	/// EUI_NONE at -1 keeps EUI_MAIN_LOBBY at 0. EUI_MAX is 38, the count of real instance types.
+	/// </summary>
+	EUI_NONE = -1,
+	EUI_MAIN_LOBBY,
+	EUI_TEAM_MANAGE,
+	EUI_ADVENTURE_STAGE,
+	EUI_SKILL_MANAGE,
+	EUI_POPUP_COMMON,
+	EUI_ATTENDANCE,
+	EUI_MAIL,
+	EUI_FRIENDS,
+	EUI_ACHIEVEMENT,
+	EUI_ANOTHER_HEROINFO,
+	EUI_COLLECTION_TITLES,
+	EUI_COLLECTIONS,
+	EUI_FORMATIONSETLIST,
+	EUI_SHOP,
+	EUI_EVENT_SHOP,
+	EUI_GUILD_MAIN,
+	EUI_MERCENARY_RANKING,
+	EUI_HERO_MANAGE,
+	EUI_TUTORIAL_STAGE,
+	EUI_PRODUCE,
+	EUI_PRODUCE_JEWEL,
+	EUI_RAID,
+	EUI_ARENA,
+	EUI_JEWEL,
+	EUI_NPC_TALK,
+	EUI_PUB,
+	EUI_FITTING_ROOM,
+	EUI_ORDEAL_SEA,
+	EUI_ORDEAL_SEA_WORLD,
+	EUI_HERO_HOUSE,
+	EUI_INFINITY_TOWER,
+	EUI_DEFENCE_MODE,
+	EUI_INGAME_RESULT,
+	EUI_POPUP_LOCAL,
+	EUI_WORLD_BOSS_WORLDMAP,
+	EUI_WORLD_BOSS_JOIN_INFO,
+	EUI_WORLD_BOSS_ROOM,
+	EUI_WORLD_BOSS_INVITE_POPUP,
+	EUI_MAX,
+}
+
+public enum eWORD_PLANETYPE
+{
+	eDODGE,
+	eSHEILD,
+	eIMMUNE,
+}
+
+public enum eWORLD_BOSS_CONTENTS
+{
+	WORLDBOSS_WORLDMAP,
+	WORLDBOSS_JOININFO,
+	WORLDBOSS_ROOM,
+	WORLDBOSS_INGAME,
+	MAX,
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+using Fader = System.Single;
+
+using System;
+using UnityEngine.Events;
+
+using KUP;
+
+/// <summary>
+/// Pairs a to-do type with one string value for its handler.
+/// </summary>
+public class HandlerInfo
+{
+	public eTODO_TYPE	m_eTODO;
+	public string		m_strValue;
+}

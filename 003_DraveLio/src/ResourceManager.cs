@@ -1,0 +1,143 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Holds NUMBER_OF_DATA dictionaries in m_pData, one for each IDX_ constant.
+/// </summary>
+public class ResourceManager : MultiTypeBaseListManager<ResourceManager> {
+	public static int NUMBER_OF_DATA = 7; //캐릭터, 이펙트, 아틀라스 pkg, sounds, 건물, 텍스처 패킹사진, 일반텍스처(탄환, 날개, 텍스트사진, 기타등등)
+	public static int IDX_CHARACTER = 0;
+	public static int IDX_EFFECT = 1;
+    public static int IDX_ATLAS = 2;
+	public static int IDX_SOUNDS = 3;
+	public static int IDX_BUILDING = 4;
+	public static int IDX_TEXTURE = 5;
+    public static int IDX_ETC = 6;
+
+    public ResourceManager() {
+        if (false == init()) {
+            Debug.LogError("AssetManager init Failed...!");
+        }
+    }
+
+    public override bool init() {
+        // ArrayList.Insert needs an index no greater than Count, and the capacity does not raise
+        // Count. The tables must therefore be inserted in ascending IDX order, so each one lands
+        // at its own index.
+        this.m_pData = new ArrayList(ResourceManager.NUMBER_OF_DATA);
+        this.m_pData.Insert(ResourceManager.IDX_CHARACTER, new Dictionary<string, string>());
+        this.m_pData.Insert(ResourceManager.IDX_EFFECT, new Dictionary<string, string>());
+        this.m_pData.Insert(ResourceManager.IDX_ATLAS, new Dictionary<string, TextureResInfo>());
+        this.m_pData.Insert(ResourceManager.IDX_SOUNDS, new Dictionary<string, string>());
+        this.m_pData.Insert(ResourceManager.IDX_BUILDING, new Dictionary<string, string>());
+        this.m_pData.Insert(ResourceManager.IDX_TEXTURE, new Dictionary<string, string>());
+        this.m_pData.Insert(ResourceManager.IDX_ETC, new Dictionary<string, string>());
+
+
+        return true;
+    }
+
+    public bool ContainsKey(int _nIdx, string _strKey) {
+        if (null == this.m_pData) return false;
+        if (_nIdx >= ResourceManager.NUMBER_OF_DATA || _nIdx < 0) return false;
+        if (null == this.m_pData[_nIdx]) return false;
+
+        // Case labels must be constants, so these literals stand for the IDX_ fields and must
+        // match them. Only slot 2, the atlas slot, holds TextureResInfo values.
+        switch (_nIdx) {
+            case 0:
+            case 1:
+            
+            case 3:
+            case 4:
+            case 5:
+            case 6:
+                return (this.m_pData[_nIdx] as Dictionary<string, string>).ContainsKey(_strKey);
+            case 2:
+                return (this.m_pData[_nIdx] as Dictionary<string, TextureResInfo>).ContainsKey(_strKey);
+        }
+
+        return false;
+    }
+
+    public bool ContainsValue(int _nIdx, object _objValue) {
+        if (null == this.m_pData) return false;
+        if (_nIdx >= ResourceManager.NUMBER_OF_DATA || _nIdx < 0) return false;
+        if (null == this.m_pData[_nIdx]) return false;
+
+        switch (_nIdx) {
+            case 0:
+            case 1:
+            
+            case 3:
+            case 4:
+            case 5:
+            case 6:
+                // The cast throws InvalidCastException if the value's type does not match the
+                // table. A null value passes the cast.
+                return (this.m_pData[_nIdx] as Dictionary<string, string>).ContainsValue((string)_objValue);
+            case 2:
+                return (this.m_pData[_nIdx] as Dictionary<string, TextureResInfo>).ContainsValue((TextureResInfo)_objValue);
+        }
+
+        return false;
+    }
+
+    public void setValue(int _nTypeIdx, string _strKey, string _strPath) {
+        if (null == this.m_pData) return;
+    	if (_nTypeIdx >= ResourceManager.NUMBER_OF_DATA || _nTypeIdx < 0) return;
+    	if (null == this.m_pData[_nTypeIdx]) return;
+        // Atlas entries are silently skipped here; they go through the TextureResInfo overload.
+        if (_nTypeIdx == ResourceManager.IDX_ATLAS) return;
+    	
+        (this.m_pData[_nTypeIdx] as Dictionary<string, string>).Add(_strKey, _strPath);
+    }
+
+    public void setValue(string _strKey, TextureResInfo _resInfo) {
+        if (null == this.m_pData) return;
+        if (null == this.m_pData[ResourceManager.IDX_ATLAS]) return;
+        
+        (this.m_pData[ResourceManager.IDX_ATLAS] as Dictionary<string, TextureResInfo>).Add(_strKey, _resInfo);
+    }
+
+    public string getValue(int _nIndex, string _strKey) {
+        if (string.IsNullOrEmpty(_strKey)) return null;
+        if (null == this.m_pData) return null;
+        if (_nIndex >= ResourceManager.NUMBER_OF_DATA || _nIndex < 0) return null;
+        if (null == this.m_pData[_nIndex]) return null;
+        // Returns null for the atlas slot, unknown indices and missing keys alike, so a null
+        // result does not tell these cases apart.
+        if (_nIndex == ResourceManager.IDX_ATLAS) return null;
+        if (false == (this.m_pData[_nIndex] as Dictionary<string, string>).ContainsKey(_strKey)) return null;
+
+        return (this.m_pData[_nIndex] as Dictionary<string, string>)[_strKey];
+    }
+
+    public string getValueAtlasPath(string _strKey) {
+        if (null == this.m_pData) return null;
+        if (null == this.m_pData[ResourceManager.IDX_ATLAS]) return null;
+        // Empty keys are not filtered here as they are in getValue, and a null key makes
+        // ContainsKey throw.
+        if (false == (this.m_pData[ResourceManager.IDX_ATLAS] as Dictionary<string, TextureResInfo>).ContainsKey(_strKey)) return null;
+
+        return (this.m_pData[ResourceManager.IDX_ATLAS] as Dictionary<string, TextureResInfo>)[_strKey].getPath();
+    }
+
+    public string getValueSpriteName(string _strKey) {
+        if (null == this.m_pData) return null;
+        if (null == this.m_pData[ResourceManager.IDX_ATLAS]) return null;
+        if (false == (this.m_pData[ResourceManager.IDX_ATLAS] as Dictionary<string, TextureResInfo>).ContainsKey(_strKey)) return null;
+
+        return (this.m_pData[ResourceManager.IDX_ATLAS] as Dictionary<string, TextureResInfo>)[_strKey].getTextureName();
+    }
+    
+    public string getValueTexturePath(string _strKey) {        
+        if (null == this.m_pData) return null;
+        if (null == this.m_pData[ResourceManager.IDX_TEXTURE]) return null;
+        if (false == (this.m_pData[ResourceManager.IDX_TEXTURE] as Dictionary<string, string>).ContainsKey(_strKey)) return null;
+
+        return (this.m_pData[ResourceManager.IDX_TEXTURE] as Dictionary<string, string>)[_strKey];
+    }
+
+}

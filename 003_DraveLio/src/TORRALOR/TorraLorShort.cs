@@ -1,0 +1,76 @@
+using NMSSCore;
+
+namespace TORRALOR
+{
+	/// <summary>
+	/// Same scheme as TorraLorByte for short values. The setting must stay the same for the
+	/// object's lifetime, since the finalizer releases m_handle only when it is on.
+	/// </summary>
+	public class TorraLorShort : NMSS
+	{
+		private long m_handle;
+
+		public TorraLorShort()
+		{
+			if (Settings.USE_SECURE_APP)
+			{
+				this.m_handle = CTorraLorWrapper.ctsvar(2);
+			}
+		}
+
+		object NMSS.Clone()
+		{
+			TorraLorShort torraLorShort = new TorraLorShort();
+			bool flag = torraLorShort.set(this.get());
+			return torraLorShort;
+		}
+
+		~TorraLorShort()
+		{
+			if (Settings.USE_SECURE_APP)
+			{
+				CTorraLorWrapper.rlsvar(this.m_handle);
+			}
+		}
+
+		public short get()
+		{
+			if (Settings.USE_SECURE_APP)
+			{
+				return (short)CTorraLorWrapper.getnvl(this.m_handle);
+			}
+			return (short)this.m_handle;
+		}
+
+		public bool set(short value)
+		{
+			if (Settings.USE_SECURE_APP)
+			{
+				return CTorraLorWrapper.setnvl(this.m_handle, (long)value);
+			}
+			this.m_handle = (long)value;
+			return true;
+		}
+
+		public bool add(short value)
+		{
+			if (Settings.USE_SECURE_APP)
+			{
+				return CTorraLorWrapper.nvlad(this.m_handle, (long)value);
+			}
+			// The plain sum is kept in a long, so 32767 plus 1 reads back as -32768.
+			this.m_handle += (long)value;
+			return true;
+		}
+
+		public bool sub(short value)
+		{
+			if (Settings.USE_SECURE_APP)
+			{
+				return CTorraLorWrapper.nvlsu(this.m_handle, (long)value);
+			}
+			this.m_handle -= (long)value;
+			return true;
+		}
+	}
+}
