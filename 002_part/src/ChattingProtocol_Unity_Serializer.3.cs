@@ -29,16 +29,16 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         switch(authValue)
         {
         case 0:
-          instance.auth_type = auth_type.NONE;
+          instance.auth_type = auth_type.auth_type_none;
           break;
         case 1:
-          instance.auth_type = auth_type.JWT;
+          instance.auth_type = auth_type.auth_type_dravelio3_local_verify;
           break;
         case 2:
-          instance.auth_type = auth_type.KEY;
+          instance.auth_type = auth_type.auth_type_etc;
           break;
         case 3:
-          instance.auth_type = auth_type.SECURE_KEY;
+          instance.auth_type = auth_type.auth_type_dravelio3_remote_verify;
           break;
         default:
           source.ThrowEnumException(typeof(auth_type), authValue);
@@ -367,12 +367,12 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
     global::ProtoBuf.ProtoWriter.WriteFieldHeader(1, global::ProtoBuf.WireType.Variant, dest);
     switch(instance)
     {
-    case multicast_type.TWO_WAY:
-      // TWO_WAY maps to 0 and BROADCAST to 1; any other value throws instead of writing an unknown
+    case multicast_type.multicast_type_udp:
+      // multicast_type_udp maps to 0 and multicast_type_redis to 1; any other value throws instead of writing an unknown
       // number.
       ProtoWriter.WriteInt32(0, dest);
       break;
-    case multicast_type.BROADCAST:
+    case multicast_type.multicast_type_redis:
       ProtoWriter.WriteInt32(1, dest);
       break;
     default:
@@ -387,9 +387,9 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
     switch(value)
     {
     case 0:
-      return multicast_type.TWO_WAY;
+      return multicast_type.multicast_type_udp;
     case 1:
-      return multicast_type.BROADCAST;
+      return multicast_type.multicast_type_redis;
     default:
       source.ThrowEnumException(typeof(multicast_type), value);
       // Not reached in practice, because ThrowEnumException throws; it only satisfies the return

@@ -171,143 +171,143 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
     /// </summary>
     private static void Write(marble.gsf.chatting.error.chatting_error_code value, ProtoBuf.ProtoWriter writer)
     {
-        // The header is written before the value is checked, so CHATTING_ERROR_OK is still sent
+        // The header is written before the value is checked, so err_success is still sent
         // explicitly as 0. A member missing from the table throws only after the header has
         // already been written.
         ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
-        if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_OK)
+        if (value == marble.gsf.chatting.error.chatting_error_code.err_success)
         {
             ProtoBuf.ProtoWriter.WriteInt32(0, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_SERVER_ERROR)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_system)
         {
             ProtoBuf.ProtoWriter.WriteInt32(1, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_INVALID_SERVER)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_msg_too_large)
         {
             ProtoBuf.ProtoWriter.WriteInt32(2, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_INVALID_PROTOCOL)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_timeout)
         {
             ProtoBuf.ProtoWriter.WriteInt32(100, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_UNKNOWN_MSGID)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_unknown_msg_id)
         {
             ProtoBuf.ProtoWriter.WriteInt32(101, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_SEND_FAIL)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_limit_max_packet_body_size)
         {
             ProtoBuf.ProtoWriter.WriteInt32(102, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_SIGNIN_ALREADY)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_wrong_user_id)
         {
             ProtoBuf.ProtoWriter.WriteInt32(200, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_SIGNIN_FAIL)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_invalid_secret_key)
         {
             ProtoBuf.ProtoWriter.WriteInt32(201, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_INTERNAL_AUTH)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_invalid_token)
         {
             ProtoBuf.ProtoWriter.WriteInt32(202, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_INVALID_AUTH_KEY)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_invalid_param)
         {
             ProtoBuf.ProtoWriter.WriteInt32(203, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_GUEST_AUTH_BLOCK)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_qos_limit_max_count)
         {
             ProtoBuf.ProtoWriter.WriteInt32(204, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_ALREADY_BLOCK)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_invalid_api_key)
         {
             ProtoBuf.ProtoWriter.WriteInt32(205, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_SIGNOUT_ALREADY)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_invalid_game_code)
         {
             ProtoBuf.ProtoWriter.WriteInt32(206, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_SIGNOUT_FAIL)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_already_signed_user)
         {
             ProtoBuf.ProtoWriter.WriteInt32(207, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_ALREADY_ASSIGNED_CHANNELID)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_limit_max_session)
         {
             ProtoBuf.ProtoWriter.WriteInt32(208, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_CHANNEL_ALREADY_JOIN)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_limit_max_users)
         {
             ProtoBuf.ProtoWriter.WriteInt32(300, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_JOIN_FAIL)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_already_joined)
         {
             ProtoBuf.ProtoWriter.WriteInt32(301, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_CHANNEL_ALREADY_LEAVE)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_not_joined)
         {
             ProtoBuf.ProtoWriter.WriteInt32(302, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_LEAVE_FAIL)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_invalid_target)
         {
             ProtoBuf.ProtoWriter.WriteInt32(303, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_ONLY_JOINED_CHANNEL)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_invalid_type)
         {
             ProtoBuf.ProtoWriter.WriteInt32(304, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_ROOM_ALREADY_ENTER)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_invalid_noti_kind)
         {
             ProtoBuf.ProtoWriter.WriteInt32(305, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_ROOM_ENTER_FAIL)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_no_available_room)
         {
             ProtoBuf.ProtoWriter.WriteInt32(306, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_ROOM_ALREADY_LEAVE)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_invalid_channel)
         {
             ProtoBuf.ProtoWriter.WriteInt32(400, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_ROOM_LEAVE_FAIL)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_already_joined_channel)
         {
             ProtoBuf.ProtoWriter.WriteInt32(401, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_ONLY_ENTERED_ROOM)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_not_joined_channel)
         {
             ProtoBuf.ProtoWriter.WriteInt32(402, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_MESSAGE_SERVER_ERROR)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_not_found_user)
         {
             ProtoBuf.ProtoWriter.WriteInt32(403, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_MESSAGE_NOT_DELIVERY)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_already_joined_guild)
         {
             ProtoBuf.ProtoWriter.WriteInt32(500, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_MESSAGE_ALREADY_SENT)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_not_joined_guild)
         {
             ProtoBuf.ProtoWriter.WriteInt32(501, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_MESSAGE_SEND_NOT_ALLOWED)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_not_belonged_guild)
         {
             ProtoBuf.ProtoWriter.WriteInt32(502, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_EXCEED_MAX_CHANNEL_SESSION)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_zone_empty)
         {
             ProtoBuf.ProtoWriter.WriteInt32(600, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_CREATE_FAIL_CHANNEL)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_already_joined_zone)
         {
             ProtoBuf.ProtoWriter.WriteInt32(601, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_DESTROY_FAIL_CHANNEL)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_not_joined_zone)
         {
             ProtoBuf.ProtoWriter.WriteInt32(602, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_ACCOUNT_NOT_EXIST)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_multi_no_permission)
         {
             ProtoBuf.ProtoWriter.WriteInt32(700, writer);
         }
-        else if (value == marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_PROHIBITED_MESSAGE)
+        else if (value == marble.gsf.chatting.error.chatting_error_code.err_multi_expired)
         {
             ProtoBuf.ProtoWriter.WriteInt32(701, writer);
         }
@@ -326,73 +326,73 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         switch (number)
         {
             case 0:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_OK;
+                return marble.gsf.chatting.error.chatting_error_code.err_success;
             case 1:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_SERVER_ERROR;
+                return marble.gsf.chatting.error.chatting_error_code.err_system;
             case 2:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_INVALID_SERVER;
+                return marble.gsf.chatting.error.chatting_error_code.err_msg_too_large;
             case 100:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_INVALID_PROTOCOL;
+                return marble.gsf.chatting.error.chatting_error_code.err_timeout;
             case 101:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_UNKNOWN_MSGID;
+                return marble.gsf.chatting.error.chatting_error_code.err_unknown_msg_id;
             case 102:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_SEND_FAIL;
+                return marble.gsf.chatting.error.chatting_error_code.err_limit_max_packet_body_size;
             case 200:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_SIGNIN_ALREADY;
+                return marble.gsf.chatting.error.chatting_error_code.err_wrong_user_id;
             case 201:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_SIGNIN_FAIL;
+                return marble.gsf.chatting.error.chatting_error_code.err_invalid_secret_key;
             case 202:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_INTERNAL_AUTH;
+                return marble.gsf.chatting.error.chatting_error_code.err_invalid_token;
             case 203:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_INVALID_AUTH_KEY;
+                return marble.gsf.chatting.error.chatting_error_code.err_invalid_param;
             case 204:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_GUEST_AUTH_BLOCK;
+                return marble.gsf.chatting.error.chatting_error_code.err_qos_limit_max_count;
             case 205:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_ALREADY_BLOCK;
+                return marble.gsf.chatting.error.chatting_error_code.err_invalid_api_key;
             case 206:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_SIGNOUT_ALREADY;
+                return marble.gsf.chatting.error.chatting_error_code.err_invalid_game_code;
             case 207:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_SIGNOUT_FAIL;
+                return marble.gsf.chatting.error.chatting_error_code.err_already_signed_user;
             case 208:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_ALREADY_ASSIGNED_CHANNELID;
+                return marble.gsf.chatting.error.chatting_error_code.err_limit_max_session;
             case 300:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_CHANNEL_ALREADY_JOIN;
+                return marble.gsf.chatting.error.chatting_error_code.err_limit_max_users;
             case 301:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_JOIN_FAIL;
+                return marble.gsf.chatting.error.chatting_error_code.err_already_joined;
             case 302:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_CHANNEL_ALREADY_LEAVE;
+                return marble.gsf.chatting.error.chatting_error_code.err_not_joined;
             case 303:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_LEAVE_FAIL;
+                return marble.gsf.chatting.error.chatting_error_code.err_invalid_target;
             case 304:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_ONLY_JOINED_CHANNEL;
+                return marble.gsf.chatting.error.chatting_error_code.err_invalid_type;
             case 305:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_ROOM_ALREADY_ENTER;
+                return marble.gsf.chatting.error.chatting_error_code.err_invalid_noti_kind;
             case 306:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_ROOM_ENTER_FAIL;
+                return marble.gsf.chatting.error.chatting_error_code.err_no_available_room;
             case 400:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_ROOM_ALREADY_LEAVE;
+                return marble.gsf.chatting.error.chatting_error_code.err_invalid_channel;
             case 401:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_ROOM_LEAVE_FAIL;
+                return marble.gsf.chatting.error.chatting_error_code.err_already_joined_channel;
             case 402:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_ONLY_ENTERED_ROOM;
+                return marble.gsf.chatting.error.chatting_error_code.err_not_joined_channel;
             case 403:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_MESSAGE_SERVER_ERROR;
+                return marble.gsf.chatting.error.chatting_error_code.err_not_found_user;
             case 500:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_MESSAGE_NOT_DELIVERY;
+                return marble.gsf.chatting.error.chatting_error_code.err_already_joined_guild;
             case 501:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_MESSAGE_ALREADY_SENT;
+                return marble.gsf.chatting.error.chatting_error_code.err_not_joined_guild;
             case 502:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_MESSAGE_SEND_NOT_ALLOWED;
+                return marble.gsf.chatting.error.chatting_error_code.err_not_belonged_guild;
             case 600:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_EXCEED_MAX_CHANNEL_SESSION;
+                return marble.gsf.chatting.error.chatting_error_code.err_zone_empty;
             case 601:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_CREATE_FAIL_CHANNEL;
+                return marble.gsf.chatting.error.chatting_error_code.err_already_joined_zone;
             case 602:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_DESTROY_FAIL_CHANNEL;
+                return marble.gsf.chatting.error.chatting_error_code.err_not_joined_zone;
             case 700:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_ACCOUNT_NOT_EXIST;
+                return marble.gsf.chatting.error.chatting_error_code.err_multi_no_permission;
             case 701:
-                return marble.gsf.chatting.error.chatting_error_code.CHATTING_ERROR_PROHIBITED_MESSAGE;
+                return marble.gsf.chatting.error.chatting_error_code.err_multi_expired;
             default:
                 // ThrowEnumException raises the error. The return statement after it only
                 // satisfies the compiler's requirement that every path returns a value.
@@ -409,242 +409,242 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         // The message id is mapped to fixed wire numbers in the same way as the error code. Any
         // reader of field 1 must use the same pairs.
         marble.gsf.chatting.protocol.MsgId msgId = obj.msgid;
-        // When msgid equals rcv_logout_for_signin, field 1 is left out entirely, and the receiver
+        // When msgid equals CHANNEL_CHATTING_ROOM_CHAT_NTF, field 1 is left out entirely, and the receiver
         // falls back to its own default for that field. Every other id is written with its wire
         // number.
-        if (msgId != marble.gsf.chatting.protocol.MsgId.rcv_logout_for_signin)
+        if (msgId != marble.gsf.chatting.protocol.MsgId.CHANNEL_CHATTING_ROOM_CHAT_NTF)
         {
             ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
             marble.gsf.chatting.protocol.MsgId id = msgId;
-            if (id == marble.gsf.chatting.protocol.MsgId.req_chatting_login)
+            if (id == marble.gsf.chatting.protocol.MsgId.SIGNIN_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(1, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_chatting_logout)
+            else if (id == marble.gsf.chatting.protocol.MsgId.SIGNIN_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(2, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_chatting_conversation)
+            else if (id == marble.gsf.chatting.protocol.MsgId.PING_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(3, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_channel_chatting)
+            else if (id == marble.gsf.chatting.protocol.MsgId.PING_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(4, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_echo)
+            else if (id == marble.gsf.chatting.protocol.MsgId.WHISPER_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(100, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_echo)
+            else if (id == marble.gsf.chatting.protocol.MsgId.WHISPER_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(101, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.ntf_echo)
+            else if (id == marble.gsf.chatting.protocol.MsgId.WHISPER_NTF)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(102, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_chatting_signin)
+            else if (id == marble.gsf.chatting.protocol.MsgId.CHANNEL_CHATTING_ROOM_JOIN_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(200, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_chatting_signin)
+            else if (id == marble.gsf.chatting.protocol.MsgId.CHANNEL_CHATTING_ROOM_JOIN_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(201, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_chatting_signout)
+            else if (id == marble.gsf.chatting.protocol.MsgId.CHANNEL_CHATTING_ROOM_LEAVE_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(202, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_chatting_signout)
+            else if (id == marble.gsf.chatting.protocol.MsgId.CHANNEL_CHATTING_ROOM_LEAVE_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(203, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.ref_chatting_signin)
+            else if (id == marble.gsf.chatting.protocol.MsgId.CHANNEL_CHATTING_ROOM_CHAT_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(204, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_logout_for_signin)
+            else if (id == marble.gsf.chatting.protocol.MsgId.CHANNEL_CHATTING_ROOM_CHAT_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(205, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_logout_for_signin)
+            else if (id == marble.gsf.chatting.protocol.MsgId.CHANNEL_CHATTING_ROOM_CHAT_NTF)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(206, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_channel_chatting_join)
+            else if (id == marble.gsf.chatting.protocol.MsgId.CHANNEL_CHATTING_ROOM_MOVE_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(207, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_channel_chatting_join)
+            else if (id == marble.gsf.chatting.protocol.MsgId.CHANNEL_CHATTING_ROOM_MOVE_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(208, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_channel_chatting_leave)
+            else if (id == marble.gsf.chatting.protocol.MsgId.GUILD_CHATTING_ROOM_JOIN_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(301, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_channel_chatting_leave)
+            else if (id == marble.gsf.chatting.protocol.MsgId.GUILD_CHATTING_ROOM_JOIN_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(302, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_channel_chatting_send)
+            else if (id == marble.gsf.chatting.protocol.MsgId.GUILD_CHATTING_ROOM_JOIN_NTF)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(303, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_channel_chatting_send)
+            else if (id == marble.gsf.chatting.protocol.MsgId.GUILD_CHATTING_ROOM_LEAVE_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(304, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.ntf_channel_chatting_message)
+            else if (id == marble.gsf.chatting.protocol.MsgId.GUILD_CHATTING_ROOM_LEAVE_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(305, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_channel_chatting_room_join)
+            else if (id == marble.gsf.chatting.protocol.MsgId.GUILD_CHATTING_ROOM_LEAVE_NTF)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(306, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_channel_chatting_room_join)
+            else if (id == marble.gsf.chatting.protocol.MsgId.GUILD_CHATTING_ROOM_CHAT_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(307, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_channel_chatting_room_leave)
+            else if (id == marble.gsf.chatting.protocol.MsgId.GUILD_CHATTING_ROOM_CHAT_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(308, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_channel_chatting_room_leave)
+            else if (id == marble.gsf.chatting.protocol.MsgId.GUILD_CHATTING_ROOM_CHAT_NTF)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(309, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_channel_chatting_room_send)
+            else if (id == marble.gsf.chatting.protocol.MsgId.GUILD_WITHDRAW_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(310, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_channel_chatting_room_send)
+            else if (id == marble.gsf.chatting.protocol.MsgId.GUILD_WITHDRAW_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(311, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.ntf_channel_chatting_room_chatting)
+            else if (id == marble.gsf.chatting.protocol.MsgId.GUILD_WITHDRAW_NTF)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(312, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_operative_send)
+            else if (id == marble.gsf.chatting.protocol.MsgId.ZONE_CHATTING_ROOM_JOIN_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(400, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_operative_send)
+            else if (id == marble.gsf.chatting.protocol.MsgId.ZONE_CHATTING_ROOM_JOIN_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(401, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.ntf_operative_message)
+            else if (id == marble.gsf.chatting.protocol.MsgId.ZONE_CHATTING_ROOM_JOIN_NTF)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(402, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_personal_chatting_list_fetch)
+            else if (id == marble.gsf.chatting.protocol.MsgId.ZONE_CHATTING_ROOM_LEAVE_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(403, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_personal_chatting_list_fetch)
+            else if (id == marble.gsf.chatting.protocol.MsgId.ZONE_CHATTING_ROOM_LEAVE_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(404, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.ntf_personal_chatting_list)
+            else if (id == marble.gsf.chatting.protocol.MsgId.ZONE_CHATTING_ROOM_LEAVE_NTF)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(405, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_personal_chatting_open)
+            else if (id == marble.gsf.chatting.protocol.MsgId.ZONE_CHATTING_ROOM_CHAT_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(406, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_personal_chatting_open)
+            else if (id == marble.gsf.chatting.protocol.MsgId.ZONE_CHATTING_ROOM_CHAT_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(407, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_personal_chatting_close)
+            else if (id == marble.gsf.chatting.protocol.MsgId.ZONE_CHATTING_ROOM_CHAT_NTF)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(408, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_personal_chatting_close)
+            else if (id == marble.gsf.chatting.protocol.MsgId.ZONE_CHATTING_ROOM_LIST_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(409, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_personal_chatting_message)
+            else if (id == marble.gsf.chatting.protocol.MsgId.ZONE_CHATTING_ROOM_LIST_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(410, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_personal_chatting_message)
+            else if (id == marble.gsf.chatting.protocol.MsgId.MULTI_CHATTING_ROOM_INVITE_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(500, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.ntf_personal_chatting_message)
+            else if (id == marble.gsf.chatting.protocol.MsgId.MULTI_CHATTING_ROOM_INVITE_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(501, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_personal_chatting_message_cancel)
+            else if (id == marble.gsf.chatting.protocol.MsgId.MULTI_CHATTING_ROOM_INVITE_NTF)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(502, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_personal_chatting_message_cancel)
+            else if (id == marble.gsf.chatting.protocol.MsgId.MULTI_CHATTING_ROOM_ACCEPT_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(503, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.ntf_personal_chatting_message_cancel)
+            else if (id == marble.gsf.chatting.protocol.MsgId.MULTI_CHATTING_ROOM_ACCEPT_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(504, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_personal_chatting_list)
+            else if (id == marble.gsf.chatting.protocol.MsgId.MULTI_CHATTING_ROOM_ACCEPT_NTF)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(505, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_personal_chatting_list)
+            else if (id == marble.gsf.chatting.protocol.MsgId.MULTI_CHATTING_ROOM_LEAVE_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(506, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_personal_chatting_read)
+            else if (id == marble.gsf.chatting.protocol.MsgId.MULTI_CHATTING_ROOM_LEAVE_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(507, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_personal_chatting_read)
+            else if (id == marble.gsf.chatting.protocol.MsgId.MULTI_CHATTING_ROOM_LEAVE_NTF)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(508, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.ntf_personal_chatting_read)
+            else if (id == marble.gsf.chatting.protocol.MsgId.MULTI_CHATTING_ROOM_CHAT_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(509, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_personal_chatting_pin)
+            else if (id == marble.gsf.chatting.protocol.MsgId.MULTI_CHATTING_ROOM_CHAT_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(510, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_personal_chatting_pin)
+            else if (id == marble.gsf.chatting.protocol.MsgId.MULTI_CHATTING_ROOM_CHAT_NTF)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(511, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_personal_chatting_leave)
+            else if (id == marble.gsf.chatting.protocol.MsgId.MULTI_CHATTING_ROOM_KICK_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(512, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_personal_chatting_leave)
+            else if (id == marble.gsf.chatting.protocol.MsgId.MULTI_CHATTING_ROOM_KICK_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(513, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.ntf_personal_chatting_leave)
+            else if (id == marble.gsf.chatting.protocol.MsgId.MULTI_CHATTING_ROOM_KICK_NTF)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(514, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.req_personal_chatting_member_add)
+            else if (id == marble.gsf.chatting.protocol.MsgId.NOTIFICATION_REQ)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(600, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.rcv_personal_chatting_member_add)
+            else if (id == marble.gsf.chatting.protocol.MsgId.NOTIFICATION_RES)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(601, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.ntf_personal_chatting_member_add)
+            else if (id == marble.gsf.chatting.protocol.MsgId.NOTIFICATION_NTF)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(602, writer);
             }
-            else if (id == marble.gsf.chatting.protocol.MsgId.ntf_mconsole_shutdown)
+            else if (id == marble.gsf.chatting.protocol.MsgId.TERMINATION_NTF)
             {
                 ProtoBuf.ProtoWriter.WriteInt32(700, writer);
             }

@@ -5,7 +5,7 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
     /// type that Deserialize reads for the same key. A mismatched value throws InvalidCastException
     /// before anything is written.
     /// </summary>
-    protected internal void Serialize(int key, object value, ProtoBuf.ProtoWriter dest)
+    protected override void Serialize(int key, object value, ProtoBuf.ProtoWriter dest)
     {
         // Keys are positions in one fixed list of types, so Serialize and Deserialize must give
         // every key the same type. Inserting or reordering a type shifts every later key, so both
@@ -119,7 +119,7 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
     /// fill or null. The result must be used, because for value types the returned box is a
     /// different object from the value passed in.
     /// </summary>
-    protected internal object Deserialize(int key, object value, ProtoBuf.ProtoReader source)
+    protected override object Deserialize(int key, object value, ProtoBuf.ProtoReader source)
     {
         // The key-to-type pairing must match the Serialize switch case for case.
         switch(key)

@@ -101,6 +101,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
     public ChattingProtocol_Unity_Serializer() {
     }
     /// <summary>
+    /// Obtains the key for a specified type (or -1 if not recognised)
+    /// </summary>
+    protected override int GetKeyImpl(System.Type type) {
+      int key;
+      return knownTypes.TryGetValue(type, out key) ? key : -1;
+    }
+    /// <summary>
     /// Enums are written as varint field 1 with explicit wire numbers. Renumbering an enum member
     /// in C# therefore does not change the bytes, but adding a member without a case here makes
     /// writing it throw.
@@ -108,20 +115,20 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
     private static void Write(marble.gsf.chatting.constant.auth_type obj, ProtoBuf.ProtoWriter writer) {
       ProtoBuf.ProtoWriter.WriteFieldHeader(1, ProtoBuf.WireType.Variant, writer);
       switch (obj) {
-        case marble.gsf.chatting.constant.auth_type.SESSION:
+        case marble.gsf.chatting.constant.auth_type.auth_type_none:
           ProtoBuf.ProtoWriter.WriteInt32(0, writer);
           break;
-        case marble.gsf.chatting.constant.auth_type.TOKEN:
+        case marble.gsf.chatting.constant.auth_type.auth_type_dravelio3_local_verify:
           ProtoBuf.ProtoWriter.WriteInt32(1, writer);
           break;
-        case marble.gsf.chatting.constant.auth_type.SNS_TOKEN:
+        case marble.gsf.chatting.constant.auth_type.auth_type_etc:
           ProtoBuf.ProtoWriter.WriteInt32(2, writer);
           break;
-        case marble.gsf.chatting.constant.auth_type.SHARD_TOKEN:
+        case marble.gsf.chatting.constant.auth_type.auth_type_dravelio3_remote_verify:
           ProtoBuf.ProtoWriter.WriteInt32(3, writer);
           break;
         default:
-          // An auth_type value outside SESSION..SHARD_TOKEN, for example one cast from an int, is
+          // An auth_type value outside auth_type_none..auth_type_dravelio3_remote_verify, for example one cast from an int, is
           // rejected here rather than written as its raw number.
           ProtoBuf.ProtoWriter.ThrowEnumException(writer, obj);
           break;
@@ -139,16 +146,16 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
       int value = reader.ReadInt32();
       switch (value) {
         case 0:
-          result = marble.gsf.chatting.constant.auth_type.SESSION;
+          result = marble.gsf.chatting.constant.auth_type.auth_type_none;
           break;
         case 1:
-          result = marble.gsf.chatting.constant.auth_type.TOKEN;
+          result = marble.gsf.chatting.constant.auth_type.auth_type_dravelio3_local_verify;
           break;
         case 2:
-          result = marble.gsf.chatting.constant.auth_type.SNS_TOKEN;
+          result = marble.gsf.chatting.constant.auth_type.auth_type_etc;
           break;
         case 3:
-          result = marble.gsf.chatting.constant.auth_type.SHARD_TOKEN;
+          result = marble.gsf.chatting.constant.auth_type.auth_type_dravelio3_remote_verify;
           break;
         default:
           reader.ThrowEnumException(typeof(marble.gsf.chatting.constant.auth_type), value);
@@ -278,18 +285,18 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         Write(obj.redis_stat, writer);
         ProtoBuf.ProtoWriter.EndSubItem(token_redis_stat, writer);
       }
-      // The skip value differs per field. Channel (21) and zone (23) omit NONE_MULTICAST, while
-      // guild (22) and multi (24) omit MULTICAST. Each must match the default the reader assumes
+      // The skip value differs per field. Channel (21) and zone (23) omit multicast_type_udp, while
+      // guild (22) and multi (24) omit multicast_type_redis. Each must match the default the reader assumes
       // for that field.
-      if(obj.channel_chatting_multicast_type != (marble.gsf.chatting.constant.multicast_type)(marble.gsf.chatting.constant.multicast_type.NONE_MULTICAST)) {
+      if(obj.channel_chatting_multicast_type != (marble.gsf.chatting.constant.multicast_type)(marble.gsf.chatting.constant.multicast_type.multicast_type_udp)) {
         ProtoBuf.ProtoWriter.WriteFieldHeader(21, ProtoBuf.WireType.Variant, writer);
         switch (obj.channel_chatting_multicast_type) {
-          // This case is unreachable, because NONE_MULTICAST was filtered out just above. It is
+          // This case is unreachable, because multicast_type_udp was filtered out just above. It is
           // kept so the switch mirrors the enum mapping.
-          case marble.gsf.chatting.constant.multicast_type.NONE_MULTICAST:
+          case marble.gsf.chatting.constant.multicast_type.multicast_type_udp:
             ProtoBuf.ProtoWriter.WriteInt32(0, writer);
             break;
-          case marble.gsf.chatting.constant.multicast_type.MULTICAST:
+          case marble.gsf.chatting.constant.multicast_type.multicast_type_redis:
             ProtoBuf.ProtoWriter.WriteInt32(1, writer);
             break;
           default:
@@ -297,17 +304,17 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
             break;
         }
       }
-      // Here MULTICAST is the default and is omitted, so only NONE_MULTICAST, written as 0, ever
+      // Here multicast_type_redis is the default and is omitted, so only multicast_type_udp, written as 0, ever
       // reaches the stream for field 22.
-      if(obj.guild_chatting_multicast_type != (marble.gsf.chatting.constant.multicast_type)(marble.gsf.chatting.constant.multicast_type.MULTICAST)) {
+      if(obj.guild_chatting_multicast_type != (marble.gsf.chatting.constant.multicast_type)(marble.gsf.chatting.constant.multicast_type.multicast_type_redis)) {
         ProtoBuf.ProtoWriter.WriteFieldHeader(22, ProtoBuf.WireType.Variant, writer);
         switch (obj.guild_chatting_multicast_type) {
-          case marble.gsf.chatting.constant.multicast_type.NONE_MULTICAST:
+          case marble.gsf.chatting.constant.multicast_type.multicast_type_udp:
             ProtoBuf.ProtoWriter.WriteInt32(0, writer);
             break;
-          // This case is unreachable for the same reason, since MULTICAST is the skipped default
+          // This case is unreachable for the same reason, since multicast_type_redis is the skipped default
           // of this field.
-          case marble.gsf.chatting.constant.multicast_type.MULTICAST:
+          case marble.gsf.chatting.constant.multicast_type.multicast_type_redis:
             ProtoBuf.ProtoWriter.WriteInt32(1, writer);
             break;
           default:
@@ -315,13 +322,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
             break;
         }
       }
-      if(obj.zone_chatting_multicast_type != (marble.gsf.chatting.constant.multicast_type)(marble.gsf.chatting.constant.multicast_type.NONE_MULTICAST)) {
+      if(obj.zone_chatting_multicast_type != (marble.gsf.chatting.constant.multicast_type)(marble.gsf.chatting.constant.multicast_type.multicast_type_udp)) {
         ProtoBuf.ProtoWriter.WriteFieldHeader(23, ProtoBuf.WireType.Variant, writer);
         switch (obj.zone_chatting_multicast_type) {
-          case marble.gsf.chatting.constant.multicast_type.NONE_MULTICAST:
+          case marble.gsf.chatting.constant.multicast_type.multicast_type_udp:
             ProtoBuf.ProtoWriter.WriteInt32(0, writer);
             break;
-          case marble.gsf.chatting.constant.multicast_type.MULTICAST:
+          case marble.gsf.chatting.constant.multicast_type.multicast_type_redis:
             ProtoBuf.ProtoWriter.WriteInt32(1, writer);
             break;
           default:
@@ -329,15 +336,15 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
             break;
         }
       }
-      // Field 24 follows the same rule as field 22: MULTICAST is omitted and only NONE_MULTICAST
+      // Field 24 follows the same rule as field 22: multicast_type_redis is omitted and only multicast_type_udp
       // is written.
-      if(obj.multi_chatting_multicast_type != (marble.gsf.chatting.constant.multicast_type)(marble.gsf.chatting.constant.multicast_type.MULTICAST)) {
+      if(obj.multi_chatting_multicast_type != (marble.gsf.chatting.constant.multicast_type)(marble.gsf.chatting.constant.multicast_type.multicast_type_redis)) {
         ProtoBuf.ProtoWriter.WriteFieldHeader(24, ProtoBuf.WireType.Variant, writer);
         switch (obj.multi_chatting_multicast_type) {
-          case marble.gsf.chatting.constant.multicast_type.NONE_MULTICAST:
+          case marble.gsf.chatting.constant.multicast_type.multicast_type_udp:
             ProtoBuf.ProtoWriter.WriteInt32(0, writer);
             break;
-          case marble.gsf.chatting.constant.multicast_type.MULTICAST:
+          case marble.gsf.chatting.constant.multicast_type.multicast_type_redis:
             ProtoBuf.ProtoWriter.WriteInt32(1, writer);
             break;
           default:

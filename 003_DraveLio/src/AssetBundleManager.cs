@@ -70,6 +70,8 @@ public partial class AssetBundleManager : MonoBehaviour {
 		,
 		
 		EB_VER_QA_DEV,				// 개발용(테스트)
+
+		EB_VER_CONFIRM,				// bundles are not loaded; only the common audio category (LoginScript)
 	}
 
 	private enum ePatchResult : int {

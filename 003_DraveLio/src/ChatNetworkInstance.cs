@@ -6,7 +6,6 @@ using System.Security.Cryptography;
 
 using Common;
 
-using ChattingProtocol_Unity_Serializer;
 using marble.gsf.chatting;
 
 using UnityEngine;

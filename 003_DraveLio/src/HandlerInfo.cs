@@ -6,7 +6,6 @@ using Fader = System.Single;
 using System;
 using UnityEngine.Events;
 
-using KUP;
 
 /// <summary>
 /// Pairs a to-do type with one string value for its handler.

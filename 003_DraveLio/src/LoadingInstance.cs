@@ -94,6 +94,62 @@ public class LoadingInstance : SingletonTemplate<LoadingInstance> {
         }
     }
 
+    // Spinner requests by key (or without one): the centre spinner stays up while any is open.
+    private readonly System.Collections.Generic.HashSet<string> m_setLoadingKey = new System.Collections.Generic.HashSet<string>();
+
+    /// <summary>
+    /// Shows the centre spinner for the key; _strKey may name the request or its image.
+    /// </summary>
+    public void StartLoading(string _strKey)
+    {
+        m_setLoadingKey.Add(_strKey ?? string.Empty);
+        StartLoading(eLoadingType.LT_CENTER_ROUND);
+    }
+
+    /// <summary>
+    /// Hides the centre spinner once no key is left open.
+    /// </summary>
+    public void EndLoading(string _strKey)
+    {
+        m_setLoadingKey.Remove(_strKey ?? string.Empty);
+        if (m_setLoadingKey.Count == 0)
+            EndLoading(eLoadingType.LT_CENTER_ROUND);
+    }
+
+    /// <summary>
+    /// The centre spinner, with the game tip when _bShowTip is set.
+    /// </summary>
+    public void StartLoading(bool _bShowTip)
+    {
+        if (_bShowTip)
+            StartLoading(eLoadingType.LT_CENTER_ROUND, eLoadingType.LT_GAMETIP);
+        else
+            StartLoading(eLoadingType.LT_CENTER_ROUND);
+    }
+
+    public void EndLoading(bool _bShowTip)
+    {
+        if (_bShowTip)
+            EndLoading(eLoadingType.LT_CENTER_ROUND, eLoadingType.LT_GAMETIP);
+        else
+            EndLoading(eLoadingType.LT_CENTER_ROUND);
+    }
+
+    public void EndLoading(int _nType)
+    {
+        EndLoading((eLoadingType)_nType);
+    }
+
+    /// <summary>
+    /// Hides every loading part and forgets the open keys.
+    /// </summary>
+    public void AllEndLoading(bool _bKeepKeys)
+    {
+        if (_bKeepKeys == false)
+            m_setLoadingKey.Clear();
+        AllEndLoading();
+    }
+
     public void InitLoading()
     {
         if(m_cLoading != null)

@@ -641,7 +641,7 @@ public class LoginInstance : SingletonTemplate<LoginInstance>
 
         // A server status other than NONE shows the maintenance popup with only a restart button
         // and blocks entry.
-        if (cAssetInstance.m_cConfigInfo.m_eServerStatus != ConfigInfo.eSERVER.NONE)
+        if (cAssetInstance.m_cConfigInfo.m_eServerStatus != ConfigInfo.eServerStatus.NONE)
         {
             string strRestart = MultiTypeBaseListManager<StringsManager>.getInstance().getStrings(DefineBase.GameStr.REBOOT);
 			UIPopup_Emergency kPopup = UI_Manager.Instance.GetOpenEmergencyPopup(cAssetInstance.m_cStatusPopupSettingsInfo.m_strCheckTitle, cAssetInstance.m_cStatusPopupSettingsInfo.m_strCheckDesc, cAssetInstance.m_cStatusPopupSettingsInfo.m_strCheckTime, strRestart, string.Empty, OnRestart, null);
@@ -649,7 +649,7 @@ public class LoginInstance : SingletonTemplate<LoginInstance>
         }
         else
         {
-            if (cAssetInstance.m_cConfigInfo.m_eUpdateStatus != ConfigInfo.eUpdateStatus.NONE)
+            if (cAssetInstance.m_cConfigInfo.m_eUpdateStatus != ConfigInfo.eUpdateStatus.UPDATE_OFF)
             {
                 string strUpdateSkip = MultiTypeBaseListManager<StringsManager>.getInstance().getStrings(DefineBase.GameStr.SKIP);
                 string strUpdateConfirm = MultiTypeBaseListManager<StringsManager>.getInstance().getStrings(DefineBase.GameStr.UPDATE);

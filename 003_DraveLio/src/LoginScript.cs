@@ -168,7 +168,7 @@ public class LoginScript : MonoBehaviour {
 
         // On a bundle failure the coroutine stops here. The database is not opened, no data is
         // parsed, and m_bDoLoading stays true, so Update keeps pushing progress.
-        if(AssetBundleManager.Instance.m_eCrashType != AssetBundleManager.eBUNDLE_CRASH_TYPE.NONE)
+        if(AssetBundleManager.Instance.m_eCrashType != AssetBundleManager.eCrashType.eCrashType_None)
         {
             yield break;
         }

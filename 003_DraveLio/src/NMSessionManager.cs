@@ -1,4 +1,3 @@
-using Facebook.MiniJSON;
 using UnityEngine;
 using App.StaticHolders;
 

@@ -9,6 +9,11 @@ using System.Net.Sockets;
 /// </summary>
 public class Network : MonoBehaviour
 {
+    // The server's address is a setting: the environment's SIMPLE_NET_HOST and SIMPLE_NET_PORT
+    // (e.g. 127.0.0.1) replace the default, and a run may also set these fields.
+    public static string STR_SERVER_IP = System.Environment.GetEnvironmentVariable("SIMPLE_NET_HOST") ?? "192.168.137.128";
+    public static int N_SERVER_PORT = int.TryParse(System.Environment.GetEnvironmentVariable("SIMPLE_NET_PORT"), out int nPort) ? nPort : 8080;
+
     Queue<SimpleMsg> msgQue = new Queue<SimpleMsg>();
     SimpleNet objectNet = new SimpleNet();
 
@@ -33,7 +38,7 @@ public class Network : MonoBehaviour
         objectNet.AddDelegateEvent(SimpleNet.eDelegateEvent.DISCONNECT_COMPLETE, DelegateEvent);
         objectNet.SetDelegateRecv(OnRecv);
         // Endpoint and buffer values must be set before Connect is called.
-        objectNet.SetData("192.168.137.128", 8080, 4096);
+        objectNet.SetData(STR_SERVER_IP, N_SERVER_PORT, 4096);
         bool bResult = objectNet.Connect();
     }
 

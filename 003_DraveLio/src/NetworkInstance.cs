@@ -1,4 +1,3 @@
-using GameStruct;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -31,51 +30,75 @@ public class NetworkInstance : SingletonTemplate<NetworkInstance>
         List<string> listUrl;
 
         listUrl = new List<string>() { "game/login/session", "game/login/key/check", "game/login/account", "game/login/checksum" };
+        // The request keys the screens send for this handler.
+        listUrl.AddRange(new string[] { "SL" });
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketSession>());
 
         listUrl = new List<string>() { "game/account/info", "game/account/set/bgm", "game/account/set/effect", "game/account/set/push", "game/tutorial/mission" };
+        // The request keys the screens send for this handler.
+        listUrl.AddRange(new string[] { "SERVER_TIME_PACKET" });
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketAccountInfo>());
 
         listUrl = new List<string>() { "game/account/set/tutorial", "game/account/speedTraining", "game/account/set/intro", "game/account/set/stamina", "game/account/set/battery", "game/account/set/gold", "game/account/set/banMsgConfirm", "game/account/set/pass", "game/account/set/level", "game/account/set/expedition", "game/account/set/expedition/result", "game/account/set/nextExpRecoveryTime", "game/account/set/tutorial/status", "game/account/showReconfirmCoupon" };
+        // The request keys the screens send for this handler.
+        listUrl.AddRange(new string[] { "Common.setRepresentHero" });
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketAccountSetValues>());
 
         listUrl = new List<string>() { "game/character/change", "game/character/shapeDefaultSet", "game/character/statusPointUpgrade/use", "game/character/upgrade", "game/character/stat", "game/character/preciousStatus/upgrade" };
+        // The request keys the screens send for this handler.
+        listUrl.AddRange(new string[] { "CHANGE_COSTUME", "GET_OTHER_USER_INFO", "REQ_EQUIP_JEWELRY", "REQ_EQUIP_EXPANSION_JEWELRY" });
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketCharacter>());
 
         listUrl = new List<string>() { "game/item/use", "game/item/sell", "game/item/compositeFind", "game/item/equip", "game/item/unequip", "game/item/addChance", "game/item/resetTime", "game/item/buyeMedal", "game/item/randomseid", "game/item/setOprion", "game/item/symbol/enchant", "game/item/symbol/high/up", "game/item/symbol/change/option", "game/item/symbol/option/confirm", "game/item/symbol/transcend", "game/item/symbol/sell"};
+        // The request keys the screens send for this handler.
+        listUrl.AddRange(new string[] { "exSlotBuy" });
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketItem>());
 
         listUrl = new List<string>() { "game/formation/vertical", "game/formation/vertical/set" };
+        // The request keys the screens send for this handler.
+        listUrl.AddRange(new string[] { "Hero.Formation", "ProtocolG.CLGDeck_Choose" });
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketFomation>());
 
         listUrl = new List<string>() { "game/ingame/clear", "game/ingame/home", "game/ingame/flee", "game/ingame/give-up", "game/ingame/watch" };
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketInGame>());
 
         listUrl = new List<string>() { "game/friend/recommend/list", "game/friend/list", "game/friend/request", "game/friend/requestcancel", "game/friend/revice", "game/friend/delete", "game/friend/favorite", "game/friend/batch", "game/friend/frilist/confirm", "game/friend/blocklist/confirm" };
+        // The request keys the screens send for this handler.
+        listUrl.AddRange(new string[] { "SrReqReinforcementMember" });
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketFriend>());
 
         listUrl = new List<string>() { "game/tid/product/list", "game/tid/buy/confirm" };
+        // The request keys the screens send for this handler.
+        listUrl.AddRange(new string[] { "REQUEST_IAP_VERIFY_INFO", "REGIST_IN_APP_PURCHASE", "REQ_EVENT_PACKAGE_INFO" });
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketBilling>());
 
         listUrl = new List<string>() { "game/mail/request/list", "game/mail/request/order/list", "game/mail/request/upgrade", "game/mail/request/new/list", "game/mail/request/new/upgrade" };
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketMail>());
 
         listUrl = new List<string>() { "game/achievement/change", "game/achievement/reward", "game/achievement/recent/change", "game/achievement/guide/event/change", "game/achievement/complete/event/change", "achievement/counting/completedgroup/list" };
+        // The request keys the screens send for this handler.
+        listUrl.AddRange(new string[] { "IS_PacketHandler/RecvAchieveAllReward" });
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketAchievement>());
 
         listUrl = new List<string>() { "game/book/conqueror/upgrade", "game/book/change/collection/type" };
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketBook>());
 
         listUrl = new List<string>() { "game/guild/create", "game/guild/possess/party", "game/guild/request", "game/guild/request/list", "game/guild/request/ok", "game/guild/request/reject", "game/guild/requestcancel", "game/guild/guild/list", "game/guild/kickout", "game/guild/setting", "game/guild/outmember", "game/guild/outguild", "game/guild/guildChat", "game/guild/recommend/list", "game/guild/front/set", "game/guild/withdraw/guild", "game/guildRaid/open", "game/guildRaid/start/wave", "game/guildRaid/finish/wave", "game/guildRaid/rank/list", "game/guildRaid/ing/list", "game/guildRaid/ready/gold", "game/guildRaid/setting","game/cooperation/open" };
+        // The request keys the screens send for this handler.
+        listUrl.AddRange(new string[] { "GCGuildCreate", "GET_GUILD_INFOMATION", "GET_GUILD_LIST_GUILD", "LeaveGuild", "ReplyToJoinRequest", "ChangeGuildMaster", "ChangeGuildMemberGrade" });
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketGuild>());
 
         listUrl = new List<string>() { "game/bossBattle/world/info", "game/bossBattle/myTown/info", "game/bossBattle/topDamage/info", "game/bossBattle/attackRecord/info" };
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketPersonalTown>());
 
         listUrl = new List<string>() { "game/shop/change", "game/shop/look", "game/shop/buy", "game/shop/equipment/list", "game/shop/precious/list", "game/shop/bundle/list", "game/shop/bundle/buy", "game/shop/limit/equipment/list", "game/shop/limit/equipment/buy", "game/shop/buy/stamina", "game/shop/limit/equipment/retimestart", "game/shop/relic/list", "game/shop/buy/relic" };
+        // The request keys the screens send for this handler.
+        listUrl.AddRange(new string[] { "BUY_COSTUME", "NT_1104", "NT_1107", "NT_1114", "NT_1115", "NT_1118", "NT_1121", "NT_1163" });
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketShop>());
 
         listUrl = new List<string>() { "game/rewardMission/list", "game/rewardmission/reward" };
+        // The request keys the screens send for this handler.
+        listUrl.AddRange(new string[] { "RQ_ChecktutorialStep", "RQ_ChecktutorialReward" });
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketTutorialReward>());
 
         listUrl = new List<string>() { "game/purgatory/start", "game/purgatory/clear", "game/purgatory/reset" };
@@ -104,12 +127,16 @@ public class NetworkInstance : SingletonTemplate<NetworkInstance>
         m_dicPackets.Add(listUrl, packet_FenretoLog);
 
         listUrl = new List<string>() { "game/arena/open", "game/arena/buy", "game/guildRaid/arena/open","game/cooperation/arena/open", "game/arena/history" , "game/arena/me/check", "game/arena/me/set"};
+        // The request keys the screens send for this handler.
+        listUrl.AddRange(new string[] { "ArenaRankingListReq", "ArenaHallOfFameListReq", "ArenaPlayerListReq", "ArenaSasonRewardReq", "get_arena_matchings", "get_arena_free_join_cnt_info", "get_arena_ranking_join_info", "SrReqArenaRankBattle", "SrReqArenaFreeMatching", "SrSetArenaDeck", "Arena.Formation", "CS_SetUserFootHold", "CS_SetUserFootHold_Score", "CS_GetRankingInfoList" });
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketArena>());
 
         listUrl = new List<string>() { "game/hero/house/info", "game/hero/house/gold", "game/hero/house/medal", "game/hero/house/diamond", "game/hero/house/defence/set" };
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketHeroHouse>());
 
         listUrl = new List<string>() { "infinityTower/info", "infinityTower/history", "infinityTower/start", "infinityTower/wave/start", "infinityTower/wave/end", "infinityTower/retire" } ;
+        // The request keys the screens send for this handler.
+        listUrl.AddRange(new string[] { "INGAME_END_LOG" });
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketInfinityTower>());
 
         listUrl = new List<string>() { "defence/home", "defence/attack/stage", "defence/attack/defence", "defence/attack/clear", "defence/attack/fail", "defence/attack/giveup", "defence/op/reset", "defence/op/set", "defence/op/rankingSet", "defence/op/rankingInfo", "defence/op/use", "defence/op/recommend", "defence/op/recommendBonus" };

@@ -154,8 +154,8 @@ public partial class ObjectActor : BaseObject
         m_knockBackHash.Add("easetype", iTween.EaseType.linear);
 
         // 컨디션 값 타입별 초기화
-        m_arrConditionValue = new object[(int)(eCONDITION_TOKEN.COUNT)];
-        for (int i = 0; i < (int)eCONDITION_TOKEN.COUNT; i++)
+        m_arrConditionValue = new object[(int)(eCONDITION_TOKEN.MAX)];
+        for (int i = 0; i < (int)eCONDITION_TOKEN.MAX; i++)
         {
             // The checks run in order int, null, float, then bool. A token matching more than one
             // type takes the first match. Int tokens start at -1.

@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Protocol;
-using Protocol.Admin;
-using Packet;
 using UnityEngine;
 
 

@@ -7,10 +7,6 @@ using System.Collections.Generic;
 using LitJson; 
 
 
-using Protocol;
-using IndianaJones.SDK.StateMachine;
-using IndianaJones.SDK.Synx;
-using IndianaJones.Framework;
 
 
 

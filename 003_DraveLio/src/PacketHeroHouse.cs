@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 
-using Protocol;
 using LitJson;
 
 public class PacketHeroHouse : PacketBase

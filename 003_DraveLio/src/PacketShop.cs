@@ -223,7 +223,7 @@ public class PacketShop : PacketBase {
 								// once. Item codes [5, 5, 7] give [5, 7].
 								listEquipCode = new List<int>();
 								for(i = 0; i < listInven.Count; ++i) {
-									if(listInven[i].type == (int)COMMONTYPE.eItemType.EQUIPMENT) {
+									if(listInven[i].type == (int)COMMONTYPE.eITEMTYPE.EQUIPMENT) {
 										if(!listEquipCode.Contains(listInven[i].code))
 											listEquipCode.Add(listInven[i].code);
 									}									
@@ -234,7 +234,7 @@ public class PacketShop : PacketBase {
 								listEquipCode = IntListHolder.IntList;
 
 								for(i = 0; i < listInven.Count; ++i) {
-									if(listInven[i].type != (int)COMMONTYPE.eItemType.EQUIPMENT)
+									if(listInven[i].type != (int)COMMONTYPE.eITEMTYPE.EQUIPMENT)
 										continue;
 
 									// The holder value is the fallback when the code has no entry

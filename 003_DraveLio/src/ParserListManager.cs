@@ -101,7 +101,7 @@ public class ParserListManager : MonoBehaviour
 		AssetBundle assetBundle_XML_LOCALIZATION = null;
 		// Non-DEV builds read from asset bundles, DEV builds read files by path. If either bundle
 		// is missing, nothing is parsed and login never starts.
-		if (Settings.BUILD_VER_TYPE != BUILD_VER.DEV)
+		if (Settings.BUILD_VER_TYPE != AssetBundleManager.eBUILD_VER_TYPE.EB_VER_QA_DEV)
 		{
 			assetBundle_XML = AssetBundleManager.Instance.getAssetBundle(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_XML);
 			assetBundle_XML_LOCALIZATION = AssetBundleManager.Instance.getAssetBundle(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_LOCALIZATION_XML);
@@ -129,7 +129,7 @@ public class ParserListManager : MonoBehaviour
 						// Entries already marked as loaded are skipped.
 						if (!list[nEtcTableCount].m_bLoaded)
 						{
-							if (Settings.BUILD_VER_TYPE != BUILD_VER.DEV)
+							if (Settings.BUILD_VER_TYPE != AssetBundleManager.eBUILD_VER_TYPE.EB_VER_QA_DEV)
 							{
 								TextAsset textAsset = null;
 								// Only "stage2015" tables come from the XML bundle; every other
@@ -190,7 +190,7 @@ public class ParserListManager : MonoBehaviour
 				else
 				{
 					nEtcTableCount = 0;
-					if (Settings.BUILD_VER_TYPE != BUILD_VER.DEV)
+					if (Settings.BUILD_VER_TYPE != AssetBundleManager.eBUILD_VER_TYPE.EB_VER_QA_DEV)
 					{
 						TextAsset textAsset2 = null;
 						if (list[nEtcTableCount].m_strExtendKey == "stage2015")

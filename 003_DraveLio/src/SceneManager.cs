@@ -359,7 +359,7 @@ public class SceneManager : SingletonTemplate<SceneManager>
         AssetBundleManager.Instance.m_bFromIntroScene = false;
 
         // Sprite_Table is removed from the atlas list only in Live builds.
-        if (Settings.BUILD_VER_TYPE == Settings.Version_Type.Live)
+        if (Settings.BUILD_VER_TYPE == AssetBundleManager.eBUILD_VER_TYPE.EB_VER_LIVE)
         {
             if (UI_Manager.m_dicAtlasObjList.ContainsKey("Sprite_Table"))
             {

@@ -243,6 +243,14 @@ public class StringsManager : MultiTypeBaseListManager<StringsManager>
 	}
 
 	/// <summary>
+	/// The Strings entry whose key is the number.
+	/// </summary>
+	public string getStrings(int _nKey)
+	{
+		return getStrings(_nKey.ToString());
+	}
+
+	/// <summary>
 	/// Every failure returns null here, so callers can tell that the text is absent. getStrings
 	/// returns visible error text instead.
 	/// </summary>

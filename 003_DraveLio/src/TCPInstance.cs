@@ -79,8 +79,11 @@ public class TCPInstance : SingletonTemplate<TCPInstance>
     /// <param name='_nPort'>
     /// 서버 포트.
     /// </param>
-    public void Connect(string _strIP = "203.0.113.88", ushort _nPort = 9890, eTODO_TYPE _eTodo = eTODO_TYPE.CONNECT_CREATEROOM)
+    public void Connect(string _strIP = null, ushort _nPort = 0, eTODO_TYPE _eTodo = eTODO_TYPE.CONNECT_CREATEROOM)
     {
+        // Without an address the room server setting is used.
+        if (string.IsNullOrEmpty(_strIP)) _strIP = STR_TCP_IP;
+        if (_nPort == 0) _nPort = USHORT_TCP_PORT;
         m_queSendType.Enqueue(_eTodo);
 
 		if(GlobalVariables.g_bOtherStringInven == false)
@@ -99,9 +102,9 @@ public class TCPInstance : SingletonTemplate<TCPInstance>
         m_bIsConnect = true;
         packet.singleton<packet.connector>.instance.init();
 
-        // The range is half-open: every ACK from ACK_ROOM_CREATE up to, but not including,
-        // ACK_ROOM_UPDATE_LEADER is routed to recvPacket.
-        for (uint i = (uint)packet.header.eACK.ACK_ROOM_CREATE; i < (uint)packet.header.eACK.ACK_ROOM_UPDATE_LEADER; ++i)
+        // The range is half-open: every ACK from ROOM_CREATE up to, but not including, END is
+        // routed to recvPacket.
+        for (uint i = (uint)packet.header.eACK.ROOM_CREATE; i < (uint)packet.header.eACK.END; ++i)
         {
             packet.singleton<packet.connector>.instance.registMessage(i, recvPacket);
         }
@@ -185,7 +188,7 @@ public class TCPInstance : SingletonTemplate<TCPInstance>
         room.uid = _uid;
         room.roomNo = _roomNo;
 
-        packet.message msg = new packet.message((uint)packet.header.eREQ.REQ_ROOM_CREATE,room , packet.eMESSEGETYPE.PROTO_BUF);
+        packet.message msg = new packet.message((uint)packet.header.eREQ.ROOM_CREATE,room , packet.eMESSEGETYPE.PROTO_BUF);
 		bool bSendResult = packet.singleton<packet.connector>.instance.send(msg);
         m_strStatusText = string.Format("REQ_ROOM_CREATE {0} {1} {2} {3}",room.sequence,room.gamedb,room.uid,room.roomNo);
         Debug.ColorLog(m_strStatusText, Color.cyan);
@@ -207,7 +210,7 @@ public class TCPInstance : SingletonTemplate<TCPInstance>
         room.uid = _uid;
         room.roomNo = _roomNo;
 
-        packet.message msg = new packet.message((uint)packet.header.eREQ.REQ_ROOM_JOIN, room, packet.eMESSEGETYPE.PROTO_BUF);
+        packet.message msg = new packet.message((uint)packet.header.eREQ.ROOM_JOIN, room, packet.eMESSEGETYPE.PROTO_BUF);
 		bool bSendResult = packet.singleton<packet.connector>.instance.send(msg);
         m_strStatusText = string.Format("REQ_ROOM_JOIN {0} {1} {2} {3}", room.sequence, room.gamedb, room.uid, room.roomNo);
         Debug.ColorLog(m_strStatusText, Color.cyan);
@@ -225,7 +228,7 @@ public class TCPInstance : SingletonTemplate<TCPInstance>
 
         packet.req_msgInt32 _value = new packet.req_msgInt32();      // 0 : privacy 1 : open
         _value.value = _nValue;
-        packet.message msg = new packet.message((uint)packet.header.eREQ.REQ_ROOM_OPEN, _value, packet.eMESSEGETYPE.PROTO_BUF);
+        packet.message msg = new packet.message((uint)packet.header.eREQ.ROOM_OPEN, _value, packet.eMESSEGETYPE.PROTO_BUF);
 		bool bSendResult = packet.singleton<packet.connector>.instance.send(msg);
         m_strStatusText = string.Format(" {0} 오픈 정보", _value.value);
         Debug.ColorLog(m_strStatusText, Color.cyan);
@@ -243,7 +246,7 @@ public class TCPInstance : SingletonTemplate<TCPInstance>
         packet.req_msgInt64 _value = new packet.req_msgInt64();
         // The int sequence is widened into a 64-bit message field.
         _value.value = _nSeq;
-        packet.message msg = new packet.message((uint)packet.header.eREQ.REQ_ROOM_BAN, _value, packet.eMESSEGETYPE.PROTO_BUF);
+        packet.message msg = new packet.message((uint)packet.header.eREQ.ROOM_BANNED, _value, packet.eMESSEGETYPE.PROTO_BUF);
 		bool bSendResult = packet.singleton<packet.connector>.instance.send(msg);
         m_strStatusText = string.Format(" {0} BAN 호출", _value.value);
         Debug.ColorLog(m_strStatusText, Color.cyan);
@@ -259,7 +262,7 @@ public class TCPInstance : SingletonTemplate<TCPInstance>
         }
         // Leave, start and the REQ_POINT sends carry no body, or only a point, so these requests
         // are told apart by protocol number and state type.
-        packet.message msg = new packet.message((uint)packet.header.eREQ.REQ_ROOM_LEAVE, null, packet.eMESSEGETYPE.PROTO_BUF);
+        packet.message msg = new packet.message((uint)packet.header.eREQ.ROOM_LEAVE, null, packet.eMESSEGETYPE.PROTO_BUF);
 		bool bSendResult = packet.singleton<packet.connector>.instance.send(msg);
         m_strStatusText = string.Format("REQ_ROOM_LEAVE");
         Debug.ColorLog(m_strStatusText, Color.cyan);
@@ -276,7 +279,7 @@ public class TCPInstance : SingletonTemplate<TCPInstance>
 
         packet.req_msgInt32 _value = new packet.req_msgInt32();
         _value.value = _nUID;
-        packet.message msg = new packet.message((uint)packet.header.eREQ.REQ_ROOM_CHANGE_CHARACTER, _value, packet.eMESSEGETYPE.PROTO_BUF);
+        packet.message msg = new packet.message((uint)packet.header.eREQ.ROOM_CHARCHANGE, _value, packet.eMESSEGETYPE.PROTO_BUF);
         bool bSendResult = packet.singleton<packet.connector>.instance.send(msg);
         m_strStatusText = string.Format("{0} CharacterChange", _value.value);
         Debug.ColorLog(m_strStatusText, Color.cyan);
@@ -311,7 +314,7 @@ public class TCPInstance : SingletonTemplate<TCPInstance>
         // This is a toggle: the value sent is the opposite of the known state (ready true sends 0,
         // false sends 1). The local entry is not changed here.
         _value.value = SingletonTemplate<TCPInstance>.Instance.m_dicUserReady[UserInfo.getInstance().userSequnce()] ? 0 : 1;
-        packet.message msg = new packet.message((uint)packet.header.eREQ.REQ_ROOM_READY, _value, packet.eMESSEGETYPE.PROTO_BUF);
+        packet.message msg = new packet.message((uint)packet.header.eREQ.ROOM_READY, _value, packet.eMESSEGETYPE.PROTO_BUF);
         bool bSendResult = packet.singleton<packet.connector>.instance.send(msg);
         m_strStatusText = string.Format(" {0} sendRoomReady ", _value.value);
         Debug.ColorLog(m_strStatusText, Color.cyan);
@@ -325,7 +328,7 @@ public class TCPInstance : SingletonTemplate<TCPInstance>
             Debug.ColorLog("ERROR 게임서버 접속되지 않긴", Color.cyan);
             return;
         }
-        packet.message msg = new packet.message((uint)packet.header.eREQ.REQ_ROOM_START, null, packet.eMESSEGETYPE.PROTO_BUF);
+        packet.message msg = new packet.message((uint)packet.header.eREQ.ROOM_START, null, packet.eMESSEGETYPE.PROTO_BUF);
 		bool bSendResult = packet.singleton<packet.connector>.instance.send(msg);
         m_strStatusText = string.Format("sendRoomStart 레디");
         Debug.ColorLog(m_strStatusText, Color.cyan);
@@ -391,7 +394,7 @@ public class TCPInstance : SingletonTemplate<TCPInstance>
                 loadInfo.shieldrate = (int)info.getStatValue(ITEMTYPE.eOPTION.SHIELD_RATE_PER);
                 loadInfo.strength = (int)info.getStatValue(ITEMTYPE.eOPTION.STRENGTH);
 
-                packet.message msg = new packet.message((uint)packet.header.eREQ.REQ_LOAD_FINISH, loadInfo, packet.eMESSEGETYPE.PROTO_BUF);
+                packet.message msg = new packet.message((uint)packet.header.eREQ.LOAD_FINISH, loadInfo, packet.eMESSEGETYPE.PROTO_BUF);
                 bool bSendResult = packet.singleton<packet.connector>.instance.send(msg);
 				m_strStatusText = string.Format("sendLoadFinish 로딩끝");
                 Debug.ColorLog(m_strStatusText, Color.cyan);
@@ -409,7 +412,7 @@ public class TCPInstance : SingletonTemplate<TCPInstance>
         point.stateValue = _nStatusValue;
         point.dir = _nDir;
 
-        packet.message msg = new packet.message((uint)packet.header.eREQ.REQ_POINT, point, packet.eMESSEGETYPE.PROTO_BUF);
+        packet.message msg = new packet.message((uint)packet.header.eREQ.MOVE, point, packet.eMESSEGETYPE.PROTO_BUF);
 		bool bSendResult = packet.singleton<packet.connector>.instance.send(msg);
         m_strStatusText = string.Format("REQ_POINT 준비");
         Debug.ColorLog(m_strStatusText, Color.cyan);
@@ -433,7 +436,7 @@ public class TCPInstance : SingletonTemplate<TCPInstance>
             point.to.Add(_listTo[idx]);
         }
 
-        packet.message msg = new packet.message((uint)packet.header.eREQ.REQ_POINT, point, packet.eMESSEGETYPE.PROTO_BUF);
+        packet.message msg = new packet.message((uint)packet.header.eREQ.MOVE, point, packet.eMESSEGETYPE.PROTO_BUF);
 		bool bSendResult = packet.singleton<packet.connector>.instance.send(msg);
         m_strStatusText = string.Format("REQ_POINT 준비");
         Debug.ColorLog(m_strStatusText, Color.cyan);
@@ -445,13 +448,13 @@ public class TCPInstance : SingletonTemplate<TCPInstance>
         packet.req_point point = new packet.req_point();
         point.x = _nX;
         point.y = _nY;
-        point.stateType = (int)Status.shot;
+        point.stateType = (int)Status.projectile;
         point.stateValue = _nStatusValue;
         point.dir = _nDir;
         // Shots always go out as not bumped and with no targets.
         point.bumped = 0;
 
-        packet.message msg = new packet.message((uint)packet.header.eREQ.REQ_POINT, point, packet.eMESSEGETYPE.PROTO_BUF);
+        packet.message msg = new packet.message((uint)packet.header.eREQ.MOVE, point, packet.eMESSEGETYPE.PROTO_BUF);
 		bool bSendResult = packet.singleton<packet.connector>.instance.send(msg);
         m_strStatusText = string.Format("REQ_POINT 준비");
         Debug.ColorLog(m_strStatusText, Color.cyan);
@@ -501,8 +504,10 @@ public class TCPInstance : SingletonTemplate<TCPInstance>
     #region (Variable) [VARIABLE] ======================================================
     
     //일단 간편하게 TCP 에 목적지 하드코딩 
-    public static string STR_TCP_IP = "203.0.113.88";
-    public static UInt16 USHORT_TCP_PORT = 9890;
+    // The room server's address is a setting: the environment's ROOM_SERVER_HOST and
+    // ROOM_SERVER_PORT (e.g. 127.0.0.1) replace the default, and a run may also set these fields.
+    public static string STR_TCP_IP = Environment.GetEnvironmentVariable("ROOM_SERVER_HOST") ?? "203.0.113.88";
+    public static UInt16 USHORT_TCP_PORT = UInt16.TryParse(Environment.GetEnvironmentVariable("ROOM_SERVER_PORT"), out UInt16 nRoomPort) ? nRoomPort : (UInt16)9890;
     public bool m_bIsConnect = false;
     public string m_strStatusText = string.Empty;
     public RoomState m_cRoomState = new RoomState();

@@ -1,9 +1,5 @@
 using UnityEngine;
-using Protocol;
-using ProtocolSerializer;
 using packet;
-using ChattingProtocol;
-using Protocol.Cashing;
 
 public class TCP_UserInfo
 {

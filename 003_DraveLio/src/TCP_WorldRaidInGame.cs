@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Protocol;
 
 /// @class TCP_WorldRaidInGame 
 /// @brief 월드보스 인게임을 총괄한다. 

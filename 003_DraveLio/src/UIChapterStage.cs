@@ -272,7 +272,7 @@ public class UIChapterStage : MonoBehaviour
 
         // The reward marker is only touched for reward types above WTF; otherwise it stays hidden
         // from Init. A status of 2 hides it even when a reward type is set.
-        if (_cStageInfo.m_eFirstRewardType > COMMONTYPE.eDailyRewardType.WTF)
+        if (_cStageInfo.m_eFirstRewardType > COMMONTYPE.eREWARDTYPE.NONE)
         {
             if(m_nStatus == 2)
             {
@@ -467,7 +467,7 @@ public class UIChapterStage : MonoBehaviour
             m_cCharacterLoad.m_bEnableObjCharacter = true;
         }
 
-        if (_cStageInfo.m_eFirstRewardType > COMMONTYPE.eDailyRewardType.WTF)
+        if (_cStageInfo.m_eFirstRewardType > COMMONTYPE.eREWARDTYPE.NONE)
         {
             if(m_nStatus == 2)
             {
@@ -561,7 +561,7 @@ public class UIChapterStage : MonoBehaviour
 
             // The stage's recommended item score is stored globally before the user's battle-power
             // penalty is refreshed against it.
-            StageRewardInfo cRewardInfo = ManagerBase<StageManager>.getInstance().getItem<StageRewardInfo>((int)COMMONTYPE.eSTAGEREWARD_TYPE.MONSTER_REWARD, m_cStageInfo.m_nUID, m_cStageInfo.m_eLvOfDifficulty);
+            StageRewardInfo cRewardInfo = ManagerBase<StageManager>.getInstance().getItem<StageRewardInfo>((int)StageManager.eSTAGETABLETYPE.STAGE_REWARD, m_cStageInfo.m_nUID, m_cStageInfo.m_eLvOfDifficulty);
 
             if (cRewardInfo != null)
             {

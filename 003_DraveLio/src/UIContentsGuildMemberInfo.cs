@@ -95,8 +95,8 @@ public class UIContentsGuildMemberInfo : MonoBehaviour
 			
 			if(cItemBase != null)
 			{
-				Util.SetAtlasImg(ref sprite,cItemBase.getResPath((int)ItemBase.eResPathType.PVP_CHEST_ICON),
-					            cItemBase.getResPath((int)ItemBase.eResPathType.PVP_CHEST_ICON_ATLAS), false);
+				Util.SetAtlasImg(ref sprite,cItemBase.getResPath(ObjectStats.IDX_RES_ICON_ATLAS),
+					            cItemBase.getResPath(ObjectStats.IDX_RES_ICON), false);
 			}
 		}
 		else
@@ -108,8 +108,8 @@ public class UIContentsGuildMemberInfo : MonoBehaviour
 			
 			HeroInfo cHeroInfo = cInvenHeroInfo.getHeroInfo();
 			
-			Util.SetAtlasImg(ref sprite,cHeroInfo.getResPath((int)HeroInfo.eResPath.PVP_CHEST_ICON),
-				cHeroInfo.getResPath((int)HeroInfo.eResPath.PVP_CHEST_ICON_ATLAS), false);
+			Util.SetAtlasImg(ref sprite,cHeroInfo.getResPath(ObjectStats.IDX_RES_ICON_ATLAS),
+				cHeroInfo.getResPath(ObjectStats.IDX_RES_ICON), false);
 		}
 		// Layout follows the number of sprites in the list, not how many members were set. More
 		// than three gets no placement. Example: width 100 gives a step of 25, so centred pairs

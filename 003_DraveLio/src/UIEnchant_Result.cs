@@ -676,7 +676,7 @@ public class UIEnchant_Result : MonoBehaviour
 
 				// The skill group UID is fetched with the item's grade value minus one as its
 				// argument.
-				SkillGroupInfo group = ManagerBase<SkillManager>.getInstance().getItem<SkillGroupInfo>((int)AVATARCLASSTYPE.AVATAR, m_cEnchantMgr.m_cTargetItemBase.getSkillGroupUID((int)m_cEnchantMgr.m_cTargetItemBase.m_eGrade - 1) );
+				SkillGroupInfo group = ManagerBase<SkillManager>.getInstance().getItem<SkillGroupInfo>((int)SkillManager.eSKILLTABLETYPE.GROUP, m_cEnchantMgr.m_cTargetItemBase.getSkillGroupUID((int)m_cEnchantMgr.m_cTargetItemBase.m_eGrade - 1) );
 				List<int> activeSkillGroup = group.getSkillGroup((int)SkillInfo.SKILL_SETTING_TYPE.ACTIVE);
 				List<int> passiveSkillGroup = group.getSkillGroup((int)SkillInfo.SKILL_SETTING_TYPE.PASSIVE);
 
@@ -689,7 +689,7 @@ public class UIEnchant_Result : MonoBehaviour
 
 				if( activeSkillCode != 0 )
 				{
-					skillData = ManagerBase<SkillManager>.getInstance().getItem<SkillInfo>( (int)SKILLTYPE.ACTIVE, activeSkillCode ) ;
+					skillData = ManagerBase<SkillManager>.getInstance().getItem<SkillInfo>( (int)SkillManager.eSKILLTABLETYPE.SKILL, activeSkillCode ) ;
 					if( skillData != null )
 					{
 						m_bSetActiveSkillSlot = true;
@@ -701,7 +701,7 @@ public class UIEnchant_Result : MonoBehaviour
 				
 				if( passiveSkillCode != 0 )
 				{
-					skillData = ManagerBase<SkillManager>.getInstance().getItem<SkillInfo>( (int)SKILLTYPE.ACTIVE, passiveSkillCode ) ;
+					skillData = ManagerBase<SkillManager>.getInstance().getItem<SkillInfo>( (int)SkillManager.eSKILLTABLETYPE.SKILL, passiveSkillCode ) ;
 					if( skillData != null )
 					{
 						m_bSetPassiveSkillSlot = true;

@@ -177,7 +177,7 @@ public class UIEquipmentInfoPop : MonoBehaviour
 						// Polish and reset buttons appear only when the SOUL_CRAFT building is
 						// open and the grade is LEGEND. m_bIsPolished picks which of the two is
 						// shown. Epic swords never get them.
-						if (Common.Util.LobbyBuildingState(UIMainLobby.eLobbyMenuType.SOUL_CRAFT) == BUILD_STATE.OPEN)
+						if (Common.Util.LobbyBuildingState(UIMainLobby.eLobbyMenuType.SOUL_CRAFT) == COMMONTYPE.eBuildingState.OPEN)
 						{
 							m_gObjBtnPolising.SetActive(cInfo.m_eGrade == COMMONTYPE.eGRADE.LEGEND && !cInvenItem.m_bIsPolished);
 							m_gObjBtnPolisingRestore.SetActive(cInfo.m_eGrade == COMMONTYPE.eGRADE.LEGEND && cInvenItem.m_bIsPolished);

@@ -183,7 +183,7 @@ public class UIEquipmentType : MonoBehaviour
             if (item != null && item.m_eBaseType == ITEMTYPE.eBASE.JEWELRY)
             {
                 t_IsFindedJewel = true;
-                Common.Util.SetAtlasImg(ref m_sprTargetJewel, item.getResPath((int)ITEM.eICON.BUNDLE), item.getResPath((int)ITEM.eICON.TARGET), false);
+                Common.Util.SetAtlasImg(ref m_sprTargetJewel, item.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), item.getResPath(ObjectStats.IDX_RES_ICON), false);
                 m_gObjPolished.SetActive(true);
                 break;
             }

@@ -194,7 +194,7 @@ public class UIEquippedJewelSlot : MonoBehaviour
                         {
                             m_cItemBase = cItem;
                             m_sprJewelIcon.gameObject.SetActive(true);
-                            Common.Util.SetAtlasImg( ref m_sprJewelIcon, cItem.getResPath(ITEM.eRESOURCE.IMAGE), cItem.getResPath(ITEM.eRESOURCE.ATTACH_ATLASE));
+                            Common.Util.SetAtlasImg( ref m_sprJewelIcon, cItem.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), cItem.getResPath(ObjectStats.IDX_RES_ICON));
                             bShowJewel = true;
                         }
                     }

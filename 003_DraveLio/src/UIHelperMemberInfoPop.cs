@@ -1,7 +1,6 @@
 using _ObjectClass_Community;
 using Common;
 using GameStruct;
-using GooglePlayGames;
 using GOST;
 using Protocol;
 using System;

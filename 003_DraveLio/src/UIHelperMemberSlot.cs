@@ -90,8 +90,8 @@ public class UIHelperMemberSlot : MonoBehaviour
 				return;
 
 			HeroInfo _cHeroInfo = _cInvenHeroInfo.getHeroInfo();
-			Common.Util.SetAtlasImg(ref m_sprRepresentImg, _cHeroInfo.getResPath((int)HERODATA.RESOURCE_PATH.RESPATH_INVENCHARFACEICON),
-			                        _cHeroInfo.getResPath((int)HERODATA.RESOURCE_PATH.RESPATH_INVENCHARFACEICON_ATLAS), false);
+			Common.Util.SetAtlasImg(ref m_sprRepresentImg, _cHeroInfo.getResPath(ObjectStats.IDX_RES_ICON_ATLAS),
+			                        _cHeroInfo.getResPath(ObjectStats.IDX_RES_ICON), false);
 
 			m_sprAttribute.spriteName 		= UI_Manager.Instance.GetAttributeImageName( eELEMENTTYPE.Normal );
 			m_sprItemBg.spriteName			= UI_Manager.Instance.GetGradeBoxSpriteName( COMMONTYPE.eGRADE.NORMAL);
@@ -138,7 +138,7 @@ public class UIHelperMemberSlot : MonoBehaviour
 
 		SkillManager _cSkillManager = ManagerBase<SkillManager>.getInstance();
 		
-		SkillGroupInfo _cSkillGroupInfo = _cSkillManager.getItem<SkillGroupInfo>((int)SKILL_TABLE.SKILL_GROUP, _nGroupID);		
+		SkillGroupInfo _cSkillGroupInfo = _cSkillManager.getItem<SkillGroupInfo>((int)SkillManager.eSKILLTABLETYPE.GROUP, _nGroupID);		
 
 		List<int> _lSkillData = _cSkillGroupInfo.getSkillGroup(1);
 		if(_lSkillData != null)
@@ -169,8 +169,8 @@ public class UIHelperMemberSlot : MonoBehaviour
 		{
 			if(_lSlotDataList[i] != null)
 			{
-				Common.Util.SetAtlasImg( ref m_sprSkill[i], _lSlotDataList[i].getResPath ( (int)SKILL_INFO.RESOURCE_PATH.RESPATH_ICON ),
-				                                              _lSlotDataList[i].getResPath ( (int)SKILL_INFO.RESOURCE_PATH.RESPATH_A_ICON ), false );
+				Common.Util.SetAtlasImg( ref m_sprSkill[i], _lSlotDataList[i].getResPath ( SkillInfo.IDX_RES_ICON_ATLAS ),
+				                                              _lSlotDataList[i].getResPath ( SkillInfo.IDX_RES_ICON_NAME ), false );
 
 				UIHelperSkill _cUIHelperSkill = m_sprSkill[i].GetComponent<UIHelperSkill>();
 				_cUIHelperSkill.SetSkillSlot(_lSlotDataList[i]);
@@ -250,8 +250,8 @@ public class UIHelperMemberSlot : MonoBehaviour
 		{
 			if(_lSlotDataList[i] != null)
 			{
-				Common.Util.SetAtlasImg( ref m_sprSkill[i], _lSlotDataList[i].getResPath ( (int)SKILL_INFO.RESOURCE_PATH.RESPATH_ICON ),
-				                                              _lSlotDataList[i].getResPath ( (int)SKILL_INFO.RESOURCE_PATH.RESPATH_A_ICON ), false );
+				Common.Util.SetAtlasImg( ref m_sprSkill[i], _lSlotDataList[i].getResPath ( SkillInfo.IDX_RES_ICON_ATLAS ),
+				                                              _lSlotDataList[i].getResPath ( SkillInfo.IDX_RES_ICON_NAME ), false );
 
 				UIHelperSkill _cUIHelperSkill = m_sprSkill[i].GetComponent<UIHelperSkill>();
 				_cUIHelperSkill.SetSkillSlot(_lSlotDataList[i]);
@@ -280,7 +280,7 @@ public class UIHelperMemberSlot : MonoBehaviour
 		{
 			SkillManager _cSkillManager = ManagerBase<SkillManager>.getInstance();
 
-			SkillGroupInfo _cSkillGroupInfo= _cSkillManager.getItem<SkillGroupInfo> ( (int)SKILL_TABLE.SKILL_GROUP, lSkillGroup[_nIdx]);
+			SkillGroupInfo _cSkillGroupInfo= _cSkillManager.getItem<SkillGroupInfo> ( (int)SkillManager.eSKILLTABLETYPE.GROUP, lSkillGroup[_nIdx]);
 
 			List<int> _lSkillData = _cSkillGroupInfo.getSkillGroup(1);
 			if(_lSkillData != null)
@@ -309,8 +309,8 @@ public class UIHelperMemberSlot : MonoBehaviour
 		{
 			if( _lSlotDataList[i] != null)
 			{
-				Common.Util.SetAtlasImg( ref m_sprSkill[i], _lSlotDataList[i].getResPath ( (int)SKILL_INFO.RESOURCE_PATH.RESPATH_ICON ),
-				                                              _lSlotDataList[i].getResPath ( (int)SKILL_INFO.RESOURCE_PATH.RESPATH_A_ICON ), false );
+				Common.Util.SetAtlasImg( ref m_sprSkill[i], _lSlotDataList[i].getResPath ( SkillInfo.IDX_RES_ICON_ATLAS ),
+				                                              _lSlotDataList[i].getResPath ( SkillInfo.IDX_RES_ICON_NAME ), false );
 
 				UIHelperSkill _cUIHelperSkill = m_sprSkill[i].GetComponent<UIHelperSkill>();
 				_cUIHelperSkill.SetSkillSlot(_lSlotDataList[i]);
@@ -376,8 +376,8 @@ public class UIHelperMemberSlot : MonoBehaviour
 				return;
 
 			HeroInfo _cHeroInfo = _cInvenHeroInfo.getHeroInfo();
-			Common.Util.SetAtlasImg(ref m_sprRepresentImg, _cHeroInfo.getResPath((int)HERODATA.RESOURCE_PATH.RESPATH_INVENCHARFACEICON),
-			                        _cHeroInfo.getResPath((int)HERODATA.RESOURCE_PATH.RESPATH_INVENCHARFACEICON_ATLAS), false);
+			Common.Util.SetAtlasImg(ref m_sprRepresentImg, _cHeroInfo.getResPath(ObjectStats.IDX_RES_ICON_ATLAS),
+			                        _cHeroInfo.getResPath(ObjectStats.IDX_RES_ICON), false);
 
 			m_sprAttribute.spriteName 		= UI_Manager.Instance.GetAttributeImageName( eELEMENTTYPE.Normal );
 			m_sprItemBg.spriteName			= UI_Manager.Instance.GetGradeBoxSpriteName( COMMONTYPE.eGRADE.NORMAL);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Protocol;
 using System.Collections.Generic;
-using SimpleJSON;
 using Common;
 
 public class UIPost : UIBaseInstance

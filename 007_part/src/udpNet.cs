@@ -42,6 +42,19 @@ public class udpNet
     private UdpClient udpClient; //端口实例
 
     /// <summary>
+    /// 构造: UDP client on the local address, the two protocol ids and the two delegates
+    /// </summary>
+    public udpNet(IPEndPoint localAddr, uint keepAlive, uint ask, DelegateException exception, DelegateReceive receive)
+    {
+        dirClients = new Dictionary<long, SDirAddr>();
+        udpClient = new UdpClient(localAddr);
+        protocolKeepAlive = keepAlive;
+        protocolAsk = ask;
+        dgException = exception;
+        dgReceive = receive;
+    }
+
+    /// <summary>
     /// 析构
     /// </summary>
     ~udpNet()

@@ -11,43 +11,43 @@ namespace GALSATO {
 	  public static extern int ctsvar(int type);
 
 	  [DllImport("galsato", CallingConvention = CallingConvention.Cdecl)]
-	  public static extern Boolean setnvl(int hHandle, Int64 value);
+	  public static extern Boolean setnvl(Int64 hHandle, Int64 value);
 
 	  [DllImport("galsato", CallingConvention = CallingConvention.Cdecl)]
-	  public static extern Int64 getnvl(int hHandle);
+	  public static extern Int64 getnvl(Int64 hHandle);
 	  
 	  [DllImport("galsato", CallingConvention = CallingConvention.Cdecl)]
-	  public static extern Boolean nvlad(int hHandle, Int64 value);
+	  public static extern Boolean nvlad(Int64 hHandle, Int64 value);
 
 	  [DllImport("galsato", CallingConvention = CallingConvention.Cdecl)]
-	  public static extern Boolean nvlsu(int hHandle, Int64 value);
+	  public static extern Boolean nvlsu(Int64 hHandle, Int64 value);
 
 	  [DllImport("galsato", CallingConvention = CallingConvention.Cdecl)]
-	  public static extern Boolean setfvl(int hHandle, Single value);
+	  public static extern Boolean setfvl(Int64 hHandle, Single value);
 	  
 	  [DllImport("galsato", CallingConvention = CallingConvention.Cdecl)]
-	  public static extern Single getfvl(int hHandle);
+	  public static extern Single getfvl(Int64 hHandle);
 	  
 	  [DllImport("galsato", CallingConvention = CallingConvention.Cdecl)]
-	  public static extern Boolean fvlad(int hHandle, Single value);
+	  public static extern Boolean fvlad(Int64 hHandle, Single value);
 	  
 	  [DllImport("galsato", CallingConvention = CallingConvention.Cdecl)]
-	  public static extern Boolean fvlsu(int hHandle, Single value);
+	  public static extern Boolean fvlsu(Int64 hHandle, Single value);
 	  
 	  [DllImport("galsato", CallingConvention = CallingConvention.Cdecl)]
-	  public static extern Boolean setdvl(int hHandle, Double value);
+	  public static extern Boolean setdvl(Int64 hHandle, Double value);
 	  
 	  [DllImport("galsato", CallingConvention = CallingConvention.Cdecl)]
-	  public static extern Double getdvl(int hHandle);
+	  public static extern Double getdvl(Int64 hHandle);
 	  
 	  [DllImport("galsato", CallingConvention = CallingConvention.Cdecl)]
-	  public static extern Boolean dvlad(int hHandle, Double value);
+	  public static extern Boolean dvlad(Int64 hHandle, Double value);
 	  
 	  [DllImport("galsato", CallingConvention = CallingConvention.Cdecl)]
-	  public static extern Boolean dvlsu(int hHandle, Double value);
+	  public static extern Boolean dvlsu(Int64 hHandle, Double value);
 	  
 	  [DllImport("galsato", CallingConvention = CallingConvention.Cdecl)]
-	  public static extern void rlsvar(int hHandle);
+	  public static extern void rlsvar(Int64 hHandle);
 	  
 	  [DllImport("galsato", CallingConvention = CallingConvention.Cdecl)]
 	  public static extern void rlsvarall();

@@ -1,4 +1,4 @@
-using NMSSCore;
+using GALSATO;
 
 namespace TORRALOR
 {
@@ -14,7 +14,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				this.m_handle = CTorraLorWrapper.ctsvar(1);
+				this.m_handle = CSecureVar.ctsvar(1);
 			}
 		}
 
@@ -29,7 +29,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				CTorraLorWrapper.rlsvar(this.m_handle);
+				CSecureVar.rlsvar(this.m_handle);
 			}
 		}
 
@@ -37,7 +37,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return (byte)CTorraLorWrapper.getnvl(this.m_handle);
+				return (byte)CSecureVar.getnvl(this.m_handle);
 			}
 			return (byte)this.m_handle;
 		}
@@ -46,7 +46,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return CTorraLorWrapper.setnvl(this.m_handle, (long)((ulong)value));
+				return CSecureVar.setnvl(this.m_handle, (long)((ulong)value));
 			}
 			this.m_handle = (long)((ulong)value);
 			return true;
@@ -56,7 +56,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return CTorraLorWrapper.nvlad(this.m_handle, value);
+				return CSecureVar.nvlad(this.m_handle, value);
 			}
 			// The plain path does not wrap: 200 plus 100 stores 300, and get then returns 44.
 			this.m_handle += (long)((ulong)value);
@@ -67,7 +67,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return CTorraLorWrapper.nvlsu(this.m_handle, (long)((ulong)value));
+				return CSecureVar.nvlsu(this.m_handle, (long)((ulong)value));
 			}
 			this.m_handle -= (long)((ulong)value);
 			return true;

@@ -1,4 +1,4 @@
-using NMSSCore;
+using GALSATO;
 
 namespace TORRALOR
 {
@@ -15,7 +15,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				this.m_handle = CTorraLorWrapper.ctsvar(7);
+				this.m_handle = CSecureVar.ctsvar(7);
 			}
 		}
 
@@ -34,7 +34,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				CTorraLorWrapper.rlsvar(this.m_handle);
+				CSecureVar.rlsvar(this.m_handle);
 			}
 		}
 
@@ -42,7 +42,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return CTorraLorWrapper.getdvl(this.m_handle);
+				return CSecureVar.getdvl(this.m_handle);
 			}
 			return this.m_dValue;
 		}
@@ -51,7 +51,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return CTorraLorWrapper.setdvl(this.m_handle, value);
+				return CSecureVar.setdvl(this.m_handle, value);
 			}
 			this.m_dValue = value;
 			return true;
@@ -61,7 +61,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return CTorraLorWrapper.dvlad(this.m_handle, value);
+				return CSecureVar.dvlad(this.m_handle, value);
 			}
 			this.m_dValue += value;
 			return true;
@@ -71,7 +71,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return CTorraLorWrapper.dvlsu(this.m_handle, value);
+				return CSecureVar.dvlsu(this.m_handle, value);
 			}
 			this.m_dValue -= value;
 			return true;

@@ -1,4 +1,4 @@
-using NMSSCore;
+using GALSATO;
 
 namespace TORRALOR
 {
@@ -16,7 +16,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				this.m_handle = CTorraLorWrapper.ctsvar(6);
+				this.m_handle = CSecureVar.ctsvar(6);
 			}
 		}
 
@@ -31,7 +31,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				CTorraLorWrapper.rlsvar(this.m_handle);
+				CSecureVar.rlsvar(this.m_handle);
 			}
 		}
 
@@ -41,7 +41,7 @@ namespace TORRALOR
 			{
 				// Float reads go through getfvl rather than getnvl, so the value never passes
 				// through the long handle.
-				return CTorraLorWrapper.getfvl(this.m_handle);
+				return CSecureVar.getfvl(this.m_handle);
 			}
 			return this.m_fValue;
 		}
@@ -50,7 +50,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return CTorraLorWrapper.setfvl(this.m_handle, value);
+				return CSecureVar.setfvl(this.m_handle, value);
 			}
 			this.m_fValue = value;
 			return true;
@@ -60,7 +60,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return CTorraLorWrapper.fvlad(this.m_handle, value);
+				return CSecureVar.fvlad(this.m_handle, value);
 			}
 			this.m_fValue += value;
 			return true;
@@ -70,7 +70,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return CTorraLorWrapper.fvlsu(this.m_handle, value);
+				return CSecureVar.fvlsu(this.m_handle, value);
 			}
 			this.m_fValue -= value;
 			return true;

@@ -1,4 +1,4 @@
-using NMSSCore;
+using GALSATO;
 
 namespace TORRALOR
 {
@@ -14,7 +14,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				this.m_handle = CTorraLorWrapper.ctsvar(3);
+				this.m_handle = CSecureVar.ctsvar(3);
 			}
 		}
 
@@ -33,7 +33,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				CTorraLorWrapper.rlsvar(this.m_handle);
+				CSecureVar.rlsvar(this.m_handle);
 			}
 		}
 
@@ -41,7 +41,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return (int)CTorraLorWrapper.getnvl(this.m_handle);
+				return (int)CSecureVar.getnvl(this.m_handle);
 			}
 			return (int)this.m_handle;
 		}
@@ -50,7 +50,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return CTorraLorWrapper.setnvl(this.m_handle, (long)value);
+				return CSecureVar.setnvl(this.m_handle, (long)value);
 			}
 			this.m_handle = (long)value;
 			return true;
@@ -60,7 +60,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return CTorraLorWrapper.nvlad(this.m_handle, (long)value);
+				return CSecureVar.nvlad(this.m_handle, (long)value);
 			}
 			this.m_handle += (long)value;
 			return true;
@@ -70,7 +70,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return CTorraLorWrapper.nvlsu(this.m_handle, (long)value);
+				return CSecureVar.nvlsu(this.m_handle, (long)value);
 			}
 			this.m_handle -= (long)value;
 			return true;

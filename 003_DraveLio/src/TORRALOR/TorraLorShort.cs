@@ -1,4 +1,4 @@
-using NMSSCore;
+using GALSATO;
 
 namespace TORRALOR
 {
@@ -14,7 +14,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				this.m_handle = CTorraLorWrapper.ctsvar(2);
+				this.m_handle = CSecureVar.ctsvar(2);
 			}
 		}
 
@@ -29,7 +29,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				CTorraLorWrapper.rlsvar(this.m_handle);
+				CSecureVar.rlsvar(this.m_handle);
 			}
 		}
 
@@ -37,7 +37,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return (short)CTorraLorWrapper.getnvl(this.m_handle);
+				return (short)CSecureVar.getnvl(this.m_handle);
 			}
 			return (short)this.m_handle;
 		}
@@ -46,7 +46,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return CTorraLorWrapper.setnvl(this.m_handle, (long)value);
+				return CSecureVar.setnvl(this.m_handle, (long)value);
 			}
 			this.m_handle = (long)value;
 			return true;
@@ -56,7 +56,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return CTorraLorWrapper.nvlad(this.m_handle, (long)value);
+				return CSecureVar.nvlad(this.m_handle, (long)value);
 			}
 			// The plain sum is kept in a long, so 32767 plus 1 reads back as -32768.
 			this.m_handle += (long)value;
@@ -67,7 +67,7 @@ namespace TORRALOR
 		{
 			if (Settings.USE_SECURE_APP)
 			{
-				return CTorraLorWrapper.nvlsu(this.m_handle, (long)value);
+				return CSecureVar.nvlsu(this.m_handle, (long)value);
 			}
 			this.m_handle -= (long)value;
 			return true;

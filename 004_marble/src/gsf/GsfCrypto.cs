@@ -40,6 +40,7 @@ namespace marble.gsf
 
             if (hashVal.Length != message.hashVal.Length)
             {
+                errorCode = GSFErrorCode.ERROR_VERITY_HMAC_FAIL;
                 return false;
             }
 
@@ -47,6 +48,7 @@ namespace marble.gsf
             {
                 if (hashVal[ix] != message.hashVal[ix])
                 {
+                    errorCode = GSFErrorCode.ERROR_VERITY_HMAC_FAIL;
                     return false;
                 }
             }
@@ -111,8 +113,6 @@ namespace marble.gsf
                      CipherType.RC4_128 == cipherType)
             {
                 message.payload = marble.crypto.RC4.XORKeyStream(cipherKeyInfo.secretKey, message.payload);
-                
-                return false;
             }
             else
             {
@@ -156,8 +156,6 @@ namespace marble.gsf
                      CipherType.RC4_128 == cipherType)
             {
                 message.payload = marble.crypto.RC4.XORKeyStream(cipherKeyInfo.secretKey, message.payload);
-                
-                return false;
             }
             else
             {

@@ -47,8 +47,8 @@ namespace DraveLio.IAP {
 		public void setZone(string zone) {
 		}	// end of setZone
 
-		public void setUseQuasarenLog(bool isUsed) {
-		}	// end of setUseQuasarenLog
+		public void setUseNmsLog(bool isUsed) {
+		}	// end of setUseNmsLog
 
 		public void setUseSkuAlert(bool isUsed) {
 		}	// end of setUseSkuAlert
@@ -215,10 +215,10 @@ namespace DraveLio.IAP {
 			_setZone(zone);
 		}	// end of setZone
 
-		public void setUseQuasarenLog(bool isUsed) {
+		public void setUseNmsLog(bool isUsed) {
 			string used = isUsed ? "true" : "false";
 			_setUseQuasarenLog(used);
-		}	// end of setUseQuasarenLog
+		}	// end of setUseNmsLog
 
 		public void setUseSkuAlert(bool isUsed) {
 			string used = isUsed ? "true" : "false";

@@ -57,7 +57,11 @@ namespace packet.header
         attack,
         knockback,
         projectile,
-        max
+        skill,
+        ACT_COLLISION_STAY,     // contact kept with a target
+        max,
+
+        hit = knockback,        // a hit is shown as the knockback
     };
 
 	// 메시지 번호 - Server Response 유형별 상수
@@ -110,5 +114,7 @@ namespace packet.header
         player,
         monster,
         projectile,
+        summon,
+        boss = monster,         // the world boss is the room's monster
     }// ~enum
 }// ~namespace

@@ -1,0 +1,20 @@
+using System;
+using System.ComponentModel;
+using ProtoBuf;
+namespace marble.gsf.chatting.protocol {
+    [Serializable, ProtoContract(Name = @"multi_chatting_room_accept_ntf")]
+    public class multi_chatting_room_accept_ntf : IExtensible {
+        public multi_chatting_room_accept_ntf() { }
+        private MsgId _msgid = MsgId.MULTI_CHATTING_ROOM_ACCEPT_NTF;
+
+        [DefaultValue(MsgId.MULTI_CHATTING_ROOM_ACCEPT_NTF), ProtoMember(1, IsRequired = false, Name = @"msgid", DataFormat = DataFormat.TwosComplement)]
+        public MsgId msgid {
+            get { return _msgid; }
+            set { _msgid = value;  }
+        }
+
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing) { return Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+    }
+    
+}

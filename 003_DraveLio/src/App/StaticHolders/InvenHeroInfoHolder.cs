@@ -1,0 +1,9 @@
+namespace App.StaticHolders {
+/// <summary>
+/// A static slot with no initializer, like the holders in A.137.cs: it reads null until something
+/// assigns it, and the packet handlers read it to reset their locals.
+/// </summary>
+internal sealed class InvenHeroInfoHolder {
+internal static InvenHeroInfo Value;
+}
+}

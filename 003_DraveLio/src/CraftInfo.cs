@@ -1,0 +1,10 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// One craft recipe row.
+/// </summary>
+public class CraftInfo
+{
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Base constants of the game.
+/// </summary>
+public static class DefineBase
+{
+}

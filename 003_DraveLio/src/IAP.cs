@@ -1,0 +1,10 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// The billing SDK's entry points.
+/// </summary>
+public static class IAP
+{
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Base of list items.
+/// </summary>
+public class ListItemBase : MonoBehaviour
+{
+}

@@ -1,0 +1,11 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The login popup of the intro.
+/// </summary>
+public class LoginPopup : MonoBehaviour
+{
+}

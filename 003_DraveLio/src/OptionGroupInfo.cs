@@ -1,0 +1,10 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// One option group row.
+/// </summary>
+public class OptionGroupInfo
+{
+}

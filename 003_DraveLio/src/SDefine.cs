@@ -1,0 +1,7 @@
+/// <summary>
+/// Shared string values.
+/// </summary>
+public static class SDefine
+{
+	public const string EMPTY = "";
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class UIGuild_Info_Large : MonoBehaviour
+{
+}

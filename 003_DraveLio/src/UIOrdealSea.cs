@@ -1,0 +1,11 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The ordeal sea screen.
+/// </summary>
+public class UIOrdealSea : MonoBehaviour
+{
+}

@@ -1,0 +1,41 @@
+// Stand-in for the NGUI toolkit: TweenRotation turns its transform from the 'from' to the 'to' Euler angles.
+using UnityEngine;
+
+public class TweenRotation : UITweener
+{
+	public Vector3 from;
+	public Vector3 to;
+
+	public Transform cachedTransform { get { return transform; } }
+
+	public Quaternion value { get { return cachedTransform.localRotation; } set { cachedTransform.localRotation = value; } }
+
+	/// <summary>The current rotation (the same as value).</summary>
+	public Quaternion rotation { get { return value; } set { this.value = value; } }
+
+	protected override void OnUpdate(float factor, bool isFinished)
+	{
+		value = Quaternion.Euler(new Vector3(
+			Mathf.Lerp(from.x, to.x, factor),
+			Mathf.Lerp(from.y, to.y, factor),
+			Mathf.Lerp(from.z, to.z, factor)));
+	}
+
+	/// <summary>Tweens the object from its rotation to rot.</summary>
+	public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
+	{
+		TweenRotation comp = UITweener.Begin<TweenRotation>(go, duration);
+		comp.from = comp.value.eulerAngles;
+		comp.to = rot.eulerAngles;
+		if (duration <= 0f)
+		{
+			comp.Sample(1f, true);
+			comp.enabled = false;
+		}
+		return comp;
+	}
+
+	public override void SetStartToCurrentValue() { from = value.eulerAngles; }
+
+	public override void SetEndToCurrentValue() { to = value.eulerAngles; }
+}
