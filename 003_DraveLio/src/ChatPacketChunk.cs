@@ -42,7 +42,7 @@ public class ChatPacketChunk
 		if (nickname == null) nickname = string.Empty;
 
 		ProcessMsg (m_eType, nickname, string.Empty,
-				string.Empty, string.Empty, _strMsg, Common.Util.GetLanguageCode (Settings.CLIENT_LANGUAGE),
+				string.Empty, string.Empty, _strMsg, Common.Util.GetCurrenLangagueCode (),
 				string.Empty, string.Empty, string.Empty);
 	}
 
@@ -52,7 +52,7 @@ public class ChatPacketChunk
 		// Tips use the localized "Tips" string in the nickname field.
 		string nickname = MultiTypeBaseListManager<StringsManager>.getInstance ().getStrings ("Tips");
 		ProcessMsg (m_eType, nickname, string.Empty,
-				string.Empty, string.Empty, _strMsg, Common.Util.GetLanguageCode (Settings.CLIENT_LANGUAGE),
+				string.Empty, string.Empty, _strMsg, Common.Util.GetCurrenLangagueCode (),
 				string.Empty, string.Empty, string.Empty);
 	}
 
@@ -63,7 +63,7 @@ public class ChatPacketChunk
 		if (nickname == null) nickname = string.Empty;
 		
 		ProcessMsg (m_eType, nickname, _strPlace,
-				_strItemID, string.Empty, string.Empty, Common.Util.GetLanguageCode (Settings.CLIENT_LANGUAGE),
+				_strItemID, string.Empty, string.Empty, Common.Util.GetCurrenLangagueCode (),
 				string.Empty, string.Empty, string.Empty);
 	}
 
@@ -73,7 +73,7 @@ public class ChatPacketChunk
 		if (nickname == null) nickname = string.Empty;
 		
 		ProcessMsg (m_eType, nickname, _strPlace,
-				_strItemID, _strSkillUIDs, string.Empty, Common.Util.GetLanguageCode (Settings.CLIENT_LANGUAGE),
+				_strItemID, _strSkillUIDs, string.Empty, Common.Util.GetCurrenLangagueCode (),
 				string.Empty, string.Empty, string.Empty);
 	}
 
@@ -81,7 +81,7 @@ public class ChatPacketChunk
 	public void SetNormalMsgOfAnother (string _strNickname, string _strMsg)
 	{
 		ProcessMsg (m_eType, _strNickname, string.Empty,
-				string.Empty, string.Empty, _strMsg, Common.Util.GetLanguageCode (Settings.CLIENT_LANGUAGE),
+				string.Empty, string.Empty, _strMsg, Common.Util.GetCurrenLangagueCode (),
 				string.Empty, string.Empty, string.Empty);
 	}
 
@@ -97,7 +97,7 @@ public class ChatPacketChunk
 		// Room UID, room number and boss UID go into fields 8 to 10 as decimal strings; other
 		// message types leave those fields empty.
 		ProcessMsg (m_eType, nickname, string.Empty,
-			string.Empty, string.Empty, strMsg, Common.Util.GetLanguageCode (Settings.CLIENT_LANGUAGE),
+			string.Empty, string.Empty, strMsg, Common.Util.GetCurrenLangagueCode (),
 			_nRoomUID.ToString (), _nRoomNO.ToString (), _nWorldBossUID.ToString ());
 	}
 

@@ -85,6 +85,7 @@ public class ExtensionActorManager
 			{
 				listResult.Add(listReady[i]);
 				GetList(m_dicPlay, _eType).Add(listReady[i]);
+				listReady.RemoveAt(i);
 			}
 		}
 		return listResult;

@@ -779,26 +779,11 @@ public class InGameMainBase : MonoBehaviour
 		_cActor.refreshTotalAbillity();
 	}
 
-	/// <summary>Hangs an HP bar on the actor; the boss bar is shown by the top info instead.</summary>
+	/// <summary>Hangs an HP bar on the actor (the boss bar for a boss).</summary>
 	protected void createHealthPointBar(ref ObjectActor _cActor, int _nLevel, bool _bIsBoss = false)
 	{
-		if (_bIsBoss)
-		{
-			return;
-		}
-
-		GameObject gObjHP = Common.Util.LoadGameObject(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_UI_CONTENTS,
-			m_gObjNGUIObj, _cActor.m_bIsAlly ? "HP_Bar_Ally" : "HP_Bar_Enemy", "Graphic", true);
-		if (gObjHP == null)
-		{
-			return;
-		}
-
-		_cActor.m_cHPPlane = gObjHP.GetComponent<UpdateHealthPoint>();
-		if (_cActor.m_cHPPlane != null)
-		{
-			_cActor.m_cHPPlane.Init(_cActor, _nLevel);
-		}
+		_cActor.SetHpBarTransform();
+		_cActor.CreateHP_Plane(_bIsBoss);
 	}
 
 	/// <summary>Lets the AI of every actor of all waves start from the battle start.</summary>

@@ -272,6 +272,16 @@ public class NativeUtils
 		return getLanguageForAndroid();
 	}
 
+	public static string getCountryCodeForAndroid()
+	{
+		return NativeUtils.JavaClass.Instance.getJavaClass.CallStatic<string>( "getCountryCode", null );
+	}
+
+	public static string getCountryCode()
+	{
+		return getCountryCodeForAndroid();
+	}
+
 	public static string GetRegistrationID()
 	{
 		return GetRegistrationIDForAndroid();

@@ -121,9 +121,9 @@ public partial class ObjectActor : BaseObject
 	#endregion
 
 	#region Abilities and damage
-	public AbillityInfo m_cAbillityInfo = null;
-	public AbillityInfo m_cBuffAbillityInfo = null;
-	public AbillityInfo m_cTotalAbilityInfo = null;
+	public AbillityInfo m_cAbillityInfo = new AbillityInfo();
+	public AbillityInfo m_cBuffAbillityInfo = new AbillityInfo();
+	public AbillityInfo m_cTotalAbilityInfo = new AbillityInfo();
 	/// <summary>The buffed total ability the battle reads stats from.</summary>
 	public AbillityInfo InGameAblillity { get { return m_cTotalAbilityInfo; } }
 

@@ -135,6 +135,12 @@ public partial class ObjectActor : BaseObject
         // 오브젝트 트랜스폼 셋팅
         m_tmObjectTransform = gameObject.transform;
 
+        // 행동 보조 객체들
+        m_cStateMachine = new ActorStateMachine(this);
+        m_cExceptionFunctions = new ObjectExceptionFunctions(this);
+        m_cGameObjectPool = new ObjectActorGameObjectPool(this);
+        m_cSpecialMovingController = new ActorSpecialMovingCotroller(this);
+
         bMoveableFreeFront = true;
 
         // Ease의 Delay 등옵션을 위한 해쉬

@@ -329,6 +329,13 @@ public class Account : AccountBase
     /// </summary>
     static private Dictionary<string, int> _dicCase = null;
 
+    // Account request name and keys of the achievement packets; values the code does not fix carry
+    // their own name.
+    public const string PACKET_ACCOUNT_HIDDENPIECE_INFO = "PACKET_ACCOUNT_HIDDENPIECE_INFO";
+    public const string KEY_REWARD_CODE = "KEY_REWARD_CODE";
+    public const string KEY_POINT = "KEY_POINT";
+    public const string KEY_USER_INFO = "KEY_USER_INFO";
+
     public int formation1 = 0;
     public int formation2 = 0;
     public int formation3 = 0;

@@ -276,6 +276,11 @@ public class StringsManager : MultiTypeBaseListManager<StringsManager>
 		if (m_pData == null)
 			return "data null";
 
+		// Some callers pass a Strings key with its default text instead of a table index: a number
+		// past the tables is read that way.
+		if (_nIdx >= NUMBER_OF_DATA || _nIdx < 0)
+			return getServerFailStrings(_nIdx.ToString()) ?? _strKey;
+
 		if (m_pData[_nIdx] == null)
 			return "data none :" + _strKey;
 

@@ -31,6 +31,10 @@ namespace JavaSide
         // NMAllowPushNotification
         const int AllowOn = 1;
 
+        // NMCipherType
+        const int CipherRC4_40 = 0;
+        const int CipherAES_128_CBC = 1;
+
         // NMChannel.EveryFenreto: the platform's own account channel.
         const int OwnChannel = 0;
 
@@ -39,6 +43,9 @@ namespace JavaSide
         static string callbackObject;
         static bool signedIn;
         static string gameToken;
+        // NMCipherType -> { key, initial vector } of the signed-in session (hex); the local servers read them
+        // through SessionCipher.
+        static readonly Dictionary<int, string[]> sessionCiphers = new Dictionary<int, string[]>();
         static string world;
         static readonly Dictionary<int, string> channels = new Dictionary<int, string>();
         static string issuedOTP;
@@ -157,6 +164,7 @@ namespace JavaSide
                 case "nm_session_resetSession":
                     signedIn = false;
                     gameToken = null;
+                    sessionCiphers.Clear();
                     channels.Clear();
                     issuedOTP = null;
                     return null;
@@ -164,9 +172,14 @@ namespace JavaSide
                 case "nm_session_getPlayerID": return signedIn ? TestPlayerID : null;
                 case "nm_session_getGameToken": return signedIn ? gameToken : null;
                 case "nm_session_getCipherData":
-                    // The session data the platform hands the game server, here the token and player in clear text:
-                    // the local servers, not this stand-in, decide what they accept.
-                    return signedIn ? TestPlayerID + ":" + gameToken + ":" + JavaBridge.Int(args, 0).ToString(CultureInfo.InvariantCulture) : null;
+                {
+                    // The session's cipher record: type, key, initial vector (hex), or null when signed out.
+                    string[] cipher;
+                    int type = JavaBridge.Int(args, 0);
+                    if (!signedIn || !sessionCiphers.TryGetValue(type, out cipher))
+                        return null;
+                    return new Reply().Int(type).Str(cipher[0]).Str(cipher[1]).ToString();
+                }
                 case "nm_session_getChannelID":
                 {
                     string id;
@@ -377,8 +390,20 @@ namespace JavaSide
                 return;
             signedIn = true;
             gameToken = Guid.NewGuid().ToString("N");
+            sessionCiphers[CipherRC4_40] = new[] { Convert.ToHexString(RandomNumberGenerator.GetBytes(5)), string.Empty };
+            sessionCiphers[CipherAES_128_CBC] = new[] { Convert.ToHexString(RandomNumberGenerator.GetBytes(16)), Convert.ToHexString(RandomNumberGenerator.GetBytes(16)) };
             channels[OwnChannel] = TestPlayerID;
             Console.WriteLine("[Java stand-in] signed in local test account {0}", TestPlayerID);
+        }
+
+        /// <summary>For the local game servers: the signed-in session's key and initial vector of a cipher type.</summary>
+        internal static bool SessionCipher(int cipherType, out string key, out string initialVector)
+        {
+            string[] cipher;
+            bool found = signedIn && sessionCiphers.TryGetValue(cipherType, out cipher);
+            key = found ? sessionCiphers[cipherType][0] : null;
+            initialVector = found ? sessionCiphers[cipherType][1] : null;
+            return found;
         }
 
         static string GetRegion()

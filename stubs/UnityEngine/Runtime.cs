@@ -227,6 +227,7 @@ namespace UnityEngine
                 GameObject go = new GameObject(name, true);
                 return type == typeof(Transform) ? go.transform : EngineLoop.AddComponent(go, type, false);
             }
+            if (type == typeof(Texture)) type = typeof(Texture2D);
             if (type.IsAbstract || type.GetConstructor(Type.EmptyTypes) == null) return null;
             Object o = (Object)Activator.CreateInstance(type);
             o.name = name;
