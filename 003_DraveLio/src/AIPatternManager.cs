@@ -20,6 +20,12 @@ public class AIPatternManager : ManagerBase<AIPatternManager>
 	public static	int	TYPE_AIPATTERN_DATA					= 1;
 	public static	int TYPE_MAX							= 2;
 
+	/// <summary>Table types to search by UID (the first getItem argument).</summary>
+	public static class eSEARCH_TYPE
+	{
+		public const int SEARCH_UID = 0;	// TYPE_AIPATTERN_INFO
+	}
+
 	// ================================================================
 	// Fields
 	// ================================================================

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Policy;
-using GamePolicy.Account;
 
 /// <summary>
 /// Account summary filled from a server key/value dictionary. Set only overwrites fields whose key

@@ -553,7 +553,7 @@ public class AchievementGuideManager : ManagerBase<AchievementGuideManager> {
                 {
                     cPopup = UI_Manager.Instance.GetOpenDefaultPopup(UIPopup_Common.eDetailPopupType.DPT_THREE_BTN, "INVENTORY_IS_FULL", true, "TAB_CHANGE_INVENTORY", true, true, true, "BTN_PUB_CANCEL", true);
 
-                    if (cGachaInfo.m_eInvenType == eKIND_OF_INVEN.INVEN_TYPE_ITEM)
+                    if (cGachaInfo.m_eInvenType == UIInventoryItemList.eItemListType.ILT_EQUIPMENT)
                     {
                         dgFunc1 = cPopup.OpenInvenBag;
                         dgFunc2 = cPopup.OpenInvenBagToLastPage;
@@ -571,7 +571,7 @@ public class AchievementGuideManager : ManagerBase<AchievementGuideManager> {
                 {
                     cPopup = UI_Manager.Instance.GetOpenDefaultPopup(UIPopup_Common.eDetailPopupType.DPT_TWO_BTN, "INVENTORY_IS_FULL", true, "TAB_CHANGE_INVENTORY", true, true, true, "BTN_PUB_CANCEL", true);
 
-                    if (cGachaInfo.m_eInvenType == eKIND_OF_INVEN.INVEN_TYPE_ITEM)
+                    if (cGachaInfo.m_eInvenType == UIInventoryItemList.eItemListType.ILT_EQUIPMENT)
                         dgFunc1 = cPopup.OpenInvenBag;
                     else
                         dgFunc1 = cPopup.OpenInvenSkillArmor;

@@ -1,12 +1,12 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Protocol;
 using System.IO;
 using System.Xml.Serialization;
 
 using JsonData = LitJson.JsonData;
 using JsonMapper = LitJson.JsonMapper;
+using System.Data;
 
 // 20150728 업적 시스템 중 데일리 및 업적 데이터를 관리하는 매니져 클래스.
 /// <summary>
@@ -622,8 +622,8 @@ public class AchievementManager : ManagerBase<AchievementManager>
 	public void AddAchieveUpdateList( eACHIEVEMENT_TYPE _eType, eAchieveKeyType _eKeyType, int nSubTypeID, int _nCount = 1 )
 	{
 		// Updates are only queued here, and nothing is sent until AchieveIncrease runs. Entries
-		// with a NONE key, a negative sub id, or a count of 0 or less are dropped.
-		if (_eKeyType == eAchieveKeyType.NONE)
+		// with an UNKOWN key, a negative sub id, or a count of 0 or less are dropped.
+		if (_eKeyType == eAchieveKeyType.UNKOWN)
 			return;
 
 		if (nSubTypeID < 0)

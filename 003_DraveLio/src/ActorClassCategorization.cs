@@ -25,24 +25,24 @@ public static class ActorClassCategorization {
 
 			// A fire boss with any other attack type falls through to the switch below.
 			if (_monsterInfo.m_eAttackType == COMMONTYPE.eATTACK.MELEED) {
-				return _gObj.AddComponent<ActorMeleeEvil>();
+				return _gObj.AddComponent<ObjectMeleeActor>();
 			}
 	
 			if (_monsterInfo.m_eAttackType == COMMONTYPE.eATTACK.RANGED) {
-				return _gObj.AddComponent<ActorRangeEvil>();
+				return _gObj.AddComponent<ObjectRangedActor>();
 			}
 		}
 
 		else if (_IdleActionPath.ToLower().Contains( "ast_dark_boss" )) {
             _posY = -0.5f;
-			InGameBossDirection_Dark _cBossDirection = _gObj.AddComponent<InGameBossDirection_Dark>();
+			InGameWorldBoss_Dark _cBossDirection = _gObj.AddComponent<InGameWorldBoss_Dark>();
 			return _gObj.AddComponent<ActorWorldRaidBoss_Dark>();
 		}
 
 		else if (_IdleActionPath.ToLower().Contains( "ast_light_boss" )) {
             _posY = -0.5f;
-			InGameBossDirection_Light _cBossDirection = _gObj.AddComponent<InGameBossDirection_Light>();
-			return _gObj.AddComponent<ActorWorldRaidBoss_Light>();
+			InGameWorldBoss_Light _cBossDirection = _gObj.AddComponent<InGameWorldBoss_Light>();
+			return _gObj.AddComponent<ActorWorldRaidBoss>();
 		}
 
     // Attack types other than melee or ranged return null.

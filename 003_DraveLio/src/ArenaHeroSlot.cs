@@ -63,10 +63,10 @@ public class ArenaHeroSlot : MonoBehaviour
 
 		if(clCostumeBase != null)
 		{
-			Common.Util.SetAtlasImg(ref m_sprCharIcon, clCostumeBase.getResPath((int)eItemResType.ICON_ATLAS), clCostumeBase.getResPath((int)eItemResType.ICON_SPRITE));
+			Common.Util.SetAtlasImg(ref m_sprCharIcon, clCostumeBase.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), clCostumeBase.getResPath(ObjectStats.IDX_RES_ICON));
 		}
 		else
-			Common.Util.SetAtlasImg(ref m_sprCharIcon, clHero.getResPath((int)eGayaResType.ICON_ATLAS), clHero.getResPath((int)eGayaResType.ICON_SPRITE));
+			Common.Util.SetAtlasImg(ref m_sprCharIcon, clHero.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), clHero.getResPath(ObjectStats.IDX_RES_ICON));
 
 		m_sprCharElement.spriteName = UI_Manager.Instance.GetAttributeImageName(attType);
 
@@ -88,7 +88,7 @@ public class ArenaHeroSlot : MonoBehaviour
 						m_cSkillInfo_1 = vSkillinfos[k];
 						if(m_cSkillInfo_1 != null)
 						{
-							Common.Util.SetAtlasImg(ref m_sprSkillIcon_1,  m_cSkillInfo_1.getResPath((int)eSkillResType.ICON_ATLAS), m_cSkillInfo_1.getResPath((int)eSkillResType.ICON_SPRITE));
+							Common.Util.SetAtlasImg(ref m_sprSkillIcon_1,  m_cSkillInfo_1.getResPath(SkillInfo.IDX_RES_ICON_ATLAS), m_cSkillInfo_1.getResPath(SkillInfo.IDX_RES_ICON_NAME));
 						}
 					}
 					else
@@ -96,7 +96,7 @@ public class ArenaHeroSlot : MonoBehaviour
 						m_cSkillInfo_2 = vSkillinfos[k];
 						if(m_cSkillInfo_2 != null)
 						{
-							Common.Util.SetAtlasImg(ref m_sprSkillIcon_2,  m_cSkillInfo_2.getResPath((int)eSkillResType.ICON_ATLAS), m_cSkillInfo_2.getResPath((int)eSkillResType.ICON_SPRITE));
+							Common.Util.SetAtlasImg(ref m_sprSkillIcon_2,  m_cSkillInfo_2.getResPath(SkillInfo.IDX_RES_ICON_ATLAS), m_cSkillInfo_2.getResPath(SkillInfo.IDX_RES_ICON_NAME));
 						}
 
 						break;

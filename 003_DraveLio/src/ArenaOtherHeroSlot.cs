@@ -92,7 +92,7 @@ public class ArenaOtherHeroSlot : MonoBehaviour
 			HeroInfo clHero = ManagerBase<HeroManager>.getInstance().getItem<HeroInfo>(m_MatchingInfo.m_cAccount.representChar).Clone() as HeroInfo;
 			clHero.m_bIsAnotherHero = true;
 
-			Common.Util.SetAtlasImg(ref m_sprCharIcon, clHero.getResPath((int)eGayaResType.ICON_ATLAS), clHero.getResPath((int)eGayaResType.ICON_SPRITE));
+			Common.Util.SetAtlasImg(ref m_sprCharIcon, clHero.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), clHero.getResPath(ObjectStats.IDX_RES_ICON));
 		}
 		else
 		{
@@ -108,7 +108,7 @@ public class ArenaOtherHeroSlot : MonoBehaviour
 			else
 				itemInfo =  ManagerBase<ItemManager>.getInstance().getItem<ItemBase>(_MatchingInfo.m_cAccount.representAvatar);
 
-			Common.Util.SetAtlasImg(ref m_sprCharIcon, itemInfo.getResPath((int)eItemResType.ICON_ATLAS), itemInfo.getResPath((int)eItemResType.ICON_SPRITE));
+			Common.Util.SetAtlasImg(ref m_sprCharIcon, itemInfo.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), itemInfo.getResPath(ObjectStats.IDX_RES_ICON));
 		}
 
 		m_lbCharLv.text = string.Format("lv_num", m_MatchingInfo.m_cAccount.level);

@@ -103,7 +103,7 @@ public class ArenaRankingSlot : MonoBehaviour
 			HeroInfo clHero = ManagerBase<HeroManager>.getInstance().getItem<HeroInfo>(_cAccount.representChar).Clone() as HeroInfo;
 			clHero.m_bIsAnotherHero = true;
 
-			Common.Util.SetAtlasImg(ref m_sprCharIcon, clHero.getResPath((int)eGayaResType.ICON_ATLAS), clHero.getResPath((int)eGayaResType.ICON_SPRITE));
+			Common.Util.SetAtlasImg(ref m_sprCharIcon, clHero.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), clHero.getResPath(ObjectStats.IDX_RES_ICON));
 		}
 		else
 		{
@@ -119,7 +119,7 @@ public class ArenaRankingSlot : MonoBehaviour
 			else
 				itemInfo =  ManagerBase<ItemManager>.getInstance().getItem<ItemBase>(_cAccount.representAvatar);
 
-			Common.Util.SetAtlasImg(ref m_sprCharIcon, itemInfo.getResPath((int)eItemResType.ICON_ATLAS), itemInfo.getResPath((int)eItemResType.ICON_SPRITE));
+			Common.Util.SetAtlasImg(ref m_sprCharIcon, itemInfo.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), itemInfo.getResPath(ObjectStats.IDX_RES_ICON));
 		}
 
 
@@ -176,7 +176,7 @@ public class ArenaRankingSlot : MonoBehaviour
             HeroInfo clHero = ManagerBase<HeroManager>.getInstance().getItem<HeroInfo>(_cAccount.representChar).Clone() as HeroInfo;
             clHero.m_bIsAnotherHero = true;
 
-            Common.Util.SetAtlasImg(ref m_sprCharIcon, clHero.getResPath((int)eGayaResType.ICON_ATLAS), clHero.getResPath((int)eGayaResType.ICON_SPRITE));
+            Common.Util.SetAtlasImg(ref m_sprCharIcon, clHero.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), clHero.getResPath(ObjectStats.IDX_RES_ICON));
         }
         else
         {
@@ -190,7 +190,7 @@ public class ArenaRankingSlot : MonoBehaviour
             else
                 itemInfo = ManagerBase<ItemManager>.getInstance().getItem<ItemBase>(_cAccount.representAvatar);
 
-            Common.Util.SetAtlasImg(ref m_sprCharIcon, itemInfo.getResPath((int)eItemResType.ICON_ATLAS), itemInfo.getResPath((int)eItemResType.ICON_SPRITE));
+            Common.Util.SetAtlasImg(ref m_sprCharIcon, itemInfo.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), itemInfo.getResPath(ObjectStats.IDX_RES_ICON));
         }
 
         // Here the mark info is looked up by the mark id. The button is enabled for any nonzero
@@ -279,7 +279,6 @@ public class ArenaRankingSlot : MonoBehaviour
             {
                 GuildObject cGuildObject = _argList[0] as GuildObject;
 
-                GuildSlotInfo.ClearData();
                 GuildSlotInfo.Init();
 
                 GuildSlotInfo.m_nGuildSeq = cGuildObject.guildSeq;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Policy;
-using GamePolicy.Account;
 
 /// <summary>
 /// One attendance entry. getDate stays null until a non-empty "getDate" arrives.

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Policy;
-using GamePolicy.Account;
 
 /// <summary>
 /// Reward row for one group and day. It holds up to five rewards, where slot n is typeN, codeN and

@@ -1,10 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
 /// <summary>
-/// Names of the sound clips.
+/// Sound keys of the background music.
 /// </summary>
 public static class AudioKey
 {
+	public const string pvp_normal = "pvp_normal";
 }

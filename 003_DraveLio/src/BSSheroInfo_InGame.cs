@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Protocol;
 using App.StaticHolders;
 
 /// @class TCP_InGameMyslotAttackDummy 

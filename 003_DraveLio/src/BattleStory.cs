@@ -1,5 +1,4 @@
 using Common;
-using Protocol;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Policy;
-using GamePolicy.Account;
 
 /// <summary>
 /// One buff entry. Both times are 64-bit and are stored as sent, with no unit conversion.

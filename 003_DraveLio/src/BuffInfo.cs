@@ -8,6 +8,10 @@ using UnityEngine;
 [System.Serializable]
 public class BuffInfo : ICloneable
 {
+	/// <summary>Number of BuffType/BuffValue slots (the table columns 1..5).</summary>
+	public const int DEF_MAX_BUFFTYPEVALUE = 5;
+	public const int MAX_BUFF_VALUE = DEF_MAX_BUFFTYPEVALUE;
+
 	public	static int	MAX_BUFFTYPE;
 
 	public int			m_nUID;

@@ -304,7 +304,7 @@ public class CatalogueManager : ManagerBase< CatalogueManager > {
 			strKey = getString( _cDataRow[ "Tex" ].ToString( ), false );
 			//texture 대체
 			if( false == string.IsNullOrEmpty( strKey ) && 
-				MultiTypeBaseListManager< ResourceManager >.getInstance( ).ContainsKey( ( int )ResourceManager.eLIST_TYPE.ATLAS, getString( strKey, false ) ) )
+				MultiTypeBaseListManager< ResourceManager >.getInstance( ).ContainsKey( ResourceManager.IDX_ATLAS, getString( strKey, false ) ) )
 			{
 				( (EpicSwordInfo) obj ).m_strAtlas = string.Format( @"{0}/{1}", STR_ROOT_PATH, MultiTypeBaseListManager< ResourceManager >.getInstance( ).getValueAtlasPath( getString( strKey, false ) ) );
 				( (EpicSwordInfo) obj ).m_strTexName = MultiTypeBaseListManager< ResourceManager >.getInstance( ).getValueSpriteName( getString( strKey, false ) );
@@ -331,7 +331,7 @@ public class CatalogueManager : ManagerBase< CatalogueManager > {
 
 			( ( EpicAvatarSkillInfo )obj ).m_nUID = getIntToString( _cDataRow[ "UID" ].ToString( ) );
 
-			for( int cnt = 0; cnt < EpicAvatarSkillInfo.GRADE_SKILL_MAX; ++cnt )
+			for( int cnt = 0; cnt < EpicAvatarSkillInfo.NUM_MAX_SKILL; ++cnt )
 			{
 				strKey = string.Format( "ItemUID{0}", cnt + 1 );
 				
@@ -348,7 +348,7 @@ public class CatalogueManager : ManagerBase< CatalogueManager > {
 			( ( CatalogueInfo )obj ).m_eCategory = (CatalogueInfo.eACHIEVEMENTTYPE)getByteToString( _cDataRow[ "Category" ].ToString( ) );
 			( ( CatalogueInfo )obj ).m_eSubCategory = (CatalogueInfo.eACHIEVEMENTSUBCATEGORY)getByteToString( _cDataRow[ "SubCategory" ].ToString( ) );
 
-			for( int cnt = 0; cnt < CatalogueInfo.MAX_REWARD; ++cnt )
+			for( int cnt = 0; cnt < CatalogueInfo.NUM_MAX_ITEM_UID; ++cnt )
 			{
 				strKey = string.Format( "ItemInfo{0}", cnt + 1 );
 				
@@ -436,9 +436,9 @@ public class CatalogueManager : ManagerBase< CatalogueManager > {
 		if( null == dicInfo )
 			return null;
 
-		// Every category from MAIN_COLLECTION up to MAX_TYPE gets a key, even with an empty list,
+		// Every category from ARENA up to MAX gets a key, even with an empty list,
 		// and each pass scans all entries.
-		for( int cnt = (int)CatalogueInfo.eACHIEVEMENTTYPE.MAIN_COLLECTION; cnt < (int)CatalogueInfo.eACHIEVEMENTTYPE.MAX_TYPE; ++cnt )
+		for( int cnt = (int)CatalogueInfo.eACHIEVEMENTTYPE.ARENA; cnt < (int)CatalogueInfo.eACHIEVEMENTTYPE.MAX; ++cnt )
 		{
 			List< CatalogueInfo > listCategory = new List< CatalogueInfo >( );
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ProtocolEnum;
 
 /// <summary>
 /// 의상이나 무구(무기,방어구)를 상황(상태)에 따라 바꾸는 도움을 준다.
@@ -11,6 +10,20 @@ public static partial class ChangeItemLook
 	private static string PATH_WEAPON_FIND_ARROW		= "Arrow_R";
 	private static string PATH_WEAPON_EFFECT			= "Effect";
     private static string PATH_WEAPON_EFFECT_EPIC       = "Effect_LevelUpGrade";
+
+	/// <summary>
+	/// Destroys the quiver of an archer: it hangs as the first child of the Arrow_R node. Returns
+	/// false when the node or the quiver is not there.
+	/// </summary>
+	private static bool DestroyArrow(GameObject _gObjTarget)
+	{
+		GameObject gObjArrow = Common.Util.getFindChild(_gObjTarget, PATH_WEAPON_FIND_ARROW, true);
+		if (gObjArrow == null || gObjArrow.transform.childCount <= 0)
+			return false;
+
+		GameObject.DestroyImmediate(gObjArrow.transform.GetChild(0).gameObject);
+		return true;
+	}
 
 	/// <summary>
 	/// 외형이 바뀌는 아이템인가?

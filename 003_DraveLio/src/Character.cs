@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Policy;
-using GamePolicy.Account;
 using TORRALOR;
 
 [System.Serializable]

@@ -558,16 +558,16 @@ public class ChatNetworkInstance : SingletonTemplate<ChatNetworkInstance>
         channel_chatting_room_chatting_ntf cRes = new channel_chatting_room_chatting_ntf();
         ChatWrapper.Deserialize_Proto(ref cRes, gsfMessage.payload, new ChattingProtocol_Unity_Serializer());
 
-        // NORMAL passes the raw payload on. NOTICE and BROADCAST are wrapped as a system alert or
-        // a system notification. MAINTENANCE and any other type are ignored.
+        // Chatting passes the raw payload on. System and notification messages are wrapped as a
+        // system alert or a system notification. Admin and any other type are ignored.
         switch (cRes.chatting_msg.message_type)
         {
-            case message_type.NORMAL:
+            case message_type.message_type_chatting:
                 {
                     m_lTransferMsg.Enqueue(new sChatDelegateInfo(cRes.from_user_id, cRes.chatting_msg.payload));
                 }
                 break;
-            case message_type.NOTICE:   //SYSTEM.ALERT
+            case message_type.message_type_system:   //SYSTEM.ALERT
                 {
                     ChatPacketChunk cPacket = new ChatPacketChunk(eMsgType.SYSTEM_ALERT);
                     cPacket.SetNormalMsgOfAnother(cRes.from_user_id, cRes.chatting_msg.payload);
@@ -578,7 +578,7 @@ public class ChatNetworkInstance : SingletonTemplate<ChatNetworkInstance>
                     m_lTransferMsg.Enqueue(sInfo);
                 }
                 break;
-            case message_type.BROADCAST:    //SYSTEM.NOTIFICATION
+            case message_type.message_type_notification:    //SYSTEM.NOTIFICATION
                 {
                     ChatPacketChunk cPacket = new ChatPacketChunk(eMsgType.SYSTEM_NOTIFICATION);
                     cPacket.SetNormalMsgOfAnother(cRes.from_user_id, cRes.chatting_msg.payload);
@@ -589,7 +589,7 @@ public class ChatNetworkInstance : SingletonTemplate<ChatNetworkInstance>
 					m_lTransferMsg.Enqueue(sInfo);
                 }
                 break;
-            case message_type.MAINTENANCE: //현재 미사용
+            case message_type.message_type_admin: //현재 미사용
                 {
                 }
                 break;
@@ -714,7 +714,7 @@ public class ChatNetworkInstance : SingletonTemplate<ChatNetworkInstance>
     private void HandleError(MsgId _msgID, error_code _errorCode)
     {
         var code = (chatting_error_code)_errorCode.value;
-        if (code == chatting_error_code.NONE)
+        if (code == chatting_error_code.err_success)
         {
             Debug.Log(StringTable.Get(115488) + _msgID.ToString() + StringTable.Get(115531) + (chatting_error_code)_errorCode.value);
             if (_msgID == MsgId.SIGNIN_RES)
@@ -805,7 +805,7 @@ public class ChatNetworkInstance : SingletonTemplate<ChatNetworkInstance>
             }
             else if (_msgID == MsgId.CHANNEL_CHATTING_ROOM_JOIN_RES)
 			{
-                if (_errorCode.value == (int)chatting_error_code.chatting_channel_is_full)
+                if (_errorCode.value == (int)chatting_error_code.err_limit_max_users)
                 {
                     // A full channel makes the client try the next local channel. From local 500
                     // this asks for 501, which GetRealChannel clamps to 1, so the search wraps
@@ -813,11 +813,11 @@ public class ChatNetworkInstance : SingletonTemplate<ChatNetworkInstance>
                     bool bRet = ChannelChattingJoin(m_nCurrentChannel - (int)m_eCurrentLangCode * 500 + 1);
                 }
             }
-			else if (_msgID == MsgId.CHANNEL_CHATTING_ROOM_CHATTING_RES)
+			else if (_msgID == MsgId.CHANNEL_CHATTING_ROOM_CHAT_RES)
 			{
 				// The message that got this error is not sent again. Only the channel is rejoined,
 				// so later queued messages can go through.
-				if(_errorCode.value == (int)chatting_error_code.chatting_room_not_joined)
+				if(_errorCode.value == (int)chatting_error_code.err_not_joined_channel)
                 {
                     //joinchannel과 chatchannel이 변경되엇을 것이다. join채널을
                     int nRealChannel = m_nCurrentChannel - (int)m_eCurrentLangCode * 500;
@@ -828,7 +828,7 @@ public class ChatNetworkInstance : SingletonTemplate<ChatNetworkInstance>
 			{
 				// A leave refused because no room was joined still leads to a join of the target,
 				// so a channel switch completes anyway.
-				if (_errorCode.value == (int)chatting_error_code.chatting_room_not_joined)
+				if (_errorCode.value == (int)chatting_error_code.err_not_joined_channel)
                 {
                     //joinchannel과 chatchannel이 변경되엇을 것이다. join채널을
                     int nRealChannel = m_nCurrentChannel - (int)m_eCurrentLangCode * 500;

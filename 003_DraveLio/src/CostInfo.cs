@@ -1,10 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
 /// <summary>
-/// One cost row.
+/// One cost row: what a use costs (goods and amount), and the enchant experience it gives.
 /// </summary>
 public class CostInfo
 {
+	public int m_nUID;
+	public COMMONTYPE.eCOSTTYPE m_eCostType = COMMONTYPE.eCOSTTYPE.UNKNOWN;
+	public int m_nCost;
+	public int m_nEnchantGainExp;
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Data;
 
 
 /// <summary>
@@ -15,9 +16,9 @@ public class CostumeDataInfo
 	private int					m_nItemUID		= 0;					//ItemUID
 	private COMMONTYPE.eCLASS	m_eLimitClass	= COMMONTYPE.eCLASS.ALL;// 제한 클래스
 	private bool				m_bEnable		= false;				// 활성화 유무
-	private COMMONTYPE.eCOSTTYPE m_eCostType	= COMMONTYPE.eCOSTTYPE.NONE;// 개봉 비용 타입
+	private COMMONTYPE.eCOSTTYPE m_eCostType	= COMMONTYPE.eCOSTTYPE.UNKNOWN;// 개봉 비용 타입
 	private int					m_nCost			= 0;					// 개봉 비용
-	private COMMONTYPE.eSellType m_eSellType	= COMMONTYPE.eSellType.NONE;// 판매 종류			// COMMONTYPE.{ eSellType }
+	private COMMONTYPE.eSellType m_eSellType	= COMMONTYPE.eSellType.UNKNOWN;// 판매 종류			// COMMONTYPE.{ eSellType }
 	private int					m_nSellBegin	= 0;					// 판매 시작			(date)	// Y0:M0:D0:H0:Mi0:S0
 	private int					m_nSellEnd		= 0;					// 판매 끝				(date)	// Y0:M0:D0:H0:Mi0:S0
 	private string				m_strResAtlas	= string.Empty;			// 아틀라스
@@ -304,9 +305,9 @@ public class CostumeDataManager : ManagerBase<CostumeDataManager>
         _cInfo			.LIMIT_CLASS	= ExistData(_cDataRow, "LIMIT_CLASS")			? (COMMONTYPE.eCLASS)getIntToString(_cDataRow["LIMIT_CLASS"].ToString())	: COMMONTYPE.eCLASS.ALL;
         // The column name must match the sheet header exactly as spelled here.
         _cInfo			.ENABEL			= ExistData(_cDataRow, "ENABEL")				? getBoolToString(_cDataRow["ENABEL"].ToString())			: false;
-        _cInfo			.COST_TYPE		= ExistData(_cDataRow, "COST_TYPE")				? (COMMONTYPE.eCOSTTYPE)getIntToString(_cDataRow["COST_TYPE"].ToString())	: COMMONTYPE.eCOSTTYPE.NONE;
+        _cInfo			.COST_TYPE		= ExistData(_cDataRow, "COST_TYPE")				? (COMMONTYPE.eCOSTTYPE)getIntToString(_cDataRow["COST_TYPE"].ToString())	: COMMONTYPE.eCOSTTYPE.UNKNOWN;
         _cInfo			.COST			= ExistData(_cDataRow, "COST")					? getIntToString(_cDataRow["COST"].ToString())			: 0;
-        _cInfo			.SELL_TYPE		= ExistData(_cDataRow, "SELL_TYPE")				? (COMMONTYPE.eSellType)getIntToString(_cDataRow["SELL_TYPE"].ToString())	: COMMONTYPE.eSellType.NONE;
+        _cInfo			.SELL_TYPE		= ExistData(_cDataRow, "SELL_TYPE")				? (COMMONTYPE.eSellType)getIntToString(_cDataRow["SELL_TYPE"].ToString())	: COMMONTYPE.eSellType.UNKNOWN;
         _cInfo			.SELL_BEGIN		= ExistData(_cDataRow, "SELL_BEGIN")			? getIntToString(_cDataRow["SELL_BEGIN"].ToString())		: 0;
         _cInfo			.SELL_END		= ExistData(_cDataRow, "SELL_END")				? getIntToString(_cDataRow["SELL_END"].ToString())		: 0;
 
@@ -314,7 +315,7 @@ public class CostumeDataManager : ManagerBase<CostumeDataManager>
 
 		// If the icon name is not registered with the resource manager as an atlas at parse time,
 		// both resource fields keep their empty defaults.
-		if(MultiTypeBaseListManager<ResourceManager>.getInstance().ContainsKey((int)COMMONTYPE.eResource.ATLAS , resAssetName ))
+		if(MultiTypeBaseListManager<ResourceManager>.getInstance().ContainsKey(ResourceManager.IDX_ATLAS , resAssetName ))
 		{
 			// Only the atlas path gets STR_ROOT_PATH in front. The icon is the bare sprite name.
 			_cInfo	.COS_RES_ATLAS	= STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(resAssetName);

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Data;
 
 /// <summary>
 /// Caches rows of the CRAFT_INFO sheet keyed by CRAFT_UID, under cache type 0 only.

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using TORRALOR;
 
-using Smart_Template;
 
 /**
 * @brief   아이템

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Data;
 
 /// <summary>
 /// Loads defence-mode stage rows (TYPE_STAGE_INFO) and respawn rows (TYPE_RESPAWN_INFO). The type

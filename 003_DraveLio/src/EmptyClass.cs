@@ -1,10 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
-/// Empty values.
+/// Empty values handed to click handlers called from code instead of a button.
 /// </summary>
 public static class EmptyClass
 {
+	/// <summary>
+	/// The sender of a click not made on an object.
+	/// </summary>
+	public static readonly GameObject EmptyObj = null;
 }

@@ -4,8 +4,17 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The ace ending scene.
+/// The ace ending cutscene: skipScene ends it and goes back to the lobby.
 /// </summary>
 public class EndingAce : MonoBehaviour
 {
+	private bool m_bSkipped = false;
+
+	public void skipScene()
+	{
+		if (m_bSkipped)
+			return;
+		m_bSkipped = true;
+		SceneManager.Instance.LoadLevel(DefineBase.EXLOAD_MAIN);
+	}
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
-using COMMONTYPE = Protocol.COMMONTYPE;
-using ELEMENTTYPE = Protocol.COMMONTYPE.eELEMENTTYPE;
+using ELEMENTTYPE = eELEMENTTYPE;
 
 /// <summary>
 /// Holds one featured avatar. The five-argument constructor copies each value as given, with no

@@ -1,4 +1,4 @@
-using ELEMENTTYPE = Protocol.COMMONTYPE.eELEMENTTYPE;
+using ELEMENTTYPE = eELEMENTTYPE;
 
 public class EpicAvatarSkillInfo
 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Data;
 
 /// <summary>
 /// Level tables for characters, accounts and guilds, keyed by level. Each type constant is also the
@@ -11,6 +12,8 @@ public class ExpManager : ManagerBase<ExpManager>
     public static int    TYPE_ACCOUNT_EXP               = 1;
     public static int    TYPE_GUILD_EXP                 = 2;
     public static int    TYPE_MAX                       = 3;
+
+    private static string NEED_EXP                      = "NeedExp";      // 필요 경험치 컬럼
 
     /// <summary>
     /// -1 means the max level has not been computed yet. getMaxLevel fills these on first use.

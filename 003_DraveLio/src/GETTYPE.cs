@@ -1,10 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
 /// <summary>
-/// Ways a reward is obtained.
+/// The lists requested at login, by their index in DefineBase.COMMAND_GETLIST.
 /// </summary>
-public static class GETTYPE
+public enum GETTYPE
 {
+	GETTYPE_ACQUIREMENT = 0,
+	GETTYPE_EVENT = 1,
+	GETTYPE_COLLECTION = 2,
+	GETTYPE_GUILD = 3,
 }

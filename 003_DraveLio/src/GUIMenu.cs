@@ -56,6 +56,7 @@ public enum eBottomMenuItem
 /// </summary>
 public enum eANIMATIONCLIP
 {
+	ERROR = -1,
 	UNKNOWN = 0,
 	Idle_001,
 	Idle_002,
@@ -106,6 +107,7 @@ public enum eANIMATIONCLIP
 	Ice_Attck_001,
 	Ice_Broken,
 	None,
+	MAX,
 }
 /// <summary>
 /// The numbering starts at 1, so 0, the default, has no member name.

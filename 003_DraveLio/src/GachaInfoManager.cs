@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using System.Collections.Generic;
+using System.Data;
 
 /// <summary>
 /// One prize-draw entry. The strings stay empty and the type stays ILT_NONE until a row is parsed
@@ -146,7 +147,7 @@ public class GachaInfoManager : ManagerBase<GachaInfoManager>
                     cGachaInfo.m_nUID           = (int)oKey;
 
                     cGachaInfo.m_strName = MultiTypeBaseListManager<StringsManager>.getInstance().
-                                                    getStrings(eSTRINGS_TYPE.NAME, _cDataRow["Name"].ToString());
+                                                    getStrings(StringsManager.IDX_GACHA, _cDataRow["Name"].ToString());
 
                     // RewardType is one higher than the enum value, so table value 1 maps to enum
                     // value 0.

@@ -58,7 +58,7 @@ public class GachaResultSlot : MonoBehaviour
 		{
 			return;
 		}
-		Common.Util.SetAtlasImg(ref m_sprProduct, item.getResPath(ITEM_RES_PATH.RES_ATLAS), item.getResPath(ITEM_RES_PATH.RES_ITEM_SPRITE), allowUpDown: false);
+		Common.Util.SetAtlasImg(ref m_sprProduct, item.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), item.getResPath(ObjectStats.IDX_RES_ICON), allowUpDown: false);
 		m_sprGrade.spriteName = UI_Manager.Instance.GetGradeBoxSpriteName(item.m_eGrade);
 		m_lblName.text = item.m_strName;
 		SetTween();

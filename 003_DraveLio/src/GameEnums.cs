@@ -443,6 +443,16 @@ public enum eINGAME_ELEMENTS
 	INGAME_TOP_UI,
 	INGAME_LEFTTOP_BUFF_UI,
 	BOSS_HP_BAR,
+
+	// In-game effects and gauges switched per game mode (GlobalGameObject.SetInGameElements).
+	NORMAL_ELEMENT_EFFECT,
+	ELITE_ELEMENT_EFFECT,
+	REWIND_ELEMENT_EFFECT,
+	HEALTH_GAUGE,
+	THREAT_GAUGE,
+	THREAT_EFFECT,
+	HEALTH_REGEN_EFFECT,
+	CONDITION,
 	MAX,
 }
 
@@ -898,6 +908,17 @@ public enum eTooltipType
 	STAGE_BATTLE_INFO,
 	ITEM_STAT_INFO,
 	AchievementNotice,
+
+	// Names the screens use for the same kinds of tooltip.
+	Normal_Type2 = SIMPLE_TIP,
+	ET_HELP_MSG = SIMPLE_TIP,
+	EIT_ITEM = ITEM_INFO_TIP,
+	BALLOON = CHARACTER_TALK,
+	eTooltip_DEM = DESCRITION_TIP,
+	SKILL_GAIN_SKILLINFO = DESCRITION_TIP,
+	E_COMMON = COMMON_TIP,
+	ACHIEVEMENT_COMPLETE = AchievementNotice,
+	ExpeditionRankUp = ITEM_STAT_INFO,
 }
 
 public enum eUI_InstanceType
@@ -945,6 +966,11 @@ public enum eUI_InstanceType
 	EUI_WORLD_BOSS_ROOM,
 	EUI_WORLD_BOSS_INVITE_POPUP,
 	EUI_MAX,
+
+	/// <summary>
+	/// Not a screen: the current type while a battle runs (UI_Manager.UI_CurInstanceType).
+	/// </summary>
+	EUI_IN_GAME,
 }
 
 public enum eWORD_PLANETYPE

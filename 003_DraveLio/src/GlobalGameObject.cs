@@ -99,7 +99,7 @@ public class GlobalGameObject : SingletonTemplate<GlobalGameObject>
 		if(m_cTouchController == null)
 			return;
 		
-		if(GlobalVariables.g_eGameMode != eGAMEMODE.NONE)
+		if(GlobalVariables.g_eGameMode != eGAMEMODE.GAMEMODE_UNKNOWN)
 		{
 			return;
 		}
@@ -123,7 +123,7 @@ public class GlobalGameObject : SingletonTemplate<GlobalGameObject>
 	{
 		// None, END and anything beyond them give null. Every value between them must stay below
 		// ELEMENT_MAX to index ELEMENT_EFFECT.
-		if(_eType <= eELEMENTTYPE.None || _eType >= eELEMENTTYPE.END)
+		if(_eType <= eELEMENTTYPE.UNKNOWN || _eType >= eELEMENTTYPE.MAX)
 		{
 			return null;
 		}

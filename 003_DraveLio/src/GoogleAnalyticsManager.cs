@@ -223,7 +223,7 @@ public class GoogleAnalyticsManager : SingletonTemplate<GoogleAnalyticsManager>
     // 게임종료 - 실패 대륙 구간 / 슬미 체력 / 타이머, 계정레벨
     public void LogEvent_GameEnd(bool _bWin)
     {
-        PartyStageFormationInfo formation = UserInfo.getInstance().m_cStageFormation;
+        AccountFormation formation = UserInfo.getInstance().m_cStageFormation;
         int[] listFormation = formation.lFormations;
         System.Text.StringBuilder StringEquipUID = new System.Text.StringBuilder();
         for (int i = 0; i < listFormation.Length; i++)

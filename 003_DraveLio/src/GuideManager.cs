@@ -2,12 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Data;
-using Protocol;
-using Protocol.Item;
-using ChattingProtocol;
-using ChattingProtocol.Item;
-using ChattingProtocol.Serializable;
-using COMMONTYPE = Protocol.E_TYPE;
 
 /// <summary>
 /// 게임 도움말(UI 쪽)에서 쓰이는 데이터들을 관리하기 위한 매니저.

@@ -3,15 +3,6 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System.Data;
 using System.Security.Cryptography;
-using COMMONTYPE = Protocol.E_TYPE;
-using DBPATH = DEFINE.PATH;
-using FILECODE = DEFINE.FILECODE;
-using LOBBYRANDOMBOX = DEFINE.LOBBYRANDOMBOX;
-using Protocol;
-using Protocol.Item;
-using ChattingProtocol;
-using ChattingProtocol.Item;
-using ChattingProtocol.Serializable;
 
 /// <summary>
 /// Guild emblem entry that holds the resolved atlas path and sprite name for one Guild_Mark row.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Data;
-using COMMONTYPE = Protocol.E_TYPE;
 
 public class HeroGetManager : ManagerBase< HeroGetManager > 
 {

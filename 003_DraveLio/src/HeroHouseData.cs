@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using COMMONTYPE = Protocol.E_TYPE;
 
 public class HeroHouseObjectData
 {

@@ -1,4 +1,3 @@
-using CustomLitJson;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -8,6 +8,7 @@ public class InGameDamageFontManager
 {
 	public const int FONT_COUNT = 20;
 	private ActorDamageFont[] m_arrDamageFont = new ActorDamageFont[FONT_COUNT];
+	private System.Collections.Generic.List<Texture_Plane> m_listTexturePlane = new System.Collections.Generic.List<Texture_Plane>();
 	private bool m_bCreated = false;
 
 	public void AddDamageFont()
@@ -64,5 +65,24 @@ public class InGameDamageFontManager
 			int nDepth = zType * 30;
 			arrSize[zType] = m_arrDamageFont[i].m_cScript.SetDamageUIDepth(nDepth + arrSize[zType]) - nDepth;
 		}
+	}
+
+	/// <summary>A free texture plane; a new one is made when all are in use.</summary>
+	public Texture_Plane GetUseableTexturePlane()
+	{
+		for (int i = 0; i < m_listTexturePlane.Count; ++i)
+		{
+			if (m_listTexturePlane[i] != null && m_listTexturePlane[i].m_bUse == false)
+				return m_listTexturePlane[i];
+		}
+
+		GameObject gObjPlane = GameObject.CreatePrimitive(PrimitiveType.Quad);
+		gObjPlane.name = string.Format("Texture_Plane_{0}", m_listTexturePlane.Count);
+		if (InGameLoader.m_gObjDmgFontParent != null)
+			gObjPlane.transform.parent = InGameLoader.m_gObjDmgFontParent.transform;
+		Texture_Plane cPlane = gObjPlane.AddComponent<Texture_Plane>();
+		gObjPlane.SetActive(false);
+		m_listTexturePlane.Add(cPlane);
+		return cPlane;
 	}
 }

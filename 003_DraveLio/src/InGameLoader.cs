@@ -3,11 +3,24 @@ using System.Collections.Generic;
 
 public static class InGameLoader
 {
+    /// <summary>
+    /// Slots of AUTO_OPEN_UI that open a hero screen tab on the next lobby visit. Slots 2 to 4 are
+    /// the world map's, so these follow them.
+    /// </summary>
+    public enum eAUTO_OPEN_UI
+    {
+        INVENTORY = 5,
+        SOUL_MANAGE = 6,
+        HERO_MANAGE = 7,
+    }
+
     #region Const Values
     public static string                STR_OBJ_NAME_BLINK_MAT = "M_Blink";
     public static string                PATH_DAMAGE_NUMBER = "Prefabs/DamageNum";
     public static string                PATH_DAMAGE_PLANE = "EffectPrefab/Fx_Nums";
     public static string                PATH_DROP_ITEM = "DropCoin_Item";
+    // Name given to loaded graphic effects.
+    public static string                PREFIX_GRAPHIC_EFFECT_LAYER = "Graphic";
     public static int                   ARENA_WIN_POINT = 3;
     public static int                   ARENA_LOSE_POINT = 1;
     public static float                 CHARACTER_MAX_Z_POS = 2f;
@@ -414,7 +427,7 @@ public static class InGameLoader
 //---------------------------------------------------------
 // Preloading
 //---------------------------------------------------------
-    public static void AddPreLoad( string _strPath, bool _bCheckInv)
+    public static void AddPreLoad( string _strPath, bool _bCheckInv = false)
     {
         // The pool list and container are created in LoadInGameObjects. Calling this before that
         // throws NullReferenceException on the Find below.

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using SERVER;
 
 public class InGameMain : InGameMainBase
 {
@@ -138,7 +137,7 @@ public class InGameMain : InGameMainBase
             return;
         }
 
-        StageRewardInfo cStageRewardInfo = ManagerBase<StageManager>.getInstance().getItem<StageRewardInfo>(StageManager.eINDEX.SRI_1, m_cStageInfo.m_nUID);
+        StageRewardInfo cStageRewardInfo = ManagerBase<StageManager>.getInstance().getItem<StageRewardInfo>((int)StageManager.eSTAGETABLETYPE.STAGE_REWARD, m_cStageInfo.m_nUID);
 
         if (cStageRewardInfo != null)
         {
@@ -207,6 +206,15 @@ public class InGameMain : InGameMainBase
     }
 
     /// <summary>
+    /// Keeps the played stage as the retry stage (so a retry keeps the bought buffs), or clears it
+    /// when _bReset is true.
+    /// </summary>
+    public void SyncStageInfo(bool _bReset)
+    {
+        GlobalVariables.g_cRetryStageInfo = _bReset ? null : m_cStageInfo;
+    }
+
+    /// <summary>
     /// Resets the play timer and opens Update. Until this is called, Update returns at once.
     /// </summary>
     public override void SetInGameStart()
@@ -269,7 +277,7 @@ public class InGameMain : InGameMainBase
         // below, so the number of draws shifts every drop roll after it.
         while(nStage == -1 || nStage == 0)
             nStage = m_cStageInfo.getStage(m_cRandGenerator.getRandom());
-        m_cStageDetailInfo = ManagerBase<StageManager>.getInstance().getItem<StageDetailInfo>(StageManager.eINDEX.SDI_1, nStage);
+        m_cStageDetailInfo = ManagerBase<StageManager>.getInstance().getItem<StageDetailInfo>((int)StageManager.eSTAGETABLETYPE.STAGE_DETAIL, nStage);
 
         if (m_cStageDetailInfo == null)
         {
@@ -543,7 +551,7 @@ public class InGameMain : InGameMainBase
                             cActor.m_nFormation = MobBatchInfo.NUM_OF_BATCH_MOB - i;
                         }
 
-                        if (cActor.m_eHeroType != eHERO_TYPE.HERO_TYPE_MAIN)
+                        if (cActor.m_eHeroType != eACTOR_INGAME_TYPE.HERO)
                         {
                             // 이 캐릭터가 슈트를 가지고 있다면...
 
@@ -1247,7 +1255,7 @@ public class InGameMain : InGameMainBase
                 }
             }
 
-            ChapterInfo cChapter = ManagerBase<StageManager>.getInstance().getItem<ChapterInfo>(StageManager.eINDEX.ChI_1, GlobalVariables.g_nCurrentChapter);
+            ChapterInfo cChapter = ManagerBase<StageManager>.getInstance().getItem<ChapterInfo>((int)StageManager.eSTAGETABLETYPE.STAGE_CHAPTER, GlobalVariables.g_nCurrentChapter);
 
             // 1 when the current stage number is at or past the chapter's stage count, e.g. stage
             // 16 of a 16-stage chapter. Otherwise 0.

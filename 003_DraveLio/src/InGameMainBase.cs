@@ -68,6 +68,8 @@ public class InGameMainBase : MonoBehaviour
 	public GameObject m_gObjAnchorCenter = null;
 	public GameObject m_objAutoSkillOnBtn = null;
 	public GameObject m_objAutoSkillOffBtn = null;
+	/// <summary>The pause button; its sprite is greyed while the pause is blocked.</summary>
+	public GameObject m_goPauseBtnUI = null;
 	public UILabel m_lblTeamSkillMsg = null;
 	public UITweener m_cBottomUITween = null;
 	public int m_nLayer = 0;
@@ -349,6 +351,19 @@ public class InGameMainBase : MonoBehaviour
 		m_nCurEnemyWaveStats = 0;
 	}
 
+	/// <summary>Initialises the attached in-game UI before the actors are built.</summary>
+	protected void Init()
+	{
+		if (m_cUImanager != null)
+			m_cUImanager.Init();
+		if (m_cHeroIconList != null)
+			m_cHeroIconList.Init();
+		if (m_gObjWarning != null)
+			m_gObjWarning.SetActive(false);
+		if (m_cBattleGauge != null)
+			m_cBattleGauge.Init();
+	}
+
 	public virtual void SetInGameStart()
 	{
 		m_fPlayElaspedTime = 0f;
@@ -375,7 +390,21 @@ public class InGameMainBase : MonoBehaviour
 	protected IEnumerator StartBGM()
 	{
 		yield return null;
-		sAudioManager.getInstance().BGMPlay(m_bIsBossStage ? "A03_Bat_Boss" : "A03_Bat_Battle4", true, true);
+		BGMPlay();
+	}
+
+	/// <summary>(Re)starts the battle track: the stage's own BGM, or the default battle track.</summary>
+	public void BGMPlay()
+	{
+		string strBGM = (m_cStageDetailInfo != null && string.IsNullOrEmpty(m_cStageDetailInfo.m_strBGM) == false)
+			? m_cStageDetailInfo.m_strBGM : "A03_Bat_Battle4";
+		sAudioManager.getInstance().BGMPlay(strBGM, true, true);
+	}
+
+	/// <summary>The hero exp the current stage gives.</summary>
+	public int GetStageMonsterExp()
+	{
+		return m_cStageInfo != null ? m_cStageInfo.m_nCharExp : 0;
 	}
 
 	/// <summary>Sends the player back to the main UI.</summary>
@@ -1145,7 +1174,7 @@ public class InGameMainBase : MonoBehaviour
 	}
 
 	/// <summary>Starts the win: slow motion first, then the win pose.</summary>
-	protected void InGameWin()
+	public void InGameWin()
 	{
 		m_bIsWin = true;
 		m_bIsGameOver = true;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using GameTable;
 
 public class InGameMainInfinityTower : InGameMainBase
 {
@@ -376,7 +375,7 @@ public class InGameMainInfinityTower : InGameMainBase
                                 cActor.m_nFormation = MobBatchInfo.NUM_OF_BATCH_MOB - idx;
                             }
 
-                            if (cActor.m_eHeroType != eOBJECTACTOR_HEROTYPE.NONE)
+                            if (cActor.m_eHeroType != eACTOR_INGAME_TYPE.HERO)
                             {
                                 if (cMonsterInfo.IsAvatarMonster)
                                     ChangeItemLook.changeMonsterWeapon(ref PrefabActor, cMonsterInfo.m_eClassType, -1, true);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ArrayExtension;
 using UnityEngine;
 
 public class InGameMainOrdealSea : InGameMainBase
@@ -950,8 +949,8 @@ public class InGameMainOrdealSea : InGameMainBase
 
     void SendEndGameSendPacket(params object[] _agrlist)
     {
-        SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate(network.Protocol.CHA_RAID_ORDERSEA_END, RecvEndGameSendPacket);
-        SingletonTemplate<NetworkInstance>.Instance.sendPacket(network.Protocol.CHA_RAID_ORDERSEA_END, GlobalVariables.g_cOrdealSeaStageInfo.m_nUID, 1);
+        SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate(NetworkConstants.ePACKET_TYPE.ORDEALSEA_END_SEND, RecvEndGameSendPacket);
+        SingletonTemplate<NetworkInstance>.Instance.sendPacket(NetworkConstants.ePACKET_TYPE.ORDEALSEA_END_SEND, GlobalVariables.g_cOrdealSeaStageInfo.m_nUID, 1);
     }
 
     void RecvEndGameSendPacket(params object[] _agrlist)

@@ -102,7 +102,7 @@ public class InGameMainWeekRaid : InGameMainBase
             return;
 
         // The stage comes from the RAID table, but its detail comes from the NORMAL table.
-        m_cStageInfo = ManagerBase<StageManager>.getInstance().getItem<StageInfo>((int)StageManager.E_STAGE_MODE.RAID, (int)m_cWeekRaidInfo.m_nStageUID);
+        m_cStageInfo = ManagerBase<StageManager>.getInstance().getItem<StageInfo>((int)StageManager.eSTAGETABLETYPE.STAGE_INFO, (int)m_cWeekRaidInfo.m_nStageUID);
         if (null == m_cStageInfo)
         {
             Debug.Log("오류 = 스테이지 정보 " + m_cWeekRaidInfo.m_nStageUID.ToString());
@@ -120,7 +120,7 @@ public class InGameMainWeekRaid : InGameMainBase
                 break;
         }
 
-        m_cStageDetailInfo = ManagerBase<StageManager>.getInstance().getItem<StageDetailInfo>((int)StageManager.E_STAGE_MODE.NORMAL, nUID);
+        m_cStageDetailInfo = ManagerBase<StageManager>.getInstance().getItem<StageDetailInfo>((int)StageManager.eSTAGETABLETYPE.STAGE_DETAIL, nUID);
 
         if (null == m_cStageDetailInfo)
         {
@@ -274,12 +274,12 @@ public class InGameMainWeekRaid : InGameMainBase
                             m_cTopInfo.SetRaidMonsterUI(cCharInfo as MonsterInfo);
                         }
                     }
-                    cScriptCharacter.m_eActorType = ObjectActor.eOBJECTACTOR_TYPE.eWORLD_RAIDBOSS;
+                    cScriptCharacter.m_eActorType = eOBJECTACTOR_TYPE.eWORLD_RAIDBOSS;
                     cScriptCharacter.m_bUseGlobalCoolTime = false;
                     cScriptCharacter.m_bIsKnockBackAble = false;
                     // Only monsters with a UID of at least 10000 end up with the raid-boss actor
-                    // type. Every other monster ends as eNONE.
-                    cScriptCharacter.m_eActorType = (cLoadMonsterInfo.m_nUID >= 10000) == true ? ObjectActor.eOBJECTACTOR_TYPE.eWORLD_RAIDBOSS : ObjectActor.eOBJECTACTOR_TYPE.eNONE;
+                    // type. Every other monster ends as eNORMAL.
+                    cScriptCharacter.m_eActorType = (cLoadMonsterInfo.m_nUID >= 10000) == true ? eOBJECTACTOR_TYPE.eWORLD_RAIDBOSS : eOBJECTACTOR_TYPE.eNORMAL;
                     cScriptCharacter.m_bNeedRotation = false;
 
                     // Every enemy is placed at x 3.0 and z 0.5.
@@ -287,7 +287,7 @@ public class InGameMainWeekRaid : InGameMainBase
 
                     if (true == bBoss)
                     {
-                        InGameBossDirection_Dragon cBossDirection = gObjectAlly.AddComponent<InGameBossDirection_Dragon>();
+                        InGameWorldBoss_Dragon cBossDirection = gObjectAlly.AddComponent<InGameWorldBoss_Dragon>();
                     }
 
                     cScriptCharacter.m_bIsAlly = false;
@@ -314,7 +314,7 @@ public class InGameMainWeekRaid : InGameMainBase
                     }
 
                     InGameMonsterDropItem cDropItem = new InGameMonsterDropItem();
-                    cDropItem.PreLoadDropItem(this, cScriptCharacter, cLoadMonsterInfo, (int)m_cRandGenerator.getRandom());
+                    cDropItem.PreLoadDropItem(this, cScriptCharacter, cLoadMonsterInfo, m_cRandGenerator.getRandom());
                     m_listDropInfo.Add(cDropItem);
 
                     gObjectAlly.gameObject.layer = LayerMask.NameToLayer("Enemy");
@@ -434,7 +434,7 @@ public class InGameMainWeekRaid : InGameMainBase
 
             nBossUID = cActor.m_cCharInfo.m_nUID;
 
-            InGameBossDirection cEventDragon = cActor.GetComponent<InGameBossDirection>();
+            InGameWorldBoss cEventDragon = cActor.GetComponent<InGameWorldBoss>();
             if (null != cEventDragon)
             {
                 // The fight waits for the boss appear event to finish. With dialog enabled, the
@@ -561,7 +561,7 @@ public class InGameMainWeekRaid : InGameMainBase
                     {
                         if (null != cScriptCharacter)
                         {
-                            if (ObjectActor.eOBJECTACTORSTATS.DEAD != cScriptCharacter.getStats)
+                            if (eOBJECTACTORSTATS.DEAD != cScriptCharacter.getStats)
                             {
                                 // The target x for the win pose is -1 + 0.75 * (3 - formation).
                                 // Formation 0 goes to 1.25 and formation 3 goes to -1.0.
@@ -585,7 +585,7 @@ public class InGameMainWeekRaid : InGameMainBase
 
                         if (null != cScriptCharacter)
                         {
-                            if (ObjectActor.eOBJECTACTORSTATS.DEAD != cScriptCharacter.getStats)
+                            if (eOBJECTACTORSTATS.DEAD != cScriptCharacter.getStats)
                             {
                                 cScriptCharacter.updateSortMove();
 
@@ -626,7 +626,7 @@ public class InGameMainWeekRaid : InGameMainBase
 
                         if (null != cScriptCharacter)
                         {
-                            if (ObjectActor.eOBJECTACTORSTATS.DEAD != cScriptCharacter.getStats)
+                            if (eOBJECTACTORSTATS.DEAD != cScriptCharacter.getStats)
                             {
                                 if (false == cScriptCharacter.gameObject.activeSelf)
                                 {
@@ -698,7 +698,7 @@ public class InGameMainWeekRaid : InGameMainBase
 
                         foreach (ObjectActor cScriptCharacter in m_cActorEnemyList[m_nCurEnemyWaveStats])
                         {
-                            if (ObjectActor.eOBJECTACTORSTATS.DEAD != cScriptCharacter.getStats)
+                            if (eOBJECTACTORSTATS.DEAD != cScriptCharacter.getStats)
                             {
                                 return;
                             }
@@ -738,7 +738,7 @@ public class InGameMainWeekRaid : InGameMainBase
                     {
                         if (null != cScriptCharacter)
                         {
-                            if (ObjectActor.eOBJECTACTORSTATS.DEAD != cScriptCharacter.getStats)
+                            if (eOBJECTACTORSTATS.DEAD != cScriptCharacter.getStats)
                             {
                                 cScriptCharacter.updateObject();
 
@@ -785,7 +785,7 @@ public class InGameMainWeekRaid : InGameMainBase
                     {
                         if (null != cScriptCharacter)
                         {
-                            if (ObjectActor.eOBJECTACTORSTATS.DEAD != cScriptCharacter.getStats)
+                            if (eOBJECTACTORSTATS.DEAD != cScriptCharacter.getStats)
                             {
                                 m_fCurrFoeHP += cScriptCharacter.InGameAblillity.getStatValue(ITEMTYPE.eOPTION.HEALTH_POINT);
 
@@ -804,9 +804,9 @@ public class InGameMainWeekRaid : InGameMainBase
                         {
                             if (null != cScriptCharacter)
                             {
-                                if (ObjectActor.eOBJECTACTORSTATS.DEAD != cScriptCharacter.getStats)
+                                if (eOBJECTACTORSTATS.DEAD != cScriptCharacter.getStats)
                                 {
-                                    bool bFlag = cScriptCharacter.playAnimation(ActorBase.eANIMATIONCLIP.Idle_001, 1f, false, true);
+                                    bool bFlag = cScriptCharacter.playAnimation(eANIMATIONCLIP.Idle_001, 1f, false, true);
                                 }
                             }
                         }
@@ -823,7 +823,7 @@ public class InGameMainWeekRaid : InGameMainBase
                                     {
                                         if (true == cScriptCharacter.gameObject.activeSelf)
                                         {
-                                            if (ObjectActor.eOBJECTACTORSTATS.DEAD == cScriptCharacter.getStats)
+                                            if (eOBJECTACTORSTATS.DEAD == cScriptCharacter.getStats)
                                             {
                                                 SetInGameState(eINGAMESTATS.EVENT);
                                                 cScriptCharacter.DeadDirection();
@@ -851,9 +851,9 @@ public class InGameMainWeekRaid : InGameMainBase
                         {
                             if (null != cScriptCharacter)
                             {
-                                if (ObjectActor.eOBJECTACTORSTATS.DEAD != cScriptCharacter.getStats)
+                                if (eOBJECTACTORSTATS.DEAD != cScriptCharacter.getStats)
                                 {
-                                    bool bFlag = cScriptCharacter.playAnimation(ActorBase.eANIMATIONCLIP.Idle_001, 1f, false, true);
+                                    bool bFlag = cScriptCharacter.playAnimation(eANIMATIONCLIP.Idle_001, 1f, false, true);
                                 }
                             }
                         }
@@ -973,7 +973,7 @@ public class InGameMainWeekRaid : InGameMainBase
             int stageUID = raidInfo.m_nStageUID;
             // m_cStageInfo is reloaded from the raid's stage UID, because EndGame reads the
             // account and character exp from it.
-            m_cStageInfo = ManagerBase<StageManager>.getInstance().getItem<StageInfo>((int)StageManager.E_STAGE_MODE.RAID, stageUID);
+            m_cStageInfo = ManagerBase<StageManager>.getInstance().getItem<StageInfo>((int)StageManager.eSTAGETABLETYPE.STAGE_INFO, stageUID);
             if (null != m_cStageInfo)
             {
                 // Both delegates are registered before sendPacket. A server reply leads to

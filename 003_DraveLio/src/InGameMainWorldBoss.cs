@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using StringMath;
 using UnityEngine.UI;
-using AssetBundles;
 
 /// <summary>
 /// World-boss raid scene. Allies come from other players' heroes and the boss is a single enemy
@@ -224,10 +222,10 @@ public class InGameMainWorldBoss : InGameMainBase
             switch (pcCharBase.m_eAttackType)
             {
                 case COMMONTYPE.eATTACK.MELEED:
-                    cActor = cGameObject.AddComponent<TCP_ObjectMeleeActor>();
+                    cActor = cGameObject.AddComponent<ObjectMeleeActor>();
                     break;
                 case COMMONTYPE.eATTACK.RANGED:
-                    cActor = cGameObject.AddComponent<TCP_ObjectRangeActor>();
+                    cActor = cGameObject.AddComponent<ObjectRangedActor>();
                     break;
             }
 
@@ -323,10 +321,10 @@ public class InGameMainWorldBoss : InGameMainBase
                 switch (pcMonster.m_eAttackType)
                 {
                     case COMMONTYPE.eATTACK.MELEED:
-                        cActor = cGameObject.AddComponent<TCP_ObjectMeleeActor>();
+                        cActor = cGameObject.AddComponent<ObjectMeleeActor>();
                         break;
                     case COMMONTYPE.eATTACK.RANGED:
-                        cActor = cGameObject.AddComponent<TCP_ObjectRangeActor>();
+                        cActor = cGameObject.AddComponent<ObjectRangedActor>();
                         break;
                 }
 
@@ -505,7 +503,7 @@ public class InGameMainWorldBoss : InGameMainBase
     }
 
     /// <summary>
-    /// Runs only while m_bIsEvent is set. A boss with InGameBossDirection holds the battle until
+    /// Runs only while m_bIsEvent is set. A boss with InGameWorldBoss holds the battle until
     /// its appear event ends; a boss without one starts play at once.
     /// </summary>
     void UpdateEvent()
@@ -519,7 +517,7 @@ public class InGameMainWorldBoss : InGameMainBase
                 if (actor == null)
                     continue;
 
-                InGameBossDirection _direction = actor.GetComponent<InGameBossDirection>();
+                InGameWorldBoss _direction = actor.GetComponent<InGameWorldBoss>();
 
                 if (_direction != null)
                 {
@@ -1253,7 +1251,7 @@ public class InGameMainWorldBoss : InGameMainBase
 
                 if (0 == attackData.damageIdx)
                 {
-                    TCP_ObjectRangeActor pcRanged = atkActor as TCP_ObjectRangeActor;
+                    ObjectRangedActor pcRanged = atkActor as ObjectRangedActor;
                     if (pcRanged != null)
                     {
                         pcRanged.playAnimation(eANIMATIONCLIP.Attack_001);

@@ -61,6 +61,39 @@ public class InGameMonsterDropItem
     }
 
     /// <summary>
+    /// Prepares the drops of one monster when the wave is built: its money, and for every reward
+    /// slot of the monster a rolled item with a hidden drop object under the NGUI root.
+    /// DropItemDirection shows them when the monster dies.
+    /// </summary>
+    public void PreLoadDropItem(InGameMainBase _main, ObjectActor _cActor, MonsterInfo _cMonster, System.Random _cRandom)
+    {
+        m_cActor = _cActor;
+        m_nUID = _cMonster.m_nUID;
+        m_nMoney = _cMonster.m_nGameMoney;
+        if (m_listItems == null)
+            m_listItems = new List<int>();
+
+        for (int i = 0; i < MonsterInfo.NUM_OF_REWARD_ITEM_SLOT; ++i)
+        {
+            Reward cReward = new Reward();
+            if (_cMonster.getReward(ref cReward, _cRandom, i, 0f) == false || cReward.m_nUID <= 0)
+                continue;
+
+            for (int j = 0; j < cReward.m_nCount; ++j)
+                m_listItems.Add(cReward.m_nUID);
+
+            GameObject DropItem = GameObject.Instantiate(InGameLoader.m_gObjDropItem) as GameObject;
+            DropItem.transform.parent = _main.m_gObjNGUIObj.transform;
+            DropItem.transform.localScale = Vector3.one * DROP_ITEM_SCALE;
+            DropItem.transform.localPosition = Vector3.zero;
+            DropItem.SetActive(false);
+
+            m_listDrop.Add(DropItem);
+            m_listItemBase.Add(ManagerBase<ItemManager>.getInstance().getItem<ItemBase>(cReward.m_nUID));
+        }
+    }
+
+    /// <summary>
     /// Shows each prepared drop object at _vPos. m_listItemBase must have an entry for every index
     /// of m_listDrop, because sprite matching reads it by the same index. Spoil drops get a mover
     /// that flies to the rogue UI position. Normal drops keep their own mover and are registered

@@ -5,14 +5,8 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Common;
-using Protocol;
-using Protocol.CommonType;
-using NetData;
-using Global;
 
-using Heros;
 //6.5.2(보석 장착 기능추가)
-using Buff;
 
 public class InGamePreLoadingProcess:MonoBehaviour
 {

@@ -1,7 +1,5 @@
 using System.Collections;
 using UnityEngine;
-using readXML;
-using DownLoad;
 
 public class InGameWorldBoss_Dragon : InGameWorldBoss
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
-using readXML;
 using System.Collections;
-using AssetBundles;
 
 public class InGameWorldBoss_Light : InGameWorldBoss
 {

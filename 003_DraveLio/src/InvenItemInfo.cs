@@ -83,6 +83,37 @@ public class InvenItemInfo : InvenItemBase
 				(int)ITEMTYPE.eBASE.COSTUME == cItem.type;
 	}
 
+	// 연마 옵션
+	private List< ItemOptionInfo >  m_cPolishingOptionList;
+
+	/// <summary>
+	/// Reads a weapon's polishing options from its attribute: comma-separated "option:value"
+	/// entries, e.g. "12:35.5,3:10" gives option 12 with 35.5 and option 3 with 10. Entries
+	/// without both parts are skipped. The weapon counts as polished while it has any option.
+	/// </summary>
+	public void setPolishingOptionInfo(string _strAttribute)
+	{
+		m_cPolishingOptionList = new List<ItemOptionInfo>();
+
+		if (!string.IsNullOrEmpty(_strAttribute))
+		{
+			string[] strListAttr = _strAttribute.Split(',');
+			for (int i = 0; i < strListAttr.Length; ++i)
+			{
+				string[] strAttr = strListAttr[i].Split(':');
+				if (strAttr.Length < 2)
+					continue;
+
+				ItemOptionInfo cOptionInfo = new ItemOptionInfo();
+				cOptionInfo.m_eType = (ITEMTYPE.eOPTION)int.Parse(strAttr[0]);
+				cOptionInfo.m_fValue = float.Parse(strAttr[1], System.Globalization.CultureInfo.InvariantCulture);
+				m_cPolishingOptionList.Add(cOptionInfo);
+			}
+		}
+
+		m_bIsPolished = (m_cPolishingOptionList.Count > 0);
+	}
+
 	public List< ItemOptionInfo >   getPolishingOptionList()
 	{
 		return m_cPolishingOptionList;
@@ -90,7 +121,7 @@ public class InvenItemInfo : InvenItemBase
 
 	public bool HavePolishingOption(ITEMTYPE.eOPTION _eOptionType)
 	{
-		if (ITEMTYPE.eOPTION.NONE == _eOptionType)
+		if (ITEMTYPE.eOPTION.UNKNOWN == _eOptionType)
 			return false;
 
 		if (null == m_cPolishingOptionList || m_cPolishingOptionList.Count <= 0)

@@ -119,7 +119,7 @@ public class InvenItemManager : BaseListManager<InvenItemManager, InvenItemInfo,
 
 		foreach (var item in dicList)
 		{
-			if (ITEMTYPE.eBASE.NONE != _eItemType)
+			if (ITEMTYPE.eBASE.UNKNOWN != _eItemType)
 			{
 				if (item.Value.cItem.type != (int)_eItemType)
 					continue;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
-using Global;
 
 #region ItemBase class
 /// <summary>
@@ -280,7 +279,7 @@ public class ItemBase : ObjectStats
 		//- getSpcialBuffSkillUID가 0이아닌 경우만 호출해야된다.
 		SkillInfo kSkillInfo = ManagerBase<SkillManager>.getInstance().getItem<SkillInfo>(0, m_nSpecialBuffSkillUID);
 		if( kSkillInfo == null )
-			return StringData.GetString(2284);
+			return StringTable.GetString(2284);
 
 		string buffName = MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("COMMON_MSG_APPLY_SPECIAL_BUFF");
 		// Format arguments: {0} is the skill name and {1} is always 1.

@@ -972,6 +972,21 @@ public class ItemManager : ManagerBase<ItemManager> {
         return null;
     }
 
+    /// <summary>
+    /// The item of any table by UID: the equipment, stackable or normal item that the UID's type
+    /// digit names, or null.
+    /// </summary>
+    public ItemBase getItem(int _nUID) {
+        ItemBase cItem = getEquipmentInfo(_nUID);
+        if (cItem == null) {
+            cItem = getStackableItemInfo(_nUID);
+        }
+        if (cItem == null) {
+            cItem = getNormalItemInfo(_nUID);
+        }
+        return cItem;
+    }
+
     public StackableItemInfo getStackableItemInfo(int _nUID) {
         switch (getItemTypeByUID(_nUID)) {
         case ITEMTYPE.eBASE.MATERIAL:

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
-using protocol = GameProtocol;
 
 using ITEMTYPE;
-using DataType;
 
 
 /// <summary>

@@ -10,7 +10,8 @@ public class LoadingSceneScript : MonoBehaviour
 {
 	public enum eLOADINGSCENE
 	{
-		GAMESCENE,
+		/// <summary>The game scene: one loading task.</summary>
+		GAMESCENE = 1,
 	}
 
 }

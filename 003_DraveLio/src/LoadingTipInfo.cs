@@ -40,6 +40,10 @@ public class LoadingTipInfo  {
 		RES_EFFECT,
 		TARGET_NAME,
 		TARGET_GRADE,
+		SLT_TIP_MAIN,
+		SLT_TIP_SUB_1,
+		SLT_TIP_SUB_2,
+		SLT_TIP_SUB_3,
 		MAX,
 	}
 
@@ -134,6 +138,15 @@ public class LoadingTipInfo  {
 	{
 		if( _strData == null )
 			return;
+
+		// The tip cells are whole texts, not lists.
+		switch( _eType )
+		{
+			case eSaveListType.SLT_TIP_MAIN:	m_strMainTip = _strData;	return;
+			case eSaveListType.SLT_TIP_SUB_1:	m_strSubTip1 = _strData;	return;
+			case eSaveListType.SLT_TIP_SUB_2:	m_strSubTip2 = _strData;	return;
+			case eSaveListType.SLT_TIP_SUB_3:	m_strSubTip3 = _strData;	return;
+		}
 
 		string strData = _strData; 
 		string[] strArray = strData.Split(',');

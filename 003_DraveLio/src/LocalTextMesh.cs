@@ -2,7 +2,6 @@ using UnityEngine;
 
 using System;
 using Common;
-using Define;
 using Util = Common.Util;
 
 [RequireComponent(typeof(TextMesh))]

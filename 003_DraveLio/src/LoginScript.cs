@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Common;
-using Defines;
 
 public class LoginScript : MonoBehaviour {
 
@@ -248,7 +247,7 @@ public class LoginScript : MonoBehaviour {
 				}
 				else
 				{
-					if(Settings.CLIENT_LANGUAGE == eCODE_LANG.kr)
+					if(Settings.CLIENT_LANGUAGE == COMMONTYPE.eLangCode.ko.ToString())
 					{
 						strXMLFileName = string.Format("Localization/{0}", STR_DOWNLOAD_FILENAME_XML[nIndex]);
 						strXMLDownloadNames[nIndex] = Common.Util.getStreamingAssetsDataPath(strXMLFileName);

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Text;
 using System.Collections.Generic;
+using System.Data;
 
 public class ManagerBase<C> where C : new()
 {
@@ -103,6 +104,63 @@ public class ManagerBase<C> where C : new()
 	/// Data를 파싱하여, detail및 key를 업데이트 한다.
 	public virtual object parsingDetailAndKey<T>( ref T _out, DataRow _cDataRow, int _nType=0 ) where T : new()
 	{ return null; }
+
+	/// <summary>
+	/// Fills the object's public fields and settable properties from the row's columns of the same
+	/// name (case and a leading "m_" plus type prefix ignored); other columns are skipped.
+	/// </summary>
+	protected static void fillFromRow( object _out, DataRow _cDataRow )
+	{
+		if( _out == null || _cDataRow == null ) return;
+
+		System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public;
+		foreach( DataColumn cColumn in _cDataRow.Table.Columns )
+		{
+			string strValue = _cDataRow[cColumn].ToString();
+			string strColumn = cColumn.ColumnName.Replace("_", string.Empty).ToLowerInvariant();
+
+			foreach( System.Reflection.FieldInfo fi in _out.GetType().GetFields(flags) )
+			{
+				if( MatchName(fi.Name, strColumn) && TryConvert(strValue, fi.FieldType, out object value) )
+					fi.SetValue(_out, value);
+			}
+			foreach( System.Reflection.PropertyInfo pi in _out.GetType().GetProperties(flags) )
+			{
+				if( pi.CanWrite && pi.GetIndexParameters().Length == 0 && MatchName(pi.Name, strColumn) && TryConvert(strValue, pi.PropertyType, out object value) )
+					pi.SetValue(_out, value, null);
+			}
+		}
+	}
+
+	private static bool MatchName( string _strMember, string _strColumn )
+	{
+		string strName = _strMember;
+		if( strName.StartsWith("m_") )
+		{
+			strName = strName.Substring(2);
+			// Drop the type prefix: n, f, str, b, e, l, sh, sv.
+			int i = 0;
+			while( i < strName.Length && char.IsLower(strName[i]) ) i++;
+			if( i > 0 && i < strName.Length ) strName = strName.Substring(i);
+		}
+		return strName.Replace("_", string.Empty).ToLowerInvariant() == _strColumn;
+	}
+
+	private static bool TryConvert( string _strValue, Type _type, out object _value )
+	{
+		_value = null;
+		try
+		{
+			if( _type == typeof(string) ) { _value = _strValue; return true; }
+			if( string.IsNullOrEmpty(_strValue) ) return false;
+			if( _type.IsEnum ) { _value = Enum.ToObject(_type, Convert.ToInt32(_strValue, System.Globalization.CultureInfo.InvariantCulture)); return true; }
+			if( _type == typeof(bool) ) { _value = _strValue == "1" || string.Equals(_strValue, "true", StringComparison.OrdinalIgnoreCase); return true; }
+			if( _type.IsPrimitive || _type == typeof(decimal) ) { _value = Convert.ChangeType(_strValue, _type, System.Globalization.CultureInfo.InvariantCulture); return true; }
+		}
+		catch( FormatException ) {}
+		catch( OverflowException ) {}
+		return false;
+	}
 
 #region single item
 	/// 테이블내의 결과를 _out에 담는다.

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Global;
 using TORRALOR;
 
 /// <summary>

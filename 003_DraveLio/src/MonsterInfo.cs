@@ -9,6 +9,33 @@ using TORRALOR;
 /// </summary>
 public class MonsterInfo : CharacterBase
 {
+    /// <summary>
+    /// Resource path slots of the frame-animated monster UI (see ObjectStats' slots); 0, 9 and 10
+    /// stay the model and icon paths.
+    /// </summary>
+    public enum eResourcePath
+    {
+        CAST_ALTAS = 1,
+        PROGRESS_ALTAS = 2,
+        PROGRESS_SPRITE = 3,
+        FRAMEANIM = 4,
+        EFFECT_ALTAS = 5,
+        EFFECT_SPRITE_NAME = 6,
+        ICON = 7,
+        BODY_ATLAS = 8,
+        FRAME1 = 11,
+        FRAME2 = 12,
+        FRAME3 = 13,
+        FRAME4 = 14,
+    }
+
+    /// <summary>Sound slots; slot 0 holds the native animation sound.</summary>
+    public enum eSoundpath
+    {
+        eNATIVE = 0,
+        eATTACK = 1,
+    }
+
     public bool     m_bIsBoss = false;
 
     public eMonsterAppearMode m_eAppearMode;

@@ -1,3 +1,4 @@
+using System.Data;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;

@@ -37,4 +37,12 @@ public class MultiTypeBaseListManager<C> where C : new()
 		m_pData = new ArrayList();
 		return true;
 	}
+
+	/// <summary>
+	/// Empties every table (they are built again empty).
+	/// </summary>
+	public virtual void clearValues()
+	{
+		init();
+	}
 }

@@ -83,4 +83,5 @@ public enum NMUiViewState {
     CLOSED = 1, // Closed view
     FAILED = 2, // Failed to open a view due to competition, etc.
     REWARDED = 3, // Get a reward by using a view
+    SHOWED = OPENED, // The name some callers use for OPENED
 }

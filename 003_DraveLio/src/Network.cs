@@ -14,6 +14,20 @@ public class Network : MonoBehaviour
     public static string STR_SERVER_IP = System.Environment.GetEnvironmentVariable("SIMPLE_NET_HOST") ?? "192.168.137.128";
     public static int N_SERVER_PORT = int.TryParse(System.Environment.GetEnvironmentVariable("SIMPLE_NET_PORT"), out int nPort) ? nPort : 8080;
 
+    /// <summary>
+    /// The game server's message table: each message id is the key of its text, which the
+    /// string tables resolve.
+    /// </summary>
+    public class GameServerTable
+    {
+        public static readonly GameServerTable Default = new GameServerTable();
+
+        public string GetMustOutputMessage(int _nMessageId)
+        {
+            return _nMessageId.ToString();
+        }
+    }
+
     Queue<SimpleMsg> msgQue = new Queue<SimpleMsg>();
     SimpleNet objectNet = new SimpleNet();
 

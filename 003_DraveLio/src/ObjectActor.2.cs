@@ -8,17 +8,14 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ChartInfo;
 using COMMONTYPE;
 using ITEMTYPE;
-using SKILLTYPE;
-using StageInfo;
 using HashTable = System.Collections.Hashtable;
 
 public partial class ObjectActor : BaseObject
 {
 	// 데미지량에 따른 몬스터의 처리!!
-	public bool updateDamage(float _fTotDmg, float _fAttrDmg, ObjectActor _cAtkActor = null, ObjectProjectile _cProjectile = null, bool _bIsTickDmg = false, SkillInfo _cSkillInfo = null, bool _bShowDamage = true, 
+	public bool updateDamage(float _fTotDmg, float _fAttrDmg = 0f, ObjectActor _cAtkActor = null, ObjectProjectile _cProjectile = null, bool _bIsTickDmg = false, SkillInfo _cSkillInfo = null, bool _bShowDamage = true, 
 		bool _bKnockbackMotion = true, bool _bDoKnockback = true, bool _bCheckShareHP = true)
 	{
 		//현재 일시정지 상태다.

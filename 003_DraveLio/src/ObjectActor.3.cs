@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using COMMONTYPE;
-using AnimationName;
 
 public partial class ObjectActor : BaseObject 
 {
@@ -360,7 +359,7 @@ public partial class ObjectActor : BaseObject
 		yield return new WaitForSeconds(_fSkillAnimationOffset);
 		
 		// With no buff, or a tick of zero or less, the damage effect runs exactly once. Otherwise
-		// it repeats every m_fTickTime seconds after each effect finishes.
+		// it repeats every m_fBuffTick seconds after each effect finishes.
 		while(_cSkillInfo != null) 
 		{
 			// 스킬 데미지연출
@@ -370,13 +369,13 @@ public partial class ObjectActor : BaseObject
 			if(_cSkillInfo.m_cBuffInfo != null)
 			{
 			
-				if(_cSkillInfo.m_cBuffInfo.m_fTickTime <= 0.0f)
+				if(_cSkillInfo.m_cBuffInfo.m_fBuffTick <= 0.0f)
 				{
 					break;
 				}
 				
 				// Tick 시간만큼 Delay
-				yield return new WaitForSeconds(_cSkillInfo.m_cBuffInfo.m_fTickTime);
+				yield return new WaitForSeconds(_cSkillInfo.m_cBuffInfo.m_fBuffTick);
 			}
 			else
 			{

@@ -389,7 +389,7 @@ public partial class ObjectActor : BaseObject
 		}
 		
 		if(bExecute) {
-			m_cBuffAbillityInfo.addOptionAbillity(_cAbillityInfo, true, _force: false);
+			m_cBuffAbillityInfo.addOptionAbillity(_cAbillityInfo, true, false);
 			refreshTotalAbillity(_bInitTotalAbility);
 		}
 	}
@@ -707,7 +707,7 @@ public partial class ObjectActor : BaseObject
 		InGameLoader.m_cInGameMain.InGameWin();
 	}
 
-	public GameObject ShowBubbleSpeech(string _strMsg, bool _bSkillType, float _fSpeechTime = 1.0f, bool _bFlexible = false)
+	public GameObject ShowBubbleSpeech(string _strMsg, bool _bSkillType = false, float _fSpeechTime = 1.0f, bool _bFlexible = false)
 	{
 		if( m_cSkillActMsg != null ) 
 		{

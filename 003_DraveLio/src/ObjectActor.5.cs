@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using ProtocolTypes;
 
 public partial class ObjectActor : BaseObject
 {

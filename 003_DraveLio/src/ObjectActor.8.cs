@@ -27,6 +27,8 @@ public partial class ObjectActor : BaseObject
 	public eGRADE m_eAvatarGrade = eGRADE.UNKNOWN;
 	public int m_nAvatarEnchant = 0;
 	public long m_lSequence = -1;
+	/// <summary>UID of the equipment skill shown on the actor's skill button.</summary>
+	public int m_nEquipmentSkillUID = 0;
 
 	protected Transform m_tmObjectTransform = null;
 	protected Transform m_tmObjectEyeNode = null;
@@ -51,6 +53,8 @@ public partial class ObjectActor : BaseObject
 	public float OriginPosY { get { return m_fCharacterOriginY; } }
 	public float m_fCharacterOriginY = 0f;
 	public float m_fProjectilePosY = 0.5f;
+	/// <summary>Extra height of each further projectile of a volley.</summary>
+	protected float m_fProjectileAddPosY = 0.1f;
 
 	public Transform BubbleSpeech()
 	{
@@ -62,7 +66,7 @@ public partial class ObjectActor : BaseObject
 	protected GameObject m_gObjEffectBody = null;
 	protected GameObject m_gObjEffectParent = null;
 	protected GameObject m_gObjEffectWeapon = null;
-	protected GameObject m_gObjAvatar = null;
+	public GameObject m_gObjAvatar = null;
 	protected GameObject m_gObjCH_BodyOriginEffect = null;
 	protected GameObject m_gObjCH_BodyChangeEffect = null;
 	protected GameObject[] m_gObjMoveDust = null;
@@ -83,9 +87,9 @@ public partial class ObjectActor : BaseObject
 	protected int CNT_BLINK = 2;
 
 	protected AudioSource m_asMoveSound = null;
-	protected HP_Plane m_cHPPlane = null;
+	public HP_Plane m_cHPPlane = null;
 	protected UpdateHealthPoint m_cUpdateHPBar = null;
-	protected ConditionProgress_Plane m_cConditionProgressPlane = null;
+	public ConditionProgress_Plane m_cConditionProgressPlane = null;
 	protected SkillActMsg m_cSkillActMsg = null;
 	protected ObjectChangeFacial m_cFacial = null;
 	public bool[] m_bDamageUICount = new bool[5];
@@ -175,10 +179,12 @@ public partial class ObjectActor : BaseObject
 	protected bool m_bIsUseSkill = false;
 	protected bool m_bIsAttackMotion = false;
 	protected bool m_bAtkStart = false;
-	protected bool m_bSpecialSkillMotion_Ing = false;
+	public bool m_bSpecialSkillMotion_Ing = false;
 	protected bool m_bSkillFastMixAni = false;
 	protected string m_strSkillFastAnim = string.Empty;
 	protected float m_fSkillAnimationOffset = 1f;
+	/// <summary>The clip the actor played last.</summary>
+	protected AnimationClip m_cCurAniClip = null;
 	public bool m_bIsKnockBackAble = true;
 	public bool m_bStartCongregate = false;
 	public bool m_bRangeSkillCenter = false;
@@ -186,7 +192,7 @@ public partial class ObjectActor : BaseObject
 	public bool m_bCollisionBlock = false;
 	public bool m_bUseAnimationBlend = false;
 	protected bool m_bIsPause = false;
-	protected bool m_bBlockMoving = false;
+	public bool m_bBlockMoving = false;
 	protected bool m_bIsTriggerStay = false;
 	protected bool m_bIsZoomInArea = false;
 	protected bool m_bIsBehindAttack = false;
@@ -394,7 +400,7 @@ public partial class ObjectActor : BaseObject
 	protected IEnumerator ChangeElementEffect(eELEMENTTYPE _eType)
 	{
 		yield return null;
-		string strPath = m_cCharInfo.getResPath((int)eRESOURCETYPE.RESOURCETYPE_FIREEFFECT + (int)_eType);
+		string strPath = m_cCharInfo.getResPath((int)eRESOURCETYPE.RESOURCETYPE_FIREEFFECT);
 		if (string.IsNullOrEmpty(strPath) == false && m_gObjEffectBody != null)
 		{
 			m_gObjCH_BodyChangeEffect = Common.Util.LoadGameObjectNotInit(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, m_gObjEffectBody, strPath);

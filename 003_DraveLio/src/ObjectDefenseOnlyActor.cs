@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using Constants;
 using Common;
-using ProtocolEnum;
-using ProtocolBody;
 
 // 방어성 오브젝트만 이동하는 객체
 public class ObjectDefenseOnlyActor : ObjectActor, ExtensionActorInterface 

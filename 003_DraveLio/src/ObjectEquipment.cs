@@ -1,5 +1,4 @@
 using Constants;
-using ProtocolEnum;
 
 // 장비품 정보
 // UI에서 보여줄 때 사용

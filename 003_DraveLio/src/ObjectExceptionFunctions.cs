@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using Constants;
 using Common;
-using ProtocolBody;
-using ProtocolEnum;
 
 /**
 인게임 중 예외처리 되는 사항들(경우에 따라 분류)

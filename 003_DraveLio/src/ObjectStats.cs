@@ -109,7 +109,7 @@ public class ObjectStats : BaseStats
         m_strResPathList[_nIdx] = _strPath;
     }
 
-    public virtual string getResPath(int _nIdx)
+    public virtual string getResPath(int _nIdx = 0)
     {
         if (_nIdx < 0 || _nIdx >= NUM_OF_RES_PATH) 
             return null;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Data;
 
 
 /// <summary>
@@ -15,6 +16,18 @@ public class OrdealSeaTableManager : ManagerBase<OrdealSeaTableManager>
 	public static int TYPE_ORDEAL_REWARD;
 
 	public static int TYPE_MAX;
+
+	/// <summary>
+	/// The table indexes by name, in the order of m_arrTableName.
+	/// </summary>
+	public enum eORDEAL_SEA_TABLE_GROUP
+	{
+		OST_EVENT = 0,
+		OST_MAP,
+		OST_SHIP,
+		OST_STAGE,
+		OST_REWARD,
+	}
 
 	private Dictionary<int, OrdealEventInfo> m_dicOrdealEventInfo;
 	private Dictionary<int, OrdealMapInfo> m_dicOrdealMapInfo;

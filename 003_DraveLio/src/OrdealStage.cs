@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using protocol = GameProtocol;
 using ITEMTYPE;
-using DataType;
 
 /// <summary>
 /// 시련의 길 Stage 구조체

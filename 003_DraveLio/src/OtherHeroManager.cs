@@ -129,7 +129,7 @@ public class OtherHeroManager : BaseListManager<OtherHeroManager, InvenHeroInfo,
 	{
 		// Matches any key containing the formatted text; the first match in dictionary order is
 		// returned.
-		string strKey = string.Format(TextManager.getInstance().getText(10309), _strUserNickName, _nUID);
+		string strKey = string.Format(StringTable.GetString(10309), _strUserNickName, _nUID);
 		foreach (KeyValuePair<string, InvenHeroInfo> cHero in OtherHeroManager.getInstance().m_dicPlayOtherHeroList)
 		{
 			if (cHero.Key.ToString().Contains(strKey))

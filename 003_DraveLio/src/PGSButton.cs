@@ -46,7 +46,7 @@ public class PGSButton : MonoBehaviour
 		BaseListManager< EventBuffManager , EventBuffTableInfo , int >.getInstance().RefreshBuffValues(eEVENT_PACKETTYPE.EVENT_GAME);
 		// Buffs are refreshed first. The event button shows as soon as any buff type below MAX has
 		// a non-empty in-game list.
-		for(int i = 0; i < (int)eEventBuffType.MAX; i++)
+		for(int i = 0; i < (int)eEventBuffType.BATTLE_BUFF_MAX; i++)
 		{
 			List< BuffEffectValue > cBuffList = BaseListManager< EventBuffManager , EventBuffTableInfo , int >.getInstance().GetInGameBuffValue((eEventBuffType)i);
 			if(cBuffList == null)

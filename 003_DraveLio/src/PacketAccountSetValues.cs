@@ -522,7 +522,7 @@ public class PacketAccountSetValues : PacketBase
                 case "AddFormation.php":
                     // Queues the inventory-extension count achievement and then applies the
                     // increase.
-                    ManagerBase<AchievementManager>.getInstance().AddAchieveUpdateList(eACHIEVEMENT_TYPE.CHALLENGE_ASSIGNMENT, eAchieveKeyType.COUNT_EXTEND_INVENTORY);
+                    ManagerBase<AchievementManager>.getInstance().AddAchieveUpdateList(eACHIEVEMENT_TYPE.CHALLENGE_ASSIGNMENT, eAchieveKeyType.COUNT_EXTEND_INVENTORY, 0);
                     ManagerBase<AchievementManager>.getInstance().AchieveIncrease();
                     break;
                 case "Party_Change.php":

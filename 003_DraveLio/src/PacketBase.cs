@@ -96,20 +96,22 @@ public abstract class PacketBase : MonoBehaviour
     }
 
     /// <summary>
-    /// The transport's callback: keeps the answer, turns the body into text (decrypted when the
-    /// request was sent ciphered) and hands it to recvPacket.
+    /// The transport's callback: keeps the answer, turns the body into text (decrypted when it is a
+    /// game server reply and packets are ciphered) and hands it to recvPacket.
     /// </summary>
     public void recvFucntion(NetManager.RequestInfo _cInfo)
     {
         m_nRecvWWWData = (_cInfo != null) ? _cInfo.getWWW : null;
-        if (m_strPacketName == null || m_strPacketName.Length <= 0)
+        // Handlers that queue their request themselves name it by its path below the game server.
+        bool bGameServer = m_strPacketURL != null && !string.IsNullOrEmpty(Settings.GAME_SERVER_URL) && m_strPacketURL.StartsWith(Settings.GAME_SERVER_URL);
+        if (bGameServer)
             m_strPacketName = GetPacketName(m_strPacketURL);
 
         string strResponse = string.Empty;
         if (m_nRecvWWWData != null && m_nRecvWWWData.bytes != null)
             strResponse = Encoding.UTF8.GetString(m_nRecvWWWData.bytes);
 
-        if (strResponse.Length > 0 && m_ePacketAttribute == ePACKET_URL_ATTRIBUTE.NONE && Settings.USE_CIPHER_PACKET && !strResponse.TrimStart().StartsWith("{"))
+        if (strResponse.Length > 0 && bGameServer && m_ePacketAttribute == ePACKET_URL_ATTRIBUTE.NONE && Settings.USE_CIPHER_PACKET)
             strResponse = AES128.AES.Decrypt(strResponse);
 
         recvPacket(strResponse);

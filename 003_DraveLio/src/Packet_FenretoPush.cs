@@ -1,3 +1,4 @@
+using Debug = UnityEngine.Debug;
 using System;
 using System.Text;
 using System.Collections;

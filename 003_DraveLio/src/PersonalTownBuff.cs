@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Policy;
-using GamePolicy.Account;
 
 /// <summary>
 /// Personal town buff. Its keys are "type", "value" and "time", not Buff's "buffType" and

@@ -1,10 +1,46 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 
 /// <summary>
-/// Seeded random numbers.
+/// Seeded random numbers for a battle: the same seed gives the same sequence.
 /// </summary>
 public class RandomGenerator
 {
+	private Random m_cRandom;
+
+	public RandomGenerator()
+	{
+		m_cRandom = new Random();
+	}
+
+	/// <summary>
+	/// Restarts the sequence from the seed (the float part is kept for the callers' signature and
+	/// adds its whole part to the seed).
+	/// </summary>
+	public void setSeedRandom(float _fSeedAdd, int _nSeed)
+	{
+		m_cRandom = new Random(unchecked(_nSeed + (int)_fSeedAdd));
+	}
+
+	public Random getRandom()
+	{
+		return m_cRandom;
+	}
+
+	/// <summary>
+	/// A non-negative random integer.
+	/// </summary>
+	public int GetIntValue()
+	{
+		return m_cRandom.Next();
+	}
+
+	/// <summary>
+	/// A random integer from _nMin up to but not including _nMax.
+	/// </summary>
+	public int GetIntRangeValue(int _nMin, int _nMax)
+	{
+		if (_nMax <= _nMin)
+			return _nMin;
+		return m_cRandom.Next(_nMin, _nMax);
+	}
 }

@@ -4,8 +4,24 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Ranking requests.
+/// Ranking requests: Init (a step of the login sequence) asks for the player's ranking info.
 /// </summary>
 public class RankingInstance : SingletonTemplate<RankingInstance>
 {
+	public const string RANKING_MY_INFO = "ranking/myInfo";
+
+	public void Init(params object[] _arglist)
+	{
+		SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate(RANKING_MY_INFO, OnMyInfo);
+		SingletonTemplate<NetworkInstance>.Instance.setFailDelegate(RANKING_MY_INFO, OnMyInfo);
+		SingletonTemplate<NetworkInstance>.Instance.sendPacket(RANKING_MY_INFO);
+	}
+
+	/// <summary>
+	/// The next login step runs whatever the answer.
+	/// </summary>
+	private void OnMyInfo(params object[] _arglist)
+	{
+		SingletonTemplate<InOrderDelegateManager>.Instance.CallNext(eInOrderType.LOGIN);
+	}
 }

@@ -15,11 +15,28 @@ public class RemoteFile
 	private float m_fLastProgress = 0f;
 	private bool m_bSaved = false;
 
+	private static readonly System.Collections.Generic.List<RemoteFile> s_listRunning = new System.Collections.Generic.List<RemoteFile>();
+
 	public RemoteFile(string _strURL, string _strLocalPath, float _fTimeOut)
 	{
 		m_strLocalPath = _strLocalPath;
 		m_fTimeOut = _fTimeOut;
 		m_www = new WWW(NetManager.ResolveURL(_strURL));
+		s_listRunning.Add(this);
+	}
+
+	/// <summary>
+	/// Drops every download still running (before a restart); their files are not written.
+	/// </summary>
+	public static void reset()
+	{
+		foreach (RemoteFile cFile in s_listRunning)
+		{
+			if (cFile.m_www != null)
+				cFile.m_www.Dispose();
+			cFile.m_www = null;
+		}
+		s_listRunning.Clear();
 	}
 
 	public float progress
@@ -73,6 +90,7 @@ public class RemoteFile
 				Directory.CreateDirectory(strDir);
 			File.WriteAllBytes(m_strLocalPath, m_www.bytes);
 			m_bSaved = true;
+			s_listRunning.Remove(this);
 		}
 	}
 }

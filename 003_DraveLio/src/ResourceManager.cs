@@ -15,6 +15,13 @@ public class ResourceManager : MultiTypeBaseListManager<ResourceManager> {
 	public static int IDX_TEXTURE = 5;
     public static int IDX_ETC = 6;
 
+    /// <summary>
+    /// The sound table: NUM is its index (IDX_SOUNDS).
+    /// </summary>
+    public enum eSND_INFO {
+        NUM = 3,
+    }
+
     public ResourceManager() {
         if (false == init()) {
             Debug.LogError("AssetManager init Failed...!");
@@ -99,6 +106,13 @@ public class ResourceManager : MultiTypeBaseListManager<ResourceManager> {
         if (null == this.m_pData[ResourceManager.IDX_ATLAS]) return;
         
         (this.m_pData[ResourceManager.IDX_ATLAS] as Dictionary<string, TextureResInfo>).Add(_strKey, _resInfo);
+    }
+
+    /// <summary>
+    /// The value whose key is the hidden string of the number (StringTable).
+    /// </summary>
+    public string getValue(int _nIndex, int _nHiddenKey) {
+        return getValue(_nIndex, StringTable.Get(_nHiddenKey));
     }
 
     public string getValue(int _nIndex, string _strKey) {

@@ -19,6 +19,23 @@ public class ResourceParser : XMLParser
 	}
 
 	/// <summary>
+	/// One resource: key and path (an atlas row also names its sprite), stored in the table being
+	/// loaded.
+	/// </summary>
+	protected override void detailParsing(string[] _strKeys, string[] _strValues)
+	{
+		if (_strValues == null || _strValues.Length < 2 || string.IsNullOrEmpty(_strValues[0]))
+			return;
+
+		ResourceManager cManager = MultiTypeBaseListManager<ResourceManager>.getInstance();
+		int nIndex = m_nParsingIndex < 0 ? ResourceManager.IDX_ETC : m_nParsingIndex;
+		if (nIndex == ResourceManager.IDX_ATLAS)
+			cManager.setValue(_strValues[0], new TextureResInfo(_strValues[1], _strValues.Length > 2 ? _strValues[2] : string.Empty));
+		else
+			cManager.setValue(nIndex, _strValues[0], _strValues[1]);
+	}
+
+	/// <summary>
 	/// An index of -1 skips the load entirely. The index goes back to -1 afterwards, but an
 	/// exception during the load leaves it set.
 	/// </summary>

@@ -2,6 +2,13 @@ using UnityEngine;
 
 public partial class Revival_Ambulance : Revival_Base
 {
+	// Clips of the ambulance and of the kick prefab.
+	private const string ANIMATION_NAME = "Ambulance";
+	private const string APPEAR_ANIMATION_NAME = "Ambulance_Appear";
+	private const string OPEN_ANIMATION_NAME = "Ambulance_Open";
+	private const string STOP_ANIMATION_NAME = "Ambulance_Stop";
+	private const string KICK_ANIMATION_NAME = "revival_kick_a";
+
 	/// <summary>
 	/// Steps run in this order from Update. NONE means idle, so Update does nothing until
 	/// StartRevivalDirection is called.

@@ -9,6 +9,12 @@ public class RewardManager : ManagerBase<RewardManager>
     public static int TYPE_REWARD_PATTERN  = 1;
     public static int TYPE_MAX             = 2;
 
+    /// <summary>Table types to search by UID (the first getItem argument).</summary>
+    public static class eSEARCH_TYPE
+    {
+        public const int SEARCH_UID = 0;    // TYPE_REWARD
+    }
+
     //캐시로 사용할 보상정보
     Dictionary<int, RewardInfo> m_dicRewardInfo;
     Dictionary<int, RewardInfo> m_dicRewardPatternInfo;

@@ -35,6 +35,7 @@ public static class Settings
 	// Addresses: set by the host; the CDN config overwrites GAME_SERVER_URL with its service URL.
 	public static string CDN_URL = "http://127.0.0.1/";
 	public static string GAME_SERVER_URL = "http://127.0.0.1/";
+	public static string FENRETO_API_URL = "http://127.0.0.1/";
 
 	public static AssetBundleManager.eBUILD_VER_TYPE BUILD_VER_TYPE = AssetBundleManager.eBUILD_VER_TYPE.EB_VER_QA_DEV;
 	public static string CLIENT_LANGUAGE = "ko";

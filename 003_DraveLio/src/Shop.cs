@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using SimpleNet;
-using ProtocolNet;
-using cProtocol;
 
 /// <summary>
 /// Record for one daily top-up reward entry, filled from a server key/value map.
@@ -169,6 +166,11 @@ public class InvitedPid : StructureBase
 {
 	//친구초대 프로모션 계정info .
 	public string	pid			;
+
+	/// <summary>
+	/// The same pid, under the name the invite packet reads.
+	/// </summary>
+	public string	PID			{ get { return pid; } }
 
 	/// <summary>
 	/// pid starts empty, so it is never null before Set. If the response carries no pid, it stays
@@ -562,7 +564,7 @@ public class OrdealShip : StructureBase
 		set
 		{
 			shipId = value;
-			m_cOrdealShipInfo = OrdealSeaTableManager.getInstance().getItem<OrdealShipInfo>( OrdealSeaTableManager.mTableList.shipInfo, shipId);
+			m_cOrdealShipInfo = OrdealSeaTableManager.getInstance().getItem<OrdealShipInfo>( (int)OrdealSeaTableManager.eORDEAL_SEA_TABLE_GROUP.OST_SHIP, shipId);
 		}
 	}
 	public int				sailPoint	;		// 항해 포인트

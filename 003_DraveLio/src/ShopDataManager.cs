@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Common;
 using UnityEngine;
+using System.Data;
 
 /// <summary>
 /// 상점 데이터 매니저 클래스
@@ -43,6 +44,11 @@ public class ShopDataManager : ManagerBase<ShopDataManager>
     public CashGrowth m_cGrowthPackage;
 
     private int m_nFirstMonthly;
+
+    /// <summary>
+    /// The column of every shop table that holds the product name's key in the shop strings.
+    /// </summary>
+    private const string STR_COL_NAME = "ProductName";
 
     public enum eBillingShopType 
     {
@@ -346,7 +352,7 @@ public class ShopDataManager : ManagerBase<ShopDataManager>
                     {
                         if (MultiTypeBaseListManager<ResourceManager>.getInstance().ContainsKey(2, strTempPath) == true)
                         {
-                            pcShopIAPData.m_strIconAtlasPath = ShopDataManager.STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
+                            pcShopIAPData.m_strIconAtlasPath = STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
                             pcShopIAPData.m_strIconName = MultiTypeBaseListManager<ResourceManager>.getInstance().getValueSpriteName(strTempPath);
                         }
                     }
@@ -370,7 +376,7 @@ public class ShopDataManager : ManagerBase<ShopDataManager>
                     {
                         if (MultiTypeBaseListManager<ResourceManager>.getInstance().ContainsKey(2, strTempPath) == true)
                         {
-                            pcShopGoldData.m_strIconAtlasPath = ShopDataManager.STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
+                            pcShopGoldData.m_strIconAtlasPath = STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
                             pcShopGoldData.m_strIconName = MultiTypeBaseListManager<ResourceManager>.getInstance().getValueSpriteName(strTempPath);
                         }
                     }
@@ -397,7 +403,7 @@ public class ShopDataManager : ManagerBase<ShopDataManager>
                     {
                         if (MultiTypeBaseListManager<ResourceManager>.getInstance().ContainsKey(2, strTempPath) == true)
                         {
-                            pcShopActionPointData.m_strIconAtlasPath = ShopDataManager.STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
+                            pcShopActionPointData.m_strIconAtlasPath = STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
                             pcShopActionPointData.m_strIconName = MultiTypeBaseListManager<ResourceManager>.getInstance().getValueSpriteName(strTempPath);
                         }
                     }
@@ -449,7 +455,7 @@ public class ShopDataManager : ManagerBase<ShopDataManager>
                     {
                         if (MultiTypeBaseListManager<ResourceManager>.getInstance().ContainsKey(2, strTempPath) == true)
                         {
-                            pcShopSummonData.m_strIconAtlasPath = ShopDataManager.STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
+                            pcShopSummonData.m_strIconAtlasPath = STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
                             pcShopSummonData.m_strIconName = MultiTypeBaseListManager<ResourceManager>.getInstance().getValueSpriteName(strTempPath);
                         }
                     }
@@ -477,7 +483,7 @@ public class ShopDataManager : ManagerBase<ShopDataManager>
                     {
                         if (MultiTypeBaseListManager<ResourceManager>.getInstance().ContainsKey(2, strTempPath) == true)
                         {
-                            pcShopGuildData.m_strIconAtlasPath = ShopDataManager.STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
+                            pcShopGuildData.m_strIconAtlasPath = STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
                             pcShopGuildData.m_strIconName = MultiTypeBaseListManager<ResourceManager>.getInstance().getValueSpriteName(strTempPath);
                         }
                     }
@@ -522,7 +528,7 @@ public class ShopDataManager : ManagerBase<ShopDataManager>
                     {
                         if (MultiTypeBaseListManager<ResourceManager>.getInstance().ContainsKey(2, strTempPath) == true)
                         {
-                            pcShopRaidData.m_strIconAtlasPath = ShopDataManager.STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
+                            pcShopRaidData.m_strIconAtlasPath = STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
                             pcShopRaidData.m_strIconName = MultiTypeBaseListManager<ResourceManager>.getInstance().getValueSpriteName(strTempPath);
                         }
                     }
@@ -553,7 +559,7 @@ public class ShopDataManager : ManagerBase<ShopDataManager>
                     {
                         if (MultiTypeBaseListManager<ResourceManager>.getInstance().ContainsKey(2, strTempPath) == true)
                         {
-                            pcShopArenaData.m_strIconAtlasPath = ShopDataManager.STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
+                            pcShopArenaData.m_strIconAtlasPath = STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
                             pcShopArenaData.m_strIconName = MultiTypeBaseListManager<ResourceManager>.getInstance().getValueSpriteName(strTempPath);
                         }
                     }
@@ -957,9 +963,9 @@ public class ShopDataManager : ManagerBase<ShopDataManager>
                 IAPInstance.Instance.SetShopEventBlock(false);
 
                 //패키지일 때 : 패키지 리스트를 갱신해준다.
-                NetworkInstance.Instance.setSuccessDelegate(PacketList.EventPackageRefresh, EventPackageRefresh);
+                NetworkInstance.Instance.setSuccessDelegate("REQ_EVENT_PACKAGE_INFO", EventPackageRefresh);
 
-                NetworkInstance.Instance.sendPacket(PacketList.EventPackageRefresh);
+                NetworkInstance.Instance.sendPacket("REQ_EVENT_PACKAGE_INFO");
                 break;
             case eBillingShopType.EBST_GROWTH_PACKAGE:
                 if (m_nFirstMonthly > 0)
@@ -1277,9 +1283,9 @@ public class ShopDataManager : ManagerBase<ShopDataManager>
 		for(int i=0; i<list.Count; ){
 			
 			ShopIAPData data = list[i] as ShopIAPData;
-			// Products with no IAP data or set to OFF_DISABLE are removed. Everything else from
+			// Products with no IAP data or set to UNSHOW are removed. Everything else from
 			// GetShopDataAll stays.
-			if(data == null || data.m_eShowType == ShopIAPData.eShopShow.OFF_DISABLE){
+			if(data == null || data.m_eShowType == ShopIAPData.eShopShow.UNSHOW){
 				list.RemoveAt(i);
 				continue;
 			}

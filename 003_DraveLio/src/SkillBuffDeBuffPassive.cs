@@ -102,14 +102,14 @@ public class SkillBuffDeBuffPassive : MonoBehaviour
 		// 일시적인 능력치 버프 추가
 		if(m_cActor.m_bIsAlly)
 		{
-			foreach(var temp in BaseListManager<InvenHeroManager, InvenHeroInfo, Int64>.getInstance().m_dicDisposableBuff)
+			foreach(var temp in BaseListManager<InvenHeroManager, InvenHeroInfo, System.Int64>.getInstance().m_dicDisposableBuff)
 			{
 				cAbillity.addOptionAbillity(temp.Key, temp.Value);
 			}
 		}
 		else
 		{
-			foreach(var temp in BaseListManager<InvenHeroManager, InvenHeroInfo, Int64>.getInstance().m_dicDisposableBuff_Emeny)
+			foreach(var temp in BaseListManager<InvenHeroManager, InvenHeroInfo, System.Int64>.getInstance().m_dicDisposableBuff_Emeny)
 			{
 				cAbillity.addOptionAbillity(temp.Key, temp.Value);
 			}

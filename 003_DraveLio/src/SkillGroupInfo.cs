@@ -3,6 +3,16 @@ using System.Collections.Generic;
 
 public class SkillGroupInfo 
 {
+	/// <summary>Skill groups (the GroupID column) a group row files its skills under.</summary>
+	public enum eSKILLGROUP : byte
+	{
+		NORMAL_SKILL = 1,
+		EPIC_SKILL = 2,
+	}
+
+	/// <summary>Number of SkillGroupN columns.</summary>
+	public const int DEF_MAX_SKILLGROUP = 5;
+
 	public int m_nID;
     private Dictionary<byte, List<int>> m_dicSkillList;
 

@@ -5,6 +5,9 @@ using UnityEngine;
 /// </summary>
 public class SkillLevelUpInfo
 {
+	/// <summary>Number of material slots (MType/MAmount columns 1..5).</summary>
+	public const int DEF_MAX_MTYPE = 5;
+
 	public	static int		MAX_MATERIAL;
 
 	public int		m_nUID;										// Skill Level Up UID

@@ -1,3 +1,4 @@
+using System.Data;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -29,6 +30,20 @@ public class SkillManager : ManagerBase< SkillManager >
     private static short NUM_MAX_SKILL;
 
     //-------------------------------------------------------------------------------------------------------
+    // Resource path slots of SkillInfo the table columns fill.
+    private static readonly int PATH_SKILL_VIEWCAMERA_SFX = SkillInfo.IDX_RES_ACTMSG_EFF;
+    private static readonly int PATH_SKILL_IMPACT_EFF = SkillInfo.IDX_RES_PROJECTILE_EFF;
+    private static readonly int PATH_SKILL_ACTIVE_EFF = SkillInfo.IDX_RES_ACTIVE_EFF;
+    private static readonly int PATH_SKILL_DAMAGE_EFF = SkillInfo.IDX_RES_DAMAGE_EFF;
+    private static readonly int PATH_SKILL_BLOCK_SFX = SkillInfo.IDX_RES_ACTIVESOUND;
+    private static readonly int PATH_SKILL_DAMAGE_SFX = SkillInfo.IDX_RES_DAMAGE_SOUND;
+    private static readonly int PATH_SKILL_AUTO_BOT = SkillInfo.IDX_RES_CAST_ANI;
+    private static readonly int PATH_DAMAGE_CHAR_ATLAS = SkillInfo.IDX_RES_ICON_ATLAS;
+    private static readonly int PATH_DAMAGE_CHAR_SPRITE = SkillInfo.IDX_RES_ICON_NAME;
+    // Conditions added to XlsTableBase queries: column = int value.
+    private const string FIELD_WHERE_AND_V_I = " AND {0}={1}";
+    private const string FIELD_WHERE_AV_I = "{0}={1}";
+
     private Dictionary< int, SkillInfo >      m_dicSkillInfo;
     private Dictionary< int, BuffInfo >       m_dicBuffInfo;
     private Dictionary< int, SkillGroupInfo > m_dicSkillGroupInfo;

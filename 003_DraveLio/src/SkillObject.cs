@@ -456,7 +456,7 @@ public class SkillObject : AIBase
                 if (0 < m_cSkillInfo.m_strName.Length)
                 {
                     string strSkillName = string.Format(SKILL_USE, m_cSkillInfo.m_strName);
-                    var bubble = m_cActor.ShowBubbleSpeech(strSkillName, isSelfDestroy: true, scale: 1.0f, isUpNPC: false);
+                    var bubble = m_cActor.ShowBubbleSpeech(strSkillName, true, 1.0f, false);
                 }
             }
         }
@@ -584,7 +584,7 @@ public class SkillObject : AIBase
                 if (0 < m_cSkillInfo.m_strName.Length)
                 {
                     string strSkillName = string.Format(SKILL_USE, m_cSkillInfo.m_strName);
-                    var bubble = m_cActor.ShowBubbleSpeech(strSkillName, isSelfDestroy: true, scale: 1.0f, isUpNPC: false);
+                    var bubble = m_cActor.ShowBubbleSpeech(strSkillName, true, 1.0f, false);
                 }
             }
         }

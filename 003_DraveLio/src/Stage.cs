@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Policy;
-using GamePolicy.Account;
 
 /// <summary>
 /// Progress record for one stage.

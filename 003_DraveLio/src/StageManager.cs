@@ -1,6 +1,7 @@
 /* 스테이지 매니저
  * 스테이지 정보들
  * */
+using System.Data;
 using System.Collections.Generic;
 using COMMONTYPE;
 
@@ -36,6 +37,93 @@ public class StageManager : ManagerBase<StageManager>
 	private Dictionary<int, ChapterInfo> m_dicChapterInfo = null;
 
     public static int m_nMaxChapter = 0;
+
+    #region Table and column names
+    private const string STR_DATATABLE_STAGE_CHAPTER = "Chapter";
+    private const string STR_DATATABLE_STAGE_DETAIL = "StageDetail";
+    private const string STR_DATATABLE_STAGE_REWARD = "StageReward";
+    private const string STR_DATATABLE_STAGE_STAGE = "Stage";
+    private const string STR_KEY_CHAPTER_STAGE_ATTR = "ATTR";
+    private const string STR_KEY_CHAPTER_STAGE_BGM = "BGM";
+    private const string STR_KEY_CHAPTER_STAGE_LEVEL = "LEVEL";
+    private const string STR_KEY_CHAPTER_STAGE_LIST_1 = "LIST_1";
+    private const string STR_KEY_CHAPTER_STAGE_LIST_10 = "LIST_10";
+    private const string STR_KEY_CHAPTER_STAGE_LIST_11 = "LIST_11";
+    private const string STR_KEY_CHAPTER_STAGE_LIST_12 = "LIST_12";
+    private const string STR_KEY_CHAPTER_STAGE_LIST_13 = "LIST_13";
+    private const string STR_KEY_CHAPTER_STAGE_LIST_14 = "LIST_14";
+    private const string STR_KEY_CHAPTER_STAGE_LIST_15 = "LIST_15";
+    private const string STR_KEY_CHAPTER_STAGE_LIST_16 = "LIST_16";
+    private const string STR_KEY_CHAPTER_STAGE_LIST_17 = "LIST_17";
+    private const string STR_KEY_CHAPTER_STAGE_LIST_18 = "LIST_18";
+    private const string STR_KEY_CHAPTER_STAGE_LIST_2 = "LIST_2";
+    private const string STR_KEY_CHAPTER_STAGE_LIST_3 = "LIST_3";
+    private const string STR_KEY_CHAPTER_STAGE_LIST_4 = "LIST_4";
+    private const string STR_KEY_CHAPTER_STAGE_LIST_5 = "LIST_5";
+    private const string STR_KEY_CHAPTER_STAGE_LIST_6 = "LIST_6";
+    private const string STR_KEY_CHAPTER_STAGE_LIST_7 = "LIST_7";
+    private const string STR_KEY_CHAPTER_STAGE_LIST_8 = "LIST_8";
+    private const string STR_KEY_CHAPTER_STAGE_LIST_9 = "LIST_9";
+    private const string STR_KEY_CHAPTER_STAGE_LVOFDIFFICULTY = "LVOFDIFFICULTY";
+    private const string STR_KEY_CHAPTER_STAGE_NAME = "NAME";
+    private const string STR_KEY_CHAPTER_STAGE_WORLDMAP_TYPE = "WORLDMAP_TYPE";
+    private const string STR_KEY_DETAIL_BGM = "BGM";
+    private const string STR_KEY_DETAIL_BG_PATH = "BG_PATH";
+    private const string STR_KEY_DETAIL_LOADING_IMG = "LOADING_IMG";
+    private const string STR_KEY_REWARD_ITEM1_PREFAB_ID = "ITEM1_PREFAB_ID";
+    private const string STR_KEY_REWARD_ITEM2_PREFAB_ID = "ITEM2_PREFAB_ID";
+    private const string STR_KEY_REWARD_ITEM3_PREFAB_ID = "ITEM3_PREFAB_ID";
+    private const string STR_KEY_REWARD_ITEM4_PREFAB_ID = "ITEM4_PREFAB_ID";
+    private const string STR_KEY_REWARD_ITEM5_PREFAB_ID = "ITEM5_PREFAB_ID";
+    private const string STR_KEY_REWARD_MON1_PREFAB_ID = "MON1_PREFAB_ID";
+    private const string STR_KEY_REWARD_MON2_PREFAB_ID = "MON2_PREFAB_ID";
+    private const string STR_KEY_REWARD_MON3_PREFAB_ID = "MON3_PREFAB_ID";
+    private const string STR_KEY_REWARD_MON4_PREFAB_ID = "MON4_PREFAB_ID";
+    private const string STR_KEY_REWARD_MON5_PREFAB_ID = "MON5_PREFAB_ID";
+    private const string STR_KEY_REWARD_RECOMMAND_SCORE = "RECOMMAND_SCORE";
+    private const string STR_KEY_REWARD_SCENARIO_KEY = "SCENARIO_KEY";
+    private const string STR_KEY_REWARD_SCENARIO_TITLE = "SCENARIO_TITLE";
+    private const string STR_KEY_STAGE_BOSS = "BOSS";
+    private const string STR_KEY_STAGE_BOSS_ICON = "BOSS_ICON";
+    private const string STR_KEY_STAGE_CEXP = "CEXP";
+    private const string STR_KEY_STAGE_CHAPTER = "CHAPTER";
+    private const string STR_KEY_STAGE_DAILY_JOIN_LIMIT_COUNT = "DAILY_JOIN_LIMIT_COUNT";
+    private const string STR_KEY_STAGE_EXP = "EXP";
+    private const string STR_KEY_STAGE_FIRST_REWARD_COUNT = "FIRST_REWARD_COUNT";
+    private const string STR_KEY_STAGE_FIRST_REWARD_TYPE = "FIRST_REWARD_TYPE";
+    private const string STR_KEY_STAGE_FIRST_REWARD_VALUE = "FIRST_REWARD_VALUE";
+    private const string STR_KEY_STAGE_GOLD = "GOLD";
+    private const string STR_KEY_STAGE_ITEM1_PROPERTY = "ITEM1_PROPERTY";
+    private const string STR_KEY_STAGE_ITEM1_UID = "ITEM1_UID";
+    private const string STR_KEY_STAGE_ITEM2_PROPERTY = "ITEM2_PROPERTY";
+    private const string STR_KEY_STAGE_ITEM2_UID = "ITEM2_UID";
+    private const string STR_KEY_STAGE_ITEM3_PROPERTY = "ITEM3_PROPERTY";
+    private const string STR_KEY_STAGE_ITEM3_UID = "ITEM3_UID";
+    private const string STR_KEY_STAGE_ITEM4_PROPERTY = "ITEM4_PROPERTY";
+    private const string STR_KEY_STAGE_ITEM4_UID = "ITEM4_UID";
+    private const string STR_KEY_STAGE_LIMIT_STAGE = "LIMIT_STAGE";
+    private const string STR_KEY_STAGE_LIMIT_TIME_RANK_01 = "LIMIT_TIME_RANK_01";
+    private const string STR_KEY_STAGE_LIMIT_TIME_RANK_02 = "LIMIT_TIME_RANK_02";
+    private const string STR_KEY_STAGE_LIST_COUNT = "LIST_COUNT";
+    private const string STR_KEY_STAGE_LVOFDIFFICULTY = "LVOFDIFFICULTY";
+    private const string STR_KEY_STAGE_MON1_PROPERTY = "MON1_PROPERTY";
+    private const string STR_KEY_STAGE_MON1_UID = "MON1_UID";
+    private const string STR_KEY_STAGE_MON2_PROPERTY = "MON2_PROPERTY";
+    private const string STR_KEY_STAGE_MON2_UID = "MON2_UID";
+    private const string STR_KEY_STAGE_MON3_PROPERTY = "MON3_PROPERTY";
+    private const string STR_KEY_STAGE_MON3_UID = "MON3_UID";
+    private const string STR_KEY_STAGE_MON4_PROPERTY = "MON4_PROPERTY";
+    private const string STR_KEY_STAGE_MON4_UID = "MON4_UID";
+    private const string STR_KEY_STAGE_MON5_PROPERTY = "MON5_PROPERTY";
+    private const string STR_KEY_STAGE_MON5_UID = "MON5_UID";
+    private const string STR_KEY_STAGE_STAGE_ATTR = "STAGE_ATTR";
+    private const string STR_KEY_STAGE_TICKET_TYPE = "TICKET_TYPE";
+    private const string STR_KEY_STAGE_UID = "UID";
+    #endregion
+
+    // Shared builder and text for the resource paths read from the tables.
+    private System.Text.StringBuilder PATH_KEY = new System.Text.StringBuilder();
+    private string PATH_KEY_STRING = string.Empty;
 #endregion
 
 #region Constructor And Destructor

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Data;
 
 public class StatusInfo
 {
@@ -19,6 +20,19 @@ public class StatusManager : ManagerBase<StatusManager>
 	public const int TYPE_WIZARD = 3;
 	public const int TYPE_PRIEST = 4;
 	public const int TYPE_MAX = 5;
+
+	/// <summary>
+	/// The class tables by name, the same values as the TYPE_ constants.
+	/// </summary>
+	public enum TABLE_TYPE
+	{
+		TYPE_KNIGHT = StatusManager.TYPE_KNIGHT,
+		TYPE_ROGUE = StatusManager.TYPE_ROGUE,
+		TYPE_ARCHER = StatusManager.TYPE_ARCHER,
+		TYPE_WIZARD = StatusManager.TYPE_WIZARD,
+		TYPE_PRIEST = StatusManager.TYPE_PRIEST,
+		MAX_CNT = StatusManager.TYPE_MAX,
+	}
 
 	public const int IDX_POWER				= 0;
 	public const int IDX_DEFENSE			= 1;
@@ -294,7 +308,7 @@ public class StatusManager : ManagerBase<StatusManager>
 	/// </summary>
 	public float	getValueApplyStatus( COMMONTYPE.eCLASS _eClassType, ITEMTYPE.eOPTION _eOpType, TORRALOR.TorraLorFloat[] _dicData )
 	{
-		if(_dicData == null || _eOpType == ITEMTYPE.eOPTION.NONE)	{ return 0f; }
+		if(_dicData == null || _eOpType == ITEMTYPE.eOPTION.UNKNOWN)	{ return 0f; }
 
 		float fRetVal = 0f;
 		if(_dicData[(int)_eOpType] != null)
@@ -311,7 +325,7 @@ public class StatusManager : ManagerBase<StatusManager>
 	{
 		// Only hero classes get a stat bonus.
 		if(_dicData == null || HeroManager.getInstance().IsHeroClass(_eClassType) == false || 
-			_eOpType == ITEMTYPE.eOPTION.NONE)
+			_eOpType == ITEMTYPE.eOPTION.UNKNOWN)
 		{	return 0f;	}
 
 		float fRetVal = 0f;

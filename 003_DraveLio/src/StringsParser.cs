@@ -20,6 +20,17 @@ public class StringsParser : XMLParser
 	}
 
 	/// <summary>
+	/// One string: the first column is its key, the second its text, stored in the table being loaded.
+	/// </summary>
+	protected override void detailParsing(string[] _strKeys, string[] _strValues)
+	{
+		if (_strValues == null || _strValues.Length < 2 || string.IsNullOrEmpty(_strValues[0]))
+			return;
+
+		MultiTypeBaseListManager<StringsManager>.getInstance().setValue(m_nParsingIndex < 0 ? StringsManager.IDX_STRINGS : m_nParsingIndex, _strValues[0], _strValues[1]);
+	}
+
+	/// <summary>
 	/// A load that throws skips the reset below and leaves m_nParsingIndex set.
 	/// </summary>
 	public void loadXMLWithFile(int _nIndex, string _strFileName, string _strXPath)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using protocol = GameProtocol;
 
 /// <summary>
 /// Holds a user (userSeq, gameDb) and a registration time.

@@ -454,7 +454,7 @@ public class TCPRecver : SingletonTemplate<TCPRecver>
 			// addTCP_User.
 			if (_user.accInfo.representChar == _user.chars[heroIndex].code)
 			{
-				TCP_UserInfo add = SingletonTemplate<GlobalGameObject>.Instance.addTCP_User(_user.accInfo, Hero);
+				TCP_UserInfo add = SingletonTemplate<GlobalGameObject>.Instance.addTCP_User(_user.accInfo, Hero, null);
 
 				if (UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_WORLD_BOSS_ROOM)
 				{

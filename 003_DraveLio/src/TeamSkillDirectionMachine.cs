@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 using System.Collections;
 
 public partial class TeamSkillDirectionMachine : MonoBehaviour

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Protocol;
 
 
 public class TutorialHandler : MonoBehaviour {
@@ -534,7 +533,7 @@ public class TutorialHandler : MonoBehaviour {
 					// not applied.
 					if (cWorldmap != null)
 					{
-						if (cWorldmap.m_eWorldMapType != DUNGEONTYPE.NORMAL || GlobalVariables.g_nCurrentChapter != 1)
+						if (cWorldmap.m_eWorldMapType != eDungeonWorldMapType.EDWMT_STAGE_ADVENTURE || GlobalVariables.g_nCurrentChapter != 1)
 							return false;
 					}
 

@@ -168,7 +168,7 @@ public class TutorialIndicator : MonoBehaviour
 
                 if (cInfo != null)
                 {
-                    if (cInfo.m_eBuilding != TutorialInfo.eBuilding.NONE)
+                    if (cInfo.m_eBuilding != UIMainLobby.eLobbyMenuType.NONE)
                     {
                         UIMainLobbyWorld.getInstance().MovePosition(cInfo.m_eBuilding);
                     }

@@ -73,6 +73,13 @@ public class TutorialManager : MonoBehaviour
         }
     }
 
+    /// <summary>Steps the hard-coded tutorials report through OnProcess.</summary>
+    public enum eTutorialProcessType
+    {
+        NONE = 0,
+        FINISH_STORE,
+    }
+
     #region Set 함수
     public BaseDelegate.delegateFunc PROCESS
     {
@@ -1016,7 +1023,7 @@ public class TutorialManager : MonoBehaviour
             case TutorialInfo.eIndex.REWARD_RAID:
 
                 m_eSkipKey = TutorialInfo.eIndex.NONE;
-                for (int i = (int)TutorialInfo.eIndex.REWARD_DAILY_MISSION; i <= (int)TutorialInfo.eIndex.RAID; ++i)
+                for (int i = (int)TutorialInfo.eIndex.DAILY_MISSION; i <= (int)TutorialInfo.eIndex.RAID; ++i)
                 {
                     if (m_dicData.ContainsKey((TutorialInfo.eIndex)i))
                     {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using PROTOCOL;
 
 /// <summary>
 /// Shows another player's heroes, equipment and item details. m_strNickName has to be set before

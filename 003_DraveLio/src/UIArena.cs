@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Protocol;
-using GameMessage;
 
 public class UIArena : UIBaseInstance
 {

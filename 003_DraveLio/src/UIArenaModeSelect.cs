@@ -20,7 +20,7 @@ public class UIArenaModeSelect : UIPopupBase
 	{
 		base.OpenPopup();
 
-		int nMainRobbyID = ( int )eMainRobby.ARENA;
+		int nMainRobbyID = ( int )UIMainLobby.eLobbyMenuType.ARENA_RANK;
 		MainRobbyUnlockInfo cUnlocl = ManagerBase<MainRobbyUnlockManager>.getInstance().getItem<MainRobbyUnlockInfo>( nMainRobbyID );
 
 		// Ranked is enabled at or above the ARENA unlock level. Otherwise the required level is

@@ -217,7 +217,7 @@ public class UIAttendance : UIPopupBase
 				{
 					for (int j = 0; j < UserInfo.getInstance().m_cEventAttendanceList.Count; ++j)
 					{
-						if (UserInfo.getInstance().m_cEventAttendanceList[j].isGet == (int) eAttendanceResultType.PRIZE)
+						if (UserInfo.getInstance().m_cEventAttendanceList[j].isGet == (int) eAttendanceGetState.GET)
 						{
 							nEventIndex = UserInfo.getInstance().m_cEventAttendanceList[j].group;
 							break;

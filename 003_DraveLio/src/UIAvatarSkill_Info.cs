@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 using Common;
 using System.Collections.Generic;
 using System;

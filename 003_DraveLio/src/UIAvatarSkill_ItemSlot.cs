@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 using Common;
 
 public class UIAvatarSkill_ItemSlot : UIAvatarSkill_BaseSlot {

@@ -70,12 +70,12 @@ public class UIBossSkillType : UIDetailCategoryBase
             // skill UIDs are skipped.
             for(int ii = 0; ii < 10; ii++)
             {
-                AIPatternDataInfo.InintData(ref cElem);
+                cElem = new AIPatternDataInfo();
 
                 p_cElem.Value.getPatternCondition(ii, ref cElem);
 
-                if (cElem.m_eType == AIPatternDataInfo.EType.ENONE ||
-                    cElem.m_eType >= AIPatternDataInfo.EType.EMAX)
+                if (cElem.m_eType == AIPatternDataInfo.eTYPE.UNKNOWN ||
+                    cElem.m_eType >= AIPatternDataInfo.eTYPE.MAX)
                 {
                     continue;
                 }

@@ -561,7 +561,7 @@ public class UIChapterStage : MonoBehaviour
 
             // The stage's recommended item score is stored globally before the user's battle-power
             // penalty is refreshed against it.
-            StageRewardInfo cRewardInfo = ManagerBase<StageManager>.getInstance().getItem<StageRewardInfo>((int)StageManager.eSTAGETABLETYPE.STAGE_REWARD, m_cStageInfo.m_nUID, m_cStageInfo.m_eLvOfDifficulty);
+            StageRewardInfo cRewardInfo = ManagerBase<StageManager>.getInstance().getItem<StageRewardInfo>((int)StageManager.eSTAGETABLETYPE.STAGE_REWARD, m_cStageInfo.m_nUID);
 
             if (cRewardInfo != null)
             {
@@ -640,11 +640,11 @@ public class UIChapterStage : MonoBehaviour
                 // BOSS. Both use today's join count and the daily limit.
                 if (cStageInfo.m_bLastStage)
                 {
-                    eCashType = eLIMIT_CASH_COUNT.TIMEATTACK;
+                    eCashType = eLIMIT_CASH_COUNT.eMARDON_DUNGEON;
                 }
                 else
                 {
-                    eCashType = eLIMIT_CASH_COUNT.BOSS;
+                    eCashType = eLIMIT_CASH_COUNT.eSOUL_DUNGEON;
                 }
 
                 GlobalVariables.g_nCurrentStageCash = Settings.GetJoinCash(eCashType, cStageData.joinCount, cStageInfo.m_nDailyJoinLimitCount, cStageInfo.m_nChapter);
@@ -782,9 +782,9 @@ public class UIChapterStage : MonoBehaviour
         // For example, a stack of 4 with two non-main entries on top is left with 2.
         if (GlobalVariables.g_FullUIOpenList.Count > 2)
         {
-            if (GlobalVariables.g_FullUIOpenList.Peek() != eUI_InstanceType.EUI_MAIN)
+            if (GlobalVariables.g_FullUIOpenList.Peek() != eUI_InstanceType.EUI_MAIN_LOBBY)
                 GlobalVariables.g_FullUIOpenList.Pop();
-            if (GlobalVariables.g_FullUIOpenList.Peek() != eUI_InstanceType.EUI_MAIN)
+            if (GlobalVariables.g_FullUIOpenList.Peek() != eUI_InstanceType.EUI_MAIN_LOBBY)
                 GlobalVariables.g_FullUIOpenList.Pop();
         }
 
@@ -819,7 +819,7 @@ public class UIChapterStage : MonoBehaviour
     {
         yield return new WaitForSeconds(0.1f);
 
-        UI_Manager.Instance.GetOpenAskGoShopPopup(COMMONTYPE.eTICKETTYPE.ACTION_POINT, null, 0);
+        UI_Manager.Instance.GetOpenAskGoShopPopup(COMMONTYPE.eCOSTTYPE.ACTION, null, 0);
     }
 
     IEnumerator NotEnoughCash()

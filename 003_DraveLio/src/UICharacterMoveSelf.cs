@@ -55,6 +55,8 @@ public class UICharacterMoveSelf : AnimationAddEvent
 	private UICharacterMove m_cParent	= null;
 
     private Vector3 m_vZValue = Vector3.zero;
+    // The depth step of one layer of eDepth.
+    private const float DEPTH_TOOLTIPVALUE = 1.0f;
 
     delegate void DoAction();
     private DoAction m_dAction          = null;
@@ -311,7 +313,7 @@ public class UICharacterMoveSelf : AnimationAddEvent
 		RequestPath();
 
 		// Tips are shown only while the main instance is current.
-		if (UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.MAIN_INSTANCE)
+		if (UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_MAIN_LOBBY)
 		{
 			OnTalk(eTalk.GameTip);
 		}		
@@ -1089,7 +1091,7 @@ public class UICharacterMoveSelf : AnimationAddEvent
         switch (cType)
 		{            
 		// Damage is shown only in the main instance; the base event always runs.
-		case eUI_InstanceType.MAIN_INSTANCE:
+		case eUI_InstanceType.EUI_MAIN_LOBBY:
 			{
 				ShowDamage();
 			}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Common_Enum;
 
 public class UICommonGuideListSlot : MonoBehaviour
 {

@@ -75,7 +75,7 @@ public class UIDamageInfo  : MonoBehaviour {
 			// 프로필 보여주기.
 			if(InGameLoader.m_cInGameMain.NowAllyList[i].m_cCharInfo != null)
 			{
-				if(InGameLoader.m_cInGameMain.NowAllyList[i].m_eHeroType == eOBJ_TYPE.HERO)
+				if(InGameLoader.m_cInGameMain.NowAllyList[i].m_eHeroType == eACTOR_INGAME_TYPE.HERO)
 				{
 					UI_Manager.Instance.SetInGameProfile(InGameLoader.m_cInGameMain.NowAllyList[i].m_cCharInfo.m_eClassType, ref m_sprProfile[count]);
 

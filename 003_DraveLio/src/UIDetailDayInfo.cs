@@ -327,7 +327,7 @@ public class UIDetailDayInfo : MonoBehaviour
 
         if(UserInfo.getInstance() != null &&
             UserInfo.getInstance().m_cAccountInfo != null &&
-            p_cElem.m_eDifficulty != COMMONTYPE.eDifficultyOfRaid.NONE)
+            p_cElem.m_eDifficulty != COMMONTYPE.eDifficultyOfRaid.UNKNOWN)
         {
             // Saved per account under "<userSeq>_RaidLevelIdx" as the difficulty value. Without
             // account info, neither the global nor the saved value changes.

@@ -18,7 +18,7 @@ public class UIDifficultyBtnSlot : MonoBehaviour
     public bool m_bIsLockable = false;
 
     [HideInInspector]
-    public COMMONTYPE.eDifficultyOfRaid m_eDifficulty = COMMONTYPE.eDifficultyOfRaid.NONE;
+    public COMMONTYPE.eDifficultyOfRaid m_eDifficulty = COMMONTYPE.eDifficultyOfRaid.UNKNOWN;
 
     /// <summary>
     /// Recomputes m_bIsLockable, so callers must call this before reading the flag.

@@ -482,7 +482,7 @@ public class UIDungeon_WorldMap : UIBaseInstance {
 
 		if(m_cWorldmap != null)
 		{
-			m_cWorldmap.OnGoStageSlide( bLeft ? eChapterSwipe.Prev : eChapterSwipe.Next );
+			m_cWorldmap.OnGoStageSlide( bLeft ? eChapterSwipe.Left : eChapterSwipe.Right );
 		}
 	}
 

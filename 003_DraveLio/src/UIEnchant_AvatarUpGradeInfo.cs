@@ -41,25 +41,15 @@ public class UIEnchant_AvatarUpGradeInfo : MonoBehaviour
 		int num2 = 2;
 
 		// The new skills are read from the gained item's group for the grade below its own.
-		ItemBase item = ManagerBase<ItemManager>.getInstance().getItem<ItemBase>(new object[]
-		{
-			_cItem.m_nGainItemUID
-		});
+		ItemBase item = ManagerBase<ItemManager>.getInstance().getItem<ItemBase>(_cItem.m_nGainItemUID);
 
-		SkillGroupInfo item2 = ManagerBase<SkillManager>.getInstance().getItem<SkillGroupInfo>(new object[]
-		{
-			2,
-			item.getSkillGroupUID((int)(item.m_eGrade - 1))
-		});
+		SkillGroupInfo item2 = ManagerBase<SkillManager>.getInstance().getItem<SkillGroupInfo>(2, item.getSkillGroupUID((int)(item.m_eGrade - 1)));
 
 		List<int> skillGroup = item2.getSkillGroup((byte)num);
 
 		List<int> skillGroup2 = item2.getSkillGroup((byte)num2);
 
-		this.m_lblSkillLevelUP.text = string.Format(MultiTypeBaseListManager<StringsManager>.getInstance().getStrings(new object[]
-		{
-			StringTable.Get(224703)
-		}), item.m_nSkillMaxLevel);
+		this.m_lblSkillLevelUP.text = string.Format(MultiTypeBaseListManager<StringsManager>.getInstance().getStrings(StringTable.Get(224703)), item.m_nSkillMaxLevel);
         int num3 = 0;
         // Index of the last filled level-up slot, or -1 if none was filled; m_cLevelUpSkill needs
         // a slot for every skill across all grades.
@@ -67,11 +57,7 @@ public class UIEnchant_AvatarUpGradeInfo : MonoBehaviour
         SkillInfo item3;
 		for (;num3 < (int)_cItem.m_eGrade;num3++)
 		{
-			SkillGroupInfo item4 = ManagerBase<SkillManager>.getInstance().getItem<SkillGroupInfo>(new object[]
-			{
-				2,
-				_cItem.getSkillGroupUID(num3)
-			});
+			SkillGroupInfo item4 = ManagerBase<SkillManager>.getInstance().getItem<SkillGroupInfo>(2, _cItem.getSkillGroupUID(num3));
 			if (item4 != null)
 			{
 				List<int> skillGroup3 = item4.getSkillGroup(1);
@@ -79,11 +65,7 @@ public class UIEnchant_AvatarUpGradeInfo : MonoBehaviour
                 {
                     for (int j = 0; j < skillGroup3.Count; j++)
                     {
-                        item3 = ManagerBase<SkillManager>.getInstance().getItem<SkillInfo>(new object[]
-                        {
-                            0,
-                            skillGroup3[j]
-                        });
+                        item3 = ManagerBase<SkillManager>.getInstance().getItem<SkillInfo>(0, skillGroup3[j]);
                         if(item3 != null)
                         {
                             num4++;
@@ -130,11 +112,7 @@ public class UIEnchant_AvatarUpGradeInfo : MonoBehaviour
 
 		if (skillUID != 0)
 		{
-			item3 = ManagerBase<SkillManager>.getInstance().getItem<SkillInfo>(new object[]
-			{
-				0,
-				skillUID
-			});
+			item3 = ManagerBase<SkillManager>.getInstance().getItem<SkillInfo>(0, skillUID);
 			if (item3 != null)
 			{
 				this.m_cGetSkill[num - 1].gameObject.SetActive(true);
@@ -145,11 +123,7 @@ public class UIEnchant_AvatarUpGradeInfo : MonoBehaviour
 
 		if (skillUID2 != 0)
 		{
-			item3 = ManagerBase<SkillManager>.getInstance().getItem<SkillInfo>(new object[]
-			{
-				0,
-				skillUID2
-			});
+			item3 = ManagerBase<SkillManager>.getInstance().getItem<SkillInfo>(0, skillUID2);
 			if (item3 != null)
 			{
 				this.m_cGetSkill[num2 - 1].gameObject.SetActive(true);

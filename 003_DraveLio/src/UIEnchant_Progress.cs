@@ -551,6 +551,7 @@ public class UIEnchant_Progress : MonoBehaviour
         {
             #region 장비 강화 결과
             case UIEnchantMgr.eEnchantProcessType.PT_ENCHANT_EQUIPMENT:
+            {
                 if(_arglist[1] != null)
                 {
                     // A second argument of 0 marks an epic success. When it is null, the previous
@@ -617,6 +618,7 @@ public class UIEnchant_Progress : MonoBehaviour
 
                     BaseListManager<InvenItemManager, InvenItemInfo, long>.getInstance().removeValue(m_cEnchantMgr.m_cEnchant_Equipment.m_cMaterialList[i].m_cItemSlot.ItemSeq);
                 }
+            }
                 break;
             #endregion
 

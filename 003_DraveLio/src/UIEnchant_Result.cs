@@ -80,11 +80,13 @@ public class UIEnchant_Result : MonoBehaviour
 
 	public GameObject m_gObjAngelObj;
 	private GameObject objEffectConfetti;
+	// The effect table of the resource manager; its entries are keyed by effect name.
+	private const int RES_TYPE_EFFECT = 1;
 	/// <summary>
 	/// The path is built when the component is created, so the resource manager must be ready
 	/// before this object is instantiated.
 	/// </summary>
-	private string CONFETTI_EFFECT = GameDefine.GAME_EFFECT_PREFAB_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue( (int)ResourceManager.eELEMENT.CONFETTI );
+	private string CONFETTI_EFFECT = GameDefine.GAME_EFFECT_PREFAB_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue( RES_TYPE_EFFECT, "CONFETTI" );
 
 
 	private void Awake()
@@ -813,7 +815,7 @@ public class UIEnchant_Result : MonoBehaviour
 				{
 					m_cEnchantMgr.m_cEnchant_Process.m_gObjCircleEffect_B = Common.Util.LoadGameObject(	AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT,
 					                                                                              		m_cEnchantMgr.m_cEnchant_Process.m_gObjTargetDirectionRoot,
-					                                                                              		GameDefine.GAME_EFFECT_PREFAB_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue( (int)ResourceManager.eELEMENT.NEW_UI_ENCHANT_BEFORE_EFFECT ),
+					                                                                              		GameDefine.GAME_EFFECT_PREFAB_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue( RES_TYPE_EFFECT, "NEW_UI_ENCHANT_BEFORE_EFFECT" ),
 					                                                                              		"",
 					                                                                              		true );
 
@@ -856,7 +858,7 @@ public class UIEnchant_Result : MonoBehaviour
 					{
 						m_cEnchantMgr.m_cEnchant_Process.m_gObjCircleEffect_Y = Common.Util.LoadGameObject(	AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT,
 							m_cEnchantMgr.m_cEnchant_Process.m_gObjTargetDirectionRoot,
-							GameDefine.GAME_EFFECT_PREFAB_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue( (int)ResourceManager.eELEMENT.UPGRADE_SUCCESS_ORANGE_EFFECT ),
+							GameDefine.GAME_EFFECT_PREFAB_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue( RES_TYPE_EFFECT, "UPGRADE_SUCCESS_ORANGE_EFFECT" ),
 							"",
 							true );
 						
@@ -883,7 +885,7 @@ public class UIEnchant_Result : MonoBehaviour
 
 		if( m_cEnchantMgr.m_cTargetItemBase.m_eBaseType == ITEMTYPE.eBASE.AVATAR )
 		{
-			string strOrbName = GameDefine.GAME_EFFECT_PREFAB_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue( (int)ResourceManager.eELEMENT.ENCHANT_SUCCESS_AVATAR_EFFECT );
+			string strOrbName = GameDefine.GAME_EFFECT_PREFAB_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue( RES_TYPE_EFFECT, "ENCHANT_SUCCESS_AVATAR_EFFECT" );
 			GameObject gObjOrb = Common.Util.LoadGameObject(	AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT,
 			                                                m_cEnchantMgr.m_cEnchant_Process.m_gObjTargetDirectionRoot,
 			                                                strOrbName,
@@ -1134,7 +1136,7 @@ public class UIEnchant_Result : MonoBehaviour
 			if( m_cEnchantMgr.m_cTargetItemBase.m_eBaseType != ITEMTYPE.eBASE.EPIC_SWORD )
 			{
 				ui.ShowItemInfo(	m_cEnchantMgr.m_cTargetInvenItemInfo.m_lSequence,
-				                m_cEnchantMgr.m_cTargetInvenItemInfo.m_bIsEquip ? UIEquipmentInfoPop.eItemInfoPopType.EQUIPMENT_EQUIPED : UIEquipmentInfoPop.eItemInfoPopType.EQUIPMENT_NOT_EQUIPED,
+				                m_cEnchantMgr.m_cTargetInvenItemInfo.m_bIsEquip ? UIEquipmentInfoPop.eItemInfoPopType.IIPT_EQUIP_ITEM : UIEquipmentInfoPop.eItemInfoPopType.IIPT_INVEN_ITEM,
 				                true, ITEMTYPE.eBASE.UNKNOWN, EQUIPMENTTYPE.eEQUIP.UNKNOWN, true );
 								
 			}
@@ -1175,7 +1177,7 @@ public class UIEnchant_Result : MonoBehaviour
 						for (int j = 0; j < eElements.Count; ++j)
 						{
 							if (eElements[j].m_element == eELEMENTTYPE.UNKNOWN) { continue; }
-							if (eElements[j].m_element == eELEMENTTYPE.NONE) { continue; }
+							if (eElements[j].m_element == eELEMENTTYPE.Normal) { continue; }
 							
 							if (lFormations[i] != eElements[j].m_nHeroCode) continue;
 							
@@ -1257,7 +1259,7 @@ public class UIEnchant_Result : MonoBehaviour
 							if (eElementsChecked[j].m_IsDone) continue;
 							
 							if (eElementsChecked[j].m_element == eELEMENTTYPE.UNKNOWN) { continue; }
-							if (eElementsChecked[j].m_element == eELEMENTTYPE.NONE) { continue; }
+							if (eElementsChecked[j].m_element == eELEMENTTYPE.Normal) { continue; }
 							
 							if (eHeroElement != eElementsChecked[j].m_element)
 							{

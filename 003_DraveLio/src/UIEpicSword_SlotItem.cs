@@ -9,6 +9,9 @@ using Common;
 /// </summary>
 public class UIEpicSword_SlotItem : MonoBehaviour
 {
+    // The name given to the grade effect objects loaded under the slot.
+    static readonly string s_EffectRootName = "EffectRoot";
+
     public UILabel m_lblStepIdx;
 
     public UISprite m_sprItemImg;
@@ -219,7 +222,7 @@ public class UIEpicSword_SlotItem : MonoBehaviour
         {
             strEffect = DATATABLE_IDX.S_IMAGE.getData(225426);
             m_gObjDefaultEffect = Common.Util.LoadGameObject(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_UI_CONTENTS,
-                m_sprItemGrade.gameObject, strEffect, COMMONTYPE.s_EffectRootName, true);
+                m_sprItemGrade.gameObject, strEffect, s_EffectRootName, true);
 
             UISprite curDefaultEffect = m_gObjDefaultEffect.GetComponent<UISprite>();
             // Fixed depth 8 for the mask effect sprite, set right after it loads.
@@ -240,7 +243,7 @@ public class UIEpicSword_SlotItem : MonoBehaviour
                     return;
             }
             m_gObjGradeEffect = Common.Util.LoadGameObject(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_UI_CONTENTS,
-                m_sprItemGrade.gameObject, strEffect, COMMONTYPE.s_EffectRootName, true);
+                m_sprItemGrade.gameObject, strEffect, s_EffectRootName, true);
         }
 
         return;

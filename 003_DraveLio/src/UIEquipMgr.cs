@@ -404,12 +404,12 @@ public class UIEquipMgr
 						if(lBeforeFormationInvenList[i].m_element != lNowFormationInvenList[j].m_element)
 						{
 							// 착용중이던 갑옷이 풀려서 속성이 사라진 경우
-							if(lBeforeFormationInvenList[i].m_element == eELEMENTTYPE.NEUTRAL && lNowFormationInvenList[j].m_element == eELEMENTTYPE.UNKNOWN)
+							if(lBeforeFormationInvenList[i].m_element == eELEMENTTYPE.Normal && lNowFormationInvenList[j].m_element == eELEMENTTYPE.UNKNOWN)
 							{
 								break;
 							}
 							// 갑옷을 장착하여 속성이 생긴 경우
-							else if(lBeforeFormationInvenList[i].m_element == eELEMENTTYPE.UNKNOWN && lNowFormationInvenList[j].m_element == eELEMENTTYPE.NEUTRAL)
+							else if(lBeforeFormationInvenList[i].m_element == eELEMENTTYPE.UNKNOWN && lNowFormationInvenList[j].m_element == eELEMENTTYPE.Normal)
 							{
 								break;
 							}

@@ -470,7 +470,7 @@ public class UIEquipmentInfoPop : MonoBehaviour
 
 				if (cUIAnotherHeroInfo != null)
 				{
-					cUIAnotherHeroInfo.ShowItemInfo(0);
+					cUIAnotherHeroInfo.ShowItemInfo(0, false);
 				}
 				break;
 			case eUI_InstanceType.EUI_HERO_MANAGE:

@@ -41,7 +41,7 @@ public class UIEventInfoWindow : UIPopupBase
         string strTimeInfo = string.Empty;
         string strFormatDate = string.Empty;
 
-        for (int i = 0; i < (int)eEventBuffType.INGAME_MAX; i++)
+        for (int i = 0; i <= (int)eEventBuffType.INGAME_ITEM; i++)
         {
             List<BuffEffectValue> listBuffValue = BaseListManager<EventBuffManager, EventBuffTableInfo, int>.getInstance().GetInGameBuffValue((eEventBuffType)i);
 

@@ -10,6 +10,10 @@ public class UIEventShop : UIShop
 
 	private string m_strFmtEventShopLeftTimeText = string.Empty;
 
+	// Seconds left of the limited sale; Update counts it down and closes the shop at 0.
+	[HideInInspector]
+	public float m_fEventLeftTime = 0f;
+
 	public override void ConvertLocalValues()
 	{
 		m_strFmtEventShopLeftTimeText = MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("UI_SHOP_EVENT_TIME");
@@ -178,9 +182,18 @@ public class UIEventShop : UIShop
 		return $"{num3}:{num2:D2}:{num:D2}";
 	}
 
+	/// <summary>
+	/// Redraws the tab shown after a purchase; the purchase popups run it from their button and
+	/// on close.
+	/// </summary>
+	public void ShopRefresh(params object[] _arglist)
+	{
+		Refresh(m_eShopCategoryType);
+	}
+
 	public void EventShopTimeOut()
 	{
-		UIPopup_Default openDefaultPopup = UI_Manager.Instance.GetOpenDefaultPopup(UIPopup_Common.eDetailPopupType.DPT_ONE_BTN, "UI_SHOP_POPUP_TIME_TITLE", bShowCancleBtn: true, string.Empty, bShowCancleBtn_X: true, bShowOkBtn: true, bShowOkBtn_X: false, "COMMON_OK", bShowGemType: true);
+		UIPopup_Default openDefaultPopup = UI_Manager.Instance.GetOpenDefaultPopup(UIPopup_Common.eDetailPopupType.DPT_ONE_BTN, "UI_SHOP_POPUP_TIME_TITLE", true, string.Empty, true, true, false, "COMMON_OK", true);
 		if (openDefaultPopup != null)
 		{
 			openDefaultPopup.SetBtnEvent(UIPopup_Common.eDetailPopupType.DPT_ONE_BTN, EventShopClose, null, null, null);
@@ -194,6 +207,6 @@ public class UIEventShop : UIShop
 		{
 			GlobalVariables.g_FullUIOpenList.Pop();
 		}
-		UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_MAIN_LOBBY, bOpen: false);
+		UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_MAIN_LOBBY, false);
 	}
 }

@@ -67,12 +67,12 @@ public class UIEventShop_Monthly : MonoBehaviour
 		uIPopup_Searching.SetButton(MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("COMMON_BUTTON_RIGHT_CANCEL"), MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("COMMON_BUTTON_RIGHT_BUY"), null, BuyProduct);
 		if (iAPSku != null)
 		{
-			uIPopup_Searching.SetRefundObject(bActive: true, iAPSku.getCurrencyCd());
+			uIPopup_Searching.SetRefundObject(true, iAPSku.getCurrencyCd());
 			uIPopup_Searching.m_lblCash.text = iAPSku.getAmount();
 		}
 		else
 		{
-			uIPopup_Searching.SetRefundObject(bActive: false, string.Empty);
+			uIPopup_Searching.SetRefundObject(false, string.Empty);
 		}
 	}
 

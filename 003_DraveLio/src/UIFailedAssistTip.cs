@@ -4,8 +4,12 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The tip shown after a failed battle.
+/// The tip shown over the result of a lost battle.
 /// </summary>
 public class UIFailedAssistTip : MonoBehaviour
 {
+	public void Close()
+	{
+		gameObject.SetActive(false);
+	}
 }

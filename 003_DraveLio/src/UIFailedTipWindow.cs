@@ -10,6 +10,17 @@ using UnityEngine;
 /// </summary>
 public class UIFailedTipWindow : MonoBehaviour
 {
+	/// <summary>
+	/// The tip shown; its value is the index of its panel in m_arrGobjTips.
+	/// </summary>
+	public enum eFAILED_TIP_TYPE
+	{
+		ENUM_TIP_LEVEL,
+		ENUM_TIP_POWER_SCORE,
+		ENUM_TIP_ELEMENT,
+		ENUM_TIP_BUFF,
+	}
+
 	private static float BUFF_ADDED_VALUE;
 
 	public static bool m_bIgnoreAssist;
@@ -331,7 +342,7 @@ public class UIFailedTipWindow : MonoBehaviour
 		int num3 = 0;
 		if (flag)
 		{
-			num3 = Settings.GetJoinCash((!GlobalVariables.g_cRetryStageInfo.m_bLastStage) ? eLIMIT_CASH_COUNT.E_LIMIT_CASH_COUNT_2 : eLIMIT_CASH_COUNT.E_LIMIT_CASH_COUNT_3, stage.joinCount, GlobalVariables.g_cRetryStageInfo.m_nDailyJoinLimitCount, GlobalVariables.g_cRetryStageInfo.m_nChapter);
+			num3 = Settings.GetJoinCash((!GlobalVariables.g_cRetryStageInfo.m_bLastStage) ? eLIMIT_CASH_COUNT.eSOUL_DUNGEON : eLIMIT_CASH_COUNT.eMARDON_DUNGEON, stage.joinCount, GlobalVariables.g_cRetryStageInfo.m_nDailyJoinLimitCount, GlobalVariables.g_cRetryStageInfo.m_nChapter);
 		}
 		else
 		{

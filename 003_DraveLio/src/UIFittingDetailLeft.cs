@@ -1,4 +1,3 @@
-using GameDesign;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -705,7 +704,7 @@ public class UIFittingDetailLeft : MonoBehaviour
 		{
 			FatigueComponent.SetBattlePowerFacial(new object[]
 			{
-				cHeroInfo.getResPath(),
+				cHeroInfo.getResPath(0),
 				cHeroInfo.m_eClassType,
 				0,
 				100

@@ -1,6 +1,4 @@
 using COMMONTYPE;
-using Protocol;
-using StageTable;
 using System.Collections.Generic;
 using UnityEngine;
 

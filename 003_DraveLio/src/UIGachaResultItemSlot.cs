@@ -315,11 +315,7 @@ public class UIGachaResultItemSlot : MonoBehaviour
             if (ui_script != null)
             {
                 UIPopup_ItemInfo uipopup_ItemInfo = (UIPopup_ItemInfo)ui_script.ShowPopup(
-                    UIPopup_Common.ePopupType.PT_ITEM_INFO,
-                    null,
-                    null,
-                    null,
-                    true);
+                    UIPopup_Common.ePopupType.PT_ITEM_INFO);
                 if (uipopup_ItemInfo != null)
                 {
                     // Items of type 2 use the avatar view with skills. All others are looked up by

@@ -1,8 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using BaseDelegate;
+using static BaseDelegate;
 using Common;
-using Protocol;
 
 /// <summary>
 /// List entry for one guild, used both in the recommend list and in the player's pending
@@ -22,7 +21,7 @@ public class UIGuild_Slot_Small : MonoBehaviour
     public UILabel m_lblLeaderName = null;
     public GameObject m_gObjBtnInfo = null;
 
-    [HideInInspector] public stGuildSlotInfo_Small m_stGuild_Slot_Info = null;
+    [HideInInspector] public stGuildSlotInfo_Small m_stGuild_Slot_Info;
 
     public enum eGuildSlotType
     {
@@ -69,7 +68,7 @@ public class UIGuild_Slot_Small : MonoBehaviour
         m_sprAutoJoin.gameObject.SetActive( _stSlot_Info.m_bIsAutoJoinEnable );
 
         // 길드정보 보기 버튼 설정
-        MyGuild_Info_All cMyGuild_Info = CommunityInstance.m_cMyGuild_Info_All;
+        GuildInfoAll cMyGuild_Info = CommunityInstance.m_cMyGuild_Info_All;
         // The info button is hidden only when this slot is the player's own guild.
         if( cMyGuild_Info != null )
         {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Common;
-using Protocol;
+using static Protocol;
 
 /// <summary>
 /// Display data for one member or helper. Each SetInfo overload fills only its own fields, so a

@@ -1,8 +1,5 @@
-using _ObjectClass_Community;
 using Common;
-using GameStruct;
-using GOST;
-using Protocol;
+using static Protocol;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -121,11 +121,11 @@ public class UIHeroHouseCharacterSlot : MonoBehaviour
 
         if (cItem != null)
         {
-            SetCharacterImg(cItem.getResPath((int)ItemBase.RES.TCG_ATLAS_NAME), cItem.getResPath((int)ItemBase.RES.TCG_SPRITE_NAME));
+            SetCharacterImg(cItem.getResPath(ObjectStats.IDX_RES_SKILL_CUTIN_ICON_1_ATLAS), cItem.getResPath(ObjectStats.IDX_RES_SKILL_CUTIN_ICON_1));
         }
         else
         {
-            SetCharacterImg(cInvenHeroInfo.getHeroInfo().getResPath((int)HeroInfo.RES.TCG_ATLAS_NAME), cInvenHeroInfo.getHeroInfo().getResPath((int)HeroInfo.RES.TCG_SPRITE_NAME));
+            SetCharacterImg(cInvenHeroInfo.getHeroInfo().getResPath(ObjectStats.IDX_RES_SKILL_CUTIN_ICON_1_ATLAS), cInvenHeroInfo.getHeroInfo().getResPath(ObjectStats.IDX_RES_SKILL_CUTIN_ICON_1));
         }
 
         m_lblLevel.text = cInvenHeroInfo.level.ToString();

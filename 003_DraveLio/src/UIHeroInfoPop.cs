@@ -1,6 +1,4 @@
 using UnityEngine;
-using Protocol;
-using ProtocolEnum;
 
 public class UIHeroInfoPop : MonoBehaviour
 {

@@ -123,8 +123,8 @@ public class UIHeroManage : UIBaseInstance {
         for( int i = 0; i < m_cHeroManageTabList.Length; i++ ) {
             UnlockUID lock_uid = m_cHeroManageTabList[i].GetComponent<UnlockUID>();
             if( lock_uid != null ) {
-                if( lock_uid.m_eMenuType != BM.eSUB_MENU.NONE ) {
-                    if( Common.Util.LobbyBuildingState( lock_uid.m_eMenuType ) != BuildingInfoBox.eEVENT_ICON_TYPE.NONE ) {
+                if( lock_uid.m_eMenuType != UIMainLobby.eLobbyMenuType.NONE ) {
+                    if( Common.Util.LobbyBuildingState( lock_uid.m_eMenuType ) != COMMONTYPE.eBuildingState.OPEN ) {
                         GameObject obj = m_cHeroManageTabList[i].gameObject;
                         obj.SetActive( false );
                         m_lLockObject.Add( obj );
@@ -727,7 +727,7 @@ public class UIHeroManage : UIBaseInstance {
             switch( _eType ) {
             case UIEnchantMgr.eEnchantProcessType.PT_ENCHANT_EQUIPMENT:
             case UIEnchantMgr.eEnchantProcessType.PT_ITEM_UPGRADE:
-                m_lblSubTabUI.text = MultiTypeBaseListManager<StringsManager>.getInstance().getStrings( (int)StringsManager.eSTRING_KEY.LTHM_ENCHANT );
+                m_lblSubTabUI.text = MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("LTHM_ENCHANT");
                 break;
             }
 
@@ -1119,8 +1119,8 @@ public class UIHeroManage : UIBaseInstance {
                         cItemSlotPopup.SetPopTitle( "Sell Item" );
                         cItemSlotPopup.SetTargetItemInfo( m_cEventInvenItem );
 
-                        cItemSlotPopup.SetBtn( MultiTypeBaseListManager<StringsManager>.getInstance().getStrings((int)StringsManager.eSTRING_KEY.COMMON_CANCEL),
-                                                MultiTypeBaseListManager<StringsManager>.getInstance().getStrings((int)StringsManager.eSTRING_KEY.SERVER_MESSAGE_108),
+                        cItemSlotPopup.SetBtn( MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("COMMON_CANCEL"),
+                                                MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("SERVER_MESSAGE_108"),
                                                 this.OnClose,
                                                 this.OnSell );
                     }

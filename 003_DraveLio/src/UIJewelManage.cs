@@ -136,11 +136,11 @@ public class UIJewelManage : UIBaseInstance
 			if( cInvenItemInfo == null )
 				continue;
 
-			if( cInvenItemInfo.cItem.type == ItemDB.eTYPE.ITEM_JEWELRY )
+			if( cInvenItemInfo.cItem.type == (int)ITEMTYPE.eBASE.JEWELRY )
 			{
 				nJewelCount++;
 			}
-			else if( cInvenItemInfo.cItem.type == ItemDB.eTYPE.ITEM_GEMSTONE )
+			else if( cInvenItemInfo.cItem.type == (int)ITEMTYPE.eBASE.GEMSTONE )
 			{
 				nGemstoneCount++;
 			}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 using System.Collections;
 using System.Collections.Generic;
 using System;
@@ -593,7 +592,7 @@ public class UIMainLobby : UIBaseInstance
         }
 
         // 제작 및 제련 완료 시간 체크
-        if (Common.Util.LobbyBuildingState(eLobbyMenuType.SOUL_CRAFT, false) == LOBBY_BUILDING_STATE.OPEN)
+        if (Common.Util.LobbyBuildingState(eLobbyMenuType.SOUL_CRAFT, false) == COMMONTYPE.eBuildingState.OPEN)
         {
             CheckSoulCraftNewMark();
         }
@@ -814,7 +813,7 @@ public class UIMainLobby : UIBaseInstance
     {
         // The building state check runs first. Types with no case below, such as ARENA_RANK or
         // POLISHING, do nothing even when open.
-        if (Common.Util.LobbyBuildingState(_eType, true) != LOBBY_BUILDING_STATE.OPEN)
+        if (Common.Util.LobbyBuildingState(_eType, true) != COMMONTYPE.eBuildingState.OPEN)
             return;
 
         switch (_eType)
@@ -1071,7 +1070,7 @@ public class UIMainLobby : UIBaseInstance
             m_sprAccountLeader.spriteName = BaseListManager<InvenHeroManager, InvenHeroInfo, long>.getInstance().getValueWithKey
                 (
                     userinfo.m_cAccountInfo.representChar                        
-                ).getHeroInfo().getResPath(HeroInfo.ePATH_KEY.SPR);
+                ).getHeroInfo().getResPath(ObjectStats.IDX_RES_ICON);
         }
         else
         {
@@ -1088,13 +1087,13 @@ public class UIMainLobby : UIBaseInstance
             if (cItemBase == null)
             {
                 HeroInfo cHero = cHeroInfo.getHeroInfo();
-                Common.Util.SetAtlasImg(ref m_sprAccountLeader, cHero.getResPath(HeroInfo.ePATH_KEY.LOBBY),
-                                        cHero.getResPath(HeroInfo.ePATH_KEY.SPR), false);
+                Common.Util.SetAtlasImg(ref m_sprAccountLeader, cHero.getResPath(ObjectStats.IDX_RES_ICON_ATLAS),
+                                        cHero.getResPath(ObjectStats.IDX_RES_ICON), false);
             }
             else
             {
-                Common.Util.SetAtlasImg(ref m_sprAccountLeader, cItemBase.getResPath(ItemInfo.ePATH_KEY.LOBBY),
-                                        cItemBase.getResPath(ItemInfo.ePATH_KEY.SPR), false);
+                Common.Util.SetAtlasImg(ref m_sprAccountLeader, cItemBase.getResPath(ObjectStats.IDX_RES_ICON_ATLAS),
+                                        cItemBase.getResPath(ObjectStats.IDX_RES_ICON), false);
             }
         }
     }
@@ -1610,13 +1609,13 @@ public class UIMainLobby : UIBaseInstance
         if (cItemBase == null)
         {
             HeroInfo cHero = _cHeroInfo.getHeroInfo();
-            Common.Util.SetAtlasImg(ref _sprIcon, cHero.getResPath(HeroInfo.ePATH_KEY.LOBBY),
-                                    cHero.getResPath(HeroInfo.ePATH_KEY.SPR), false);
+            Common.Util.SetAtlasImg(ref _sprIcon, cHero.getResPath(ObjectStats.IDX_RES_ICON_ATLAS),
+                                    cHero.getResPath(ObjectStats.IDX_RES_ICON), false);
         }
         else
         {
-            Common.Util.SetAtlasImg(ref _sprIcon, cItemBase.getResPath(ItemInfo.ePATH_KEY.LOBBY),
-                                    cItemBase.getResPath(ItemInfo.ePATH_KEY.SPR), false);
+            Common.Util.SetAtlasImg(ref _sprIcon, cItemBase.getResPath(ObjectStats.IDX_RES_ICON_ATLAS),
+                                    cItemBase.getResPath(ObjectStats.IDX_RES_ICON), false);
         }
     }
 

@@ -4,8 +4,22 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The ordeal sea screen.
+/// The ordeal sea screen; bClosingUI is set while it closes.
 /// </summary>
-public class UIOrdealSea : MonoBehaviour
+public class UIOrdealSea : UIBaseInstance
 {
+	public bool bClosingUI = false;
+
+	public override void Open()
+	{
+		bClosingUI = false;
+		base.Open();
+	}
+
+	public override void Close()
+	{
+		bClosingUI = true;
+		base.Close();
+		bClosingUI = false;
+	}
 }

@@ -68,7 +68,7 @@ public class UIOrdealSeaStageSlot : MonoBehaviour {
 				{
 					// On the current stage the arrow shows only while the stage status is REWARD.
 					// It bobs higher (105 to 130) than on a next stage (55 to 80).
-					m_sprArrow.gameObject.SetActive((ePART_STATUS) UserInfo.getInstance().m_cCurrentOrdealStage.status == ePART_STATUS.REWARD ? true : false);
+					m_sprArrow.gameObject.SetActive(UserInfo.getInstance().m_cCurrentOrdealStage.status == OrdealStage.eOrdealStageStatus.CLEAR ? true : false);
 					if(m_sprArrow.gameObject.activeSelf == true)
 					{
 						tweenPosition									= m_sprArrow.GetComponent<TweenPosition>();

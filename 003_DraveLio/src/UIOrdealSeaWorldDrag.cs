@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocols;
 using System.Collections.Generic;
 
 /// <summary>

@@ -272,7 +272,7 @@ public class UIOrdealSeaWorldUI : UIBaseInstance		//Ship.
             // At the last stage, auto sailing is allowed only while that stage's status is still
             // EOSS_NONE. Any other status at the last stage disables it.
             if (UserInfo.getInstance().m_cCurrentOrdealStage.stage == UserInfo.getInstance().m_cCurrentOrdealStage.maxStage
-                && (eORDEAL_SEA_STAGE_STATUS)UserInfo.getInstance().m_cCurrentOrdealStage.status == eORDEAL_SEA_STAGE_STATUS.EOSS_NONE)
+                && UserInfo.getInstance().m_cCurrentOrdealStage.status == OrdealStage.eOrdealStageStatus.CURRENT)
             {
                 m_cOneBtnInstAutoSail.EventActive = true;
             }

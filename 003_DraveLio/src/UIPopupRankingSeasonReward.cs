@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using UnityEngine;
-using Protocol;
 
 public class UIPopupRankingSeasonReward : UIPopupBase
 {
@@ -163,16 +162,16 @@ public class UIPopupRankingSeasonReward : UIPopupBase
             // other value gets 0.05 added first, so 13.4 becomes 13.45.
             if ((fRankPercent % 2) == 0f || (fRankPercent % 3) == 0f || (fRankPercent % 5) == 0f || (fRankPercent % 7) == 0f)
             {
-                m_lblMyRankPercent.text = string.Format(STRING_CACHE.POPUP_RANKING_SEASON_REWARD_PERCENT, fRankPercent);
+                m_lblMyRankPercent.text = string.Format(MultiTypeBaseListManager<StringsManager>.getInstance().getStrings(STRING_CACHE.POPUP_RANKING_SEASON_REWARD_PERCENT), fRankPercent);
             }
             else
             {
-                m_lblMyRankPercent.text = string.Format(STRING_CACHE.POPUP_RANKING_SEASON_REWARD_PERCENT, fRankPercent + 0.05f);
+                m_lblMyRankPercent.text = string.Format(MultiTypeBaseListManager<StringsManager>.getInstance().getStrings(STRING_CACHE.POPUP_RANKING_SEASON_REWARD_PERCENT), fRankPercent + 0.05f);
             }
         }
-        m_lblMyRank.text = string.Format(STRING_CACHE.POPUP_RANKING_SEASON_REWARD_MY_RANK, _cBeforeSeason.rank);
+        m_lblMyRank.text = string.Format(MultiTypeBaseListManager<StringsManager>.getInstance().getStrings(STRING_CACHE.POPUP_RANKING_SEASON_REWARD_MY_RANK), _cBeforeSeason.rank);
         // Total count is rank * 100 / percent; for example, rank 500 at 2.5 gives 20000.
-        m_lblTotalCount.text = string.Format(STRING_CACHE.POPUP_RANKING_SEASON_REWARD_MY_RANK, (_cBeforeSeason.rank * 100 / _cBeforeSeason.rankPercent));
+        m_lblTotalCount.text = string.Format(MultiTypeBaseListManager<StringsManager>.getInstance().getStrings(STRING_CACHE.POPUP_RANKING_SEASON_REWARD_MY_RANK), (_cBeforeSeason.rank * 100 / _cBeforeSeason.rankPercent));
 
         // 메세지
         SetMessageBox(StringsManager.getInstance().getDescriptions(_cData.m_strTooltip));
@@ -193,7 +192,7 @@ public class UIPopupRankingSeasonReward : UIPopupBase
             // The flag is set on a clone, leaving the manager's own HeroInfo unchanged.
             HeroInfo _info = ((HeroInfo)HeroManager.getInstance().getItem(accountInfo.representChar)).Clone() as HeroInfo;
             _info.m_bIsAnotherHero = true;
-            Common.Util.SetAtlasImg(ref m_sprHeroIcon, _info.getResPath((int)COMMONTYPE.eRES_SIZE_SHAPE.BUST), _info.getResPath((int)COMMONTYPE.eRES_SIZE_SHAPE.ICON), false);
+            Common.Util.SetAtlasImg(ref m_sprHeroIcon, _info.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), _info.getResPath(ObjectStats.IDX_RES_ICON), false);
         }
         else
         {
@@ -210,7 +209,7 @@ public class UIPopupRankingSeasonReward : UIPopupBase
             {
                 base2 = (ItemBase)ManagerBase<ItemManager>.getInstance().getItem(accountInfo.representAvatar);
             }
-            Common.Util.SetAtlasImg(ref m_sprHeroIcon, base2.getResPath((int)COMMONTYPE.eRES_SIZE_SHAPE.BUST), base2.getResPath((int)COMMONTYPE.eRES_SIZE_SHAPE.ICON), false);
+            Common.Util.SetAtlasImg(ref m_sprHeroIcon, base2.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), base2.getResPath(ObjectStats.IDX_RES_ICON), false);
         }
     }
 

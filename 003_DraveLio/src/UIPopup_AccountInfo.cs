@@ -1,6 +1,5 @@
 using UnityEngine;
 using GameDataInfo;
-using Common.Log.AZLogger;
 using AnimationOrTween;
 using UIHelper;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Protocol;
-using BaseDelegate;
+using static BaseDelegate;
 
 /// <summary>
 /// Holds one instance per popup type, created from the asset bundle on first request and reused

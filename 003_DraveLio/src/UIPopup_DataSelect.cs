@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using BaseDelegate;
 
 /// <summary>
 /// The left label shows a previously linked account and the right label shows the current one. The

@@ -66,6 +66,16 @@ public class UIPopup_Default : UIPopupBase
 	}
 
 	/// <summary>
+	/// Shows or hides the button group of the current type and the close button.
+	/// </summary>
+	public void ShowButtons(bool _bShow)
+	{
+		ShowCloseButton(_bShow);
+		if (m_arrBtnGroup != null && (int)m_eType < m_arrBtnGroup.Length && m_arrBtnGroup[(int)m_eType] != null)
+			m_arrBtnGroup[(int)m_eType].SetActive(_bShow);
+	}
+
+	/// <summary>
 	/// Handlers of the buttons, left to right; a null handler just closes the popup.
 	/// </summary>
 	public void SetBtnEvent(UIPopup_Common.eDetailPopupType _eType, params BaseDelegate.delegateFunc[] _arrFunc)

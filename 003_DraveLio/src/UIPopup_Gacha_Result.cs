@@ -82,7 +82,7 @@ public class UIPopup_Gacha_Result : UIPopupBase {
     {
         // Built once per instance from the resource table; the confetti is loaded from this path
         // under the effect root in AfterDirectionOpen.
-        CONFETTI_EFFECT = "Graphic_Object/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue((int)RES_FIELDTYPE.Effect, "GachaConfetti");
+        CONFETTI_EFFECT = "Graphic_Object/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue(ResourceManager.IDX_EFFECT, "GachaConfetti");
     }
 
     public override void Awake()
@@ -434,18 +434,18 @@ public class UIPopup_Gacha_Result : UIPopupBase {
             if (m_cItemBase != null &&
                 m_cItemBase.m_eBaseType == ITEMTYPE.eBASE.AVATAR)
             {
-                _strMaskAni = "Graphic_Object/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue((int)RES_FIELDTYPE.Effect, "Gacha_Avatar_BoxMask_HighGrade");
+                _strMaskAni = "Graphic_Object/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue(ResourceManager.IDX_EFFECT, "Gacha_Avatar_BoxMask_HighGrade");
             }
             else
             {
-                _strBackEffect = "Graphic_Object/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue((int)RES_FIELDTYPE.Effect, "Gacha_ItemBox_Gold_Aura_CostType");
-                _strMaskAni = "Graphic_Object/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue((int)RES_FIELDTYPE.Effect, "Gacha_ItemBox_Gold_Mask_CostType");
+                _strBackEffect = "Graphic_Object/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue(ResourceManager.IDX_EFFECT, "Gacha_ItemBox_Gold_Aura_CostType");
+                _strMaskAni = "Graphic_Object/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue(ResourceManager.IDX_EFFECT, "Gacha_ItemBox_Gold_Mask_CostType");
             }
         }
         else
         {
-            _strBackEffect = "Graphic_Object/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue((int)RES_FIELDTYPE.Effect, "Gacha_ItemBox_Gold_Aura_Zem");
-            _strMaskAni = "Graphic_Object/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue((int)RES_FIELDTYPE.Effect, "Gacha_ItemBox_Gold_Mask_Zem");
+            _strBackEffect = "Graphic_Object/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue(ResourceManager.IDX_EFFECT, "Gacha_ItemBox_Gold_Aura_Zem");
+            _strMaskAni = "Graphic_Object/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue(ResourceManager.IDX_EFFECT, "Gacha_ItemBox_Gold_Mask_Zem");
         }
 
         // For avatars _strBackEffect stays empty, so only the mask is spawned and no back aura.
@@ -476,7 +476,7 @@ public class UIPopup_Gacha_Result : UIPopupBase {
         // string below. Any {0} it carries receives the grade text or "Common", and a lone brace
         // would make string.Format throw.
         string _strGradeMark = string.Format("Gacha_GradeMark{0}", 
-                                             MultiTypeBaseListManager<ResourceManager>.getInstance().getValue((int)RES_FIELDTYPE.Effect, "_Common"));
+                                             MultiTypeBaseListManager<ResourceManager>.getInstance().getValue(ResourceManager.IDX_EFFECT, "_Common"));
 
         if (m_eGachaType == eGachaType.EGT_ONLY_ONE &&
             m_eGainCostType == COMMONTYPE.eCOSTTYPE.UNKNOWN)
@@ -567,16 +567,16 @@ public class UIPopup_Gacha_Result : UIPopupBase {
             if (m_cItemBase.m_eBaseType == ITEMTYPE.eBASE.AVATAR ||
                 m_cItemBase.m_eBaseType == ITEMTYPE.eBASE.EPIC_SWORD)
             {
-                m_goMagic = Common.Util.getObject<GameObject>(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, "Graphic_Object/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue((int)RES_FIELDTYPE.Effect, "Gacha_Avatar_Magic_HighGrade"));
+                m_goMagic = Common.Util.getObject<GameObject>(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, "Graphic_Object/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue(ResourceManager.IDX_EFFECT, "Gacha_Avatar_Magic_HighGrade"));
             }
             else
             {
-                m_goMagic = Common.Util.getObject<GameObject>(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, "Graphic_Object/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue((int)RES_FIELDTYPE.Effect, "Gacha_Avatar_Magic_NormalGrade"));
+                m_goMagic = Common.Util.getObject<GameObject>(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, "Graphic_Object/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue(ResourceManager.IDX_EFFECT, "Gacha_Avatar_Magic_NormalGrade"));
             }
         }
         else
         {
-            m_goMagic = Common.Util.getObject<GameObject>(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, "Graphic_Object/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue((int)RES_FIELDTYPE.Effect, "Gacha_Avatar_Magic_HighGrade"));
+            m_goMagic = Common.Util.getObject<GameObject>(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, "Graphic_Object/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue(ResourceManager.IDX_EFFECT, "Gacha_Avatar_Magic_HighGrade"));
         }
 
         m_goMagic = Instantiate(m_goMagic) as GameObject;
@@ -903,7 +903,7 @@ public class UIPopup_Gacha_Result : UIPopupBase {
 
                 m_sprItemClass.enabled = true;
 
-                if (m_cItemBase.m_eLimitClass != UNIT_CLASS.UNKNOWN)
+                if (m_cItemBase.m_eLimitClass != COMMONTYPE.eCLASS.UNKNOWN)
                     m_sprItemClass.spriteName = HeroInfo.GetClassTypeImg(m_cItemBase.m_eLimitClass);
                 else
                     m_sprItemClass.enabled = false;
@@ -965,12 +965,12 @@ public class UIPopup_Gacha_Result : UIPopupBase {
 
                         if (_equipmentInfo.m_eDetail == EQUIPMENTTYPE.eDETAIL.ORB)
                         {
-                            Common.Util.SetAtlasImg(ref m_sprItemIcon, m_cItemBase.getResPath(ItemBase.eRES_POPUP_INFO.RESOURCE_ITEM), m_cItemBase.getResPath(ItemBase.eRES_POPUP_INFO.OBJATLAS_ITEM_LIST), true);
+                            Common.Util.SetAtlasImg(ref m_sprItemIcon, m_cItemBase.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), m_cItemBase.getResPath(ObjectStats.IDX_RES_ICON), true);
                             Common.Util.SetAtlasRatio(ref m_sprItemIcon, 220, 220);
                         }
                         else
                         {
-                            if (m_cItemBase.m_eLimitClass != UNIT_CLASS.UNKNOWN)
+                            if (m_cItemBase.m_eLimitClass != COMMONTYPE.eCLASS.UNKNOWN)
                                 m_sprItemClass.spriteName = HeroInfo.GetClassTypeImg(m_cItemBase.m_eLimitClass);
                             else
                                 m_sprItemClass.enabled = false;
@@ -984,7 +984,7 @@ public class UIPopup_Gacha_Result : UIPopupBase {
                     {
                         m_sprItemIcon.enabled = true;
                         m_sprItemClass.enabled = false;
-                        Common.Util.SetAtlasImg(ref m_sprItemIcon, m_cItemBase.getResPath(ItemBase.eRES_POPUP_INFO.RESOURCE_ITEM), m_cItemBase.getResPath(ItemBase.eRES_POPUP_INFO.OBJATLAS_ITEM_LIST), true);
+                        Common.Util.SetAtlasImg(ref m_sprItemIcon, m_cItemBase.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), m_cItemBase.getResPath(ObjectStats.IDX_RES_ICON), true);
                         Common.Util.SetAtlasRatio(ref m_sprItemIcon, 220, 220);
                     }
                     break;
@@ -993,7 +993,7 @@ public class UIPopup_Gacha_Result : UIPopupBase {
                     {
                         m_sprItemIcon.enabled = true;
                         m_sprItemClass.enabled = false;
-                        Common.Util.SetAtlasImg(ref m_sprItemIcon, m_cItemBase.getResPath(ItemBase.eRES_POPUP_INFO.RESOURCE_ITEM), m_cItemBase.getResPath(ItemBase.eRES_POPUP_INFO.OBJATLAS_ITEM_LIST), true);
+                        Common.Util.SetAtlasImg(ref m_sprItemIcon, m_cItemBase.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), m_cItemBase.getResPath(ObjectStats.IDX_RES_ICON), true);
                         Common.Util.SetAtlasRatio(ref m_sprItemIcon, 220, 220);
                     }
                     break;
@@ -1010,7 +1010,7 @@ public class UIPopup_Gacha_Result : UIPopupBase {
                 // Jewelry must carry at least one fixed option; an empty list throws here.
                 ItemOptionInfo _itemOption = _stItemInfo.getFixedOptionInfoList()[0];
 
-                Common.Util.SetAtlasImg(ref m_sprItemIcon, _stItemInfo.getResPath(ItemBase.eRES_POPUP_INFO.RESOURCE_ITEM), _stItemInfo.getResPath(ItemBase.eRES_POPUP_INFO.OBJATLAS_ITEM_LIST), true);
+                Common.Util.SetAtlasImg(ref m_sprItemIcon, _stItemInfo.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), _stItemInfo.getResPath(ObjectStats.IDX_RES_ICON), true);
                 Common.Util.SetAtlasRatio(ref m_sprItemIcon, 220, 220);
 
                 Color _IconColor = UI_Manager.Instance.GetGradeColor(_stItemInfo.m_eGrade);
@@ -1055,7 +1055,7 @@ public class UIPopup_Gacha_Result : UIPopupBase {
 
                 StackableItemInfo _stItemInfo = (StackableItemInfo)m_cItemBase;
 
-                Common.Util.SetAtlasImg(ref m_sprItemIcon, _stItemInfo.getResPath(ItemBase.eRES_POPUP_INFO.RESOURCE_ITEM), _stItemInfo.getResPath(ItemBase.eRES_POPUP_INFO.OBJATLAS_ITEM_LIST), true);
+                Common.Util.SetAtlasImg(ref m_sprItemIcon, _stItemInfo.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), _stItemInfo.getResPath(ObjectStats.IDX_RES_ICON), true);
                 Common.Util.SetAtlasRatio(ref m_sprItemIcon, 220, 220);
 
                 Color _IconColor = UI_Manager.Instance.GetGradeColor(_stItemInfo.m_eGrade);
@@ -1138,7 +1138,7 @@ public class UIPopup_Gacha_Result : UIPopupBase {
             DestroyImmediate(_trThreeDCharacter.gameObject);
         }
         
-        m_gObjNew3D = Common.Util.LoadGameObject(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, m_gObj3DRoot, _cItemBase.getResPath(ItemBase.eRES_POPUP_INFO.RESOURCE), "", true);
+        m_gObjNew3D = Common.Util.LoadGameObject(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, m_gObj3DRoot, _cItemBase.getResPath(ObjectStats.IDX_RES_CHAR), "", true);
         m_gObjNew3D.transform.localScale = new Vector3(400f, 400f, 400f);
         m_gObjNew3D.transform.localRotation = Quaternion.Euler(0f, 180.0f, 0f);
         m_gObjNew3D.transform.localPosition = new Vector3(0f, 63f, 0f);
@@ -1178,7 +1178,7 @@ public class UIPopup_Gacha_Result : UIPopupBase {
             DestroyImmediate(_trThreeDCharacter.gameObject);
         }
 
-        m_gObjNew3D = Common.Util.LoadGameObject(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, m_gObj3DRoot, _cItemBase.getResPath(ItemBase.eRES_POPUP_INFO.RESOURCE_1), "", true);
+        m_gObjNew3D = Common.Util.LoadGameObject(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, m_gObj3DRoot, _cItemBase.getResPath(ObjectStats.IDX_WEAPON_RES), "", true);
         m_gObjNew3D.transform.localScale = new Vector3(450f, 450f, 450f);
         m_gObjNew3D.name = "Character";
 

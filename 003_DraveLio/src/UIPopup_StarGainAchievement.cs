@@ -86,9 +86,9 @@ public class UIPopup_StarGainAchievement : UIPopupBase
 		if(popupInstance == null)
 			return;
 
-		switch((COMMONTYPE.eCOST_TYPE)_type)
+		switch((COMMONTYPE.eREWARDTYPE)_type)
 		{
-			case COMMONTYPE.eCOST_TYPE.GACHA_PIECE:
+			case COMMONTYPE.eREWARDTYPE.SUMMON_TICKET:
 			{
 				UIPopup_Gacha_Result  popup_Gacha_Result = (UIPopup_Gacha_Result)popupInstance.ShowPopup( UIPopup_Common.ePopupType.PT_GACHA_RESULT );
 				if( popup_Gacha_Result != null )

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Protocol;
+using static Protocol;
 using System.Collections.Generic;
 using Common;
 

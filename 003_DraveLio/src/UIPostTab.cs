@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 
 /// <summary>
 /// Mailbox category tabs. Each button's index is cast straight to ePostType, so button indices must

@@ -38,9 +38,9 @@ public class UIProduceItemResult : UIPopupBase
     /// <summary>
     /// Effect paths are resolved through ResourceManager when each instance is created.
     /// </summary>
-    private string LIGHT_BLUE_EFFECT   = Common.DEF_BUNDLE_RESOURCES_PATH + ResourceManager.getInstance().getValue(ResourceManager.eTYPE_KEY.EFFECT_PATH, "libst_06_light_fx_01");
-    private string LIGHT_YELLOW_EFFECT = Common.DEF_BUNDLE_RESOURCES_PATH + ResourceManager.getInstance().getValue(ResourceManager.eTYPE_KEY.EFFECT_PATH, "libst_06_light_fx_02");
-    private string CONFETTI_EFFECT     = Common.DEF_BUNDLE_RESOURCES_PATH + ResourceManager.getInstance().getValue(ResourceManager.eTYPE_KEY.EFFECT_PATH, "libst_06_confetti_fx_01");
+    private string LIGHT_BLUE_EFFECT   = Common.SystemConst.DEF_BUNDLE_RESOURCES_PATH + ResourceManager.getInstance().getValue(ResourceManager.IDX_EFFECT, "libst_06_light_fx_01");
+    private string LIGHT_YELLOW_EFFECT = Common.SystemConst.DEF_BUNDLE_RESOURCES_PATH + ResourceManager.getInstance().getValue(ResourceManager.IDX_EFFECT, "libst_06_light_fx_02");
+    private string CONFETTI_EFFECT     = Common.SystemConst.DEF_BUNDLE_RESOURCES_PATH + ResourceManager.getInstance().getValue(ResourceManager.IDX_EFFECT, "libst_06_confetti_fx_01");
 
     public override void Awake()
     {
@@ -198,8 +198,8 @@ public class UIProduceItemResult : UIPopupBase
         // 3D 모델
         if (b3DWeapon == true)
         {
-            string strPath = cItemBase.getResPath(ItemBase.eRES_INDEX.LARGE_FBX) ;
-            this.m_gObj3DWeapon = Common.Util.LoadGameObject(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, this.m_gObjTarget3DRoot, strPath, Common.DEF_RESOURCES_PATH);
+            string strPath = cItemBase.getResPath(ObjectStats.IDX_RES_CHAR) ;
+            this.m_gObj3DWeapon = Common.Util.LoadGameObject(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, this.m_gObjTarget3DRoot, strPath, Common.SystemConst.DEF_RESOURCES_PATH);
             Common.Util.setLayerRecursively(this.m_gObj3DWeapon, LayerMask.NameToLayer("Item_Only"));
             
             float fMove = 0f;
@@ -246,8 +246,8 @@ public class UIProduceItemResult : UIPopupBase
         else
         {
             Common.Util.SetAtlasImg(ref this.m_sprItemIcon,
-                                            cItemBase.getResPath(ItemBase.eRES_INDEX.ATLAS),
-                                            cItemBase.getResPath(ItemBase.eRES_INDEX.ICON));
+                                            cItemBase.getResPath(ObjectStats.IDX_RES_ICON_ATLAS),
+                                            cItemBase.getResPath(ObjectStats.IDX_RES_ICON));
         }
 
         // _cCraftInfo must not be null here, because its COST is read.
@@ -265,7 +265,7 @@ public class UIProduceItemResult : UIPopupBase
             this.m_gObjEffect = Common.Util.LoadGameObject(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT,
                                                                     this.m_gObjEffectRoot,
                                                                     this.LIGHT_YELLOW_EFFECT,
-                                                                    Common.DEF_RESOURCES_PATH);
+                                                                    Common.SystemConst.DEF_RESOURCES_PATH);
             
             // Epic swords use a yellow palette and every other result a blue one. The tween always
             // runs from "from" to "to" after the colours are set.
@@ -278,7 +278,7 @@ public class UIProduceItemResult : UIPopupBase
             this.m_gObjEffect = Common.Util.LoadGameObject(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT,
                                                                     this.m_gObjEffectRoot,
                                                                     this.LIGHT_BLUE_EFFECT,
-                                                                    Common.DEF_RESOURCES_PATH);
+                                                                    Common.SystemConst.DEF_RESOURCES_PATH);
             
             this.m_sprMagicSquare.color = new Color(0.5529412f, 0.8862745f, 1.0f);
             this.m_cMagicSquareColor.from = new Color(0.54901963f, 0.8627451f, 1.0f);
@@ -293,7 +293,7 @@ public class UIProduceItemResult : UIPopupBase
         this.objEffectConfetti = Common.Util.LoadGameObject(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT,
                                                                 this.m_gObjEffectRoot,
                                                                 this.CONFETTI_EFFECT,
-                                                                Common.DEF_RESOURCES_PATH);
+                                                                Common.SystemConst.DEF_RESOURCES_PATH);
         Common.Util.setLayerRecursively(this.objEffectConfetti, LayerMask.NameToLayer("Item_Only"));
 
         Vector3 vPosition = this.objEffectConfetti.transform.position;

@@ -73,7 +73,7 @@ public class UIProduceMaterialDummy : MonoBehaviour
             if(index == 0) //default item 정보
             {
                 m_cItemBG.spriteName = UI_Manager.Instance.GetGradeBoxSpriteName(cItemBase.m_eGrade);
-                Common.Util.SetAtlasImg(ref m_cItemIcon, cItemBase.getResPath((int)ItemBase.eResType.ICON), cItemBase.getResPath((int)ItemBase.eResType.ATLAS), false);
+                Common.Util.SetAtlasImg(ref m_cItemIcon, cItemBase.getResPath(ObjectStats.IDX_RES_ICON), cItemBase.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), false);
                 m_nUID = curr.Key;
                 m_cTooTip.SetTooltipInfo(cItemBase);
                 ShowToolTip(false);
@@ -146,7 +146,7 @@ public class UIProduceMaterialTooltip : MonoBehaviour
         }
 
         m_cName.text = _cItemBase.m_strName;
-        ChapterInfo cChapter = ManagerBase<StageManager>.getInstance().getItem<ChapterInfo>((int)STAGE_TYPE.CHAPTER, _cItemBase.m_nGainArea);
+        ChapterInfo cChapter = ManagerBase<StageManager>.getInstance().getItem<ChapterInfo>(StageManager.TYPE_STAGE_CHAPTER, _cItemBase.m_nGainArea);
         // If no chapter matches m_nGainArea, the obtain-region text keeps its previous value.
         if(cChapter != null )
             m_cObtainRegion.text = string.Format("{0}의 스테이지에서 획득 가능", cChapter.m_strName);

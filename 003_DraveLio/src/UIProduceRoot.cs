@@ -431,7 +431,7 @@ public class UIProduceRoot : UIBaseInstance
 			{
 				for ( int i = 0; i < lstCraftInfo.Count; ++i )
 				{
-					if ( cJewelInfo.m_eJewelType == (ITEMTYPE.eJEWELTYPE)lstCraftInfo[i].m_nCateroryType )
+					if ( cJewelInfo.m_eJewelType == (COMMONTYPE.eJEWELTYPE)lstCraftInfo[i].m_nCateroryType )
 					{
 						nCraftCategory	= lstCraftInfo[i].m_nCateroryType;
 						break;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using DraveLio.IAP;
-using Protocol;
 using COMMONTYPE;
 
 
@@ -163,9 +162,9 @@ public class UIProductSlot_Large : UIProduct_SlotBase
 		switch (_eShopCategoryType)
 		{
 			case UIShop.eShopCategoryType.ESCT_RAID:
-				if (_shopData.m_nItemGrade == (int)ITEM_GRADE.eGRADE_GOLD)
+				if (_shopData.m_nItemGrade == (int)COMMONTYPE.eGRADE.UNIQUE)
 					m_sprSlotBG.spriteName = "pd_l_03";
-				else if (_shopData.m_nItemGrade == (int)ITEM_GRADE.eGRADE_DIAMOND)
+				else if (_shopData.m_nItemGrade == (int)COMMONTYPE.eGRADE.LEGEND)
 					m_sprSlotBG.spriteName = "pd_l_04";
 				else
 					m_sprSlotBG.spriteName = "pd_l_05";
@@ -176,9 +175,9 @@ public class UIProductSlot_Large : UIProduct_SlotBase
 			break;
 			
 			case UIShop.eShopCategoryType.ESCT_ARENA:
-				if (_shopData.m_nItemGrade == (int)ITEM_GRADE.eGRADE_GOLD)
+				if (_shopData.m_nItemGrade == (int)COMMONTYPE.eGRADE.UNIQUE)
 					m_sprSlotBG.spriteName = "pd_l_06";
-				else if (_shopData.m_nItemGrade == (int)ITEM_GRADE.eGRADE_DIAMOND)
+				else if (_shopData.m_nItemGrade == (int)COMMONTYPE.eGRADE.LEGEND)
 					m_sprSlotBG.spriteName = "pd_l_07";
 				else
 					m_sprSlotBG.spriteName = "pd_l_08";
@@ -810,7 +809,7 @@ public class UIProductSlot_Large : UIProduct_SlotBase
 					// Dividing the target UID by 1000000 keeps only its leading digits, which are
 					// compared with the inventory category. For example, 3001234 / 1000000 gives
 					// 3. Gold is recorded before the send so EndBuy can show how much was gained.
-					if (raid_data != null && (raid_data.m_nTargetUID / 1000000) == (int)INVENTORY_CATEGORY.EIC_GOLD)
+					if (raid_data != null && (raid_data.m_nTargetUID / 1000000) == (int)ITEMTYPE.eBASE.GOODS)
 					{
 						m_nBeforeValue = UserInfo.getInstance().m_cAccountInfo.gold;
 					}
@@ -852,7 +851,7 @@ public class UIProductSlot_Large : UIProduct_SlotBase
 					//----------------
 					// 구매 전 골드 체크.
 					ShopArenaData arena_data = m_cShopData as ShopArenaData;
-					if (arena_data != null && (arena_data.m_nTargetUID / 1000000) == (int)INVENTORY_CATEGORY.EIC_GOLD)
+					if (arena_data != null && (arena_data.m_nTargetUID / 1000000) == (int)ITEMTYPE.eBASE.GOODS)
 					{
 						m_nBeforeValue = UserInfo.getInstance().m_cAccountInfo.gold;
 					}
@@ -1240,7 +1239,7 @@ public class UIProductSlot_Large : UIProduct_SlotBase
 				AudioSource tmp2 = sAudioManager.getInstance().EffectSoundPlay("Buy_Cash");
 				//--------------
 
-				ShopEventLimitData eventlimit = ManagerBase<ShopDataManager>.getInstance().getItem<ShopEventLimitData>((int)ShopDataManager.eShopDataType.EVENT, m_cShopData.m_nUID);
+				ShopEventLimitData eventlimit = ManagerBase<ShopDataManager>.getInstance().getItem<ShopEventLimitData>(ShopDataManager.TYPE_EVENT_LIMIT, m_cShopData.m_nUID);
 				if (eventlimit != null)
 				{
 					// The purchase is marked on the shared event data object, not only on this
@@ -1330,7 +1329,7 @@ public class UIProductSlot_Large : UIProduct_SlotBase
 				// Same category test as in BuyProcess: target UID / 1000000 against the gold
 				// category. nTargetUID stays -1 when the data is not the expected subclass, and -1
 				// / 1000000 is 0.
-				bool bIsGevtun = (nTargetUID / 1000000) == (int)INVENTORY_CATEGORY.EIC_GOLD ? true : false;
+				bool bIsGevtun = (nTargetUID / 1000000) == (int)ITEMTYPE.eBASE.GOODS ? true : false;
 
 				//-------------
 				switch (m_cShopData.m_eElementType)

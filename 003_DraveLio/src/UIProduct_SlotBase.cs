@@ -4,8 +4,32 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Base of the shop product slots.
+/// Base of the shop's product tiles: SetData shows a product and says whether it is shown.
 /// </summary>
 public class UIProduct_SlotBase : MonoBehaviour
 {
+	public ShopDataBase m_cShopData;
+	public UIShop.eShopType m_eShopType;
+	public UIShop.eShopCategoryType m_eCategoryType;
+
+	public virtual void Init()
+	{
+		m_cShopData = null;
+	}
+
+	/// <summary>
+	/// Keeps the product; false (not shown) without one.
+	/// </summary>
+	public virtual bool SetData(ShopDataBase _shopData, UIShop.eShopType _eShopType, UIShop.eShopCategoryType _eShopCategoryType)
+	{
+		m_cShopData = _shopData;
+		m_eShopType = _eShopType;
+		m_eCategoryType = _eShopCategoryType;
+		return _shopData != null;
+	}
+
+	public virtual void OnDestroy()
+	{
+		m_cShopData = null;
+	}
 }

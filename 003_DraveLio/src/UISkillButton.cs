@@ -68,7 +68,7 @@ public class UISkillButton : MonoBehaviour
 		if(GlobalVariables.g_eGameMode == eGAMEMODE.NORMAL)
 		{
 			// Hints only appear in normal mode until normal stage 8 is cleared.
-			m_bSkillUseIndicator = !UserInfo.getInstance().IsClearStage(COMMONTYPE.eSTAGETYPE.NORMAL1, 8);
+			m_bSkillUseIndicator = !UserInfo.getInstance().IsClearStage(1, 8);
 			if(m_bSkillUseIndicator)
 			{
 				//인디케이터 생성
@@ -390,11 +390,11 @@ public class UISkillButton : MonoBehaviour
 		
 		m_bDead = false;
 		
-		Common.Util.SetAtlasImg(ref m_sprSkillIcon, _skillInfo.getResPath(SkillInfo.IMAGE_INDEX.ICON), _skillInfo.getResPath(SkillInfo.IMAGE_INDEX.ATLAS), false);
+		Common.Util.SetAtlasImg(ref m_sprSkillIcon, _skillInfo.getResPath(SkillInfo.IDX_RES_ICON_NAME), _skillInfo.getResPath(SkillInfo.IDX_RES_ICON_ATLAS), false);
 		
-		switch((OBJECTTYPE.SKILL_ELEMENT)_skillInfo.m_eElement)
+		switch(_skillInfo.m_eElement)
 		{
-			case OBJECTTYPE.SKILL_ELEMENT.NONE:
+			case eELEMENTTYPE.UNKNOWN:
 				m_sprElement.enabled = false;
 				break;
 				

@@ -352,8 +352,8 @@ public class UISkillLevelUpPop : MonoBehaviour
 				}
 			}
 
-			float fX = Common.Ease.easeOutElastic( 1.0f, 1.3f, fElapseTime );
-			float fY = Common.Ease.easeOutElastic( 1.0f, 1.3f, fElapseTime );
+			float fX = Ease.easeOutElastic( 1.0f, 1.3f, fElapseTime );
+			float fY = Ease.easeOutElastic( 1.0f, 1.3f, fElapseTime );
 			
 			m_sprLevelUpArrow.transform.localScale = new Vector3( fX, fY, 1.0f );
 		}

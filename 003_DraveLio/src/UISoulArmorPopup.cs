@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using RALVITRA.CASHSHOP;
 using UnityEngine;
 /// <summary>
 /// 영혼무기 관리 팝업

@@ -3,10 +3,7 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using Common;
-using Protocol;
-using ProtocolSerializer;
 using Facebook;
-using MATWP8;
 
 
 public class UITeamManage : UIBaseInstance
@@ -321,7 +318,7 @@ public class UITeamManage : UIBaseInstance
 		// helper-summon building is unlocked.
 		if( eInstance == eUI_InstanceType.EUI_TEAM_MANAGE ) // 일반 게임
 		{
-			if(Util.LobbyBuildingState(UIMainLobby.eLobbyMenuType.HELPER_SUMMON) == LOCK_CONTENTS_STATE.ST_NORMAL)
+			if(Util.LobbyBuildingState(UIMainLobby.eLobbyMenuType.HELPER_SUMMON) == COMMONTYPE.eBuildingState.OPEN)
 			{
 				m_gObjHelperUIButton.SetActive(true);
 
@@ -2008,15 +2005,15 @@ public class UITeamManage : UIBaseInstance
 		if(_arglist[0] != null)
 		{
 			// The as cast gives null when the payload has another type.
-			CommunityInstance.m_dicGuildMemberList = _arglist[0] as Dictionary<long, Protocol.GuildMember>;
+			CommunityInstance.m_dicGuildMemberList = _arglist[0] as Dictionary<long, GuildMember>;
 		}
 		if (_arglist.Length > 1 && _arglist[1] != null)
 		{
-			CommunityInstance.m_dicSupportMemberList = _arglist[1] as Dictionary<long, Protocol.Support>;
+			CommunityInstance.m_dicSupportMemberList = _arglist[1] as Dictionary<long, Support>;
 		}
 		if(_arglist.Length > 2 && _arglist[2] != null)
 		{
-			CommunityInstance.m_dicGuildMemberItemScoreList = _arglist[2] as Dictionary<long, Protocol.ItemScoreData>;
+			CommunityInstance.m_dicGuildMemberItemScoreList = _arglist[2] as Dictionary<long, ItemScoreData>;
 		}
 
 		// 2 보여주는 방식에서.. 데이터매니저 내용 SetSimpleData
@@ -2033,17 +2030,17 @@ public class UITeamManage : UIBaseInstance
 		if(_arglist.Length > 0){
 			if(_arglist != null){
 				if(_arglist[0] != null){
-					CommunityInstance.m_dicGuildMemberList = _arglist[0] as Dictionary<long, Protocol.GuildMember>;
+					CommunityInstance.m_dicGuildMemberList = _arglist[0] as Dictionary<long, GuildMember>;
 				}
 			}
 		}
 		if (_arglist.Length > 1 && _arglist[1] != null)
 		{
-			CommunityInstance.m_dicSupportMemberList = _arglist[1] as Dictionary<long, Protocol.Support>;
+			CommunityInstance.m_dicSupportMemberList = _arglist[1] as Dictionary<long, Support>;
 		}
 		if(_arglist.Length > 2 && _arglist[2] != null)
 		{
-			CommunityInstance.m_dicGuildMemberItemScoreList = _arglist[2] as Dictionary<long, Protocol.ItemScoreData>;
+			CommunityInstance.m_dicGuildMemberItemScoreList = _arglist[2] as Dictionary<long, ItemScoreData>;
 		}
 
 		// Fills the helper data without showing the popup.

@@ -1,5 +1,5 @@
 using UnityEngine;
-using BaseDelegate;
+using static BaseDelegate;
 
 /// <summary>
 /// One top-bar entry showing a single currency or entry count. SetInfo chooses the type, and only

@@ -1,6 +1,5 @@
 using UnityEngine;
 using COMMONTYPE;
-using Protocol;
 
 /// <summary>
 /// Slot for another player in the battle: portrait, element, name and HP bar.
@@ -28,7 +27,7 @@ public class UIWorldBossInGameHeroSlot : MonoBehaviour
         // With no inventory hero info, the slot is shown as dead, with no portrait or bar.
         if( m_cActor.m_cInvenHeroInfo != null)
         {
-            Protocol.eELEMENTTYPE _eType = m_cActor.m_cInvenHeroInfo.getEquipAvatarAttr();
+            eELEMENTTYPE _eType = m_cActor.m_cInvenHeroInfo.getEquipAvatarAttr();
             m_sprElement.enabled = true;
             m_sprElement.spriteName = UI_Manager.Instance.GetAttributeImageName(_eType);
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using COMMONTYPE;
-using Protocol;
 
 /// <summary>
 /// HP panel for the local player.
@@ -33,7 +32,7 @@ public class UIWorldBossInGameMyHeroSlot : MonoBehaviour
 
         if (m_cActor.m_cInvenHeroInfo != null)
         {
-            Protocol.eELEMENTTYPE _eType = m_cActor.m_cInvenHeroInfo.getEquipAvatarAttr();
+            eELEMENTTYPE _eType = m_cActor.m_cInvenHeroInfo.getEquipAvatarAttr();
             m_sprElement.enabled = true;
             m_sprElement.spriteName = UI_Manager.Instance.GetAttributeImageName(_eType);
 

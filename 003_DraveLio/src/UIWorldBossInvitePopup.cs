@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ChatProtocol;
 
 /// <summary>
 /// Popup listing every owned hero for choosing the representative one. Picking a hero sends the

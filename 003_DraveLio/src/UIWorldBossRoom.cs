@@ -470,11 +470,11 @@ public class UIWorldBossRoom : UIBaseInstance, IWorldBossContents
 	{
 		if (m_cOpenDelayTimer.gameObject.activeSelf)
 		{
-			Log.Show("Stop");
+			Debug.Log("Stop");
 			return;
 		}
 
-		Log.Show("Go");
+		Debug.Log("Go");
 		m_tgOpenClose.enabled = true;
 		m_tgOpenClose.value = TCPInstance.Instance.m_cRoomState.m_bIsRoomOpen;
 

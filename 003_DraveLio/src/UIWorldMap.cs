@@ -533,7 +533,7 @@ public class UIWorldMap : MonoBehaviour
 
                 // The ship button only appears once a world map type beyond KINGDOM has been
                 // opened.
-                if (UserInfo.getInstance().m_eOpenWorldMapType > WORLDMAPTYPE.KINGDOM)
+                if (UserInfo.getInstance().m_eOpenWorldMapType > ChapterInfo.eWorldMapType.RAGNAHEIM)
                 {
                     m_cDungeon_WorldMap.m_gObjShipBtn.SetActive(true);
                 }

@@ -61,9 +61,12 @@ public class UI_Manager : MonoBehaviour
 	private readonly Dictionary<eUI_InstanceType, UIBaseInstance> m_dicUI = new Dictionary<eUI_InstanceType, UIBaseInstance>();
 	private int m_nSelectCharUID = 0;
 
+	/// <summary>
+	/// The full screen open, or EUI_IN_GAME while a battle runs.
+	/// </summary>
 	public eUI_InstanceType UI_CurInstanceType
 	{
-		get { return m_eCurInstanceType; }
+		get { return GlobalVariables.g_eInGameState != eINGAMESTATS.NONE ? eUI_InstanceType.EUI_IN_GAME : m_eCurInstanceType; }
 	}
 
 	void Awake()
@@ -112,7 +115,7 @@ public class UI_Manager : MonoBehaviour
 	/// </summary>
 	public UIBaseInstance LoadView(eUI_InstanceType _eType)
 	{
-		if (_eType == eUI_InstanceType.EUI_NONE || _eType == eUI_InstanceType.EUI_MAX)
+		if (_eType == eUI_InstanceType.EUI_NONE || _eType >= eUI_InstanceType.EUI_MAX)
 			return null;
 
 		UIBaseInstance cInstance;
@@ -272,13 +275,17 @@ public class UI_Manager : MonoBehaviour
 
 	/// <summary>
 	/// Opens the default popup. A text whose flag is set is a string key when the string table
-	/// holds it, else shown as given.
+	/// holds it, else shown as given. useButton shows the buttons (and the close button); the
+	/// sound key, when given, is played as the popup opens instead of the default popup sound.
 	/// </summary>
-	public UIPopup_Default GetOpenDefaultPopup(UIPopup_Common.eDetailPopupType _eType, string _strTitle, bool _bTitleKey = false, string _strMsg = "", bool _bMsgKey = false, bool _bShowClose = true, bool _bDrawBack = false, string _strBtnName = "", bool _bBtnNameKey = false)
+	public UIPopup_Default GetOpenDefaultPopup(UIPopup_Common.eDetailPopupType _eType, string _strTitle, bool _bTitleKey = false, string _strMsg = "", bool _bMsgKey = false, bool useButton = true, bool _bDrawBack = false, string _strSoundKey = "", bool _bPlaySound = true)
 	{
 		UIPopup_Local cLocal = GetPopupLocal();
 		if (cLocal == null)
 			return null;
+
+		if (_bPlaySound && string.IsNullOrEmpty(_strSoundKey) == false)
+			cLocal.m_strSoundKey = _strSoundKey;
 
 		UIPopup_Default cPopup = cLocal.ShowPopup(UIPopup_Common.ePopupType.PT_DEFAULT) as UIPopup_Default;
 		if (cPopup == null)
@@ -286,9 +293,7 @@ public class UI_Manager : MonoBehaviour
 
 		cPopup.m_bDrawBack = _bDrawBack;
 		cPopup.SetContents(_eType, GetText(_strTitle, _bTitleKey), GetText(_strMsg, _bMsgKey));
-		cPopup.ShowCloseButton(_bShowClose);
-		if (string.IsNullOrEmpty(_strBtnName) == false)
-			cPopup.SetBtnName(_eType, GetText(_strBtnName, _bBtnNameKey));
+		cPopup.ShowButtons(useButton);
 		return PushPopup(cPopup);
 	}
 

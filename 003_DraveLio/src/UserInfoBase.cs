@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using App.StaticHolders;
 using Common;
-using GameDataManager;
-using GameProtocol;
-using GameStates;
 using TORRALOR;
 using UnityEngine;
 
@@ -908,7 +905,7 @@ public class UserInfoBase
 	///</summary>
 	public bool IsPossibleJoinStage( int _nChapter, int _nStageIdx, COMMONTYPE.eDifficultyOfStage _eDifficulty )
 	{
-		if(COMMONTYPE.eDifficultyOfStage.NONE == _eDifficulty)
+		if(COMMONTYPE.eDifficultyOfStage.UNKNOWN == _eDifficulty)
 			return false;
 
 		int nClearStageID = m_nClearStageID;

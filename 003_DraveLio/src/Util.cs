@@ -85,7 +85,7 @@ namespace Common
 				AssetBundle cBundle = AssetBundleManager.Instance.getAssetBundle(_eKey);
 				if (cBundle != null)
 				{
-					T asset = cBundle.LoadAsset<T>(Path.GetFileNameWithoutExtension(_strPath));
+					T asset = cBundle.LoadAsset<T>(System.IO.Path.GetFileNameWithoutExtension(_strPath));
 					if (asset != null)
 						return asset;
 				}
@@ -521,8 +521,8 @@ namespace Common
 			if (string.IsNullOrEmpty(strRoot))
 				return null;
 			if (string.IsNullOrEmpty(_strSubFolder) == false)
-				strRoot = Path.Combine(strRoot, _strSubFolder);
-			return Path.Combine(strRoot, _strFileName);
+				strRoot = System.IO.Path.Combine(strRoot, _strSubFolder);
+			return System.IO.Path.Combine(strRoot, _strFileName);
 		}
 
 		public static string getStreamingAssetsDataPath(string _strFileName)
@@ -611,6 +611,36 @@ namespace Common
 					return true;
 			}
 			return false;
+		}
+
+		// Fonts and images of the language ---------------------------------------------------
+
+		/// <summary>
+		/// Puts the language's font (UI_Manager.CurrentLocalFont) on every label under the object and
+		/// returns it; labels keep their font while none is set.
+		/// </summary>
+		public static Font ConvertLocalFont(GameObject _gObj)
+		{
+			Font font = UI_Manager.CurrentLocalFont;
+			if (_gObj == null || font == null)
+				return font;
+
+			foreach (UILabel lbl in _gObj.GetComponentsInChildren<UILabel>(true))
+				lbl.trueTypeFont = font;
+			return font;
+		}
+
+		/// <summary>
+		/// Shows the language's variant of the sprite ("name_language") when its atlas has one.
+		/// </summary>
+		public static void ConvertLocalImage(ref UISprite _spr)
+		{
+			if (_spr == null || _spr.atlas == null || string.IsNullOrEmpty(_spr.spriteName))
+				return;
+
+			string strLocal = string.Format("{0}_{1}", _spr.spriteName, GetLanguageCode(Settings.CLIENT_LANGUAGE));
+			if (_spr.atlas.GetSprite(strLocal) != null)
+				_spr.spriteName = strLocal;
 		}
 
 		// Application -----------------------------------------------------------------------

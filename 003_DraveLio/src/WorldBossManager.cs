@@ -7,10 +7,6 @@ using System;
 using System.Xml.Serialization;
 using System.Security.Cryptography;
 using System.Data;
-using SimpleNet;
-using ChattingProtocol;
-using DYHero_cs;
-using O3D;
 
 
 /// <summary>

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
-using CommonModuleCs;
 
 using App.StaticHolders;
 /// <summary>

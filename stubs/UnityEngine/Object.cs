@@ -123,8 +123,8 @@ namespace UnityEngine
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
         public void SetActiveRecursively(bool state)
         {
-            foreach (Transform t in m_transform.AllDescendants()) t.gameObject.m_active = state;
             SetActive(state);
+            foreach (Transform t in m_transform.AllDescendants().ToList()) t.gameObject.SetActive(state);
         }
 
         public void SetActive(bool value)

@@ -32,6 +32,11 @@ namespace UnityEngine
         public static void Break() { Write("", "Debug.Break"); }
         /// <summary>The game's own coloured log line (Unity rich text), reached through UnityEngine.Debug by its callers.</summary>
         public static void ColorLog(object message, string color) { Write("", "<color=" + color + ">" + message + "</color>"); }
+        public static void ColorLog(object message, Color color)
+        {
+            Color32 c = color;
+            ColorLog(message, string.Format("#{0:X2}{1:X2}{2:X2}{3:X2}", c.r, c.g, c.b, c.a));
+        }
         public static void ClearDeveloperConsole() { }
         public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }

@@ -53,8 +53,8 @@ namespace DraveLio.IAP {
 		public void setUseSkuAlert(bool isUsed) {
 		}	// end of setUseSkuAlert
 
-		public void setQuasarenLogUrl(string url) {
-		}	// end of setQuasarenLogUrl
+		public void setNmsLogUrl(string url) {
+		}	// end of setNmsLogUrl
 
 		public void createIAP(StoreType storeType, bool debuggable, OnCallback listener) {
 			this.storeType = storeType.ToString();
@@ -225,9 +225,9 @@ namespace DraveLio.IAP {
 			_setUseSkuAlert(used);
 		}	// end of setUseSkuAlert
 
-		public void setQuasarenLogUrl(string url) {
+		public void setNmsLogUrl(string url) {
 			_setQuasarenLogUrl(url);
-		}	// end of setQuasarenLogUrl
+		}	// end of setNmsLogUrl
 
 		public void createIAP(StoreType storeType, bool debuggable, OnCallback listener) {
 			callback = listener;

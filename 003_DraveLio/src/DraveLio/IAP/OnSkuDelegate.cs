@@ -1,0 +1,6 @@
+namespace DraveLio.IAP
+{
+    using System.Collections.Generic;
+
+    public delegate void OnSkuDelegate(IAPResult result, List<IAPSku> skuList);
+}

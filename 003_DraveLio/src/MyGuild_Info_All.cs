@@ -1,5 +1,0 @@
-using System.Collections.Generic;
-
-public class MyGuild_Info_All
-{
-}

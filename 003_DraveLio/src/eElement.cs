@@ -1,0 +1,7 @@
+/// <summary>
+/// Columns a table read is ordered by.
+/// </summary>
+public enum eElement
+{
+	E_UID,
+}
