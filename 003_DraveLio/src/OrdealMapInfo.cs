@@ -1,10 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-
 /// <summary>
-/// One ordeal sea map row.
+/// One map of the ordeal sea: its resource and how many stage patterns it has.
 /// </summary>
 public class OrdealMapInfo
 {
+	public int m_nUID;
+	public string m_strMapResource = string.Empty;
+	public short m_shStagePatternCount;
 }

@@ -73,11 +73,14 @@ public class TutorialManager : MonoBehaviour
         }
     }
 
-    /// <summary>Steps the hard-coded tutorials report through OnProcess.</summary>
+    /// <summary>
+    /// Steps the hard-coded tutorials report through OnProcess; the value is the tutorial index the
+    /// handler scans next.
+    /// </summary>
     public enum eTutorialProcessType
     {
-        NONE = 0,
-        FINISH_STORE,
+        NONE = TutorialInfo.eIndex.NONE,
+        FINISH_STORE = TutorialInfo.eIndex.STORE,
     }
 
     #region Set 함수
