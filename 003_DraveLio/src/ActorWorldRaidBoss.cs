@@ -224,7 +224,7 @@ public class ActorWorldRaidBoss : ObjectRangedActor, IAI_Process {
         InGameLoader.Inverse(gamePrj.transform, isInverse);
         gamePrj.transform.position = new Vector3(m_tmObjectTransform.position.x - 1.0f, m_fProjectilePosY + 0.8f, gamePrj.transform.position.z);
         objectProjectile.init(this, ePROJTYPE.PROJTYPE_NORMAL, null);
-        objectProjectile.m_strDmgPath = m_cCharInfo.getResPath(CharacterInfo.Resources.Att_Standard) as string;
+        objectProjectile.m_strDmgPath = m_cCharInfo.getResPath(ObjectStats.IDX_RES_DMG_EFFECT) as string;
         Util.setLayerRecursively(gamePrj, this.gameObject.layer, true);
     }
 
@@ -317,7 +317,7 @@ public class ActorWorldRaidBoss : ObjectRangedActor, IAI_Process {
         }
 
         if (isChange == false && isStun == false && isDamageChange == false && healthPoint > 0) {
-            string szPath = _cSkillInfo.getResPath(SkillInfo.Resources.Att_Attach);
+            string szPath = _cSkillInfo.getResPath(SkillInfo.IDX_RES_ACTIVE_EFF);
 
             if (!string.IsNullOrEmpty(szPath)) {
                 if(szPath.Equals(StringsManager.PATH_WORLDBOSS_PREFIX)) {

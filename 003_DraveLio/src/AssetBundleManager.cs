@@ -48,6 +48,10 @@ public partial class AssetBundleManager : MonoBehaviour {
 		E_AB_LOCALIZATION_GUIDE		= 29,
 
 		E_AB_MAX = 30,
+
+		// Other names for the UI bundle used by the battle code.
+		E_AB_GAME_UI				= E_AB_UI_CONTENTS,
+		eASSETBUNDLE_KEY_UI			= E_AB_UI_CONTENTS,
 	}
 
 	public enum eCrashType : int {

@@ -3,6 +3,21 @@ using System;
 
 public class CharacterBase : ObjectStats
 {
+	/// <summary>Sound slots of a character (ObjectStats.IDX_SOUND_*).</summary>
+	public enum eSOUNDPATH
+	{
+		ATTACK = 0,
+		DEATH = 1,
+		SELECT = 2,
+	}
+
+	/// <summary>Path of the death effect; empty when the character has none.</summary>
+	public string getDeadEffectPath()
+	{
+		string strPath = getResPath(IDX_RES_DEAD_EFFECT);
+		return strPath ?? string.Empty;
+	}
+
 	public static readonly int NUM_OF_SKILL = (int)4;
 
 	// 캐릭터 설정

@@ -118,4 +118,35 @@ public static class Define
     public static readonly Color COLOR_CLASS_ROGUE = new Color(125f / 255f, 85f / 255f, 45f / 255f);
     public static readonly Color COLOR_CLASS_ARCHER = new Color(50f / 255f, 95f / 255f, 45f / 255f);
     public static readonly Color COLOR_CLASS_PRIEST = new Color(45f / 255f, 65f / 255f, 140f / 255f);
+
+	// Names of objects in the battle scene, looked up with GameObject.Find / getFindChild.
+	public static string		InGameMain						= "InGameMain";
+	public static string		BASE_PRELOAD_NAME				= "PreloadContainer";
+	public static string		OBJ_NAME_UI_TARGETED_DAMAGE		= "UI_TargetedDamage";
+	public static string		OBJ_NAME_UI_MAIN_CAMERA			= "UI_MainCamera";
+	public static string		OBJ_NAME_SkillBtnPanel_UI		= "SkillBtnPanel_UI";
+	public static string		OBJ_NAME_Gold_UI				= "Gold_UI";
+	public static string		TAG_WORLD_MAIN_CAMERA			= "WorldMainCamera";
+
+	// PlayerPrefs keys.
+	public static string		DEBUG_MODE						= "DEBUG_MODE";
+	public static string		ADVENTURE_CH					= "ADVENTURE_CH";
+	public static string		ADVENTURE_STAGE					= "ADVENTURE_STAGE";
+
+	/// <summary>
+	/// Google Play Games ids of the level leaderboard and of the equipment event. They belong to
+	/// the store listing, so they are empty here until the host sets them.
+	/// </summary>
+	public static string		GOOGLE_LEADERBOARD_LEVEL_ID		= string.Empty;
+	public static string		GOOGLE_EVT_ID_GET_EQUIP			= string.Empty;
+
+	/// <summary>
+	/// A numbered log message. The text is the Strings entry for the number when the table has
+	/// one, else "MSG n".
+	/// </summary>
+	public static string GetMsg(int _nMsgID)
+	{
+		string strMsg = MultiTypeBaseListManager<StringsManager>.getInstance().getServerFailStrings(_nMsgID.ToString());
+		return string.IsNullOrEmpty(strMsg) ? "MSG " + _nMsgID : strMsg;
+	}
 }

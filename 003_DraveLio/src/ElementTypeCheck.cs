@@ -13,4 +13,10 @@ public class ElementTypeCheck
 		m_nHeroCode = _nHeroCode;
 		m_IsDone = false;
 	}
+
+	/// <summary>Clears the used mark before a new round of combo checks.</summary>
+	public void Init()
+	{
+		m_IsDone = false;
+	}
 }

@@ -106,6 +106,12 @@ public enum eANIMATIONCLIP
 	Ice_Guard,
 	Ice_Attck_001,
 	Ice_Broken,
+	Crash2_001,
+	CastLoop,
+	Skill_001,
+	Skill_006,
+	Gilgamesh_ActiveSkill_Ready,
+	Gilgamesh_ActiveSkill_Loop,
 	None,
 	MAX,
 }

@@ -480,6 +480,8 @@ public enum eLIMIT_CASH_COUNT
 	eRAID_NORMAL,
 	eRAID_HARD,
 	eRAID_VERY_HARD,
+	eADVENTURE_CHALLENGE,
+	eADVENTURE_LAST,
 }
 
 /// <summary>
@@ -919,6 +921,7 @@ public enum eTooltipType
 	E_COMMON = COMMON_TIP,
 	ACHIEVEMENT_COMPLETE = AchievementNotice,
 	ExpeditionRankUp = ITEM_STAT_INFO,
+	TT_DETAIL_1 = DESCRITION_TIP,
 }
 
 public enum eUI_InstanceType
@@ -971,6 +974,15 @@ public enum eUI_InstanceType
 	/// Not a screen: the current type while a battle runs (UI_Manager.UI_CurInstanceType).
 	/// </summary>
 	EUI_IN_GAME,
+
+	/// <summary>
+	/// Not screens either: EUI_WAR and EUI_WORLD_MAP are names that no view registers as, so a
+	/// check against them never matches a current view. EUI_POPUP_INTERNET_CONNECT is passed as
+	/// the popup id of the connection-error popup.
+	/// </summary>
+	EUI_WAR,
+	EUI_WORLD_MAP,
+	EUI_POPUP_INTERNET_CONNECT,
 }
 
 public enum eWORD_PLANETYPE

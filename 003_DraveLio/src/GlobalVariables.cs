@@ -181,4 +181,36 @@ public static class GlobalVariables
 	{
 		return _str == null || _str.Length == 0 ? true : false;
 	}
+
+	/// <summary>Name of the battle scene (the scene of eGAMEMODE.NORMAL).</summary>
+	public const string SCENE_INGAME = "InGameMainScene";
+
+	/// <summary>Prefab of the combo skill popup in the UI contents bundle.</summary>
+	public const string NAME_ComboSkillPopup = "Prefabs/UIComboSkillPopup";
+
+	/// <summary>Sound key played when a popup's cancel button is enabled.</summary>
+	public const string CANCEL_ENABLE_SOUND = "Btn_Cancel";
+
+	/// <summary>Shown instead of a cost of zero. Read from the Strings table.</summary>
+	public static string NAME_FREE
+	{
+		get { return MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("NAME_FREE"); }
+	}
+
+	/// <summary>Format of the remaining-join-count label; {0} is the count. Read from the Strings table.</summary>
+	public static string STR_PROCESS_REMAIN_JOINCOUNT
+	{
+		get { return MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("STR_PROCESS_REMAIN_JOINCOUNT"); }
+	}
+
+	/// <summary>
+	/// Game mode names as some battle code spells them; each is the eGAMEMODE value, so it
+	/// compares with g_eGameMode.
+	/// </summary>
+	public static class GAME_MODE
+	{
+		public const eGAMEMODE NORMAL = eGAMEMODE.NORMAL;
+		public const eGAMEMODE PVP = eGAMEMODE.PVP;
+		public const eGAMEMODE DEFENCE = eGAMEMODE.DEFENCE;
+	}
 }

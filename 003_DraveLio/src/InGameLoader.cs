@@ -21,6 +21,8 @@ public static class InGameLoader
     public static string                PATH_DROP_ITEM = "DropCoin_Item";
     // Name given to loaded graphic effects.
     public static string                PREFIX_GRAPHIC_EFFECT_LAYER = "Graphic";
+    // Zoom button sprite while a forced camera blocks zooming.
+    public static string                ZOOM_CANCEL_SPRITE_NAME = "Zoom_Cancel";
     public static int                   ARENA_WIN_POINT = 3;
     public static int                   ARENA_LOSE_POINT = 1;
     public static float                 CHARACTER_MAX_Z_POS = 2f;

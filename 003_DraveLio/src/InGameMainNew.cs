@@ -272,7 +272,7 @@ public class InGameMainNew : InGameMainBase
 
 		// The stage buff has a single option. The target dictionary is cleared so it holds only
 		// this stage's entry, and m_bBuffAlly decides whether it goes to allies or enemies.
-		if ((int)UserInfo.getInstance().m_cCurrentOrdealStage.m_eBuffOptionType != (int)ITEMTYPE.eOPTION.NONE)
+		if ((int)UserInfo.getInstance().m_cCurrentOrdealStage.m_eBuffOptionType != (int)ITEMTYPE.eOPTION.UNKNOWN)
 		{
 			if (UserInfo.getInstance().m_cCurrentOrdealStage.m_bBuffAlly)
 			{

@@ -172,7 +172,7 @@ public class InGameMainOrdealSea : InGameMainBase
         // one-shot dictionary: the ally one when m_bBuffAlly is set, the enemy one when not. Clear
         // comes before Add, so a buff left from an earlier stage cannot cause a duplicate-key
         // exception.
-        if(UserInfo.getInstance().m_cCurrentOrdealStage.m_eBuffOptionType != ITEMTYPE.eOPTION.NORMAL)
+        if(UserInfo.getInstance().m_cCurrentOrdealStage.m_eBuffOptionType != ITEMTYPE.eOPTION.UNKNOWN)
         {
             if(UserInfo.getInstance().m_cCurrentOrdealStage.m_bBuffAlly)
             {

@@ -74,3 +74,43 @@ public static class ProtocolParamExtension
 		return char.ToLowerInvariant(strName[0]) + strName.Substring(1);
 	}
 }
+
+/// <summary>Line-up slots of the four story heroes.</summary>
+public enum eACTOR_CORD_DISTINCTION
+{
+	FIRST,
+	SECOND,
+	THIRD,
+	FOURTH,
+	MAX,
+}
+
+/// <summary>Resource slot of a skill that names the caster's facial (SkillInfo.IDX_RES_ACTMSG_EFF).</summary>
+public enum eSKILL_LEVEL
+{
+	CUR = 0,
+}
+
+/// <summary>Name UI prefabs are loaded under.</summary>
+public static class ASSETBUNDLE_PATH
+{
+	public const string UI_PREFAB_PATH = "UI";
+}
+
+/// <summary>Resource folders of the in-game effects.</summary>
+public static class Resources_Manager
+{
+	public static string ObjectPath()
+	{
+		return ObjectConstValues.OBJECTRESOURCE_PATH;
+	}
+}
+
+/// <summary>Formation slots of the performers of a meet event.</summary>
+public enum ePerformerFormation
+{
+	PERFORMER_1 = 0,
+	PERFORMER_2 = 1,
+	PERFORMER_3 = 2,
+	PERFORMER_4 = 3,
+}

@@ -48,6 +48,14 @@ public class InvenItemBase
 		return m_cItemInfo;
 	}
 
+	/// <summary>
+	/// The same, with the base type as the inventory item's type number.
+	/// </summary>
+	public ItemBase getItemInfo(int _nType, bool _bRefresh = false)
+	{
+		return getItemInfo((ITEMTYPE.eBASE)_nType, _bRefresh);
+	}
+
 	public string getItemName()
 	{
 		return (m_cItemInfo != null) ? m_cItemInfo.m_strName : string.Empty;

@@ -112,7 +112,7 @@ public class MonsterManager : ManagerBase<MonsterManager>
 			return oResult;
 		// The UID is the parsed table key, and the same value is returned as the row's key.
 		kInfo.m_nUID = (int)oResult;
-		kInfo.m_strName = StringsManager.getInstance().getStrings((int)LOCALTEXT.MONSTER_NAME, _cDataRow["name"].ToString());
+		kInfo.m_strName = StringsManager.getInstance().getStrings(StringsManager.IDX_MONSTER, _cDataRow["name"].ToString());
 		kInfo.m_bIsBoss = getBoolToString(_cDataRow["bIsBoss"].ToString());
 		kInfo.m_eClassType = (COMMONTYPE.eCLASS)getIntToString(_cDataRow["characType"].ToString());
 		kInfo.m_eAttackType = getAttackType(kInfo.m_eClassType);
@@ -281,7 +281,7 @@ public class MonsterManager : ManagerBase<MonsterManager>
 			// The id is read as fixed decimal digit fields. For example, 12345678 gives appear
 			// mode 1, chapter 23, difficulty 4, stage 56, wave 7 and formation 8. An id with fewer
 			// than eight digits makes Substring throw, and digits past the eighth are ignored.
-			kInfo.m_eAppearMode = (MonsterManager.eMonsterAppearMode) int.Parse(strUID.Substring(0, 1));
+			kInfo.m_eAppearMode = (eMonsterAppearMode) int.Parse(strUID.Substring(0, 1));
 			kInfo.m_nChapter = int.Parse(strUID.Substring(1, 2));
 			kInfo.m_eDifficult = (COMMONTYPE.eDifficultyOfStage) int.Parse(strUID.Substring(3, 1));
 			kInfo.m_nStageIdx = int.Parse(strUID.Substring(4, 2));

@@ -1,10 +1,11 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// The WeChat channel of the SDK.
+/// The WeChat channel of the SDK: the answers of its profile and friend requests (the native side
+/// answers through BribeZaController).
 /// </summary>
 public class NMWeChat
 {
+	public delegate void RequestMyProfileDelegate(NMResult result, NMWeChatProfile profile);
+	public delegate void RequestFriendsDelegate(NMResult result, List<NMWeChatProfile> appFriendProfileList, List<NMWeChatProfile> nonAppFriendProfileList);
 }

@@ -746,6 +746,7 @@ public partial class ObjectActor : BaseObject
 		}
 
 		// 도착 이팩트 생성
+		_cSkillInfo.m_listSkillTarget = _listTarget;
 		StartCoroutine( DelaySkill( _cSkillInfo ) );
 	}
 }

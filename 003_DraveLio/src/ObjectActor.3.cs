@@ -354,7 +354,7 @@ public partial class ObjectActor : BaseObject
 	
 	IEnumerator DelaySkill(SkillInfo _cSkillInfo)
 	{
-		float _fSkillAnimationOffset = SkillAnimationCategorization.SetSkillAnimationOffset(ref _cSkillInfo);
+		float _fSkillAnimationOffset = SkillAnimationCategorization.SetSkillAnimationSpeed(ref _cSkillInfo);
 		
 		yield return new WaitForSeconds(_fSkillAnimationOffset);
 		

@@ -11,6 +11,9 @@ using System.Collections.Generic;
 /// </summary>
 public partial class ObjectActor : BaseObject
 {
+	/// <summary>Resource key of the spark ball's destroy effect.</summary>
+	public static string strSparkBallDestroyPreKey = "SparkBall_Destroy";
+
 	#region Identity and placement
 	private static int s_nNextActorID = 0;
 	private int m_nActorID = ++s_nNextActorID;
@@ -391,7 +394,7 @@ public partial class ObjectActor : BaseObject
 		SkillInfo cSkillInfo = m_cSkillInfo;
 		if (cSkillInfo == null || cSkillInfo.m_cBuffInfo == null)
 			yield break;
-		yield return new WaitForSeconds(cSkillInfo.m_cBuffInfo.m_fDuration);
+		yield return new WaitForSeconds(cSkillInfo.m_cBuffInfo.m_fDurationTime);
 		if (m_cSkillInfo == cSkillInfo)
 			m_cSkillInfo = null;
 	}
@@ -403,7 +406,7 @@ public partial class ObjectActor : BaseObject
 		string strPath = m_cCharInfo.getResPath((int)eRESOURCETYPE.RESOURCETYPE_FIREEFFECT);
 		if (string.IsNullOrEmpty(strPath) == false && m_gObjEffectBody != null)
 		{
-			m_gObjCH_BodyChangeEffect = Common.Util.LoadGameObjectNotInit(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, m_gObjEffectBody, strPath);
+			m_gObjCH_BodyChangeEffect = Common.Util.LoadGameObjectNotInit(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, m_gObjEffectBody, strPath, InGameLoader.PREFIX_GRAPHIC_EFFECT_LAYER);
 		}
 	}
 

@@ -5,6 +5,10 @@ using Common;
 
 public partial class ObjectAvatar
 {
+    // Avatar prefabs: the resource key's path under the avatar folder, loaded under this name.
+    private const string OBJECT_AVATAR_PREFAB_PATH_FORMAT = "Prefabs/Avatar/{0}";
+    private const string OBJECT_AVATAR_PREFAB_FILE_EXTENSION = "Avatar";
+
 	public ObjectAvatar()
     {
         m_arPe = null;

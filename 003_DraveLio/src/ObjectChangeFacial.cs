@@ -116,7 +116,7 @@ public class ObjectChangeFacial : MonoBehaviour
 					gameObject.GetComponent<Animation>()[_eType.ToString()].speed = fSkillSpeed;
 					ObjectActor actor = gameObject.GetComponent<ObjectActor>();
 					if( actor != null )
-						if( actor.m_eHeroType == ePLAYERTYPE.HERO )
+						if( actor.m_eHeroType == eACTOR_INGAME_TYPE.HERO )
 						{
 							actor.m_bSpecialSkillMotion_Ing = true;
 							m_bMustPlaySkillAnimation = false;
@@ -157,7 +157,7 @@ public class ObjectChangeFacial : MonoBehaviour
 				gameObject.GetComponent<Animation>()[_eType.ToString()].speed = fPlaySpeed;
 				ObjectActor actor = gameObject.GetComponent<ObjectActor>();
 				if( actor != null )
-					if( actor.m_eHeroType == ePLAYERTYPE.HERO )
+					if( actor.m_eHeroType == eACTOR_INGAME_TYPE.HERO )
 					{
 						actor.m_bSpecialSkillMotion_Ing = true;
 						m_bMustPlaySkillAnimation = false;

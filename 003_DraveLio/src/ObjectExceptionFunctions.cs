@@ -206,7 +206,7 @@ public class ObjectExceptionFunctions
 			}
 		}
 		// The skill circle effect is only for default heroes on the ally side.
-		if (m_cParentActor.m_eHeroType != eCHARACTER_HERO.DEFAULT)
+		if (m_cParentActor.m_eHeroType != eACTOR_INGAME_TYPE.HERO)
 		{
 			return;
 		}

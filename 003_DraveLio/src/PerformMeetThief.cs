@@ -1,4 +1,5 @@
 using UnityEngine;
+using Common;
 using System.Collections;
 using System.Collections.Generic;
 
@@ -8,6 +9,9 @@ using System.Collections.Generic;
 /// </summary>
 public class PerformMeetThief : PerformMeetBase
 {
+	// Folder of the thief's model and its part materials.
+	private const string INGAME_MATERIAL_PATH = "Materials/";
+
 	#region Declaration eNum
 	
 	/// <summary>
@@ -90,7 +94,7 @@ public class PerformMeetThief : PerformMeetBase
 		// Saved so Terminate can restore the player's own skill combo.
 		m_cPrevSkillInfo = InvenHeroManager.getInstance().GetSkillCombo();
 		
-		Camera cUpdateCamera =  Common.Util.getCamera(GlobalVariables.GET_INGAME_NAME_WITHOUT_CLONE(eINGAME_UNIQUE_NAME.eINGAME_UPDATE_CAMERA));
+		Camera cUpdateCamera =  Common.Util.getCamera(SharedGlobals.MAIN_CAMERA);
 		m_cUpdateCamera = cUpdateCamera.GetComponent<UpdateCamera>();
 	}
 	
@@ -205,7 +209,7 @@ public class PerformMeetThief : PerformMeetBase
 		
 		//-----------------------------
 		// 캐릭터 생성해서 주인공으로 만들어준다.		
-		gObjThief.layer = LayerMask.NameToLayer( eINGAME_LAYER.PLAYER );		
+		gObjThief.layer = LayerMask.NameToLayer( Common.Define.NAME_LAYER_FRIEND );		
 		m_cThief = gObjThief.AddComponent<ObjectMeleeActor>() as ObjectMeleeActor;				// component 로 ObjectMeleeActor 넣어준다.
 		m_cThief.m_cInvenHeroInfo  = cThiefInvInfo;
 		
@@ -331,7 +335,7 @@ public class PerformMeetThief : PerformMeetBase
 		// 승리 포즈 애니메이션 였다면, 애니메이션 완료시 다시 재생하자.
 		if(m_bBeginWinPose)
 		{
-			if( false == m_cThief.animation.IsPlaying(sAnimClipList.getInstance().m_cListAnimationClip[(int)eANIMATIONCLIP.Idle_001].strKey))
+			if( false == m_cThief.animation.IsPlaying(StringsManager.GetAnimationString(eANIMATIONCLIP.Idle_001)))
 			{				
 				bool bSuccess = m_cThief.playAnimation(eANIMATIONCLIP.Idle_001, 1.3f, true, true);
 				m_bBeginWinPose = false;
@@ -403,7 +407,7 @@ public class PerformMeetThief : PerformMeetBase
 		
 		// The Move clip runs on layer 1 mixed only onto the eye part, so the eyes stay closed
 		// while the body animates normally.
-		AnimationState tAnimState = m_cThief.gameObject.animation[sAnimClipList.getInstance().m_cListAnimationClip[(int)eANIMATIONCLIP.Move].strKey];
+		AnimationState tAnimState = m_cThief.gameObject.animation[StringsManager.GetAnimationString(eANIMATIONCLIP.Move)];
 		if( null == tAnimState) { Debug.LogError("Move Anim doesn't exist."); return; }
 		
 		tAnimState.wrapMode = WrapMode.Loop;

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Holds NUMBER_OF_DATA dictionaries in m_pData, one for each IDX_ constant.
 /// </summary>
-public class ResourceManager : MultiTypeBaseListManager<ResourceManager> {
+public partial class ResourceManager : MultiTypeBaseListManager<ResourceManager> {
 	public static int NUMBER_OF_DATA = 7; //캐릭터, 이펙트, 아틀라스 pkg, sounds, 건물, 텍스처 패킹사진, 일반텍스처(탄환, 날개, 텍스트사진, 기타등등)
 	public static int IDX_CHARACTER = 0;
 	public static int IDX_EFFECT = 1;
@@ -20,6 +20,40 @@ public class ResourceManager : MultiTypeBaseListManager<ResourceManager> {
     /// </summary>
     public enum eSND_INFO {
         NUM = 3,
+    }
+
+    /// <summary>Table aliases used by callers that name the table by what it holds.</summary>
+    public static readonly int BASE = 0;                    // IDX_CHARACTER
+    public static readonly int TYPE_CHARACTER_GRAPHIC = 0;  // IDX_CHARACTER
+    public static readonly int TYPE_ATLAS = 2;              // IDX_ATLAS
+    public static readonly int TYPE_BACKGROUND = 5;         // IDX_TEXTURE
+    public static readonly int TYPE_TEXTURE_ETC = 6;        // IDX_ETC
+
+    /// <summary>Column-style index: ResourcePath is the effect table (IDX_EFFECT).</summary>
+    public enum Column {
+        ResourcePath = 1,
+    }
+
+    /// <summary>
+    /// Keys whose resource path is read by name from the sounds table (IDX_SOUNDS), see
+    /// getValue(RESOURCE_TYPE).
+    /// </summary>
+    public enum RESOURCE_TYPE {
+        WORLDBOSS_BOSS_ROAR,
+    }
+
+    /// <summary>Fixed keys of the avatar table. Each key is its own name.</summary>
+    public static class VALUE_STRING {
+        public const string AVATAR_RES_DEFAULT_KNIGHT_PIERCING = "AVATAR_RES_DEFAULT_KNIGHT_PIERCING";
+        public const string AVATAR_RES_DEFAULT_PRIEST_PIERCING = "AVATAR_RES_DEFAULT_PRIEST_PIERCING";
+        public const string AVATAR_RES_DEFAULT_ROGUE_PIERCING = "AVATAR_RES_DEFAULT_ROGUE_PIERCING";
+        public const string AVATAR_RES_DEFAULT_WIZARD_PIERCING = "AVATAR_RES_DEFAULT_WIZARD_PIERCING";
+        public const string AVATAR_RES_DEFAULT_ARCHER_PIERCING = "AVATAR_RES_DEFAULT_ARCHER_PIERCING";
+    }
+
+    /// <summary>The sounds-table value whose key is the name of _eType.</summary>
+    public string getValue(RESOURCE_TYPE _eType) {
+        return getValue(IDX_SOUNDS, _eType.ToString()) ?? string.Empty;
     }
 
     public ResourceManager() {

@@ -89,7 +89,7 @@ public class SkillBuffDeBuffPassive : MonoBehaviour
 		
 		AbillityInfo cAbillity = new AbillityInfo();
 		
-		for(int i =0 ; i<(int)eBUFF_COUNT.AMOUNT; ++i)
+		for(int i =0 ; i<BuffInfo.DEF_MAX_BUFFTYPEVALUE; ++i)
 		{
 			if(_cBuffInfo.getBuffType(i) != 0)
 			{

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 
 using UnityEngine;
@@ -24,6 +25,7 @@ public class SkillInfo : ICloneable
 
     public int					m_nUID;
     public string				m_strName;
+    public List<ObjectActor>	m_listSkillTarget;			// 발동 대상 (도착 이펙트용)
     public int					m_nGroup;					// 유닛의 스킬 사용상황은 이름이 같아도 그룹이 동일하다면 하나의 스킬로 사용한다.
     public eELEMENTTYPE			m_eElement;					//속성 
     public short				m_shLevel;					//레벨

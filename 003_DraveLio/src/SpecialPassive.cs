@@ -840,7 +840,7 @@ public class SpecialPassive : UnityEngine.MonoBehaviour
                     if (finder == null)
                         m_cActor.SkillMgr.m_listBuffTableSkill.Add(m_cBuff);
 
-                    Debug.ColorLog(m_cBuff.name, new UnityEngine.Color(20.0f / 255.0f, 220.0f / 255.0f, 70.0f / 255.0f));
+                    UnityEngine.Debug.ColorLog(m_cBuff.name, new UnityEngine.Color(20.0f / 255.0f, 220.0f / 255.0f, 70.0f / 255.0f));
                 }
 
             }
@@ -883,7 +883,7 @@ public class SpecialPassive : UnityEngine.MonoBehaviour
                         if (finder == null)
                             a.SkillMgr.m_listBuffTableSkill.Add(cBuff);
 
-                        Debug.ColorLog(cBuff.name, new UnityEngine.Color(20.0f / 255.0f, 220.0f / 255.0f, 70.0f / 255.0f));
+                        UnityEngine.Debug.ColorLog(cBuff.name, new UnityEngine.Color(20.0f / 255.0f, 220.0f / 255.0f, 70.0f / 255.0f));
                     }
                 }
             }

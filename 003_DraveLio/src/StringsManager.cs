@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class StringsManager : MultiTypeBaseListManager<StringsManager>
+public partial class StringsManager : MultiTypeBaseListManager<StringsManager>
 {
 	public static int IDX_STRINGS = 0;
 	public static int IDX_DESCRIPTIONS = 1;
@@ -29,6 +29,26 @@ public class StringsManager : MultiTypeBaseListManager<StringsManager>
 
 
 	private string m_strLanguage;
+
+	/// <summary>Strings keys of the push-notice option messages.</summary>
+	public const string STRING_SET_PUSH_NOTICE_ON = "STRING_SET_PUSH_NOTICE_ON";
+	public const string STRING_SET_PUSH_NOTICE_OFF = "STRING_SET_PUSH_NOTICE_OFF";
+	public const string STRING_SET_PUSH_NOTICE_WEEK = "STRING_SET_PUSH_NOTICE_WEEK";
+
+	/// <summary>Folder of the world boss effect prefabs; a path equal to it names no effect.</summary>
+	public const string PATH_WORLDBOSS_PREFIX = "Prefabs/Effect/WorldBoss/";
+
+	/// <summary>The Strings entry for the key, from the loaded instance.</summary>
+	public static string GetString(string _strKey)
+	{
+		return getInstance().getStrings(_strKey);
+	}
+
+	/// <summary>The Strings entry whose key is the number.</summary>
+	public static string GetString(int _nKey)
+	{
+		return getInstance().getStrings(_nKey);
+	}
 
 	public StringsManager() : base()
 	{

@@ -486,6 +486,65 @@ public partial class TeamSkillDirectionMachine : MonoBehaviour
 			UpdateNoneDirectionType();
 	}
 
+	/// <summary>
+	/// The cut-scene direction: the team skill object shows, the skill text appears at the cut
+	/// scene's text position after TEXT_VIEW_TIME, the skill fires, and after TEXT_VIEW_END_TIME
+	/// everything hides again.
+	/// </summary>
+	public void UpdateCutSceneType()
+	{
+		m_fElapseTime += Time.deltaTime;
+		switch( m_eStep )
+		{
+			case eTEAMSKILL_DIRECTION_STEP.STEP_CUT_SCENE_JOIN_UNGROUP_ACTOR:
+				m_gObjTeamSkillObject.SetActive( true );
+				m_fElapseTime = 0.0f;
+				m_eStep = eTEAMSKILL_DIRECTION_STEP.STEP_CUT_SCENE_UNGROUP_ACTOR_ANI;
+				break;
+
+			case eTEAMSKILL_DIRECTION_STEP.STEP_CUT_SCENE_UNGROUP_ACTOR_ANI:
+				RemoveProjectile();
+				m_eStep = eTEAMSKILL_DIRECTION_STEP.STEP_CUT_SCENE_VIEW;
+				break;
+
+			case eTEAMSKILL_DIRECTION_STEP.STEP_CUT_SCENE_VIEW:
+				if( m_fElapseTime >= m_cSkillValues.TEXT_VIEW_TIME )
+				{
+					if( m_lblCutSceneText != null )
+					{
+						m_lblCutSceneText.text = m_cSkillInfo.m_strName;
+						if( m_gObjCutSceneTextPos != null )
+							m_lblCutSceneText.transform.position = m_gObjCutSceneTextPos.transform.position;
+						m_lblCutSceneText.gameObject.SetActive( true );
+					}
+					m_eStep = eTEAMSKILL_DIRECTION_STEP.STEP_CUT_SCENE_VIEW_TEXT_VIEW;
+				}
+				break;
+
+			case eTEAMSKILL_DIRECTION_STEP.STEP_CUT_SCENE_VIEW_TEXT_VIEW:
+				InvokeSkill();
+				m_eStep = eTEAMSKILL_DIRECTION_STEP.STEP_CUT_SCENE_VIEW_TEXT_VIEW_END;
+				break;
+
+			case eTEAMSKILL_DIRECTION_STEP.STEP_CUT_SCENE_VIEW_TEXT_VIEW_END:
+				if( m_fElapseTime >= m_cSkillValues.TEXT_VIEW_END_TIME )
+				{
+					if( m_lblCutSceneText != null )
+						m_lblCutSceneText.text = string.Empty;
+					m_gObjTeamSkillObject.SetActive( false );
+					m_eStep = eTEAMSKILL_DIRECTION_STEP.STEP_CUT_SCENE_LEAVE_UNGROUP_ACTOR;
+				}
+				break;
+
+			case eTEAMSKILL_DIRECTION_STEP.STEP_CUT_SCENE_LEAVE_UNGROUP_ACTOR:
+				GlobalVariables.g_bSpecialDirectionTiming = false;
+				m_eStep = eTEAMSKILL_DIRECTION_STEP.NONE;
+				m_fElapseTime = 0.0f;
+				ReloadSkillObject();
+				break;
+		}
+	}
+
 	public void UpdateNoneDirectionType()
 	{
 		switch( m_eStep )

@@ -533,7 +533,7 @@ public class TutorialHandler : MonoBehaviour {
 					// not applied.
 					if (cWorldmap != null)
 					{
-						if (cWorldmap.m_eWorldMapType != eDungeonWorldMapType.EDWMT_STAGE_ADVENTURE || GlobalVariables.g_nCurrentChapter != 1)
+						if (cWorldmap.m_eWorldMapType != UIDungeon_WorldMap.eDungeonWorldMapType.EDWMT_STAGE_ADVENTURE || GlobalVariables.g_nCurrentChapter != 1)
 							return false;
 					}
 

@@ -1,4 +1,3 @@
-using GAME;
 using UnityEngine;
 
 /// <summary>

@@ -15,6 +15,7 @@ public class UIInventoryItemList : MonoBehaviour
     {
         ILT_NONE  = -1,
         ILT_EQUIPMENT,
+        ILT_ITEM = ILT_EQUIPMENT,
         ILT_SOUL_ARMOR,
         ILT_HERO_MANAGE_MAX,
         ILT_JEWEL = 100,

@@ -46,7 +46,7 @@ public class UIInventorySort :	MonoBehaviour
 		m_twOnOff.enabled = false;
 	}
 	
-	public void ShowSortList( bool _bShow )
+	public void ShowSortList( bool _bShow = true )
 	{
 		if( _bShow == true )
 		{

@@ -267,7 +267,7 @@ public class UIItemSlot : MonoBehaviour
         m_nItemUID = _cItemBase.m_nUID;
         m_eItemType = _cItemBase.m_eBaseType;
 
-        SetItemImg(_cItemBase.getResPath((int)eRES_TEX_TYPE.RTT_ATLAS), _cItemBase.getResPath((int)eRES_TEX_TYPE.RTT_IMAGE));
+        SetItemImg(_cItemBase.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), _cItemBase.getResPath(ObjectStats.IDX_RES_ICON));
 
         //! 등급이 있으면 색상 지정
         if (_cItemBase.m_eBaseType == ITEMTYPE.eBASE.COSTUME)

@@ -190,7 +190,7 @@ public class UIPopupRankingSeasonReward : UIPopupBase
                 accountInfo.representChar = 1;
             }
             // The flag is set on a clone, leaving the manager's own HeroInfo unchanged.
-            HeroInfo _info = ((HeroInfo)HeroManager.getInstance().getItem(accountInfo.representChar)).Clone() as HeroInfo;
+            HeroInfo _info = ((HeroInfo)HeroManager.getInstance().getItem<HeroInfo>(accountInfo.representChar)).Clone() as HeroInfo;
             _info.m_bIsAnotherHero = true;
             Common.Util.SetAtlasImg(ref m_sprHeroIcon, _info.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), _info.getResPath(ObjectStats.IDX_RES_ICON), false);
         }
@@ -200,7 +200,7 @@ public class UIPopupRankingSeasonReward : UIPopupBase
 
             // representAvatar is looked up as a costume id first; if none matches, it is used as
             // an item id directly.
-            CostumeDataInfo costumedata = ManagerBase<CostumeDataManager>.getInstance().getItem(accountInfo.representAvatar);
+            CostumeDataInfo costumedata = ManagerBase<CostumeDataManager>.getInstance().getItem<CostumeDataInfo>(accountInfo.representAvatar);
             if (costumedata != null)
             {
                 base2 = (ItemBase)ManagerBase<ItemManager>.getInstance().getItem(costumedata.ITEM_UID);

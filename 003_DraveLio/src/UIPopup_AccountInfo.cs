@@ -1,7 +1,5 @@
 using UnityEngine;
-using GameDataInfo;
 using AnimationOrTween;
-using UIHelper;
 
 public class UIPopup_AccountInfo : UIPopupBase
 {
@@ -136,16 +134,17 @@ public class UIPopup_AccountInfo : UIPopupBase
 		AccountDetail accountData = userInfo.m_cAccountInfo;
 
 		// A value of zero or below means no avatar is chosen, so the representative hero's icon is
-		// used. A hero id of 0 is replaced with eCharacterType.NONE before the lookup.
+		// used. A hero id of 0 is replaced with hero 1, as the ranking reward popup does, before
+		// the lookup.
 		if(accountData.representAvatar <= 0)
 		{
 			if(accountData.representChar == 0)
 			{
-				accountData.representChar = (int)eCharacterType.NONE;
+				accountData.representChar = 1;
 			}
 			// 영웅 이미지
 			HeroInfo item = (ManagerBase<HeroManager>.getInstance().getItem<HeroInfo>(accountData.representChar)).Clone () as HeroInfo;
-			Common.Util.SetAtlasImg(ref m_sprHeroIcon, item.getResPath(gameDataEnum.ResourcesPath.RESOURCES_UI_AB), item.getResPath(gameDataEnum.ResourcesPath.RESOURCES_DEFAULT_PATH_ATLAS), false);
+			Common.Util.SetAtlasImg(ref m_sprHeroIcon, item.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), item.getResPath(ObjectStats.IDX_RES_ICON), false);
 		}
 		else
 		{
@@ -163,7 +162,7 @@ public class UIPopup_AccountInfo : UIPopupBase
 			}
 
 			// 대표아바타 아이콘 
-			Common.Util.SetAtlasImg(ref m_sprHeroIcon, item.getResPath(gameDataEnum.ResourcesPath.RESOURCES_UI_AB), item.getResPath(gameDataEnum.ResourcesPath.RESOURCES_DEFAULT_PATH_ATLAS), false);
+			Common.Util.SetAtlasImg(ref m_sprHeroIcon, item.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), item.getResPath(ObjectStats.IDX_RES_ICON), false);
 		}
 
 		m_LbCsCode.text = GlobalVariables.g_strAccountID;
@@ -187,9 +186,9 @@ public class UIPopup_AccountInfo : UIPopupBase
 		int level = userInfo.m_cAccountInfo.level;
 
 		// 계정 경험치.
-		if(level < ManagerBase<ExpManager>.getInstance().getMaxLevel((int)eExpType.EXP_ACCOUNT))
+		if(level < ManagerBase<ExpManager>.getInstance().getMaxLevel(ExpManager.TYPE_ACCOUNT_EXP))
 		{
-			int nNeedExp = ManagerBase<ExpManager>.getInstance().getNextNeedExp((int)eExpType.EXP_ACCOUNT, level);
+			int nNeedExp = ManagerBase<ExpManager>.getInstance().getNextNeedExp(ExpManager.TYPE_ACCOUNT_EXP, level);
 			m_LbExp.text = string.Format("{0}/{1}", userInfo.m_cAccountInfo.exp, nNeedExp);
 
 			// The bar width is the exp fraction scaled to kEXP_BAR_WIDTH. For example, 75 of 300

@@ -83,9 +83,9 @@ public class UIPopup_GuideQuestComplete : UIPopupBase
 	{
 		if( SceneManager.Instance.CUR_SCENE == "IN_GAME" )
 		{
-			InGameLoader.AUTO_OPEN_UI[ eUI_InstanceType.EUI_ADVENTURE_STAGE ] = true;
+			InGameLoader.AUTO_OPEN_UI[ (int)eUI_InstanceType.EUI_ADVENTURE_STAGE ] = true;
 			UIWorldMap.m_bStarGainEffectPlay = false;
-			SceneManager.Instance.m_cInGamePreLoadingProcess.ReturnUIMain( WORLD_TYPE.WORLD_NORMAL, eUI_InstanceType.EUI_WORLD_MAP );
+			SceneManager.Instance.m_cInGamePreLoadingProcess.ReturnUIMain( WORLD_TYPE.WORLD_NORMAL, eUI_InstanceType.EUI_ADVENTURE_STAGE );
 		}
 		else if( SceneManager.Instance.CUR_SCENE == "MAIN_LOBBY" )
 		{
@@ -99,7 +99,7 @@ public class UIPopup_GuideQuestComplete : UIPopupBase
 			}
 			else
 			{
-				InGameLoader.AUTO_OPEN_UI[ eUI_InstanceType.EUI_ADVENTURE_STAGE ] = true;
+				InGameLoader.AUTO_OPEN_UI[ (int)eUI_InstanceType.EUI_ADVENTURE_STAGE ] = true;
 				UI_Manager.Instance.OpenView( eUI_InstanceType.EUI_MAIN_LOBBY, false );
 			}
 		}

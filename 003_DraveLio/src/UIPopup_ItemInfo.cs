@@ -121,13 +121,13 @@ public class UIPopup_ItemInfo : UIPopupBase
 		List<int> listSkillUIDs = new List<int>();
 		for (int i = 0; i < listGroupUIDs.Count; ++i)
 		{
-			SkillGroupInfo cGroupInfo = ManagerBase<SkillManager>.getInstance().getItem<SkillGroupInfo>((int)eSkillType.eSkillContentsType_Material, listGroupUIDs[i]);
+			SkillGroupInfo cGroupInfo = ManagerBase<SkillManager>.getInstance().getItem<SkillGroupInfo>(SkillManager.TYPE_SKILL_GROUP, listGroupUIDs[i]);
 			if (cGroupInfo == null)
 				continue;
 
 			for (int nGroup = 1; nGroup <= 2; ++nGroup)
 			{
-				List<int> listIDs = cGroupInfo.getSkillGroup(nGroup);
+				List<int> listIDs = cGroupInfo.getSkillGroup((byte)nGroup);
 				if (listIDs != null)
 					listSkillUIDs.AddRange(listIDs);
 			}

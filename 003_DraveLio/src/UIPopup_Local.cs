@@ -24,7 +24,7 @@ public class UIPopup_Local : UIBaseInstance
 	//public	:	virtual - Function ============================================================================
 	public override void Awake ()
 	{
-		m_eUI_InstanceType = UIBaseInstance.eUI_InstanceType.EUI_POPUP_LOCAL;
+		m_eUI_InstanceType = eUI_InstanceType.EUI_POPUP_LOCAL;
 		
 		base.Awake();
 	}

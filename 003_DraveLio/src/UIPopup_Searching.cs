@@ -63,7 +63,7 @@ public class UIPopup_Searching : UIPopupBase
 
 	private void OnClickCancel( params object[] _arglist )
 	{
-		UITeamManage ui = UI_Manager.Instance.GetUI_Script<UITeamManage>( UIBaseInstance.eUI_InstanceType.EUI_TEAM_MANAGE );
+		UITeamManage ui = UI_Manager.Instance.GetUI_Script<UITeamManage>( eUI_InstanceType.EUI_TEAM_MANAGE );
 		if( ui != null ){
 			ui.m_bMatchinCancel = true;
 		}
@@ -176,9 +176,9 @@ public class UIPopup_Searching : UIPopupBase
 
 	private void DetailViewButtonClick( GameObject _gObjsender ){
 		
-		UI_Manager.Instance.OpenView(UIBaseInstance.eUI_InstanceType.EUI_POPUP_COMMON, false);
+		UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_POPUP_COMMON, false);
 		
-		UIPopup_Common ui = UI_Manager.Instance.GetUI_Script<UIPopup_Common>(UIBaseInstance.eUI_InstanceType.EUI_POPUP_COMMON);
+		UIPopup_Common ui = UI_Manager.Instance.GetUI_Script<UIPopup_Common>(eUI_InstanceType.EUI_POPUP_COMMON);
 		if(ui != null)
 		{
 			ui.m_bDoInit = false;

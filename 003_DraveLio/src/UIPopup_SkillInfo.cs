@@ -115,7 +115,7 @@ public class UIPopup_SkillInfo : UIPopupBase
     {
         int nSkillGroupUID = 0;
 
-        EpicAvatarSkillInfo cEpicAvatarSkillInfo = ManagerBase<CatalogueManager>.getInstance().getItem<EpicAvatarSkillInfo>( (int)eCataLogueSubInfoType.EquipmentSkillInfo, _nUID );
+        EpicAvatarSkillInfo cEpicAvatarSkillInfo = ManagerBase<CatalogueManager>.getInstance().getItem<EpicAvatarSkillInfo>( (int)CatalogueManager.eCATALOGUETYPE.EPIC_AVATAR_SKILL, _nUID );
 		
 		for( byte i = 0; i < 5; i++ )
 		{
@@ -142,7 +142,7 @@ public class UIPopup_SkillInfo : UIPopupBase
         SkillManager cSkillManager = ManagerBase<SkillManager>.getInstance(); 
 
         int nSkillUID     = 0;
-        SkillGroupInfo cSkillGroupInfo = ManagerBase<SkillManager>.getInstance().getItem<SkillGroupInfo>( (int)eSkillInfoDataType.SkillGourp, _nUID );
+        SkillGroupInfo cSkillGroupInfo = ManagerBase<SkillManager>.getInstance().getItem<SkillGroupInfo>( SkillManager.TYPE_SKILL_GROUP, _nUID );
 
         for(byte k = 1; k < 3; k++)
         {
@@ -158,7 +158,7 @@ public class UIPopup_SkillInfo : UIPopupBase
 				if( nSkillUID == 0 )
 					continue;
 				
-				cSkillInfo = cSkillManager.getItem<SkillInfo>( (int)eSkillInfoDataType.SkillInfo, nSkillUID );
+				cSkillInfo = cSkillManager.getItem<SkillInfo>( SkillManager.TYPE_SKILL, nSkillUID );
                 if( cSkillInfo == null )
                     continue;
 						
@@ -171,7 +171,7 @@ public class UIPopup_SkillInfo : UIPopupBase
                 {
                     cBuffInfo = null;
 
-                    cBuffInfo = cSkillManager.getItem<BuffInfo>( (int)eSkillInfoDataType.BuffInfo, cSkillInfo.m_nBuffUID );
+                    cBuffInfo = cSkillManager.getItem<BuffInfo>( SkillManager.TYPE_BUFF_SKILL, cSkillInfo.m_nBuffUID );
                     if( cBuffInfo != null )
                         cSkillInfo.m_cBuffInfo = cBuffInfo.Clone();
                 }

@@ -31,7 +31,7 @@ public class UIPopup_StarGainAchievement : UIPopupBase
 
 		m_nChapter = _nChapter;
 
-		ChapterInfo chapter = ManagerBase<StageManager>.getInstance().getItem<ChapterInfo>((int)eStageInfoDataType.Chapter, _nChapter);
+		ChapterInfo chapter = ManagerBase<StageManager>.getInstance().getItem<ChapterInfo>(StageManager.TYPE_STAGE_CHAPTER, _nChapter);
 		m_lblTitle.text = string.Format("{0}챕터별칭", chapter.m_strName);
 
 		m_sprChapterIcon.spriteName = string.Format("Chapter_{0}", chapter.m_nUID);

@@ -254,7 +254,7 @@ public class UIPostSlot : MonoBehaviour
                     popup = UI_Manager.Instance.GetOpenDefaultPopup(UIPopup_Common.eDetailPopupType.DPT_THREE_BTN, "S_GACHA_FULLINVEN_TITLE_MSG", true,
                         "S_GACHA_POPUP_TITLE", true, true, true, "S_CANCEL");
 
-                    if (cInfo.m_eInvenType == e_InvenType.INVEN_ITEM)
+                    if (cInfo.m_eInvenType == UIInventoryItemList.eItemListType.ILT_ITEM)
                     {
                         func = new BaseDelegate.delegateFunc(popup.OpenInvenBag);
                         func1 = new BaseDelegate.delegateFunc(popup.OpenInvenBagToLastPage);
@@ -273,7 +273,7 @@ public class UIPostSlot : MonoBehaviour
                     popup = UI_Manager.Instance.GetOpenDefaultPopup(UIPopup_Common.eDetailPopupType.DPT_TWO_BTN, "S_GACHA_FULLINVEN_TITLE_MSG", true,
                         "S_GACHA_POPUP_TITLE", true, true, true, "S_CANCEL");
 
-                    if (cInfo.m_eInvenType == e_InvenType.INVEN_ITEM)
+                    if (cInfo.m_eInvenType == UIInventoryItemList.eItemListType.ILT_ITEM)
                         func = new BaseDelegate.delegateFunc(popup.OpenInvenBag);
                     else
                         func = new BaseDelegate.delegateFunc(popup.OpenInvenSkillArmor);

@@ -30,7 +30,7 @@ public class UIProduceIconDummy : MonoBehaviour
             return false;
         }
 
-        Common.Util.SetAtlasImg(ref m_cItemIcon, cItem.getResPath(ObjectStats.IDX_RES_ICON), cItem.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), false);
+        Common.Util.SetAtlasImg(ref m_cItemIcon, cItem.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), cItem.getResPath(ObjectStats.IDX_RES_ICON), false);
         
         // The new mark and highlight reflect the recipe's whole type and category, not this recipe
         // alone. One craftable recipe there turns both on.

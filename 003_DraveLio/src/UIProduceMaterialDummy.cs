@@ -73,7 +73,7 @@ public class UIProduceMaterialDummy : MonoBehaviour
             if(index == 0) //default item 정보
             {
                 m_cItemBG.spriteName = UI_Manager.Instance.GetGradeBoxSpriteName(cItemBase.m_eGrade);
-                Common.Util.SetAtlasImg(ref m_cItemIcon, cItemBase.getResPath(ObjectStats.IDX_RES_ICON), cItemBase.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), false);
+                Common.Util.SetAtlasImg(ref m_cItemIcon, cItemBase.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), cItemBase.getResPath(ObjectStats.IDX_RES_ICON), false);
                 m_nUID = curr.Key;
                 m_cTooTip.SetTooltipInfo(cItemBase);
                 ShowToolTip(false);

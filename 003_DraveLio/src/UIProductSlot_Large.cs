@@ -1025,7 +1025,7 @@ public class UIProductSlot_Large : UIProduct_SlotBase
 				if (cPopup_Gacha_Result != null)
 				{
 					cPopup_Gacha_Result.m_dgBtnAgain = Summon_BuyOneMore;
-					cPopup_Gacha_Result.SetCost(m_cShopData.m_eCostType, (int)m_cShopData.getCost(), itemslot_list.Count == 1 ? UIPopup_Gacha_Result.eGachaType.EGT_ONLY_ONE : UIPopup_Gacha_Result.eGachaType.EGT_REPEAT);
+					cPopup_Gacha_Result.SetCost(m_cShopData.m_eCostType, (int)m_cShopData.getCost(), itemslot_list.Count == 1 ? UIPopup_Gacha_Result.eGachaType.EGT_ONLY_ONE : UIPopup_Gacha_Result.eGachaType.EGT_GROUP);
 						
 					//결과 셋팅.
 					if (itemslot_list.Count == 1)

@@ -189,7 +189,7 @@ public class UISoulArmorPopup : UIPopupBase
 		//리스트에서 리스트 UID를 가지고 옴
 		for(int i = 0 ; i < lSkillGroupUIDs.Count ; i++)
 		{
-			SkillGroupInfo kGroupInfo = ManagerBase<SkillManager>.getInstance().getItem<SkillGroupInfo>((int)eSkillType.eSkillContentsType_Material ,lSkillGroupUIDs[i]);
+			SkillGroupInfo kGroupInfo = ManagerBase<SkillManager>.getInstance().getItem<SkillGroupInfo>(SkillManager.TYPE_SKILL_GROUP ,lSkillGroupUIDs[i]);
 			
 			// Group 1 holds active skill IDs and group 2 holds passive skill IDs. Either may be
 			// null.

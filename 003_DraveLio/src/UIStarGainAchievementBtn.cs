@@ -56,7 +56,7 @@ public class UIStarGainAchievementBtn : MonoBehaviour
         m_objMaxFrame.SetActive(false);
     }
 
-    public void SetBtn(int _nChapter, int _nGainCount)
+    public void SetBtn(int _nChapter, int _nGainCount = 0)
     {
         Init();
 

@@ -125,7 +125,7 @@ public class UIStarGainAchievementPopupSlot : MonoBehaviour
 					FDStrings.Get(Network.GameServerTable.Default.GetMustOutputMessage(2010000091)), true,true,true,Network.GameServerTable.Default.GetMustOutputMessage(2010000339),true);
 				
 					// The item tab opens the bag; every other tab opens the skill armor inventory.
-					if((int)itemInfo.m_eInvenType == (int)eTabTypeInfo.INVEN_ITEM)
+					if((int)itemInfo.m_eInvenType == (int)UIInventoryItemList.eItemListType.ILT_ITEM)
 					{
 						middleBtnFunc = new BaseDelegate.delegateFunc(popup.OpenInvenBag);
 						rightBtnFunc = new BaseDelegate.delegateFunc(popup.OpenInvenBagToLastPage);
@@ -154,7 +154,7 @@ public class UIStarGainAchievementPopupSlot : MonoBehaviour
 					UIPopup_Common.eDetailPopupType.DPT_TWO_BTN, FDStrings.Get(Network.GameServerTable.Default.GetMustOutputMessage(2010000600)), true,
 					FDStrings.Get(Network.GameServerTable.Default.GetMustOutputMessage(2010000091)), true,true,true,Network.GameServerTable.Default.GetMustOutputMessage(2010000339),true);									
 				
-					if((int)itemInfo.m_eInvenType == (int)eTabTypeInfo.INVEN_ITEM)				
+					if((int)itemInfo.m_eInvenType == (int)UIInventoryItemList.eItemListType.ILT_ITEM)				
 						middleBtnFunc = new BaseDelegate.delegateFunc(popup.OpenInvenBag);				
 					else
 						middleBtnFunc = new BaseDelegate.delegateFunc(popup.OpenInvenSkillArmor);

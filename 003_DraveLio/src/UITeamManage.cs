@@ -2269,6 +2269,7 @@ public class UITeamManage : UIBaseInstance
 	{
 		ETMT_NONE = -1,
 		ETMT_INGAME_TEAM = 0,
+		ETMT_TEAM_MANAGE = ETMT_INGAME_TEAM,
 		ETMT_RAID = 1,
 		ETMT_ARENA = 2,
 		ETMT_ORDEAL_SEA = 3,

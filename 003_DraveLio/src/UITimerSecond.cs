@@ -18,6 +18,19 @@ public class UITimerSecond : MonoBehaviour
         m_dLastInterval = Time.realtimeSinceStartup;
     }
 
+    /// <summary>
+    /// Starts the countdown again from DECREASE_TIME times the rate, showing the timer; with
+    /// _bHideLabel the seconds are not shown while it runs.
+    /// </summary>
+    public void StartCooltime(float _fRate, bool _bHideLabel)
+    {
+        gameObject.SetActive(true);
+
+        m_fTimer = DECREASE_TIME * _fRate;
+        m_dLastInterval = Time.realtimeSinceStartup;
+        m_lblTimer.enabled = !_bHideLabel;
+    }
+
     void Update()
     {
         if ( m_fTimer > 0 )

@@ -189,7 +189,7 @@ public class UIWorldBossJoinInfo : UIBaseInstance, IWorldBossContents {
 
                 // Only the default reward type is listed. aUsedArray also removes duplicates
                 // across this pass and the group pass below.
-                if( aReward[i].m_eRewardType != default( WorldBossRewardInfo.eRewardType ) || aUsedArray.Contains( aReward[i].m_nItemUID ) ) {
+                if( aReward[i].m_eRewardType != default( COMMONTYPE.eREWARDTYPE ) || aUsedArray.Contains( aReward[i].m_nItemUID ) ) {
                     continue;
                 }
 
@@ -264,7 +264,7 @@ public class UIWorldBossJoinInfo : UIBaseInstance, IWorldBossContents {
                     continue;
                 }
 
-                if( aReward[i].m_eRewardType != default( WorldBossRewardInfo.eRewardType ) ||
+                if( aReward[i].m_eRewardType != default( COMMONTYPE.eREWARDTYPE ) ||
                     aUsedArray.Contains( aReward[i].m_nItemUID ) ) {
                     continue;
                 }

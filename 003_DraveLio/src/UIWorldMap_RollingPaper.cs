@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Sheet;
 
 /// <summary>
 /// Rolls a scroll open and closed by scaling the middle piece's height between 0 and 1 while the

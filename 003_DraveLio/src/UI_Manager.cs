@@ -297,6 +297,18 @@ public class UI_Manager : MonoBehaviour
 		return PushPopup(cPopup);
 	}
 
+	/// <summary>
+	/// The default popup opened on behalf of another view, named by _nPopupID (an
+	/// eUI_InstanceType value such as EUI_POPUP_INTERNET_CONNECT). The id is kept on the popup.
+	/// </summary>
+	public UIPopup_Default GetOpenDefaultPopup(UIPopup_Common.eDetailPopupType _eType, string _strTitle, bool _bTitleKey, string _strMsg, bool _bMsgKey, bool useButton, bool _bDrawBack, int _nPopupID, bool _bPlaySound = true)
+	{
+		UIPopup_Default cPopup = GetOpenDefaultPopup(_eType, _strTitle, _bTitleKey, _strMsg, _bMsgKey, useButton, _bDrawBack, string.Empty, _bPlaySound);
+		if (cPopup != null)
+			cPopup.m_nPopupID = _nPopupID;
+		return cPopup;
+	}
+
 	public UIPopup_Emergency GetOpenEmergencyPopup(string _strTitle, string _strMsg, string _strCheckTime, string _strButtonYes, string _strButtonUpdate, BaseDelegate.delegateFunc _dgYesOrExit, BaseDelegate.delegateFunc _dgUpdate)
 	{
 		UIPopup_Local cLocal = GetPopupLocal();

@@ -13,7 +13,7 @@ namespace Common
 	/// asset bundles, atlas sprites, layers and sorting, dates and numbers as text, paths and
 	/// languages.
 	/// </summary>
-	public static class Util
+	public static partial class Util
 	{
 		public enum eUnitUpdatePartType
 		{
@@ -224,7 +224,7 @@ namespace Common
 		/// <summary>
 		/// The first descendant with the name (the object itself counts when _bIncludeSelf is set).
 		/// </summary>
-		public static GameObject getFindChild(GameObject _gObj, string _strName, bool _bIncludeSelf)
+		public static GameObject getFindChild(GameObject _gObj, string _strName, bool _bIncludeSelf = false)
 		{
 			if (_gObj == null || string.IsNullOrEmpty(_strName))
 				return null;

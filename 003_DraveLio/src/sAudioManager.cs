@@ -8,6 +8,10 @@ using System.Collections.Generic;
 public class sAudioManager : MonoBehaviour
 {
     static private float MILLI_SECOND;
+
+    /// <summary>Sound keys of the lobby theme and of the option screen's button sound.</summary>
+    public const string SOUND_BGM_MAIN = "BGM_Main";
+    public const string SOUND_EFFECT_UI_2 = "Popup_Button";
     public static float VOLUME_REDUCE_VALUE;
 
     static sAudioManager _Instance = null;

@@ -149,7 +149,7 @@ internal sealed class StringListTableStore {
 internal static System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>> StringLists;
 }
 internal sealed class DataTableStore {
-internal static DataTable Table;
+internal static System.Data.DataTable Table;
 }
 internal sealed class InOrderDelegateStore {
 internal static InOrderDelegateBase Ordering;
@@ -418,6 +418,7 @@ internal static System.Collections.Generic.Dictionary<int, int> IntPairs;
 }
 internal sealed class StringStore {
 internal static string Text;
+internal static string Value;
 }
 }
 namespace AnimationOrTween {public enum Direction : int {

@@ -173,7 +173,7 @@ namespace DraveLio.IAP
                         list.Add(new IAPSku(text(sku, Protocol.ITEMID), text(sku, IAPSku.PARAM_PRODUCT_ID), text(sku, IAPSku.PARAM_AMOUNT),
                             text(sku, IAPSku.PARAM_CURRENCY_CD), text(sku, IAPSku.PARAM_CURRENCY_SMB), text(sku, IAPSku.PARAM_DISP_AMOUNT),
                             text(sku, IAPSku.PARAM_DISP_NAME), text(sku, IAPSku.PARAM_DISP_NOTE), text(sku, IAPSku.PARAM_DSNT_RATE),
-                            text(sku, IAPSku.PARAM_IMG_URL), text(sku, IAPSku.PARAM_SKU_SOURCE), new List<Reward>()));
+                            text(sku, IAPSku.PARAM_IMG_URL), text(sku, IAPSku.PARAM_SKU_SOURCE), new List<IAPSku.Reward>()));
                     }
                 }
                 return list;

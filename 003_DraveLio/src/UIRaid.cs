@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>The raid screen; its week raid panel holds the day selection.</summary>
+public class UIRaid : UIBaseInstance
+{
+	public UIWeekRaid m_cWeekRaid = null;
+}

@@ -1,0 +1,311 @@
+// The host: does the Unity engine's part for 003_DraveLio on this machine. It sets the engine stand-in's folders,
+// builds each scene the game loads from the game's own components (scenes are not part of the code), starts the
+// CDN and game API stand-ins, points Settings at them, loads IntroScene and steps frames, pressing the buttons a
+// player would press (terms, title touch, download, start, channel) once each through the game's own handlers.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Microsoft.Data.Sqlite;
+using Servers;
+using UnityEngine;
+
+static class Program
+{
+    const int MaxFrames = 30 * 180;
+    static readonly HashSet<string> s_pressed = new HashSet<string>();
+
+    static int Main()
+    {
+        string repo = FindRepo();
+        string data = Path.Combine(repo, "003_DraveLio", "data");
+        string run = Path.Combine(Path.GetTempPath(), "dravelio-host");
+        if (Directory.Exists(run)) Directory.Delete(run, true);
+
+        // The device: a fresh data folder with the app's streaming assets installed; Resources from the shipped data.
+        EngineLoop.DataFolder = run;
+        EngineLoop.ResourcesFolder = Path.Combine(data, "Resources");
+        CopyFolder(Path.Combine(data, "StreamingAssets"), Application.streamingAssetsPath);
+        // The CDN's folder: the game database built from game.sql, downloaded by the game's patch check.
+        string cdn = Path.Combine(run, "cdn");
+        MakeDatabase(Path.Combine(data, "game.sql"), Path.Combine(cdn, "BugRaid.sqlite"));
+
+        JavaSide.Platform.RegisterAll();
+        GameApiServer.Start();
+        CdnServer.GameServerUrl = GameApiServer.Url;
+        CdnServer.Start(cdn);
+        Settings.CDN_URL = CdnServer.Url;
+        Settings.GAME_SERVER_URL = GameApiServer.Url;
+        Settings.FENRETO_API_URL = GameApiServer.Url;
+
+        RegisterScenes();
+        try
+        {
+            return Drive() ? 0 : 1;
+        }
+        finally
+        {
+            CdnServer.Stop();
+            GameApiServer.Stop();
+        }
+    }
+
+    /// <summary>Loads IntroScene and steps frames until the lobby has run a while; presses each player button once.</summary>
+    static bool Drive()
+    {
+        Application.LoadLevel("IntroScene");
+        string scene = null;
+        int lobbyFrames = 0;
+        for (int frame = 0; frame < MaxFrames && lobbyFrames < 90; frame++)
+        {
+            if (Application.loadedLevelName != scene)
+            {
+                scene = Application.loadedLevelName;
+                Console.WriteLine("[host] frame {0}: scene {1}", frame, scene);
+            }
+            if (scene == "2_MainGame" || scene == DefineBase.EXLOAD_MAIN) lobbyFrames++;
+
+            Press("BtnAgree", "terms: agree");
+            Touch("TitleUI", "title: touch the screen");
+            Press("BtnDownloadConfirm", "patch: download the files");
+            Press("BtnStart", "account: start");
+            Press("BtnChannel", "channel: sign in with the platform account");
+            EngineLoop.Step();
+        }
+
+        Console.WriteLine("[host] CDN requests: " + string.Join(", ", CdnServer.Log));
+        Console.WriteLine("[host] game API requests: " + string.Join(", ", GameApiServer.Log));
+        AccountBase account = LoginInstance.GetRecentAccount();
+        if (account != null)
+            Console.WriteLine("[host] signed in: {0} (user {1}), level {2}, gold {3}, cash {4}", account.nickName, account.userSeq, account.level, account.gold, account.cash);
+        Console.WriteLine(lobbyFrames > 0 ? "[host] reached the lobby" : "[host] stopped in scene " + scene);
+        return lobbyFrames > 0;
+    }
+
+    /// <summary>Clicks a button once it is shown (the NGUI click runs its onClick list), once per run.</summary>
+    static void Press(string button, string what)
+    {
+        GameObject go = GameObject.Find(button);
+        if (go == null || s_pressed.Contains(button)) return;
+        s_pressed.Add(button);
+        Console.WriteLine("[host] press: " + what);
+        go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+    }
+
+    /// <summary>A touch of the screen for one frame once the object is shown.</summary>
+    static void Touch(string shown, string what)
+    {
+        if (s_pressed.Contains(shown)) { Input.SetKey(KeyCode.Mouse0, false); return; }
+        if (GameObject.Find(shown) == null) return;
+        s_pressed.Add(shown);
+        Console.WriteLine("[host] " + what);
+        Input.SetKey(KeyCode.Mouse0, true);
+    }
+
+    // ---- scenes: the root objects each scene holds, with the game's own components ------------------------------
+    static void RegisterScenes()
+    {
+        EngineLoop.RegisterScene(0, "IntroScene", BuildIntro);
+        EngineLoop.RegisterScene(1, "SceneInit", BuildLogin);
+        EngineLoop.RegisterScene(2, "Scene_Intro_2016", BuildCdnDownload);
+        EngineLoop.RegisterScene(3, "03_Login", BuildLogin);
+        EngineLoop.RegisterScene(4, "2_MainGame", BuildLobby);
+        if (DefineBase.EXLOAD_MAIN != "2_MainGame") EngineLoop.RegisterScene(5, DefineBase.EXLOAD_MAIN, BuildLobby);
+        EngineLoop.RegisterScene(6, Common.Define.INGAME_SCENE_NAME, BuildInGame);
+        EngineLoop.RegisterResource("Prefabs/UI/title/PF_UIClauseInfo", BuildClausePrefab);
+        EngineLoop.RegisterResource("Contents_Main_Lobby", BuildLobbyWorldPrefab);
+    }
+
+    static void BuildIntro()
+    {
+        GameObject uiRoot = new GameObject(Define.UI_ROOT);
+        GameObject cam = Child(uiRoot, "FMCamera");
+        cam.AddComponent<Camera>();
+        GameObject title = Child(uiRoot, "TitleUI");
+        title.SetActive(false);
+        GameObject intro = Inactive("IntroMovie");
+        PlayFenretoIntroMovie movie = intro.AddComponent<PlayFenretoIntroMovie>();
+        movie.m_gObjPlane = Child(intro, "Plane");
+        movie.m_gObjCam = cam;
+        movie.m_gObjTitleUI = title;
+        movie.m_lblVersion = Child(title, "Version").AddComponent<UILabel>();
+        intro.SetActive(true);
+    }
+
+    static UnityEngine.Object BuildClausePrefab()
+    {
+        GameObject prefab = EngineLoop.MakeAsset("PF_UIClauseInfo");
+        UIClauseInfo clause = prefab.AddComponent<UIClauseInfo>();
+        Button(AssetChild(prefab, "BtnAgree"), clause, "OnAgree");
+        return prefab;
+    }
+
+    /// <summary>SceneInit and 03_Login: LoginScript with the login UI it and LoginInstance look up by name.</summary>
+    static void BuildLogin()
+    {
+        GameObject root = Inactive("Login");
+        LoginScript login = root.AddComponent<LoginScript>();
+        login.m_lblLoadDataName = Child(root, "LoadDataName").AddComponent<UILabel>();
+        login.m_lblVersion = Child(root, "Version").AddComponent<UILabel>();
+        login.m_gObjCopyRignt = Child(root, "CopyRight");
+        login.m_gObjTouchTheScreen = Child(root, "TouchTheScreen");
+        login.m_texTitleBI = Child(root, "TitleBI").AddComponent<UITexture>();
+
+        GameObject loginUI = Inactive("LoginUI");
+        LoginInstance instance = loginUI.AddComponent<LoginInstance>();
+        GameObject ctrl = Child(loginUI, "CTRL");
+        ctrl.SetActive(false);
+        UIAccountInfo account = ctrl.AddComponent<UIAccountInfo>();
+        account.m_lblAccountID = Child(ctrl, "AccountID").AddComponent<UILabel>();
+        account.m_gObjStart = Button(Child(ctrl, "BtnStart"), instance, "OpenLoginUI");
+        account.m_gObjStart.SetActive(false);
+        GameObject channel = Child(Child(loginUI, "POPUP"), "SelectChannel");
+        channel.SetActive(false);
+        UISelectChannel select = channel.AddComponent<UISelectChannel>();
+        select.m_gObjChannelList = Child(channel, "ChannelList");
+        Button(Child(select.m_gObjChannelList, "BtnChannel"), instance, "OnSessionStart");
+        select.m_cLoginPopup = AddDownloadPopup();
+
+        root.SetActive(true);
+        loginUI.SetActive(true);
+    }
+
+    /// <summary>Scene_Intro_2016: the CDN download driver with its progress bar and download prompt.</summary>
+    static void BuildCdnDownload()
+    {
+        AddDownloadPopup();
+        GameObject root = Inactive("CDNDownload");
+        root.AddComponent<CDNDownloadScript>();
+        root.SetActive(true);
+    }
+
+    /// <summary>"AttachPanel" with the download prompt (LoginPopup) and the CDN progress bar, as the patch check looks them up.</summary>
+    static LoginPopup AddDownloadPopup()
+    {
+        GameObject panel = Inactive("AttachPanel");
+        GameObject holder = Child(panel, "LoginPopup");
+        LoginPopup popup = holder.AddComponent<LoginPopup>();
+        popup.m_gObjUI = Child(holder, "DownloadPopup");
+        popup.m_gObjUI.SetActive(false);
+        popup.m_lblText = Child(popup.m_gObjUI, "Text").AddComponent<UILabel>();
+        popup.m_lblConfirm = Child(popup.m_gObjUI, "ConfirmLabel").AddComponent<UILabel>();
+        popup.m_lblCancel = Child(popup.m_gObjUI, "CancelLabel").AddComponent<UILabel>();
+        popup.m_gObjWifi = Child(popup.m_gObjUI, "Wifi");
+        Button(Child(popup.m_gObjUI, "BtnDownloadConfirm"), popup, "OnClickConfirm");
+        popup.m_gObjCancelBtn = Button(Child(popup.m_gObjUI, "BtnDownloadCancel"), popup, "OnClickCancel");
+        CDN_Progress progress = Child(panel, "CDN_Progress").AddComponent<CDN_Progress>();
+        progress.m_sprGauge = Child(progress.gameObject, "Gauge").AddComponent<UISprite>();
+        progress.m_lblFileName = Child(progress.gameObject, "FileName").AddComponent<UILabel>();
+        progress.m_lblCount = Child(progress.gameObject, "Count").AddComponent<UILabel>();
+        panel.SetActive(true);
+        return popup;
+    }
+
+    /// <summary>The lobby: UIMainLobby under the main UI; it instantiates the lobby world (Contents_Main_Lobby) itself.</summary>
+    static void BuildLobby()
+    {
+        GameObject uiRoot = new GameObject(Define.UI_ROOT);
+        GameObject main = Child(uiRoot, "MainUI");
+        main.SetActive(false);
+        main.AddComponent<UIMainLobby>();
+        main.SetActive(true);
+    }
+
+    static UnityEngine.Object BuildLobbyWorldPrefab()
+    {
+        GameObject prefab = EngineLoop.MakeAsset("Contents_Main_Lobby");
+        UIMainLobbyWorld world = prefab.AddComponent<UIMainLobbyWorld>();
+        world.m_cCharMove = AssetChild(prefab, "CharMove").AddComponent<UICharcterMove_InLobby>();
+        world.m_Camera = AssetChild(prefab, "Camera").AddComponent<Camera>();
+        world.m_tmGrid = AssetChild(prefab, "Grid").transform;
+        world.m_transScrollview = AssetChild(prefab, "ScrollView").transform;
+        world.m_TransBuilding = AssetChild(prefab, "Building").transform;
+        world.m_objBuildingName = AssetChild(prefab, "BuildingName");
+        world.m_ScarecrowArrow = AssetChild(prefab, "ScarecrowArrow");
+        world.m_gObjMisteryCircleArrow = AssetChild(prefab, "MisteryCircleArrow");
+        return prefab;
+    }
+
+    /// <summary>InGameMainScene: InGameStarter with a layout per mode, and the mode's InGameMain under Define.InGameMain.</summary>
+    static void BuildInGame()
+    {
+        GameObject main = Inactive(Define.InGameMain);
+        switch (GlobalVariables.g_eGameMode)
+        {
+            case eGAMEMODE.PVP: main.AddComponent<InGameMainPVP>(); break;
+            case eGAMEMODE.WEEK_RAID: main.AddComponent<InGameMainWeekRaid>(); break;
+            case eGAMEMODE.ORDEAL_SEA: main.AddComponent<InGameMainOrdealSea>(); break;
+            case eGAMEMODE.WORLD_BOSS: main.AddComponent<InGameMainWorldBoss>(); break;
+            case eGAMEMODE.INFINITY_TOWER: main.AddComponent<InGameMainInfinityTower>(); break;
+            case eGAMEMODE.BATTLE_STORY: main.AddComponent<BattleStory>(); break;
+            case eGAMEMODE.DEFENCE: main.AddComponent<InGameMainDefense>(); break;
+            default: main.AddComponent<InGameMain>(); break;
+        }
+        GameObject root = Inactive("InGameStarter");
+        InGameStarter starter = root.AddComponent<InGameStarter>();
+        starter.m_gObjGameTypes = Enumerable.Range(0, 7).Select(i => Child(root, "GameType" + i)).ToArray();
+        main.SetActive(true);
+        root.SetActive(true);
+    }
+
+    // ---- helpers -----------------------------------------------------------------------------------------------
+    /// <summary>A scene root built inactive, so its fields are set before Awake (as a scene's are).</summary>
+    static GameObject Inactive(string name)
+    {
+        GameObject go = new GameObject(name);
+        go.SetActive(false);
+        return go;
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go;
+    }
+
+    static GameObject AssetChild(GameObject parent, string name)
+    {
+        GameObject go = EngineLoop.MakeAsset(name);
+        go.transform.parent = parent.transform;
+        return go;
+    }
+
+    /// <summary>An NGUI button whose click calls the handler on the target.</summary>
+    static GameObject Button(GameObject go, MonoBehaviour target, string handler)
+    {
+        go.AddComponent<UIButton>().onClick.Add(new EventDelegate(target, handler));
+        return go;
+    }
+
+    static string FindRepo()
+    {
+        foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
+            for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
+                if (File.Exists(Path.Combine(d.FullName, "Game.csproj"))) return d.FullName;
+        throw new DirectoryNotFoundException("Game.csproj not found above " + AppContext.BaseDirectory);
+    }
+
+    static void CopyFolder(string from, string to)
+    {
+        foreach (string file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+        {
+            string target = Path.Combine(to, Path.GetRelativePath(from, file));
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            File.Copy(file, target, true);
+        }
+    }
+
+    static void MakeDatabase(string sqlFile, string dbFile)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(dbFile));
+        using (SqliteConnection c = new SqliteConnection("Data Source=" + dbFile))
+        {
+            c.Open();
+            SqliteCommand cmd = c.CreateCommand();
+            cmd.CommandText = File.ReadAllText(sqlFile);
+            cmd.ExecuteNonQuery();
+        }
+        SqliteConnection.ClearAllPools();
+    }
+}
