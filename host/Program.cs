@@ -154,7 +154,6 @@ static class Program
         GameObject loginUI = Inactive("LoginUI");
         LoginInstance instance = loginUI.AddComponent<LoginInstance>();
         GameObject ctrl = Child(loginUI, "CTRL");
-        ctrl.SetActive(false);
         UIAccountInfo account = ctrl.AddComponent<UIAccountInfo>();
         account.m_lblAccountID = Child(ctrl, "AccountID").AddComponent<UILabel>();
         account.m_gObjStart = Button(Child(ctrl, "BtnStart"), instance, "OpenLoginUI");

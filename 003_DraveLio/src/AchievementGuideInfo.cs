@@ -99,6 +99,8 @@ public class AchievementGuideInfo
 	public class ConditionInfo
 	{
 		public int COUND = 0;
+		/// <summary>The count that completes the condition.</summary>
+		public int MAX_COUNT = 0;
 		public AchieveGuide.eStatus STATUS = AchieveGuide.eStatus.NONE;
 	}
 

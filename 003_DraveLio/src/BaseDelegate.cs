@@ -9,6 +9,12 @@ public class BaseDelegate
 
 	public object[] m_argList;
 
+	/// <summary>The stored delegate; null when none is set.</summary>
+	public delegateFunc Delegate()
+	{
+		return m_dgFunc;
+	}
+
 	public void setDelegate(delegateFunc _func, params object[] _arglist)
 	{
 		m_dgFunc = _func;

@@ -324,6 +324,17 @@ public class Achieve : StructureBase
 {
     public Achieve() { }
 
+    // Achievement requests (paths under Settings.GAME_SERVER_URL) and their keys.
+    public const string PACKET_ACHIEVE_LIST = "game/achievement/list";
+    public const string PACKET_ACHIEVE_INCREASE = "game/achievement/increase";
+    public const string PACKET_ACHIEVE_COMPLETE = "game/achievement/complete";
+    public const string PACKET_ACHIEVE_REWARD = "game/achievement/reward/receive";
+
+    public const string KEY_TYPE = "type";
+    public const string KEY_CODE = "code";
+    public const string KEY_DATA = "data";
+    public const string KEY_PROGRESS = "progress";
+
     public int achieveId;                   // 업적 아이디
     public int myConditionCount;            // 달성한 횟수
     public int status;                      // 업적 달성 상태

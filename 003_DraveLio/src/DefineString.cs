@@ -6,6 +6,7 @@ public enum eACTOR_INGAME_TYPE
 	HERO = 0,
 	MONSTER,
 	TOWER,
+	NPC,
 }
 public enum eATKTYPE
 {

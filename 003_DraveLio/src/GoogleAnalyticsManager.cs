@@ -79,6 +79,12 @@ public class GoogleAnalyticsManager : SingletonTemplate<GoogleAnalyticsManager>
         m_cGoogleAnalytics.LogScreen(title);
     }
 
+    /// <summary>LogEvent with the category given as a StringTable number.</summary>
+    public void LogEvent(int eventCategoryKey, string eventAction, string eventLabel = "", long value = 1, bool _bSendLevel = false)
+    {
+        LogEvent(StringTable.GetString(eventCategoryKey), eventAction, eventLabel, value, _bSendLevel);
+    }
+
     public void LogEvent(string eventCategory, string eventAction, string eventLabel = "", long value = 1, bool _bSendLevel = false)
     {
         if (m_bLogEnable == false) return;

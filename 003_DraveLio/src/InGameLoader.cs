@@ -196,10 +196,6 @@ public static class InGameLoader
                     m_cInGameMain = gobjTmp.GetComponent<InGameMain>();
                 break;
 
-            case eGAMEMODE.PVP:
-                m_cInGameMain = gobjTmp.GetComponent<InGameMainPVP>();
-                break;
-
             case eGAMEMODE.WEEK_RAID:
                 m_cInGameMain = gobjTmp.GetComponent<InGameMainWeekRaid>();
                 break;

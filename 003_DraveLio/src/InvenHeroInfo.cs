@@ -58,6 +58,19 @@ public class InvenHeroInfo
 		m_cHeroInfo = (cHeroInfo != null) ? cHeroInfo.Clone() as HeroInfo : null;
 	}
 
+	/// <summary>
+	/// The hero table row for the code (a copy kept on this hero). _bOther marks a hero of another
+	/// account; both read the same table.
+	/// </summary>
+	public HeroInfo getHeroInfo(int _nCode, bool _bOther)
+	{
+		if (_nCode > 0 && _nCode != code)
+			code = _nCode;
+		if (m_cHeroInfo == null || m_cHeroInfo.m_nUID != _nCode)
+			m_cHeroInfo = null;
+		return getHeroInfo();
+	}
+
 	public HeroInfo getHeroInfo()
 	{
 		if (m_cHeroInfo == null && code > 0)
@@ -131,7 +144,7 @@ public class InvenHeroInfo
 	/// <summary>
 	/// Wears the inventory item with the sequence in the slot (0 takes the slot's item off).
 	/// </summary>
-	public void setEquipItem(EQUIPMENTTYPE.eEQUIP _eSlot, long _lSequence, bool _bApplyAbillity)
+	public void setEquipItem(EQUIPMENTTYPE.eEQUIP _eSlot, long _lSequence, bool _bApplyAbillity = true)
 	{
 		InvenItemInfo cItem = (_lSequence != 0) ? InvenItemManager.getInstance().getValueWithKey(_lSequence) : null;
 		SetSlot(_eSlot, cItem, _bApplyAbillity);

@@ -6,6 +6,11 @@ using System.Collections;
 /// m_cLoading is unassigned.
 /// </summary>
 public class LoadingInstance : SingletonTemplate<LoadingInstance> {
+	/// <summary>Loading-bar percents of the steps of entering a battle.</summary>
+	public enum eProgressPercent {
+		DM_InGameMainBaseStartGame = 90,
+	}
+
 
     public UILoading m_cLoading;
 

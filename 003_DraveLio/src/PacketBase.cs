@@ -246,13 +246,14 @@ public abstract class PacketBase : MonoBehaviour
         public const string API_INIT_SETTING_VALUE_INIT_DIC = "API_INIT_SETTING_VALUE_INIT_DIC";
     }
 
-    /// <summary>The login-phase API names (paths below the game server URL).</summary>
+    /// <summary>The login-phase API names (paths below the game server URL), the login URLs NetworkInstance
+    /// routes to PacketSession in the same order: session start, key check, account (join), checksum (time).</summary>
     public static class ePACKET_API
     {
-        public const string PACKET_API_ACCOUNT_SIGNIN = "PACKET_API_ACCOUNT_SIGNIN";
-        public const string PACKET_API_USER_INFO = "PACKET_API_USER_INFO";
-        public const string PACKET_API_INIT = "PACKET_API_INIT";
-        public const string PACKET_API_SYNC_TIME = "PACKET_API_SYNC_TIME";
+        public const string PACKET_API_ACCOUNT_SIGNIN = "game/login/session";
+        public const string PACKET_API_USER_INFO = "game/login/key/check";
+        public const string PACKET_API_INIT = "game/login/account";
+        public const string PACKET_API_SYNC_TIME = "game/login/checksum";
     }
 
     /// <summary>Status keys of the login-phase replies.</summary>

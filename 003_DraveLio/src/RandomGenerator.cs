@@ -34,6 +34,22 @@ public class RandomGenerator
 		return m_cRandom.Next();
 	}
 
+	/// <summary>A non-negative random integer from the given source (a shared one when null).</summary>
+	public static int GetIntValue(Random _cRandom)
+	{
+		return (_cRandom ?? s_cShared).Next();
+	}
+
+	/// <summary>A random integer from _nMin up to but not including _nMax, from the given source (a shared one when null).</summary>
+	public static int GetIntValue(Random _cRandom, int _nMin, int _nMax)
+	{
+		if (_nMax <= _nMin)
+			return _nMin;
+		return (_cRandom ?? s_cShared).Next(_nMin, _nMax);
+	}
+
+	private static readonly Random s_cShared = new Random();
+
 	/// <summary>
 	/// A random integer from _nMin up to but not including _nMax.
 	/// </summary>

@@ -124,7 +124,7 @@ public static class SendLog
 	// Missions, attendance, mail, events
 	public static void SL_Mission(params object[] _arrValues)		{ Send(eLOG_ID.MISSION, eLOG_DETAIL_ID.MISSION_MISSION, _arrValues); }
 	public static void SL_Attendance(object _cMailList)				{ Send(eLOG_ID.EVENT_ATTENDANCE, eLOG_DETAIL_ID.EVENT_ATTENDANCE, _cMailList); }
-	public static void SL_MailRecv(object _cMail, object _cItem)	{ Send(eLOG_ID.MAIL, eLOG_DETAIL_ID.MAIL_RECV, _cMail, _cItem); }
+	public static void SL_MailRecv(object _cMail, object _cItem = null)	{ Send(eLOG_ID.MAIL, eLOG_DETAIL_ID.MAIL_RECV, _cMail, _cItem); }
 	public static void SL_EventCoupon(object _cMailList, string _strCoupon) { Send(eLOG_ID.EVENT, eLOG_DETAIL_ID.EVENT_COUPON, _cMailList, _strCoupon); }
 	public static void SL_EventLogin(object _cMailList)				{ Send(eLOG_ID.EVENT, eLOG_DETAIL_ID.EVENT_LOGIN, _cMailList); }
 

@@ -38,6 +38,28 @@ public partial class StringsManager : MultiTypeBaseListManager<StringsManager>
 	/// <summary>Folder of the world boss effect prefabs; a path equal to it names no effect.</summary>
 	public const string PATH_WORLDBOSS_PREFIX = "Prefabs/Effect/WorldBoss/";
 
+	/// <summary>
+	/// The atlas path of an eATLAS key, read from the resource atlas table; the key itself when the
+	/// table has no entry.
+	/// </summary>
+	public static string getAtlasName(string _strAtlasKey)
+	{
+		if (string.IsNullOrEmpty(_strAtlasKey))
+			return string.Empty;
+		return MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(_strAtlasKey) ?? _strAtlasKey;
+	}
+
+	/// <summary>
+	/// The sprite name of an eATLAS_SP key, read from the resource atlas table; the key itself when
+	/// the table has no entry.
+	/// </summary>
+	public static string getAtlasSP(string _strSpriteKey)
+	{
+		if (string.IsNullOrEmpty(_strSpriteKey))
+			return string.Empty;
+		return MultiTypeBaseListManager<ResourceManager>.getInstance().getValueSpriteName(_strSpriteKey) ?? _strSpriteKey;
+	}
+
 	/// <summary>The Strings entry for the key, from the loaded instance.</summary>
 	public static string GetString(string _strKey)
 	{

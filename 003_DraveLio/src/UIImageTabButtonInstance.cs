@@ -20,6 +20,7 @@ public class UIImageTabButtonInstance : MonoBehaviour
 	public bool			m_bForceActive		= false;		// 켜진 상태로 고정한다.
 
 	private bool		m_bActive			= false;
+	private bool		m_bActiveSet		= false;		// 화면이 이미 상태를 정했는지.
 
 	public bool Active
 	{
@@ -28,6 +29,7 @@ public class UIImageTabButtonInstance : MonoBehaviour
 		{
 			// A forced tab stays on whatever it is told.
 			m_bActive = m_bForceActive ? true : value;
+			m_bActiveSet = true;
 
 			if (m_gObjOn != null)
 				m_gObjOn.SetActive(m_bActive);
@@ -36,9 +38,13 @@ public class UIImageTabButtonInstance : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Takes the default state unless the screen already set one.
+	/// </summary>
 	void Start()
 	{
-		Active = m_bDefaultActive;
+		if (!m_bActiveSet)
+			Active = m_bDefaultActive;
 	}
 
 	/// <summary>

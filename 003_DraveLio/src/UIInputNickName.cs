@@ -22,7 +22,7 @@ public class UIInputNickName : MonoBehaviour
 	/// <summary>
 	/// Shows the input; _bClear empties the text first.
 	/// </summary>
-	public void Open(bool _bClear)
+	public void Open(bool _bClear = true)
 	{
 		m_bActive = true;
 		gameObject.SetActive(true);

@@ -12,6 +12,13 @@ public class UIProduct_SlotBase : MonoBehaviour
 	public UIShop.eShopType m_eShopType;
 	public UIShop.eShopCategoryType m_eCategoryType;
 
+	// The parts every product tile has: name, image, cost and the "locked until" text.
+	public UILabel m_lblProductName;
+	public UISprite m_sprProductImg;
+	public UISprite m_sprCostType;
+	public UILabel m_lblCostValue;
+	public UILabel m_lblDisableInfo;
+
 	public virtual void Init()
 	{
 		m_cShopData = null;
@@ -31,5 +38,10 @@ public class UIProduct_SlotBase : MonoBehaviour
 	public virtual void OnDestroy()
 	{
 		m_cShopData = null;
+		Common.Util.Del(ref m_lblProductName);
+		Common.Util.Del(ref m_sprProductImg);
+		Common.Util.Del(ref m_sprCostType);
+		Common.Util.Del(ref m_lblCostValue);
+		Common.Util.Del(ref m_lblDisableInfo);
 	}
 }

@@ -1425,7 +1425,7 @@ public class UITeamManage : UIBaseInstance
 	{
 		yield return new WaitForSeconds(0.1f);
 
-		UI_Manager.Instance.GetOpenAskGoShopPopup(COMMONTYPE.eTICKETTYPE.ACTION_POINT);
+		UI_Manager.Instance.GetOpenAskGoShopPopup(COMMONTYPE.eCOSTTYPE.ACTION);
 	}
 
 	IEnumerator NotEnoughCash()

@@ -155,6 +155,15 @@ public class UITopBar : MonoBehaviour
 			m_sprTitleMark.spriteName = string.Format("Title_Mark_{0}", _eType);
 	}
 
+	/// <summary>Shows the sprite as the title mark; an empty name hides it.</summary>
+	public void SetTitleMark(string _strSpriteName)
+	{
+		if (m_sprTitleMark == null)
+			return;
+		m_sprTitleMark.gameObject.SetActive(string.IsNullOrEmpty(_strSpriteName) == false);
+		m_sprTitleMark.spriteName = _strSpriteName;
+	}
+
 	public void SetCurrentElement(string _strSpriteName)
 	{
 		if (m_sprCurrentElement == null)

@@ -309,6 +309,20 @@ public class UI_Manager : MonoBehaviour
 		return cPopup;
 	}
 
+	/// <summary>
+	/// The default popup with the title (and message) given as Strings-table numbers. The last
+	/// number names the popup and is kept on it as m_nPopupID.
+	/// </summary>
+	public UIPopup_Default GetOpenDefaultPopup(UIPopup_Common.eDetailPopupType _eType, int _nTitleKey, bool _bTitleKey, int _nMsgKey, bool _bMsgKey, bool useButton, bool _bDrawBack, int _nPopupID, bool _bPlaySound = true)
+	{
+		return GetOpenDefaultPopup(_eType, _nTitleKey.ToString(), _bTitleKey, _nMsgKey.ToString(), _bMsgKey, useButton, _bDrawBack, _nPopupID, _bPlaySound);
+	}
+
+	public UIPopup_Default GetOpenDefaultPopup(UIPopup_Common.eDetailPopupType _eType, int _nTitleKey, bool _bTitleKey, string _strMsg, bool _bMsgKey, bool useButton, bool _bDrawBack, int _nPopupID, bool _bPlaySound = true)
+	{
+		return GetOpenDefaultPopup(_eType, _nTitleKey.ToString(), _bTitleKey, _strMsg, _bMsgKey, useButton, _bDrawBack, _nPopupID, _bPlaySound);
+	}
+
 	public UIPopup_Emergency GetOpenEmergencyPopup(string _strTitle, string _strMsg, string _strCheckTime, string _strButtonYes, string _strButtonUpdate, BaseDelegate.delegateFunc _dgYesOrExit, BaseDelegate.delegateFunc _dgUpdate)
 	{
 		UIPopup_Local cLocal = GetPopupLocal();
@@ -353,7 +367,7 @@ public class UI_Manager : MonoBehaviour
 	/// <summary>
 	/// The searching/confirm popup with a goods icon and amount.
 	/// </summary>
-	public UIPopup_Searching OpenGoodsIconPopup(string _strTitle, string _strMsg1, string _strMsg2, int _nCost, COMMONTYPE.eCOSTTYPE _eCostType, bool _bSearching, bool _bRefund = false)
+	public UIPopup_Searching OpenGoodsIconPopup(string _strTitle, string _strMsg1, string _strMsg2, int _nCost, COMMONTYPE.eCOSTTYPE _eCostType, bool _bSearching = false, bool _bRefund = false)
 	{
 		UIPopup_Common cCommon = GetPopupCommon();
 		if (cCommon == null)

@@ -94,18 +94,19 @@ namespace Common
 			return Resources.Load<T>(_strPath);
 		}
 
-		public static bool PrefabExists(AssetBundleManager.eASSETBUNDLE_KEY _eKey, string _strPath)
+		/// <summary>The prefab at the path, or null when there is none (usable as a test).</summary>
+		public static UnityEngine.Object PrefabExists(AssetBundleManager.eASSETBUNDLE_KEY _eKey, string _strPath)
 		{
-			return getObject<GameObject>(_eKey, _strPath) != null;
+			return getObject<GameObject>(_eKey, _strPath);
 		}
 
 		/// <summary>
 		/// Instantiates the prefab under the parent with its local transform reset and the given name.
 		/// Null when the prefab is missing (logged when asked).
 		/// </summary>
-		public static GameObject LoadGameObject(AssetBundleManager.eASSETBUNDLE_KEY _eKey, GameObject _gObjParent, string _strPath, string _strName, bool _bErrorLog = false)
+		public static GameObject LoadGameObject(AssetBundleManager.eASSETBUNDLE_KEY _eKey, GameObject _gObjParent, string _strPath, string _strName = null, bool _bErrorLog = false, bool bSetParent = true)
 		{
-			GameObject gObj = LoadGameObjectNotInit(_eKey, _gObjParent, _strPath, _strName);
+			GameObject gObj = LoadGameObjectNotInit(_eKey, bSetParent ? _gObjParent : null, _strPath, _strName);
 			if (gObj == null)
 			{
 				if (_bErrorLog)
@@ -122,7 +123,7 @@ namespace Common
 		/// <summary>
 		/// Instantiates the prefab under the parent, keeping the prefab's own local transform.
 		/// </summary>
-		public static GameObject LoadGameObjectNotInit(AssetBundleManager.eASSETBUNDLE_KEY _eKey, GameObject _gObjParent, string _strPath, string _strName)
+		public static GameObject LoadGameObjectNotInit(AssetBundleManager.eASSETBUNDLE_KEY _eKey, GameObject _gObjParent, string _strPath, string _strName = null)
 		{
 			GameObject gObjPrefab = getObject<GameObject>(_eKey, _strPath);
 			if (gObjPrefab == null)
@@ -153,7 +154,7 @@ namespace Common
 		/// <summary>
 		/// LoadGameObject, then the component T of the new object (added when the prefab lacks it).
 		/// </summary>
-		public static GameObject LoadGameObjectWithScript<T>(AssetBundleManager.eASSETBUNDLE_KEY _eKey, out T _cScript, GameObject _gObjParent, string _strPath, string _strName, bool _bErrorLog = false) where T : Component
+		public static GameObject LoadGameObjectWithScript<T>(AssetBundleManager.eASSETBUNDLE_KEY _eKey, out T _cScript, GameObject _gObjParent, string _strPath, string _strName = null, bool _bErrorLog = false) where T : Component
 		{
 			_cScript = null;
 			GameObject gObj = LoadGameObject(_eKey, _gObjParent, _strPath, _strName, _bErrorLog);
@@ -180,29 +181,54 @@ namespace Common
 		/// <summary>
 		/// Instantiates an already loaded object under the parent and returns its component T.
 		/// </summary>
-		public static GameObject LoadGameObjectNotInitWithScript<T>(out T _cScript, GameObject _gObjParent, GameObject _gObjSource, string _strName) where T : Component
+		public static GameObject LoadGameObjectNotInitWithScript<T>(out T _cScript, GameObject _gObjParent, UnityEngine.Object _objSource, string _strName) where T : Component
 		{
 			_cScript = null;
-			if (_gObjSource == null)
+			GameObject gObj = LoadGameObjectNotInit(_gObjParent, _objSource, _strName);
+			if (gObj == null)
 				return null;
-
-			GameObject gObj = UnityEngine.Object.Instantiate(_gObjSource) as GameObject;
-			if (_gObjParent != null)
-				gObj.transform.parent = _gObjParent.transform;
-			if (string.IsNullOrEmpty(_strName) == false)
-				gObj.name = _strName;
 
 			_cScript = gObj.GetComponent<T>();
 			return gObj;
 		}
 
 		/// <summary>
+		/// Instantiates an already loaded prefab under the parent, keeping the prefab's own local
+		/// transform. Null when the source is not a GameObject.
+		/// </summary>
+		public static GameObject LoadGameObjectNotInit(GameObject _gObjParent, UnityEngine.Object _objSource, string _strName)
+		{
+			GameObject gObjPrefab = _objSource as GameObject;
+			if (gObjPrefab == null)
+				return null;
+
+			Vector3 vPos = gObjPrefab.transform.localPosition;
+			Quaternion qRot = gObjPrefab.transform.localRotation;
+			Vector3 vScale = gObjPrefab.transform.localScale;
+
+			GameObject gObj = UnityEngine.Object.Instantiate(gObjPrefab) as GameObject;
+			if (gObj == null)
+				return null;
+
+			if (_gObjParent != null)
+			{
+				gObj.transform.parent = _gObjParent.transform;
+				gObj.transform.localPosition = vPos;
+				gObj.transform.localRotation = qRot;
+				gObj.transform.localScale = vScale;
+			}
+			if (string.IsNullOrEmpty(_strName) == false)
+				gObj.name = _strName;
+			return gObj;
+		}
+
+		/// <summary>
 		/// A copy of the object under the same parent, stored in _gObjTarget.
 		/// </summary>
-		public static void duplicateGameObject(GameObject _gObjSource, ref GameObject _gObjTarget)
+		public static bool duplicateGameObject(GameObject _gObjSource, ref GameObject _gObjTarget)
 		{
 			if (_gObjSource == null)
-				return;
+				return false;
 
 			_gObjTarget = UnityEngine.Object.Instantiate(_gObjSource) as GameObject;
 			_gObjTarget.transform.parent = _gObjSource.transform.parent;
@@ -210,6 +236,7 @@ namespace Common
 			_gObjTarget.transform.localRotation = _gObjSource.transform.localRotation;
 			_gObjTarget.transform.localScale = _gObjSource.transform.localScale;
 			_gObjTarget.name = _gObjSource.name;
+			return true;
 		}
 
 		public static void removeChildObjectAll(GameObject _gObj)
@@ -271,16 +298,17 @@ namespace Common
 
 		// Layers, sorting, animation --------------------------------------------------------
 
-		public static void setLayerRecursively(GameObject _gObj, int _nLayer, bool _bIncludeInactive = false)
+		/// <summary>Sets the layer on the object and its children; _bLayer also takes inactive ones.</summary>
+		public static void setLayerRecursively(GameObject _gObj, int _nLayer, bool _bLayer = false)
 		{
 			if (_gObj == null)
 				return;
-			if (_bIncludeInactive == false && _gObj.activeSelf == false)
+			if (_bLayer == false && _gObj.activeSelf == false)
 				return;
 
 			_gObj.layer = _nLayer;
 			for (int i = 0; i < _gObj.transform.childCount; ++i)
-				setLayerRecursively(_gObj.transform.GetChild(i).gameObject, _nLayer, _bIncludeInactive);
+				setLayerRecursively(_gObj.transform.GetChild(i).gameObject, _nLayer, _bLayer);
 		}
 
 		/// <summary>
@@ -338,7 +366,8 @@ namespace Common
 		/// Puts the sprite of the atlas on the UISprite; atlases are loaded once and kept in
 		/// UI_Manager.m_dicAtlasObjList.
 		/// </summary>
-		public static void SetAtlasImg(ref UISprite _spr, string _strAtlasPath, string _strSpriteName, bool _bMakePixelPerfect = false)
+		// allowUpDown is accepted for callers that pass it; it changes nothing here.
+		public static void SetAtlasImg(ref UISprite _spr, string _strAtlasPath, string _strSpriteName, bool _bMakePixelPerfect = false, bool allowUpDown = true)
 		{
 			if (_spr == null)
 				return;
@@ -680,10 +709,11 @@ namespace Common
 			return UserInfo.getInstance().IsEnoughCost(_eCostType, _nCost);
 		}
 
-		public static void ShuffleList<T>(List<T> _list)
+		/// <summary>Shuffles the list in place and returns it.</summary>
+		public static List<T> ShuffleList<T>(List<T> _list)
 		{
 			if (_list == null)
-				return;
+				return null;
 			System.Random rnd = new System.Random();
 			for (int i = _list.Count - 1; i > 0; --i)
 			{
@@ -692,6 +722,7 @@ namespace Common
 				_list[i] = _list[j];
 				_list[j] = tmp;
 			}
+			return _list;
 		}
 	}
 }

@@ -692,6 +692,12 @@ public class sAudioManager : MonoBehaviour
     /// 전투 사운드 플레이
     /// </summary>
     /// <param name="_strKey">AudioName</param>
+	/// <summary>BattleSoundPlay with the key given as a StringTable number.</summary>
+	public void BattleSoundPlay( int _nKey )
+	{
+		BattleSoundPlay( StringTable.GetString( _nKey ) );
+	}
+
 	public void BattleSoundPlay( string _strKey )
 	{
         if (effectSoundVolume == 0)

@@ -15,7 +15,8 @@ namespace Servers
     /// in Base64. Each reply is a JSON object in the keys of the handler that asks: the login requests
     /// (RESPONSE_CODE, the API_INIT_* and SIGNIN_* keys), the account requests ("error", "account", "heroes", ...),
     /// the arena (RESPONE_PARAM_*), the formation ("failcode", "formation_list"), the in-game requests ("resultCode")
-    /// and so on. A non-zero code in the handler's error key is the refusal.
+    /// and so on. A non-zero code in the handler's error key is the refusal. An API it keeps no data for answers
+    /// success with nothing else.
     /// Accounts are made on the first session start of a player id and live as long as the process.
     /// </summary>
     public static class GameApiServer
@@ -164,20 +165,25 @@ namespace Servers
             r["game/event/list"] = events;
             r["account/event/read"] = events;
             // achievements (PacketAchievement)
-            r["game/achievement/list"] = (a, q) => Ok("error", new Dictionary<string, object> { { "KEY_DATA", a.Achievements.Cast<object>().ToList() } });
+            Func<Account, Dictionary<string, object>, Dictionary<string, object>> achievements = (a, q) => Ok("error", new Dictionary<string, object> { { "KEY_DATA", a.Achievements.Cast<object>().ToList() } });
+            r["game/achievement/list"] = achievements;
+            r["PACKET_ACHIEVE_LIST"] = achievements;
             // collection book (PacketBook): no book entries yet
-            r["game/book/list"] = (a, q) => new Dictionary<string, object> { { "bookList", new List<object>() } };
+            r["game/book/list"] = (a, q) => new Dictionary<string, object> { { "RsltCD", 0 }, { "bookList", new List<object>() } };
             // guild (PacketGuild): the account's guild, none while guildSeq is 0
             r["game/guild/info"] = (a, q) => new Dictionary<string, object> { { "eRESULT", 0 } };
             // raid (PacketInGame)
             r["game/raid/info"] = (a, q) => new Dictionary<string, object> { { "resultCode", 0 }, { "status", "success" } };
             // arena (PacketArena)
-            r["game/arena/open"] = (a, q) => new Dictionary<string, object>
+            Func<Account, Dictionary<string, object>, Dictionary<string, object>> arena = (a, q) => new Dictionary<string, object>
             {
+                { "RESPONE_KEY_ERROR_CODE", 0 }, { "RESPONE_KEY_ERROR_DESC", "SUCCESS" },
                 { "RESPONE_PARAM_ENTRY", a.ArenaEntry }, { "RESPONE_PARAM_MY_RANK", 0 }, { "RESPONE_PARAM_SCORE", a.ArenaScore },
                 { "RESPONE_PARAM_SUCCESSIVE_CNT", 0 }, { "RESPONE_PARAM_RATE_WIN", 0 }, { "RESPONE_PARAM_RATE_LOSE", 0 },
                 { "RESPONE_PARAM_ENTER_POSSIBLE_COUNT", a.ArenaEntry },
             };
+            r["game/arena/open"] = arena;
+            r["REQ_ARENA_INFO"] = arena;
             // formation (PacketFomation): the stage formation slots, filled in order from the request's formation_id
             r["formation/update"] = (a, q) =>
             {
@@ -262,7 +268,13 @@ namespace Servers
         static Dictionary<string, object> Refuse(int code)
         {
             // Every handler family's error key, so whichever handler asks sees the refusal.
-            return new Dictionary<string, object> { { "RESPONSE_CODE", code }, { "error", code }, { "resultCode", code }, { "eRESULT", code }, { "failcode", code } };
+            return new Dictionary<string, object> { { "RESPONSE_CODE", code }, { "error", code }, { "resultCode", code }, { "eRESULT", code }, { "failcode", code }, { "RsltCD", code }, { "RESPONE_KEY_ERROR_CODE", code } };
+        }
+
+        /// <summary>An API this server keeps no data for: success in every handler family's result key, nothing else.</summary>
+        static Dictionary<string, object> NoData()
+        {
+            return new Dictionary<string, object> { { "RESPONSE_CODE", 0 }, { "error", 0 }, { "resultCode", 0 }, { "status", "success" }, { "eRESULT", 0 }, { "failcode", 0 }, { "RsltCD", 0 }, { "RESPONE_KEY_ERROR_CODE", 0 }, { "RESPONE_KEY_ERROR_DESC", "SUCCESS" } };
         }
 
         // ---- HTTP ----------------------------------------------------------------------------------------------
@@ -281,15 +293,12 @@ namespace Servers
                 Func<Account, Dictionary<string, object>, Dictionary<string, object>> route;
                 if (path == SessionStart)
                     reply = StartSession(playerId, query);
-                else if (!s_routes.TryGetValue(path, out route))
-                {
-                    Log.Add(path + " -> 404");
-                    return LocalResponse.NotFound(path);
-                }
                 else
                 {
                     Account a = string.IsNullOrEmpty(playerId) ? s_current : Find(playerId);
-                    reply = a != null && a.SessionStarted ? route(a, query) : Refuse(NoSessionCode);
+                    if (a == null || !a.SessionStarted) reply = Refuse(NoSessionCode);
+                    else if (s_routes.TryGetValue(path, out route)) reply = route(a, query);
+                    else reply = NoData();
                 }
                 object code;
                 reply.TryGetValue("RESPONSE_CODE", out code);
@@ -299,7 +308,7 @@ namespace Servers
             return LocalResponse.Text(cipher ? Crypt(json, true) : json);
         }
 
-        /// <summary>AES-128-CBC (PKCS7, Base64) with the signed-in session's key; the text as is when no session or no Base64.</summary>
+        /// <summary>AES-128-CBC (PKCS7, Base64) with the signed-in session's key; the text as is when no session or not ciphered.</summary>
         static string Crypt(string text, bool encrypt)
         {
             string key, iv;
@@ -316,10 +325,13 @@ namespace Servers
                     byte[] plain = Encoding.UTF8.GetBytes(text);
                     return Convert.ToBase64String(aes.CreateEncryptor().TransformFinalBlock(plain, 0, plain.Length));
                 }
-                byte[] data;
-                try { data = Convert.FromBase64String(text); }
+                try
+                {
+                    byte[] data = Convert.FromBase64String(text);
+                    return Encoding.UTF8.GetString(aes.CreateDecryptor().TransformFinalBlock(data, 0, data.Length));
+                }
                 catch (FormatException) { return text; }
-                return Encoding.UTF8.GetString(aes.CreateDecryptor().TransformFinalBlock(data, 0, data.Length));
+                catch (CryptographicException) { return text; }
             }
         }
     }

@@ -1,7 +1,7 @@
 namespace ITEMTYPE
 {
     /// <summary>
-    /// Values are fixed numbers. MAX is one past the last category (12), so it works as a count or
+    /// Values are fixed numbers. MAX is one past the last category (18), so it works as a count or
     /// array size. It must move up when a category is added.
     /// </summary>
     public enum eBASE
@@ -18,7 +18,14 @@ namespace ITEMTYPE
         TUTORIAL_SOUL_ARMOR = 9,
         GEMSTONE = 10,
         COSTUME = 11,
-        MAX = 12
+        // Item kinds the packets and the inventory name by their own numbers.
+        WEAPON = 12,
+        ARMOR = 13,
+        NKM = 14,
+        STUFF = 15,
+        SKILLARMOR = 16,
+        ACTIVE = 17,
+        MAX = 18
     }
     
     /// <summary>
@@ -192,9 +199,55 @@ namespace ITEMTYPE
         WEAPON_MAGIC_POWER_MIN = 85,
         WEAPON_MAGIC_POWER_MAX = 86,
         /// <summary>
-        /// One past the highest option (86). It is not the number of options, because of the gaps
+        /// Battle stats of monsters, world bosses and test dummies (no StringValue). Each has its
+        /// own slot; none shares a number with an item option above.
+        /// </summary>
+        MAX_HP = 87,
+        HP = 88,
+        HP_MAX = 89,
+        ATTACK_POWER = 90,
+        MELEE_ATTACK_POWER = 91,
+        RANGE_ATTACK_POWER = 92,
+        MELEE_DEFENCE = 93,
+        RANGE_DEFENCE = 94,
+        CRITICAL = 95,
+        INT = 96,
+        DODGE = 97,
+        CASTTIME_REDUCE = 98,
+        CASTTIME_AMPUTATION = 99,
+        BLOCK_RATE = 100,
+        GET_NORMAL_ATTACK = 101,
+        GET_NORMAL_ATTACK_MELEED = 102,
+        HEAL_RATE = 103,
+        HEAL = 104,
+        CAST_PERFECT = 105,
+        CAST_CONTINUE = 106,
+        BOD = 107,
+        DEF_P = 108,
+        DEF_M = 109,
+        DEF_O = 110,
+        SIGHT = 111,
+        INFORM = 112,
+        SPEED = 113,
+        COI = 114,
+        COID = 115,
+        ATTACK = 116,
+        ACCY_D = 117,
+        ACCY_M = 118,
+        ACCY_O = 119,
+        ATTACK_P = 120,
+        ELEATTACK = 121,
+        LEVEL = 122,
+        /// <summary>
+        /// Bounds of the per-element damage slots (one per eELEMENTTYPE, Normal to Tutorial):
+        /// ELEMENT_END - ELEMENT_START + 1 is 9.
+        /// </summary>
+        ELEMENT_START = 123,
+        ELEMENT_END = 131,
+        /// <summary>
+        /// One past the highest option (131). It is not the number of options, because of the gaps
         /// above.
         /// </summary>
-        MAX = 87
+        MAX = 132
     }
 }

@@ -494,6 +494,9 @@ DRAGON = 11,
 GILGAMESH = 12,
 WORLDBOSS = 13,
 ALL = 14,
+// Outside the class numbers: Invalid marks no class, Warrior is the world boss's melee type.
+Invalid = -1,
+Warrior = 15,
 }
 /// <summary>
 /// Members sharing names with eREWARDTYPE do not share numbers: GOLD is 5 here but 1 there, CASH is
@@ -512,6 +515,8 @@ CONTRIBUTION = 7,
 BATTLE = 8,
 DUNGEON = 9,
 ADMISSION = 10,
+// Gem currency of the gacha result screen.
+ZEM = 11,
 }
 /// <summary>
 /// Numbering starts at SUNDAY = 1, while System.DayOfWeek starts at Sunday = 0. Converting needs
@@ -552,6 +557,9 @@ public enum eDifficultyOfStage : int {
 UNKNOWN = 0,
 NORMAL = 1,
 HARD = 2,
+// Stage kinds above HARD: elite stages and boss stages (compared with >=).
+ELITE = 3,
+BOSS = 4,
 }
 /// <summary>
 /// NONE (-1) and UNKNOWN (0) are separate values, and a default-initialized field is UNKNOWN. The
@@ -664,6 +672,9 @@ BUFF = 21,
 PROB_EXP = 22,
 PROB_GOLD = 23,
 PROB_ENCHANT = 24,
+// Reward kinds named by the mail and monthly-chart screens; numbers not used by the others.
+GACHAPON = 9,
+TICKET = 10,
 ALL = 99,
 }
 /// <summary>
@@ -728,6 +739,8 @@ ACCESSORY = 5,
 COSTUME = 6,
 }
 public enum eDETAIL : int {
+// No detail type: the item takes no weapon/armour detail.
+NOTUSE = -1,
 UNKNOWN = 0,
 SWORD = 1,
 AXE = 2,
