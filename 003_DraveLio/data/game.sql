@@ -705,3 +705,19 @@ CREATE VIEW "SkillInfo.txt" AS SELECT * FROM SkillInfo;
 CREATE VIEW "BuffInfo.txt" AS SELECT * FROM BuffInfo;
 CREATE VIEW "SkillGroupInfo.txt" AS SELECT * FROM SkillGroupInfo;
 CREATE VIEW "SkillLevelUpInfo.txt" AS SELECT * FROM SkillLevelUpInfo;
+
+--------------------------------------------------------------------------------------------------
+-- Mode tests (tests/Game.Tests/ModeTests.cs): week raids of one weekday and a third world boss.
+-- A week raid UID is difficulty * 100 + weekday (eDayOfWeek, SUNDAY = 1): Monday (2) has EASY 102,
+-- NORMAL 202 and VERY_HARD 402, no HARD. Raid 102 names hero 1 twice and leaves slot 3 empty.
+-- World boss 3 attacks from below the minimum distance (0.5) and names reward group 2 twice.
+--------------------------------------------------------------------------------------------------
+INSERT INTO RaidInfo (UID, RaidName, Difficulty, Img, BossPatternDesc, StageUID, RecommendHeroLv,
+	"0Hero_UID", "0Hero_SkillUID1", "0Hero_SkillUpValue1", "0Hero_Desc",
+	"1Hero_UID", "1Hero_SkillUID1", "1Hero_SkillUpValue1", "1Hero_Desc",
+	"2Hero_UID", "2Hero_SkillUID1", "2Hero_SkillUpValue1", "2Hero_Desc") VALUES
+	(102, 'RAID_GOLEM_KEEP', 'RAID_DIFFICULTY_EASY', 'Raid_Golem', 'RAID_GOLEM_PATTERN', 10201, 10, 1, 1001, 3, 'RAID_HERO_KNIGHT_TIP', 1, 1002, 1, 'RAID_HERO_KNIGHT_TIP_2', 3, 1003, 2, 'RAID_HERO_ARCHER_TIP'),
+	(202, 'RAID_GOLEM_KEEP', 'RAID_DIFFICULTY_NORMAL', 'Raid_Golem', 'RAID_GOLEM_PATTERN', 10201, 20, 4, 1002, 5, 'RAID_HERO_WIZARD_TIP', 0, 0, 0, '', 0, 0, 0, ''),
+	(402, 'RAID_GOLEM_KEEP', 'RAID_DIFFICULTY_VERY_HARD', 'Raid_Golem', 'RAID_GOLEM_PATTERN', 10201, 40, 3, 1003, 5, 'RAID_HERO_ARCHER_TIP', 0, 0, 0, '', 0, 0, 0, '');
+INSERT INTO DT_WorldBossInfo (UID, StageName, MeeleRemoteType, Level, MIN_HP, MINATT_Distance, REWARD_PATTERN_UID, REWARD_GROUP_UID1, REWARD_GROUP_UID2) VALUES
+	(3, 'WORLDBOSS_SHADOW_WOLF', 1, 30, 1200000, 0.5, 2, 2, 2);

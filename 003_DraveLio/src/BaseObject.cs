@@ -35,7 +35,7 @@ public class BaseObject : MonoBehaviour
 	public int m_nGlobalSkillIndex;
 	public bool m_bSkillAnimation = false;
 	public bool m_bEquipSkillPlaying = false;
-	public eELEMENTTYPE m_eElementType = eELEMENTTYPE.ELEMENT_FIRE;
+	public eELEMENTTYPE m_eElementType = eELEMENTTYPE.Fire;
 
 	public FrameRateManager getFrameRateManager{
 		get {

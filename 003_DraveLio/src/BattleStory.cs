@@ -356,7 +356,7 @@ public class BattleStory
 				cActor.m_bIsEmployed = cInvenHero.m_bIsEmployed;
 
 				ItemBase pBase = ItemManager.getInstance().getItem<ItemBase>(heroElements[i].m_nSkillAvatarUID);
-				string avarPath = pBase.getResPath((int)ItemBase.eSTRING_INDEX.MESH);
+				string avarPath = pBase.getResPath(ObjectStats.IDX_RES_CHAR);
 				cActor.bodyOriginEffect = Util.LoadGameObjectNotInit(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, cActor.effectBody, avarPath, "PlayerSkinMesh");
 				cActor.m_nUIIconIndex = -1;
 				// Ten slots are allocated. The equip loop below writes up to eEQUIP.MAX, so MAX

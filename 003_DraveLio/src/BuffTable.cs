@@ -3,7 +3,7 @@
 /// </summary>
 public static class BuffTable
 {
-	public const string strTable = "BuffInfo.txt";
+	public const string strTable = "BuffInfo";
 	public const string key = "UID";
 	public const string BodyEff = "BodyEff";
 	public const string BuffTick = "BuffTick";

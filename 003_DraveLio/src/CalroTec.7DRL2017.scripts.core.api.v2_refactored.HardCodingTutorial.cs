@@ -426,7 +426,7 @@ public class HardCodingTutorial : MonoBehaviour
             {
                 // This relies on enum order: any grade ordered at or above Legend counts. Avatars
                 // whose item info comes back null are skipped.
-                if(avatar.m_eGrade >= ItemStruct.eGrade.Legend)
+                if(avatar.m_eGrade >= COMMONTYPE.eGRADE.LEGEND)
                 {
                     if(item.Value.cItem.characterCode == (int)eMonsterIndex.AMA_F)
                     {

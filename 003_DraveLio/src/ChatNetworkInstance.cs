@@ -41,17 +41,24 @@ public class ChatNetworkInstance : SingletonTemplate<ChatNetworkInstance>
             return GAME_CODE_BUILD;
         }
     }
+    /// <summary>
+    /// The chat server's address as a setting: when set (the environment's CHAT_SERVER_HOST, or a run setting this
+    /// field, e.g. 127.0.0.1) it replaces the address from StringTable; PORT likewise from CHAT_SERVER_PORT.
+    /// </summary>
+    public static string CHAT_SERVER_ADDRESS = Environment.GetEnvironmentVariable("CHAT_SERVER_HOST");
     private string ADDRESS
     {
         get
         {
+            if (!string.IsNullOrEmpty(CHAT_SERVER_ADDRESS))
+                return CHAT_SERVER_ADDRESS;
             string chatSvr = (Settings.USE_CHATTING_DEV) ? StringTable.Get(50420) : string.Empty;
             return chatSvr + StringTable.Get(114365);
         }
     }
     private static string GAME_CODE_EDITOR = StringTable.Get(114105);
     private static string GAME_CODE_BUILD = StringTable.Get(114235);
-    private static int PORT = 65051;
+    public static int PORT = int.TryParse(Environment.GetEnvironmentVariable("CHAT_SERVER_PORT"), out int nChatPort) ? nChatPort : 65051;
     /// <summary>
     /// This is the idle interval passed to Connect. When it passes without anything sent, OnIdleRes
     /// sends a ping.

@@ -14,6 +14,20 @@ public static class InGameLoader
         HERO_MANAGE = 7,
     }
 
+    /// <summary>
+    /// Slots of AUTO_OPEN_UI the main lobby serves. The week raid return sets slot 0 (EUI_MAIN_LOBBY)
+    /// and the guide quest button slot 2 (EUI_ADVENTURE_STAGE); 2 to 4 are the world map's hero manage
+    /// and soul craft slots.
+    /// </summary>
+    public enum eAutoOpen
+    {
+        WeekDungeon = 0,
+        GuildQuest = 2,
+        ManageHero = 2,
+        SoulCrete = 3,
+        HeroLevelup = 4,
+    }
+
     #region Const Values
     public static string                STR_OBJ_NAME_BLINK_MAT = "M_Blink";
     public static string                PATH_DAMAGE_NUMBER = "Prefabs/DamageNum";

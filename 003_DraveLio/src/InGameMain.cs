@@ -677,7 +677,7 @@ public class InGameMain : InGameMainBase
             }
 
 
-            GameObject obj = Common.Util.getObject<GameObject>(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, "Prefabs/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue(ResourceManager.eINT_KEY.ACTORS, "Fairy"));
+            GameObject obj = Common.Util.getObject<GameObject>(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, "Prefabs/Effect/" + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue(ResourceManager.IDX_CHARACTER, "Fairy"));
             obj.transform.parent = Obj.gameObject.transform;
             obj.transform.localPosition = Vector3.zero;
 
@@ -1356,7 +1356,7 @@ public class InGameMain : InGameMainBase
         int nCurrLevel = Mathf.Max( 1, _cInven.level );
         int nLevel = UIHeroResult.GetNextLevel(nCurrLevel, _cInven.exp + nExp, ref nGetTotalEXP, ref bIsMax);
 
-        nLevel = Mathf.Min(ManagerBase<ExpManager>.getInstance().getMaxLevel(), nLevel);
+        nLevel = Mathf.Min(ManagerBase<ExpManager>.getInstance().getMaxLevel(ExpManager.TYPE_CHAR_EXP), nLevel);
 
         if(_cInven.level != nLevel)
         {

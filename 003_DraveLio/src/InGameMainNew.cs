@@ -829,7 +829,7 @@ public class InGameMainNew : InGameMainBase
 			}
 			cObjCharacter	= cHeroInfo;
 
-			goPvP										= Common.Util.LoadGameObject(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, m_gObjEnemies, cHeroInfo.getResPath(), Common.Define.RESOURCE_PREFABS_PATH + "monster/", false);
+			goPvP										= Common.Util.LoadGameObject(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, m_gObjEnemies, cHeroInfo.getResPath(ObjectStats.IDX_RES_CHAR), Common.Define.RESOURCE_PREFABS_PATH + "monster/", false);
 			Debug.Log(goPvP.ToString());
 
 			switch (cObjCharacter.m_eAttackType)

@@ -36,8 +36,8 @@ public class InGameWorldBoss_Dark : InGameWorldBoss {
 	{
 		IsAppearEventFinish = false;
 
-		string strPrefabPath = string.Format(sIGAWTableData.getInstance ().getValue
-			(eIGAW.AFPN.getString(), sIGAWTableData.SDGET_PRFAB_PATH_KEY, MultiTypeBaseListManager<ResourceManager>.getInstance().getValue(1, "AFPN")));
+		// The prefab path comes from this version's resource table (the other version's IGAW table is not here).
+		string strPrefabPath = string.Format(MultiTypeBaseListManager<ResourceManager>.getInstance().getValue(1, "AFPN"));
 		
 		// obj is not used further; the effect is loaded under this game object.
 		GameObject obj = Util.LoadGameObject (AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, gameObject, strPrefabPath, "InGameDarkEffect", true);

@@ -323,9 +323,9 @@ public class ManagerBase<C> where C : new()
 				{
 					if( m_dicLoadedStateInfo[_nDataTypeIdx] == true )
 					{
-						// The whole-table cache entry is looked up by the type index alone, with
-						// no key, unlike the per-key lookups.
-						object objItem =  m_delGetCachedItem( _nDataTypeIdx);
+						// The whole-table cache entry is looked up with a null key, which the
+						// managers' getCachedItem answer with the whole dictionary.
+						object objItem =  m_delGetCachedItem( _nDataTypeIdx, null);
 						if( objItem != null ) return (Dictionary<K,T>)objItem;
 					}
 				}
@@ -371,7 +371,7 @@ public class ManagerBase<C> where C : new()
 				{
 					if( m_dicLoadedStateInfo[_nDataTypeIdx] == true )
 					{
-						object objItem =  m_delGetCachedItem( _nDataTypeIdx);
+						object objItem =  m_delGetCachedItem( _nDataTypeIdx, null);
 						if( objItem != null )
 						{
 							if( ( (Dictionary<K,List<T>>)objItem ).Count > 0 ) 
@@ -452,7 +452,6 @@ public class ManagerBase<C> where C : new()
 				StringBuilder strbWhere = new StringBuilder();
 				// Keys are written into the SQL as bare ToString text with no quoting.
 				strbWhere.AppendFormat("{0} IN (",  m_arrTableKey[_nDataTypeIdx]);
-				strbWhere.Append("(");
 				for(int nListIdx=0; nListIdx < lstRequestKeyList.Count; nListIdx++ )
 				{
 					if( nListIdx==0 )
@@ -516,7 +515,6 @@ public class ManagerBase<C> where C : new()
 			{
 				StringBuilder strbWhere = new StringBuilder();
 				strbWhere.AppendFormat("{0} IN (",  m_arrTableKey[_nDataTypeIdx]);
-				strbWhere.Append("(");
 				for(int nListIdx=0; nListIdx < lstRequestKeyList.Count; nListIdx++ )
 				{
 					if( nListIdx==0 )

@@ -171,7 +171,7 @@ public class MonsterManager : ManagerBase<MonsterManager>
 		{
 			kSb.Remove(0, kSb.Length);
 			kSb.Append(STR_ROOT_PATH);
-			kSb.Append(ResourceManager.getInstance().getValue((int)ResourceManager.eTYPE.ALTAS_PATH, strValue));
+			kSb.Append(ResourceManager.getInstance().getValueAtlasPath(strValue));
 			kInfo.setResPath((int)MonsterInfo.eResourcePath.CAST_ALTAS, kSb.ToString());
 			strValue = string.Empty;
 		}
@@ -182,7 +182,7 @@ public class MonsterManager : ManagerBase<MonsterManager>
 			// Otherwise those slots stay unset.
 			string strKey = string.Format("line_{0}", strValue);
 			ResourceManager kResourceManager = ResourceManager.getInstance();
-			if(kResourceManager.ContainsKey((int)ResourceManager.eTYPE.ETC, strKey) == true)
+			if(kResourceManager.ContainsKey(ResourceManager.IDX_ETC, strKey) == true)
 			{
 				kInfo.setResPath((int)MonsterInfo.eResourcePath.PROGRESS_ALTAS, STR_ROOT_PATH + kResourceManager.getValueAtlasPath(strKey));
 				kInfo.setResPath((int)MonsterInfo.eResourcePath.PROGRESS_SPRITE, kResourceManager.getValueSpriteName(strKey));
@@ -191,7 +191,7 @@ public class MonsterManager : ManagerBase<MonsterManager>
 			kSb.Append(STR_ROOT_PATH);
 			// The frame-animation lookup uses the upper-cased key, while m_strResKey keeps the
 			// table's casing.
-			kSb.Append(ResourceManager.getInstance().getValue((int)ResourceManager.eTYPE.FRAMEANIM, strValue.ToUpper()));
+			kSb.Append(ResourceManager.getInstance().getValue(ResourceManager.TYPE_TEXTURE_ETC, strValue.ToUpper()));
 			kInfo.m_strResKey = strValue;
 			kInfo.setResPath((int)MonsterInfo.eResourcePath.FRAMEANIM, kSb.ToString());
 			strValue = string.Empty;
@@ -200,7 +200,7 @@ public class MonsterManager : ManagerBase<MonsterManager>
 		if(strValue != null)
 		{
 			ResourceManager kResourceManager = ResourceManager.getInstance();
-			if(kResourceManager.ContainsKey((int)ResourceManager.eTYPE.ETC, strValue) == true)
+			if(kResourceManager.ContainsKey(ResourceManager.IDX_ETC, strValue) == true)
 			{
 				kInfo.setResPath((int)MonsterInfo.eResourcePath.EFFECT_ALTAS, STR_ROOT_PATH + kResourceManager.getValueAtlasPath(strValue));
 				kInfo.setResPath((int)MonsterInfo.eResourcePath.EFFECT_SPRITE_NAME, kResourceManager.getValueSpriteName(strValue));
@@ -213,7 +213,7 @@ public class MonsterManager : ManagerBase<MonsterManager>
 		{
 			kSb.Remove(0, kSb.Length);
 			kSb.Append(STR_ROOT_PATH);
-			kSb.Append(ResourceManager.getInstance().getValue((int)ResourceManager.eTYPE.ALTAS_PATH, strValue));
+			kSb.Append(ResourceManager.getInstance().getValueAtlasPath(strValue));
 			kInfo.setResPath((int)MonsterInfo.eResourcePath.ICON, kSb.ToString());
 			strValue = string.Empty;
 		}
@@ -223,7 +223,7 @@ public class MonsterManager : ManagerBase<MonsterManager>
 		{
 			kSb.Remove(0, kSb.Length);
 			kSb.Append(STR_ROOT_PATH);
-			kSb.Append(ResourceManager.getInstance().getValue((int)ResourceManager.eTYPE.ALTAS_PATH, strValue));
+			kSb.Append(ResourceManager.getInstance().getValueAtlasPath(strValue));
 			kInfo.setResPath((int)MonsterInfo.eResourcePath.BODY_ATLAS, kSb.ToString());
 			strValue = string.Empty;
 		}
@@ -233,7 +233,7 @@ public class MonsterManager : ManagerBase<MonsterManager>
 		{
 			kSb.Remove(0, kSb.Length);
 			kSb.Append(STR_ROOT_PATH);
-			kSb.Append(ResourceManager.getInstance().getValue((int)ResourceManager.eTYPE.ALTAS_PATH, strValue));
+			kSb.Append(ResourceManager.getInstance().getValueAtlasPath(strValue));
 			kInfo.setResPath((int)MonsterInfo.eResourcePath.FRAME1, kSb.ToString());
 			strValue = string.Empty;
 		}
@@ -243,7 +243,7 @@ public class MonsterManager : ManagerBase<MonsterManager>
 		{
 			kSb.Remove(0, kSb.Length);
 			kSb.Append(STR_ROOT_PATH);
-			kSb.Append(ResourceManager.getInstance().getValue((int)ResourceManager.eTYPE.ALTAS_PATH, strValue));
+			kSb.Append(ResourceManager.getInstance().getValueAtlasPath(strValue));
 			kInfo.setResPath((int)MonsterInfo.eResourcePath.FRAME2, kSb.ToString());
 			strValue = string.Empty;
 		}
@@ -253,7 +253,7 @@ public class MonsterManager : ManagerBase<MonsterManager>
 		{
 			kSb.Remove(0, kSb.Length);
 			kSb.Append(STR_ROOT_PATH);
-			kSb.Append(ResourceManager.getInstance().getValue((int)ResourceManager.eTYPE.ALTAS_PATH, strValue));
+			kSb.Append(ResourceManager.getInstance().getValueAtlasPath(strValue));
 			kInfo.setResPath((int)MonsterInfo.eResourcePath.FRAME3, kSb.ToString());
 			strValue = string.Empty;
 		}
@@ -263,7 +263,7 @@ public class MonsterManager : ManagerBase<MonsterManager>
 		{
 			kSb.Remove(0, kSb.Length);
 			kSb.Append(STR_ROOT_PATH);
-			kSb.Append(ResourceManager.getInstance().getValue((int)ResourceManager.eTYPE.ALTAS_PATH, strValue));
+			kSb.Append(ResourceManager.getInstance().getValueAtlasPath(strValue));
 			kInfo.setResPath((int)MonsterInfo.eResourcePath.FRAME4, kSb.ToString());
 			strValue = string.Empty;
 		}

@@ -669,7 +669,7 @@ public class PacketInGame : PacketBase
                                 // Difficulty and achievement key both follow the boss flag: boss
                                 // means HARD and rainbow stars, otherwise NORMAL and yellow stars.
                                 COMMONTYPE.eDifficultyOfStage difficulty = GlobalVariables.g_bCurrentStageIsBoss ? COMMONTYPE.eDifficultyOfStage.HARD : COMMONTYPE.eDifficultyOfStage.NORMAL;
-                                eAchieveKeyType starAchieveKey = GlobalVariables.g_bCurrentStageIsBoss ? eAchieveKeyType.COUNT_GAIN_RAINBOW : eAchieveKeyType.COUNT_GAIN_YELLOW;
+                                eAchieveKeyType starAchieveKey = GlobalVariables.g_bCurrentStageIsBoss ? eAchieveKeyType.RAINBOW_STAR_COUNT : eAchieveKeyType.YELLOW_STAR_COUNT;
                                 int chapterStarCount = userInfo.getChapterStarCount(GlobalVariables.g_nCurrentChapter, (int)difficulty);
 								// Star achievements for the chapter are added only until
 								// bIsMaxStarGain reports the cap is reached.

@@ -3,7 +3,7 @@
 /// </summary>
 public static class SkillGroupTable
 {
-	public const string strTable = "SkillGroupInfo.txt";
+	public const string strTable = "SkillGroupInfo";
 	public const string key = "UID";
 	public const string GroupID = "GroupID";
 	public const string SkillGroup = "SkillGroup{0}";

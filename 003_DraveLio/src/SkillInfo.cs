@@ -6,6 +6,14 @@ using UnityEngine;
 [Serializable]
 public class SkillInfo : ICloneable
 {
+    /// <summary>Skill group slots of an item's skill group (SkillGroupInfo.getSkillGroup): 1 holds the active
+    /// skills, 2 the passive ones.</summary>
+    public enum SKILL_SETTING_TYPE : byte
+    {
+        ACTIVE = 1,
+        PASSIVE = 2,
+    }
+
     /// <summary>
     /// Slot indices into m_strResPathList. NUM_OF_RES_PATH is the array size, so any new index must
     /// stay below it and the size must grow with it.

@@ -3,7 +3,7 @@
 /// </summary>
 public static class SkillLevelUpTable
 {
-	public const string strTable = "SkillLevelUpInfo.txt";
+	public const string strTable = "SkillLevelUpInfo";
 	public const string key = "UID";
 	public const string Cost = "Cost";
 	public const string CostType = "CostType";

@@ -234,7 +234,7 @@ public class SkillManager : ManagerBase< SkillManager >
                 ret = getIntToString( _cDataRow[ m_arrTableKey[_nType]].ToString() );
                 cOutData.m_nUID                             = (int)ret;
                 cOutData.m_nGroup                           = getIntToString( _cDataRow[ SkillTable.Group ].ToString() );
-                cOutData.m_strName                          = MultiTypeBaseListManager< StringsManager >.getInstance().getStrings( (int)StringsManager.eSTRMGR_TYPE.SKILL, _cDataRow[ SkillTable.Name ].ToString() );
+                cOutData.m_strName                          = MultiTypeBaseListManager< StringsManager >.getInstance().getStrings( StringsManager.IDX_SKILL, _cDataRow[ SkillTable.Name ].ToString() );
                 cOutData.m_eElement                         = (eELEMENTTYPE)getShortToString( _cDataRow[ SkillTable.Element ].ToString() );
                 cOutData.m_shMaxLevel                       = getShortToString( _cDataRow[ SkillTable.MaxLevel ].ToString() );
 

@@ -3,7 +3,7 @@
 /// </summary>
 public static class SkillTable
 {
-	public const string strTable = "SkillInfo.txt";
+	public const string strTable = "SkillInfo";
 	public const string key = "UID";
 	public const string AbilityDesc = "AbilityDesc";
 	public const string ActionValueFactor = "ActionValueFactor";

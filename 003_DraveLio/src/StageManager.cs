@@ -376,7 +376,7 @@ public class StageManager : ManagerBase<StageManager>
 								// the previous column's text is not carried over. Only the
 								// background path gets the root prefix and the HIGH resource
 								// lookup.
-								PATH_KEY.Remove(0, PATH_KEY.Length).Append(STR_ROOT_PATH).Append(ResourceManager.getInstance().getValue((int)ResourceManager.eResState.HIGH, PATH_KEY_STRING));
+								PATH_KEY.Remove(0, PATH_KEY.Length).Append(STR_ROOT_PATH).Append(ResourceManager.getInstance().getValue(ResourceManager.TYPE_BACKGROUND, PATH_KEY_STRING));
 								cInfo.m_strBGImgPath = PATH_KEY.ToString();
 							}
 						}
@@ -530,7 +530,7 @@ public class StageManager : ManagerBase<StageManager>
 					{
 						cInfo.m_nUID = nUID;
 
-						cInfo.m_strName = StringsManager.getInstance().getStrings((int)StringsManager.eResState.STAGE, _cDataRow[STR_KEY_CHAPTER_STAGE_NAME].ToString());
+						cInfo.m_strName = StringsManager.getInstance().getStrings(StringsManager.IDX_CHAPTERDATA, _cDataRow[STR_KEY_CHAPTER_STAGE_NAME].ToString());
 						cInfo.m_eELEMENTTYPE = (eELEMENTTYPE)this.getIntToString(_cDataRow[STR_KEY_CHAPTER_STAGE_ATTR].ToString());
 						cInfo.m_nLimitAccountLevel = this.getIntToString(_cDataRow[STR_KEY_CHAPTER_STAGE_LEVEL].ToString());
 						cInfo.m_eLevelOfDifficulty = (eDifficultyOfStage)this.getIntToString(_cDataRow[STR_KEY_CHAPTER_STAGE_LVOFDIFFICULTY].ToString());

@@ -35,6 +35,9 @@ public partial class StringsManager : MultiTypeBaseListManager<StringsManager>
 	public const string STRING_SET_PUSH_NOTICE_OFF = "STRING_SET_PUSH_NOTICE_OFF";
 	public const string STRING_SET_PUSH_NOTICE_WEEK = "STRING_SET_PUSH_NOTICE_WEEK";
 
+	/// <summary>First number of the event Strings keys (read as getStrings(number)); these files give no value.</summary>
+	public static int COMMON_STRING_EVENT_KEY_START;
+
 	/// <summary>Folder of the world boss effect prefabs; a path equal to it names no effect.</summary>
 	public const string PATH_WORLDBOSS_PREFIX = "Prefabs/Effect/WorldBoss/";
 

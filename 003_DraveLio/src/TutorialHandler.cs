@@ -278,7 +278,7 @@ public class TutorialHandler : MonoBehaviour {
 							ItemBase cInfo = cKVP.Value.getItemInfo(ITEMTYPE.eBASE.AVATAR);
 							if (cInfo != null)
 							{
-								if (cInfo.m_eGrade >= ITEMGRADE.A)
+								if (cInfo.m_eGrade >= COMMONTYPE.eGRADE.UNIQUE)
 								{
 									for (int i = 0; i < nArrUID.Length; ++i)
 									{
@@ -1051,7 +1051,7 @@ public class TutorialHandler : MonoBehaviour {
 					}
 				
 					
-					if (Common.Util.LobbyBuildingState(UIMainLobby.eLobbyMenuType.DAILY_DUNGEON_EASY) != UIMainLobby.eLobbyBuildingState.ELBS_BASE)
+					if (Common.Util.LobbyBuildingState(UIMainLobby.eLobbyMenuType.DAILY_DUNGEON_EASY) != COMMONTYPE.eBuildingState.OPEN)
 					{
 						TutorialManager.Instance.ForceDoneTutorial(TutorialInfo.eIndex.CREATE_EPICSWORD);
 						return false;
@@ -1221,7 +1221,7 @@ public class TutorialHandler : MonoBehaviour {
 	/// </summary>
 	private bool TrainingSkipper()
 	{
-		if (Common.Util.LobbyBuildingState(UIMainLobby.eLobbyMenuType.HERO_HOUSE) != UIMainLobby.eLobbyBuildingState.ELBS_BASE)
+		if (Common.Util.LobbyBuildingState(UIMainLobby.eLobbyMenuType.HERO_HOUSE) != COMMONTYPE.eBuildingState.OPEN)
 			return true;
 		
 		List<HeroHouseData> list = ManagerBase<HeroHouseManager>.getInstance().GetTrainingList();

@@ -254,14 +254,14 @@ public class UIEnchant_Result : MonoBehaviour
 				{
 					if( m_cEnchantMgr.m_cTargetItemBase.m_eBaseType == ITEMTYPE.eBASE.EQUIPMENT )
 					{
-						TutorialManager.Instance.OnProcess( (int)TutorialInfo.eIndex.UPGRADE_ITEM_TIP_FIVE );				
+						TutorialManager.Instance.OnProcess( (int)TutorialInfo.eIndex.UPGRADE_ITEM );				
 					}
 				}
 				else if( TutorialManager.Instance.ExistTutorial( TutorialInfo.eIndex.APPLY_ATTRIBUTE_UPGRADE ) )
 				{
 					if( m_cEnchantMgr.m_cTargetItemBase.m_eBaseType == ITEMTYPE.eBASE.AVATAR )
 					{				
-						TutorialManager.Instance.OnProcess( (int)TutorialInfo.eIndex.APPLY_ATTRIBUTE_TIP_FIVE );
+						TutorialManager.Instance.OnProcess( (int)TutorialInfo.eIndex.APPLY_ATTRIBUTE_UPGRADE );
 					}
 				}
 				break;

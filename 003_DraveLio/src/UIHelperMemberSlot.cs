@@ -58,7 +58,7 @@ public class UIHelperMemberSlot : MonoBehaviour
 			} else {
 				_cBaseInfo 				= ManagerBase<ItemManager>.getInstance().getEquipmentInfo(_cHelperMemberUIInfo.m_nRepresentAvatar);
 			}
-			Common.Util.SetAtlasImg(ref m_sprRepresentImg, _cBaseInfo.getResPath( (int)ItemInfo.E_RESPATH.RESPATH_INVENICON ), _cBaseInfo.getResPath((int)ItemInfo.E_RESPATH.RESPATH_A_INVENICON), false);
+			Common.Util.SetAtlasImg(ref m_sprRepresentImg, _cBaseInfo.getResPath( ObjectStats.IDX_RES_ICON_ATLAS ), _cBaseInfo.getResPath(ObjectStats.IDX_RES_ICON), false);
 
 			List<ItemOptionInfo> _lItemOptionInfo = _cBaseInfo.getFixedOptionInfoList();
 
@@ -361,7 +361,7 @@ public class UIHelperMemberSlot : MonoBehaviour
 				_cBaseInfo					= ManagerBase<ItemManager>.getInstance().getEquipmentInfo(_cHelperMemberUIInfo.m_nRepresentAvatar);
 			}
 
-			Common.Util.SetAtlasImg(ref m_sprRepresentImg, _cBaseInfo.getResPath( (int)ItemInfo.E_RESPATH.RESPATH_INVENICON ), _cBaseInfo.getResPath((int)ItemInfo.E_RESPATH.RESPATH_A_INVENICON), false);
+			Common.Util.SetAtlasImg(ref m_sprRepresentImg, _cBaseInfo.getResPath( ObjectStats.IDX_RES_ICON_ATLAS ), _cBaseInfo.getResPath(ObjectStats.IDX_RES_ICON), false);
 
 			if( _cBaseInfo.m_eBaseType == ITEMTYPE.eBASE.COSTUME )
 				m_sprItemBg.spriteName = "BG_InvenItemEquipment_sang_S02";

@@ -78,7 +78,7 @@ public class UILoading3DHero_Normal : MonoBehaviour {
             // Reads the tip already shown on the game-tip label through the LoadingInstance
             // singleton, so that label must be filled first.
             string loadingTipString = string.Format("{0} : {1}", MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("로딩_팁"), SingletonTemplate<LoadingInstance>.Instance.m_cLoading.m_cGameTip.m_lblGameTip.text);
-            msg.Init(false, true, loadingTipString);
+            msg.Init(false, true, loadingTipString, false);
         }
 
         // Set last so the model, the effect and the bubble created above all end up on the UI

@@ -73,7 +73,7 @@ public class UIPopup_ItemSlot_1 : UIPopupBase
 		m_tmLeft.localPosition = new Vector3(0.0f, m_tmLeft.localPosition.y, 0.0f);
 		m_tmRight.gameObject.SetActive(false);
 
-		m_lblTitle.text = StringsManager.getInstance().getStrings((int)COMMONTYPE.COMMON_STRING_EVENT_KEY_START + 15);
+		m_lblTitle.text = StringsManager.getInstance().getStrings((int)StringsManager.COMMON_STRING_EVENT_KEY_START + 15);
 
 		m_lblMessage.text = m_lblItemName.text = string.Empty;
 	}

@@ -90,7 +90,7 @@ public class UIPopup_LangaugeSelect : UIPopupBase
 
         if (popup != null)
         {
-            popup.SetBtnName(UIPopup_Common.eDetailPopupType.DPT_TWO_BTN, StringsManager.getInstance().getStrings((int)COMMONTYPE.COMMON_STRING_EVENT_KEY_START + 15), StringsManager.getInstance().getStrings((int)COMMONTYPE.COMMON_STRING_EVENT_KEY_START + 16));
+            popup.SetBtnName(UIPopup_Common.eDetailPopupType.DPT_TWO_BTN, StringsManager.getInstance().getStrings((int)StringsManager.COMMON_STRING_EVENT_KEY_START + 15), StringsManager.getInstance().getStrings((int)StringsManager.COMMON_STRING_EVENT_KEY_START + 16));
 
             popup.SetBtnEvent(UIPopup_Common.eDetailPopupType.DPT_TWO_BTN, new BaseDelegate.delegateFunc(Cancel), new BaseDelegate.delegateFunc(ChangeLangauge));
         }

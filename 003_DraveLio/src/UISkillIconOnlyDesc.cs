@@ -31,6 +31,6 @@ public class UISkillIconOnlyDesc : MonoBehaviour
         if (m_cInfo.m_nUID <= 0 ) return;
 
         string strTitle = string.Format("[{0}]{1}[-]", NGUIText.EncodeColor(new Color(1.0f, 1.0f, 0.0f)), m_cInfo.m_strName);
-        GameTooltip.Show(eTooltipType.E_COMMON, strTitle, m_cInfo.GetSkillDescription(), m_sprIcon.transform.position);
+        GameTooltip.Show(eTooltipType.E_COMMON, strTitle, m_cInfo.GetSkillDescription(m_cInfo.m_shLevel), m_sprIcon.transform.position);
     }
 }

@@ -52,7 +52,7 @@ public class UIStarGainAchievementBtnInfo : MonoBehaviour
 
         m_eDifficult = _eDifficult;
         // Any difficulty other than NORMAL uses the hard key.
-        eAchieveKeyType eKeyType = (_eDifficult == COMMONTYPE.eDifficultyOfStage.NORMAL) ? eAchieveKeyType.PLAY_STAGE_STAR_GAIN_NORMAL : eAchieveKeyType.PLAY_STAGE_STAR_GAIN_HARD;
+        eAchieveKeyType eKeyType = (_eDifficult == COMMONTYPE.eDifficultyOfStage.NORMAL) ? eAchieveKeyType.YELLOW_STAR_COUNT : eAchieveKeyType.RAINBOW_STAR_COUNT;
         AchievementData cData = ManagerBase<AchievementManager>.getInstance().getCurAchievementData(eACHIEVEMENT_TYPE.STAR_GAIN_ACHIEVEMENT, eKeyType, _nChapter);
         // With no data the row keeps Init's state: empty labels and no reward flags.
         if (cData == null)

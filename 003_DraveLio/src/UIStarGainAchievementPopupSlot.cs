@@ -40,9 +40,9 @@ public class UIStarGainAchievementPopupSlot : MonoBehaviour
 		eAchieveKeyType eScenarioType;
 		// Every difficulty other than NORMAL uses the hard star-gain key.
 		if(_eDifficulty == COMMONTYPE.eDifficultyOfStage.NORMAL)
-			eScenarioType = eAchieveKeyType.SCENARIO_CHAPTER_NORMAL_STARGAIN;
+			eScenarioType = eAchieveKeyType.YELLOW_STAR_COUNT;
 		else
-			eScenarioType = eAchieveKeyType.SCENARIO_CHAPTER_HARD_STARGAIN;
+			eScenarioType = eAchieveKeyType.RAINBOW_STAR_COUNT;
 
 		m_cAchieve = AchievementManager.getInstance().getCurAchievementData(eACHIEVEMENT_TYPE.STAR_GAIN_ACHIEVEMENT,eScenarioType,_nChapter);		
 		// With no current achievement the slot keeps whatever labels, buttons and reward it showed

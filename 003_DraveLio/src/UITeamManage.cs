@@ -1861,7 +1861,7 @@ public class UITeamManage : UIBaseInstance
 			}
 			else
 			{
-				bFormationAvailable = cUserInfo.IsFormationAvailable();
+				bFormationAvailable = cUserInfo.IsFormationAvailable(false);
 			}
 
 			if( !bFormationAvailable )

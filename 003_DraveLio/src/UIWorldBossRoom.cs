@@ -567,7 +567,7 @@ public class UIWorldBossRoom : UIBaseInstance, IWorldBossContents
 			cUI.m_strNickName = _userInfo.m_cAck_Account.nickname;
 			cUI.CloseAllWindow();
 			cUI.IsGuildOtherUserInfo = false;
-			cUI.m_cHeroInfoPop.SetArenaInfo(null);
+			cUI.m_cHeroInfoPop.SetArenaInfo(null, 0);
 		}
 	}
 

@@ -693,7 +693,7 @@ public class UIWorldMap : MonoBehaviour
     void ShowStarGainEffect(Vector3 _vPos)
     {
         var eDifficult = GlobalVariables.g_bCurrentStageIsBoss ? COMMONTYPE.eDifficultyOfStage.HARD : COMMONTYPE.eDifficultyOfStage.NORMAL;
-        var eStarCountType = GlobalVariables.g_bCurrentStageIsBoss ? eAchieveKeyType.ATTACK_EACH_BOSS_STAR : eAchieveKeyType.ATTACK_TOTAL_STAR;
+        var eStarCountType = GlobalVariables.g_bCurrentStageIsBoss ? eAchieveKeyType.RAINBOW_STAR_COUNT : eAchieveKeyType.YELLOW_STAR_COUNT;
         // Gives the star count before this clear. Example: 9 stars now with 3 just gained gives 6.
         int nStarCount = UserInfo.getInstance().getChapterStarCount(GlobalVariables.g_nCurrentChapter, (int)eDifficult) - ManagerBase<AchievementManager>.getInstance().nGainStarCount;
 

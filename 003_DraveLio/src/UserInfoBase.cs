@@ -1075,7 +1075,7 @@ public class UserInfoBase
 		m_eOpenWorldMapType = ChapterInfo.eWorldMapType.RAGNAHEIM;
 
 		// 스테이지 정보 획득으로 마지막(최후의) 스테이지 확인 테스트 & 정렬 테스트
-		Dictionary< int, StageInfo > dicStageInfo = ManagerBase< StageManager >.getInstance().getItemsAll< int,StageInfo >( (int ) StageManager.KEY.TABLE );
+		Dictionary< int, StageInfo > dicStageInfo = ManagerBase< StageManager >.getInstance().getItemsAll< int,StageInfo >( (int)StageManager.eSTAGETABLETYPE.STAGE_INFO );
 		if(null == dicStageInfo)
 			return;
 
@@ -1187,7 +1187,7 @@ public class UserInfoBase
 		cStage.chapter = GlobalVariables.g_nCurrentChapter;
 		cStage.difficulty = GlobalVariables.g_bCurrentStageIsBoss == true ? ( int )COMMONTYPE.eDifficultyOfStage.BOSS :  ( int )COMMONTYPE.eDifficultyOfStage.NORMAL;
 
-		Dictionary< int, StageInfo >	dicStageInfo = ManagerBase< StageManager >.getInstance().getItemsAll< int,StageInfo >( ( int ) StageManager.KEY.TABLE );
+		Dictionary< int, StageInfo >	dicStageInfo = ManagerBase< StageManager >.getInstance().getItemsAll< int,StageInfo >( (int)StageManager.eSTAGETABLETYPE.STAGE_INFO );
 
 		foreach(KeyValuePair<int, StageInfo> kvp in dicStageInfo )
 		{
@@ -1241,7 +1241,7 @@ public class UserInfoBase
 		cStage.chapter = GlobalVariables.g_nCurrentChapter;
 		cStage.difficulty = GlobalVariables.g_bCurrentStageIsBoss == true ? ( int )COMMONTYPE.eDifficultyOfStage.BOSS :  ( int )COMMONTYPE.eDifficultyOfStage.NORMAL;
 		
-		Dictionary< int, StageInfo >	dicStageInfo = ManagerBase< StageManager >.getInstance().getItemsAll< int,StageInfo >( ( int ) StageManager.KEY.TABLE );
+		Dictionary< int, StageInfo >	dicStageInfo = ManagerBase< StageManager >.getInstance().getItemsAll< int,StageInfo >( (int)StageManager.eSTAGETABLETYPE.STAGE_INFO );
 
 		foreach(KeyValuePair<int, StageInfo> kvp in dicStageInfo )
 		{
@@ -1294,7 +1294,7 @@ public class UserInfoBase
 		cStage.stage = GlobalVariables.g_nCurrentStageNumber;
 		cStage.difficulty = GlobalVariables.g_bCurrentStageIsBoss == true ? ( int )COMMONTYPE.eDifficultyOfStage.BOSS :  ( int )COMMONTYPE.eDifficultyOfStage.NORMAL;
 		
-		Dictionary< int, StageInfo >	dicStageInfo = ManagerBase< StageManager >.getInstance().getItemsAll< int,StageInfo >( ( int ) StageManager.KEY.TABLE );
+		Dictionary< int, StageInfo >	dicStageInfo = ManagerBase< StageManager >.getInstance().getItemsAll< int,StageInfo >( (int)StageManager.eSTAGETABLETYPE.STAGE_INFO );
 
 		foreach(KeyValuePair<int, StageInfo> kvp in dicStageInfo )
 		{
@@ -1379,14 +1379,14 @@ public class UserInfoBase
 		//. 진행중인 스테이지를 적용한 마지막 스테이지 위치 구하기.
 		int nLastClearStageInChatptr = ( true == _bCurrentStageApply ? m_nClearStageID : ( m_nClearStageID - 1 ) );
 
-		ChapterInfo tableChapterInfo = ManagerBase< StageManager >.getInstance().getItem< ChapterInfo >( ( int )StageManager.KEY.CHAPTER_INFO, m_nLastPlayChapterID );
+		ChapterInfo tableChapterInfo = ManagerBase< StageManager >.getInstance().getItem< ChapterInfo >( (int)StageManager.eSTAGETABLETYPE.STAGE_CHAPTER, m_nLastPlayChapterID );
 		// If the chapter or stage is missing from the table, "1_1" is returned.
 		if( null == tableChapterInfo )
 			return "1_1";
 
 		int nStageUID = tableChapterInfo.getStageUIDFromArray( nLastClearStageInChatptr );
 
-		StageInfo tableStageInfo = ManagerBase< StageManager >.getInstance().getItem< StageInfo >( ( int )StageManager.KEY.TABLE, nStageUID );
+		StageInfo tableStageInfo = ManagerBase< StageManager >.getInstance().getItem< StageInfo >( (int)StageManager.eSTAGETABLETYPE.STAGE_INFO, nStageUID );
 		if( null == tableStageInfo )
 			return "1_1";
 	

@@ -41,6 +41,23 @@ namespace Common
 		}
 
 		/// <summary>
+		/// Empties each inner list, then the outer list, and drops it.
+		/// </summary>
+		public static void Del<T>(ref List<List<T>> _list)
+		{
+			if (_list != null)
+			{
+				for (int i = 0; i < _list.Count; ++i)
+				{
+					if (_list[i] != null)
+						_list[i].Clear();
+				}
+				_list.Clear();
+			}
+			_list = null;
+		}
+
+		/// <summary>
 		/// Empties the dictionary and drops it.
 		/// </summary>
 		public static void Del<K, V>(ref Dictionary<K, V> _dic)

@@ -263,7 +263,7 @@ public class WorldBossManager : ManagerBase<WorldBossManager>
 
         _cInfo.setStatValue(ITEMTYPE.eOPTION.ATTACK_P, ExistData(_cDataRow, "MINATT_P") ? getFloatToString(_cDataRow["MINATT_P"].ToString()) : 0f);
 
-        _cInfo.m_eAttr = ExistData(_cDataRow, "ElementType") ? (eELEMENTTYPE)getIntToString(_cDataRow["ElementType"].ToString()) : eELEMENTTYPE.eELEMENT_TYPE_NONE;
+        _cInfo.m_eAttr = ExistData(_cDataRow, "ElementType") ? (eELEMENTTYPE)getIntToString(_cDataRow["ElementType"].ToString()) : eELEMENTTYPE.UNKNOWN;
         _cInfo.setStatValue(ITEMTYPE.eOPTION.ELEATTACK, ExistData(_cDataRow, "MIN_ELEMENTALDAMAGE") ? getFloatToString(_cDataRow["MIN_ELEMENTALDAMAGE"].ToString()) : 0f);
 
         _cInfo.m_nRewardPatternID = ExistData(_cDataRow, "REWARD_PATTERN_UID") ? getIntToString(_cDataRow["REWARD_PATTERN_UID"].ToString()) : 0;

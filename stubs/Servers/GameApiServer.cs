@@ -165,9 +165,7 @@ namespace Servers
             r["game/event/list"] = events;
             r["account/event/read"] = events;
             // achievements (PacketAchievement)
-            Func<Account, Dictionary<string, object>, Dictionary<string, object>> achievements = (a, q) => Ok("error", new Dictionary<string, object> { { "KEY_DATA", a.Achievements.Cast<object>().ToList() } });
-            r["game/achievement/list"] = achievements;
-            r["PACKET_ACHIEVE_LIST"] = achievements;
+            r["game/achievement/list"] = (a, q) => Ok("error", new Dictionary<string, object> { { "data", a.Achievements.Cast<object>().ToList() } });
             // collection book (PacketBook): no book entries yet
             r["game/book/list"] = (a, q) => new Dictionary<string, object> { { "RsltCD", 0 }, { "bookList", new List<object>() } };
             // guild (PacketGuild): the account's guild, none while guildSeq is 0

@@ -454,6 +454,7 @@ namespace UnityEngine
             m_stateLength = c == null ? 1f : c.length;
             m_stateStart = Time.time - normalizedTime * m_stateLength;
         }
+        public void Play(int stateNameHash) { Play(stateNameHash, -1, 0f); }
         public void Play(int stateNameHash, int layer, float normalizedTime) { m_state = stateNameHash; m_stateLength = 1f; m_stateStart = Time.time - normalizedTime; }
         public void CrossFade(string stateName, float transitionDuration) { Play(stateName); }
         public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName, layer); }
