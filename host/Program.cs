@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Microsoft.Data.Sqlite;
 using Servers;
 using UnityEngine;
@@ -108,16 +109,18 @@ static class Program
         EngineLoop.RegisterScene(0, "IntroScene", BuildIntro);
         EngineLoop.RegisterScene(1, "SceneInit", BuildLogin);
         EngineLoop.RegisterScene(2, "Scene_Intro_2016", BuildCdnDownload);
-        EngineLoop.RegisterScene(3, "03_Login", BuildLogin);
+        EngineLoop.RegisterScene(3, "03_Login", BuildLoginWithTutorial);
         EngineLoop.RegisterScene(4, "2_MainGame", BuildLobby);
         if (DefineBase.EXLOAD_MAIN != "2_MainGame") EngineLoop.RegisterScene(5, DefineBase.EXLOAD_MAIN, BuildLobby);
         EngineLoop.RegisterScene(6, Common.Define.INGAME_SCENE_NAME, BuildInGame);
         EngineLoop.RegisterResource("Prefabs/UI/title/PF_UIClauseInfo", BuildClausePrefab);
         EngineLoop.RegisterResource("Contents_Main_Lobby", BuildLobbyWorldPrefab);
+        EngineLoop.RegisterResource("Prefabs/Audio/AudioManager", BuildAudioPrefab);
     }
 
     static void BuildIntro()
     {
+        AddLoadingUI();
         GameObject uiRoot = new GameObject(Define.UI_ROOT);
         GameObject cam = Child(uiRoot, "FMCamera");
         cam.AddComponent<Camera>();
@@ -140,9 +143,19 @@ static class Program
         return prefab;
     }
 
+    /// <summary>The audio manager prefab: its BGM source and the holder of the effect sources.</summary>
+    static UnityEngine.Object BuildAudioPrefab()
+    {
+        GameObject prefab = Prefab<sAudioManager>("AudioManager");
+        AssetChild(prefab, "BGM").AddComponent<AudioSource>();
+        AssetChild(prefab, "Effect");
+        return prefab;
+    }
+
     /// <summary>SceneInit and 03_Login: LoginScript with the login UI it and LoginInstance look up by name.</summary>
     static void BuildLogin()
     {
+        AddLoadingUI();
         GameObject root = Inactive("Login");
         LoginScript login = root.AddComponent<LoginScript>();
         login.m_lblLoadDataName = Child(root, "LoadDataName").AddComponent<UILabel>();
@@ -169,12 +182,30 @@ static class Program
         loginUI.SetActive(true);
     }
 
+    /// <summary>03_Login: the login scene, with the tutorial manager the game keeps from here on (DontDestroyOnLoad).</summary>
+    static void BuildLoginWithTutorial()
+    {
+        BuildLogin();
+        GameObject root = Inactive("TutorialManager");
+        Wire(root.AddComponent<TutorialManager>(), 3);
+        root.SetActive(true);
+    }
+
     /// <summary>Scene_Intro_2016: the CDN download driver with its progress bar and download prompt.</summary>
     static void BuildCdnDownload()
     {
+        AddLoadingUI();
         AddDownloadPopup();
         GameObject root = Inactive("CDNDownload");
         root.AddComponent<CDNDownloadScript>();
+        root.SetActive(true);
+    }
+
+    /// <summary>The scene's loading screen: LoadingInstance with its UILoading and each loading kind's widgets.</summary>
+    static void AddLoadingUI()
+    {
+        GameObject root = Inactive("Loading");
+        root.AddComponent<LoadingInstance>().m_cLoading = Wired<UILoading>(Child(root, "UILoading"), 3);
         root.SetActive(true);
     }
 
@@ -203,6 +234,7 @@ static class Program
     /// <summary>The lobby: UIMainLobby under the main UI; it instantiates the lobby world (Contents_Main_Lobby) itself.</summary>
     static void BuildLobby()
     {
+        AddLoadingUI();
         GameObject uiRoot = new GameObject(Define.UI_ROOT);
         GameObject main = Child(uiRoot, "MainUI");
         main.SetActive(false);
@@ -228,10 +260,10 @@ static class Program
     /// <summary>InGameMainScene: InGameStarter with a layout per mode, and the mode's InGameMain under Define.InGameMain.</summary>
     static void BuildInGame()
     {
+        AddLoadingUI();
         GameObject main = Inactive(Define.InGameMain);
         switch (GlobalVariables.g_eGameMode)
         {
-            case eGAMEMODE.PVP: main.AddComponent<InGameMainPVP>(); break;
             case eGAMEMODE.WEEK_RAID: main.AddComponent<InGameMainWeekRaid>(); break;
             case eGAMEMODE.ORDEAL_SEA: main.AddComponent<InGameMainOrdealSea>(); break;
             case eGAMEMODE.WORLD_BOSS: main.AddComponent<InGameMainWorldBoss>(); break;
@@ -248,6 +280,14 @@ static class Program
     }
 
     // ---- helpers -----------------------------------------------------------------------------------------------
+    /// <summary>A prefab holding one of the game's components (the project's Resources prefabs the code loads).</summary>
+    static GameObject Prefab<T>(string name) where T : Component
+    {
+        GameObject prefab = EngineLoop.MakeAsset(name);
+        prefab.AddComponent<T>();
+        return prefab;
+    }
+
     /// <summary>A scene root built inactive, so its fields are set before Awake (as a scene's are).</summary>
     static GameObject Inactive(string name)
     {
@@ -268,6 +308,40 @@ static class Program
         GameObject go = EngineLoop.MakeAsset(name);
         go.transform.parent = parent.transform;
         return go;
+    }
+
+    /// <summary>
+    /// A component with its inspector fields filled as a prefab's are: each unset public (or [SerializeField])
+    /// GameObject, Transform, GameObject[] or component field gets a child object of its name (with that component,
+    /// its own fields filled in turn, to the depth). Build under an inactive root, so Awake sees the filled fields.
+    /// </summary>
+    static T Wired<T>(GameObject go, int depth) where T : Component
+    {
+        T c = go.AddComponent<T>();
+        Wire(c, depth);
+        return c;
+    }
+
+    static void Wire(Component c, int depth)
+    {
+        if (depth <= 0) return;
+        for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+            foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(HideInInspector)) || f.IsInitOnly) continue;
+                object value = f.GetValue(c);
+                if (value is UnityEngine.Object && (UnityEngine.Object)value) continue;
+                Type ft = f.FieldType;
+                if (ft == typeof(GameObject)) f.SetValue(c, Child(c.gameObject, f.Name));
+                else if (ft == typeof(Transform)) f.SetValue(c, Child(c.gameObject, f.Name).transform);
+                else if (ft == typeof(GameObject[]) && (value == null || ((GameObject[])value).Length == 0)) f.SetValue(c, new[] { Child(c.gameObject, f.Name) });
+                else if (typeof(MonoBehaviour).IsAssignableFrom(ft) && !ft.IsAbstract)
+                {
+                    Component sub = Child(c.gameObject, f.Name).AddComponent(ft);
+                    Wire(sub, depth - 1);
+                    f.SetValue(c, sub);
+                }
+            }
     }
 
     /// <summary>An NGUI button whose click calls the handler on the target.</summary>

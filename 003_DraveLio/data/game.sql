@@ -721,3 +721,40 @@ INSERT INTO RaidInfo (UID, RaidName, Difficulty, Img, BossPatternDesc, StageUID,
 	(402, 'RAID_GOLEM_KEEP', 'RAID_DIFFICULTY_VERY_HARD', 'Raid_Golem', 'RAID_GOLEM_PATTERN', 10201, 40, 3, 1003, 5, 'RAID_HERO_ARCHER_TIP', 0, 0, 0, '', 0, 0, 0, '');
 INSERT INTO DT_WorldBossInfo (UID, StageName, MeeleRemoteType, Level, MIN_HP, MINATT_Distance, REWARD_PATTERN_UID, REWARD_GROUP_UID1, REWARD_GROUP_UID2) VALUES
 	(3, 'WORLDBOSS_SHADOW_WOLF', 1, 30, 1200000, 0.5, 2, 2, 2);
+
+--------------------------------------------------------------------------------------------------
+-- Battle tests (tests/Game.Tests/BattleTests.cs): a monster MonsterManager can read. It reads the
+-- monster_id as eight digit fields (appear mode, chapter (2), difficulty, stage (2), wave, formation),
+-- so the id is 1 01 1 01 1 1: a level 5 stone giant (knight class, melee) with 1500 hp and def 20.
+--------------------------------------------------------------------------------------------------
+INSERT INTO monster (monster_id, name, bIsBoss, characType, lv, basemoney, score, maxhp, atk, def, meleeatk, rangeatk,
+	critical, block, blockPower, dodge, movespeed, rewardtable, AIPattern, description) VALUES
+	(10110111, 'MONSTER_STONE_GIANT', 0, 1, 5, 50, 100, 1500, 40, 20, 40, 0, 10, 20, 2, 0, 1.5, 2, 0, 'MONSTER_STONE_GIANT_DESC');
+
+--------------------------------------------------------------------------------------------------
+-- Data tests (tests/Game.Tests/DataTests.cs): a slime under an id MonsterManager can read (eight digit
+-- fields: appear mode 1, chapter 02, difficulty 1, stage 03, wave 2, formation 1).
+--------------------------------------------------------------------------------------------------
+INSERT INTO monster (monster_id, name, bIsBoss, characType, lv, basemoney, score, maxhp, atk, def, meleeatk, description) VALUES
+	(10210321, 'MONSTER_SLIME', 0, 1, 2, 6, 12, 150, 14, 4, 14, 'MONSTER_SLIME_DESC');
+
+--------------------------------------------------------------------------------------------------
+-- Shop tests (tests/Game.Tests/ShopTests.cs): a monthly (period, ProvideType 1) cash product.
+--------------------------------------------------------------------------------------------------
+INSERT INTO ShopIap (ProductIndex, ProductName, ShopKey, ProvideType, ShowOnOff, ProductEffList, ItemIconResName) VALUES
+	(11, 'SHOP_GEM_MONTHLY', 'test.monthly', 1, 1, 0, 'Icon_Gem_Small');
+
+--------------------------------------------------------------------------------------------------
+-- Start (host/, tests/Game.Tests/StartTests.cs): the hero table HeroManager reads (key hero_id, the
+-- class number; resource_char is the hero's model below Global_data/; the other columns fill HeroInfo's
+-- fields of the same name). One hero per class the start account can hold; each takes its weapon look
+-- from the first sword (default_equip_item_uid).
+--------------------------------------------------------------------------------------------------
+CREATE TABLE hero (hero_id INTEGER PRIMARY KEY, name TEXT DEFAULT '', max_level INTEGER DEFAULT 0,
+	default_equip_item_uid INTEGER DEFAULT 0, resource_char TEXT DEFAULT '', "desc" TEXT DEFAULT '');
+INSERT INTO hero (hero_id, name, max_level, default_equip_item_uid, resource_char, "desc") VALUES
+	(1, 'DFH_KNIGHT', 60, 110000001, 'CHARACTER/Hero_Knight', 'DFH_KNIGHT_DESC'),
+	(2, 'DFH_ROGUE', 60, 110000001, 'CHARACTER/Hero_Rogue', 'DFH_ROGUE_DESC'),
+	(3, 'DFH_ARCHER', 60, 110000001, 'CHARACTER/Hero_Archer', 'DFH_ARCHER_DESC'),
+	(4, 'DFH_WIZARD', 60, 110000001, 'CHARACTER/Hero_Wizard', 'DFH_WIZARD_DESC'),
+	(5, 'DFH_PRIEST', 60, 110000001, 'CHARACTER/Hero_Priest', 'DFH_PRIEST_DESC');

@@ -84,6 +84,7 @@ public partial class AssetBundleManager : MonoBehaviour {
 		m_remoteFile = null;
 		m_strCurDownFileName = string.Empty;
 		SceneChange_Login();
+		m_bDownloadStart = false;
 	}
 
 	/// <summary>

@@ -299,7 +299,7 @@ public partial class AssetBundleManager : MonoBehaviour {
 			{
 				case "config":
 					{
-						if (strJSONData.StartsWith("{") == false) strJSONData = "{" + strJSONData + "}";
+						if (strJSONData.StartsWith("[") == false) strJSONData = "[" + strJSONData + "]";
 						List<object> list = null;
 
 						try

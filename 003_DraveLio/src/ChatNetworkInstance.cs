@@ -168,41 +168,41 @@ public class ChatNetworkInstance : SingletonTemplate<ChatNetworkInstance>
         m_cWrapper.SetLogDelegate(OnLog);
 
         // 2. 통신을 목적으로 하는 Delegate 설정 및 프로토콜 등록
-        m_cWrapper.AddDispatchDelegate(OnPingRes, CipherType.NONE, HMACType.NONE, new marble.gsf.chatting.protocol.ping_res());
-        m_cWrapper.AddDispatchDelegate(OnSignInRes, CipherType.NONE, HMACType.NONE, new signin_res());
-        m_cWrapper.AddDispatchDelegate(OnChannelChattingJoinRes, CipherType.NONE, HMACType.NONE, new channel_chatting_room_join_res());
-        m_cWrapper.AddDispatchDelegate(OnChannelChattingChatRes, CipherType.NONE, HMACType.NONE, new channel_chatting_room_chatting_res());
-        m_cWrapper.AddDispatchDelegate(OnChannelChattingChatNotify, CipherType.NONE, HMACType.NONE, new channel_chatting_room_chatting_ntf());
-        m_cWrapper.AddDispatchDelegate(OnChannelChattingLeaveRes, CipherType.NONE, HMACType.NONE, new channel_chatting_room_leave_res());
+        m_cWrapper.AddDispatchDelegate(OnPingRes, CipherType.NONE, HMACType.HMAC_NONE, new marble.gsf.chatting.protocol.ping_res());
+        m_cWrapper.AddDispatchDelegate(OnSignInRes, CipherType.NONE, HMACType.HMAC_NONE, new signin_res());
+        m_cWrapper.AddDispatchDelegate(OnChannelChattingJoinRes, CipherType.NONE, HMACType.HMAC_NONE, new channel_chatting_room_join_res());
+        m_cWrapper.AddDispatchDelegate(OnChannelChattingChatRes, CipherType.NONE, HMACType.HMAC_NONE, new channel_chatting_room_chatting_res());
+        m_cWrapper.AddDispatchDelegate(OnChannelChattingChatNotify, CipherType.NONE, HMACType.HMAC_NONE, new channel_chatting_room_chatting_ntf());
+        m_cWrapper.AddDispatchDelegate(OnChannelChattingLeaveRes, CipherType.NONE, HMACType.HMAC_NONE, new channel_chatting_room_leave_res());
 
-        m_cWrapper.AddDispatchDelegate(OnGuildChattingJoinRes, CipherType.NONE, HMACType.NONE, new guild_chatting_room_join_res());
-        m_cWrapper.AddDispatchDelegate(OnGuildChattingJoinNotify, CipherType.NONE, HMACType.NONE, new guild_chatting_room_join_ntf());
-        m_cWrapper.AddDispatchDelegate(OnGuildChattingChatRes, CipherType.NONE, HMACType.NONE, new guild_chatting_room_chatting_res());
-        m_cWrapper.AddDispatchDelegate(OnGuildChattingChatNotify, CipherType.NONE, HMACType.NONE, new guild_chatting_room_chatting_ntf());
-        m_cWrapper.AddDispatchDelegate(OnGuildChattingLeaveRes, CipherType.NONE, HMACType.NONE, new guild_chatting_room_leave_res());
-        m_cWrapper.AddDispatchDelegate(OnGuildChattingLeaveNotify, CipherType.NONE, HMACType.NONE, new guild_chatting_room_leave_ntf());
+        m_cWrapper.AddDispatchDelegate(OnGuildChattingJoinRes, CipherType.NONE, HMACType.HMAC_NONE, new guild_chatting_room_join_res());
+        m_cWrapper.AddDispatchDelegate(OnGuildChattingJoinNotify, CipherType.NONE, HMACType.HMAC_NONE, new guild_chatting_room_join_ntf());
+        m_cWrapper.AddDispatchDelegate(OnGuildChattingChatRes, CipherType.NONE, HMACType.HMAC_NONE, new guild_chatting_room_chatting_res());
+        m_cWrapper.AddDispatchDelegate(OnGuildChattingChatNotify, CipherType.NONE, HMACType.HMAC_NONE, new guild_chatting_room_chatting_ntf());
+        m_cWrapper.AddDispatchDelegate(OnGuildChattingLeaveRes, CipherType.NONE, HMACType.HMAC_NONE, new guild_chatting_room_leave_res());
+        m_cWrapper.AddDispatchDelegate(OnGuildChattingLeaveNotify, CipherType.NONE, HMACType.HMAC_NONE, new guild_chatting_room_leave_ntf());
 
-        m_cWrapper.AddDispatchDelegate(OnZoneChattingJoin, CipherType.NONE, HMACType.NONE, new zone_chatting_room_join_res());
-        m_cWrapper.AddDispatchDelegate(OnZoneChattingJoinNtf, CipherType.NONE, HMACType.NONE, new zone_chatting_room_join_ntf());
-        m_cWrapper.AddDispatchDelegate(OnZoneChattingChat, CipherType.NONE, HMACType.NONE, new zone_chatting_room_chatting_res());
-        m_cWrapper.AddDispatchDelegate(OnZoneChattingChatNtf, CipherType.NONE, HMACType.NONE, new zone_chatting_room_chatting_ntf());
-        m_cWrapper.AddDispatchDelegate(OnZoneChattingLeave, CipherType.NONE, HMACType.NONE, new zone_chatting_room_leave_res());
-        m_cWrapper.AddDispatchDelegate(OnZoneChattingLeaveNtf, CipherType.NONE, HMACType.NONE, new zone_chatting_room_leave_ntf());
+        m_cWrapper.AddDispatchDelegate(OnZoneChattingJoin, CipherType.NONE, HMACType.HMAC_NONE, new zone_chatting_room_join_res());
+        m_cWrapper.AddDispatchDelegate(OnZoneChattingJoinNtf, CipherType.NONE, HMACType.HMAC_NONE, new zone_chatting_room_join_ntf());
+        m_cWrapper.AddDispatchDelegate(OnZoneChattingChat, CipherType.NONE, HMACType.HMAC_NONE, new zone_chatting_room_chatting_res());
+        m_cWrapper.AddDispatchDelegate(OnZoneChattingChatNtf, CipherType.NONE, HMACType.HMAC_NONE, new zone_chatting_room_chatting_ntf());
+        m_cWrapper.AddDispatchDelegate(OnZoneChattingLeave, CipherType.NONE, HMACType.HMAC_NONE, new zone_chatting_room_leave_res());
+        m_cWrapper.AddDispatchDelegate(OnZoneChattingLeaveNtf, CipherType.NONE, HMACType.HMAC_NONE, new zone_chatting_room_leave_ntf());
 
 
-        m_cWrapper.AddDispatchDelegate(OnMultiChattingInvite, CipherType.NONE, HMACType.NONE, new multi_chatting_room_invite_res());
-        m_cWrapper.AddDispatchDelegate(OnMultiChattingInviteNtf, CipherType.NONE, HMACType.NONE, new multi_chatting_room_invite_ntf());
-        m_cWrapper.AddDispatchDelegate(OnMultiChattingAccept, CipherType.NONE, HMACType.NONE, new multi_chatting_room_accept_res());
-        m_cWrapper.AddDispatchDelegate(OnMultiChattingAcceptNtf, CipherType.NONE, HMACType.NONE, new multi_chatting_room_accept_ntf());
-        m_cWrapper.AddDispatchDelegate(OnMultiChattingChat, CipherType.NONE, HMACType.NONE, new multi_chatting_room_chatting_res());
-        m_cWrapper.AddDispatchDelegate(OnMultiChattingChatNtf, CipherType.NONE, HMACType.NONE, new multi_chatting_room_chatting_ntf());
-        m_cWrapper.AddDispatchDelegate(OnMultiChattingLeave, CipherType.NONE, HMACType.NONE, new multi_chatting_room_leave_res());
-        m_cWrapper.AddDispatchDelegate(OnMultiChattingLeaveNtf, CipherType.NONE, HMACType.NONE, new multi_chatting_room_leave_ntf());
+        m_cWrapper.AddDispatchDelegate(OnMultiChattingInvite, CipherType.NONE, HMACType.HMAC_NONE, new multi_chatting_room_invite_res());
+        m_cWrapper.AddDispatchDelegate(OnMultiChattingInviteNtf, CipherType.NONE, HMACType.HMAC_NONE, new multi_chatting_room_invite_ntf());
+        m_cWrapper.AddDispatchDelegate(OnMultiChattingAccept, CipherType.NONE, HMACType.HMAC_NONE, new multi_chatting_room_accept_res());
+        m_cWrapper.AddDispatchDelegate(OnMultiChattingAcceptNtf, CipherType.NONE, HMACType.HMAC_NONE, new multi_chatting_room_accept_ntf());
+        m_cWrapper.AddDispatchDelegate(OnMultiChattingChat, CipherType.NONE, HMACType.HMAC_NONE, new multi_chatting_room_chatting_res());
+        m_cWrapper.AddDispatchDelegate(OnMultiChattingChatNtf, CipherType.NONE, HMACType.HMAC_NONE, new multi_chatting_room_chatting_ntf());
+        m_cWrapper.AddDispatchDelegate(OnMultiChattingLeave, CipherType.NONE, HMACType.HMAC_NONE, new multi_chatting_room_leave_res());
+        m_cWrapper.AddDispatchDelegate(OnMultiChattingLeaveNtf, CipherType.NONE, HMACType.HMAC_NONE, new multi_chatting_room_leave_ntf());
 
-        m_cWrapper.AddDispatchDelegate(OnWhisper, CipherType.NONE, HMACType.NONE, new whisper_res());
-        m_cWrapper.AddDispatchDelegate(OnWhisperNtf, CipherType.NONE, HMACType.NONE, new whisper_ntf());
+        m_cWrapper.AddDispatchDelegate(OnWhisper, CipherType.NONE, HMACType.HMAC_NONE, new whisper_res());
+        m_cWrapper.AddDispatchDelegate(OnWhisperNtf, CipherType.NONE, HMACType.HMAC_NONE, new whisper_ntf());
 
-        m_cWrapper.AddDispatchDelegate(OnNotificationNotify, CipherType.NONE, HMACType.NONE, new notification_ntf());
+        m_cWrapper.AddDispatchDelegate(OnNotificationNotify, CipherType.NONE, HMACType.HMAC_NONE, new notification_ntf());
                 
         m_bInitializeLibrary = true;
     }

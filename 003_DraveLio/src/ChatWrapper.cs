@@ -107,7 +107,7 @@ public class ChatWrapper
 		}
 
 		GSFErrorCode errorCode = GSFErrorCode.ERROR_NONE;
-		bool bResult = m_cConnector.SendGSFMessage(gsfMessage, (CipherType)_nCipherType, HMACType.NONE, ref errorCode);
+		bool bResult = m_cConnector.SendGSFMessage(gsfMessage, (CipherType)_nCipherType, HMACType.HMAC_NONE, ref errorCode);
 		if (!bResult)
 			Log("send " + _nMsgId + " failed: " + errorCode, LogLevel.WARNING);
 		return bResult;

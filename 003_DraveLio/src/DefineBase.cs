@@ -7,27 +7,29 @@ public static class DefineBase
 	// Requests of the login flow.
 	public const string SENDTYPE_LOGIN = "game/login/session";
 	public const string SENDTYPE_BUILD = "game/login/account";
-	public const string SENDTYPE_REQ_GAMETIME = "SERVER_TIME_PACKET";
-	public const string SENDTYPE_REQ_ACCOUNT_INFO = "game/account/info";
+	// The names the handlers apply the server time, account and arena replies under.
+	public const string SENDTYPE_REQ_GAMETIME = PacketBase.ePACKET_API.PACKET_API_SYNC_TIME;
+	public const string SENDTYPE_REQ_ACCOUNT_INFO = "account/read";
 	public const string SENDTYPE_REQ_ACCOUNTHAVE = "game/account/have";
 	public const string SENDTYPE_REQ_RAID_INFO = "game/raid/info";
-	public const string SENDTYPE_REQ_ATTENDANCE = "game/account/attendance/read";
-	public const string SENDTYPE_REQ_ARENA_LIST = "game/arena/open";
+	// The name PacketAccountInfo applies the attendance reply under.
+	public const string SENDTYPE_REQ_ATTENDANCE = "account/attendance/read";
+	public const string SENDTYPE_REQ_ARENA_LIST = NetPacket.REQ_ARENA_INFO;
 
 	/// <summary>
-	/// The list requests, by GETTYPE.
+	/// The list requests, by GETTYPE, under the names their handlers apply the replies under.
 	/// </summary>
 	public static readonly string[] COMMAND_GETLIST = {
 		"game/achievement/list",
-		"game/event/list",
-		"game/book/list",
+		"account/event/read",
+		H.Ⲯʳ,
 		"game/guild/info",
 	};
 
 	/// <summary>
 	/// The main scene loaded after login.
 	/// </summary>
-	public const string EXLOAD_MAIN = "04_Scenes";
+	public const string EXLOAD_MAIN = SceneInfo.IN_GAME_MAIN;
 
 	public const string SCREENSTRING_BATTLE = "Battle";
 	public const string EVENTSTRING_TUTORIAL = "Tutorial";

@@ -42,6 +42,8 @@ public class HeroManager : ManagerBase<HeroManager>
 		fillFromRow(cInfo, _cDataRow);
 		cInfo.m_nUID = nKey;
 		cInfo.m_eClassType = (COMMONTYPE.eCLASS)nKey;
+		// The hero's own model (slot 0), below the data root; an equipped costume or avatar shows over it.
+		cInfo.setResPath(ObjectStats.IDX_RES_CHAR, STR_ROOT_PATH + _cDataRow["resource_char"].ToString());
 		return nKey;
 	}
 

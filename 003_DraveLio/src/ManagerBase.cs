@@ -83,7 +83,8 @@ public class ManagerBase<C> where C : new()
 			}
 		}
 
-		if( ManagerBase<C>.m_pInstance != null )
+		// A finalizer only runs on a dropped instance: the live one is still held by the slot.
+		if( object.ReferenceEquals( ManagerBase<C>.m_pInstance, this ) )
 		{
 			ManagerBase<C>.m_pInstance = default(C);
 		}
@@ -91,9 +92,10 @@ public class ManagerBase<C> where C : new()
 
     public virtual void clearValues()
     {
-        if (ManagerBase<C>.m_pInstance != null)
+        if (object.ReferenceEquals(ManagerBase<C>.m_pInstance, this))
         {
-            // Only the static slot is cleared. References already handed out keep the old
+            // Only the static slot is cleared, and only while it holds this instance (the
+            // finalizers call this on dropped ones). References already handed out keep the old
             // instance, and the next getInstance builds a new one.
             ManagerBase<C>.m_pInstance = default(C);
         }
@@ -432,7 +434,7 @@ public class ManagerBase<C> where C : new()
 			{
 				object objItem = m_delGetCachedItem(_nDataTypeIdx, _nArgUIDList[nArgIdx]);
 				if( objItem != null )
-				{ _out.Add(_nArgUIDList[nArgIdx], (T)objItem); }
+				{ _out[_nArgUIDList[nArgIdx]] = (T)objItem; }	// a key asked twice is answered once, as the query does
 				else
 				{ lstRequestKeyList.Add(_nArgUIDList[nArgIdx]); }
 			}
@@ -495,7 +497,7 @@ public class ManagerBase<C> where C : new()
 					// An empty cached list counts as a miss, so that key is queried again.
 					if( ((List<T>)objItem).Count > 0 )
 					{
-						_out.Add(_nArgUIDList[nArgIdx], (List<T>)objItem);
+						_out[_nArgUIDList[nArgIdx]] = (List<T>)objItem;
 						continue;
 					}
 				}

@@ -25,6 +25,8 @@ public class NetworkInstance : SingletonTemplate<NetworkInstance>
     public void Init(params object[] _arglist)
     {
         m_nRetryCount = 0;
+        // The handlers live on this singleton's own object (nothing else sets m_gObj).
+        m_gObj = gameObject;
 
         m_dicPackets = new Dictionary<List<string>, PacketBase>();
 

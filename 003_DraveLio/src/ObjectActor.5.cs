@@ -404,15 +404,15 @@ public partial class ObjectActor : BaseObject
 
         if (fReflectDamage > 0)
         {
-            // With INVERSE_DMG_OBJ set the attacker takes the reflected damage, otherwise this
-            // actor does. The skill and tick paths below assign it the other way round.
+            // The attacker takes the reflected damage; with INVERSE_DMG_OBJ set it is also shown
+            // on the attacker.
             if (Settings.INVERSE_DMG_OBJ)
             {
                 bool bValue = _cAttActor.updateDamage(fReflectDamage, 0f, _cAttActor);
             }
             else
             {
-                bool bValue = updateDamage(fReflectDamage);
+                bool bValue = _cAttActor.updateDamage(fReflectDamage);
             }
 
             Texture_Plane cTexturePlane = InGameLoader.m_cInGameMain.DamageFontManager().GetUseableTexturePlane();

@@ -111,15 +111,17 @@ public class PlayFenretoIntroMovie : MonoBehaviour
 			hClauseInfo.m_AgreeFunc = ClauseOK;
 	}
 	public void ClauseOK(){
+		PlayerPrefs.SetInt( "ClauseAgree", 1 );
 		DownloadVersion();
 	}
 
 	/// <summary>
-	/// The first argument is shown as the version text; a null list or null first item leaves the
-	/// label unchanged.
+	/// Opens the title UI. The first argument is shown as the version text; a null or empty list or
+	/// null first item leaves the label unchanged.
 	/// </summary>
 	public void DownloadVersionComplete(params object[] _arglist){
-		if(_arglist==null){
+		OpenTitleUI();
+		if(_arglist==null || _arglist.Length==0){
 			return;
 		}
 		if(_arglist[0]==null){

@@ -12,13 +12,13 @@ public class RankingInstance : SingletonTemplate<RankingInstance>
 
 	public void Init(params object[] _arglist)
 	{
-		SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate(RANKING_MY_INFO, OnMyInfo);
-		SingletonTemplate<NetworkInstance>.Instance.setFailDelegate(RANKING_MY_INFO, OnMyInfo);
 		SingletonTemplate<NetworkInstance>.Instance.sendPacket(RANKING_MY_INFO);
+		OnMyInfo();
 	}
 
 	/// <summary>
-	/// The next login step runs whatever the answer.
+	/// The next login step runs once the request is sent, whatever the answer: Packet_Ranking's
+	/// reply only reports failures and calls no callback.
 	/// </summary>
 	private void OnMyInfo(params object[] _arglist)
 	{

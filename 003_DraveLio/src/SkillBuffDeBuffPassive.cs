@@ -117,7 +117,7 @@ public class SkillBuffDeBuffPassive : MonoBehaviour
 		
 		if(m_cActor != null)
 		{
-			m_cActor.setBuffComplete(cAbillity);
+			m_cActor.setBuffComplete(cAbillity, false);
 		}
 	}
 	

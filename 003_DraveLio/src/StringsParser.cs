@@ -21,13 +21,18 @@ public class StringsParser : XMLParser
 
 	/// <summary>
 	/// One string: the first column is its key, the second its text, stored in the table being loaded.
+	/// The ability description table holds SkillDesc entries: a third column gives the format type (0 when absent).
 	/// </summary>
 	protected override void detailParsing(string[] _strKeys, string[] _strValues)
 	{
 		if (_strValues == null || _strValues.Length < 2 || string.IsNullOrEmpty(_strValues[0]))
 			return;
 
-		MultiTypeBaseListManager<StringsManager>.getInstance().setValue(m_nParsingIndex < 0 ? StringsManager.IDX_STRINGS : m_nParsingIndex, _strValues[0], _strValues[1]);
+		int nIndex = m_nParsingIndex < 0 ? StringsManager.IDX_STRINGS : m_nParsingIndex;
+		if (nIndex == StringsManager.IDX_ABILLITYDESC)
+			MultiTypeBaseListManager<StringsManager>.getInstance().setValueSkillDesc(nIndex, _strValues[0], _strValues.Length > 2 ? int.Parse(_strValues[2]) : 0, _strValues[1]);
+		else
+			MultiTypeBaseListManager<StringsManager>.getInstance().setValue(nIndex, _strValues[0], _strValues[1]);
 	}
 
 	/// <summary>

@@ -59,7 +59,6 @@ public class UI_Manager : MonoBehaviour
 	private eUI_InstanceType m_eCurInstanceType = eUI_InstanceType.EUI_NONE;
 	private readonly List<eUI_InstanceType> m_listPrevUI = new List<eUI_InstanceType>();
 	private readonly Dictionary<eUI_InstanceType, UIBaseInstance> m_dicUI = new Dictionary<eUI_InstanceType, UIBaseInstance>();
-	private int m_nSelectCharUID = 0;
 
 	/// <summary>
 	/// The full screen open, or EUI_IN_GAME while a battle runs.
@@ -129,6 +128,8 @@ public class UI_Manager : MonoBehaviour
 		cInstance = gObj.GetComponent<UIBaseInstance>();
 		if (cInstance == null)
 			return null;
+		if (cInstance.m_eUI_InstanceType == eUI_InstanceType.EUI_NONE)
+			cInstance.m_eUI_InstanceType = _eType;
 
 		gObj.SetActive(false);
 		m_dicUI[_eType] = cInstance;
@@ -218,17 +219,10 @@ public class UI_Manager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Forgets the previous screens, so the current one becomes the first.
+	/// Goes back to the screen opened before the current one (the main lobby when there is none).
+	/// Screens call it as the last step of their OpenPreUI.
 	/// </summary>
 	public void SerPrev()
-	{
-		m_listPrevUI.Clear();
-	}
-
-	/// <summary>
-	/// Goes back to the screen opened before the current one (the main lobby when there is none).
-	/// </summary>
-	public void OpenPreUI()
 	{
 		eUI_InstanceType ePrev = eUI_InstanceType.EUI_MAIN_LOBBY;
 		if (m_listPrevUI.Count > 0)
@@ -236,7 +230,21 @@ public class UI_Manager : MonoBehaviour
 			ePrev = m_listPrevUI[m_listPrevUI.Count - 1];
 			m_listPrevUI.RemoveAt(m_listPrevUI.Count - 1);
 		}
-		OpenView(ePrev, false);
+		// Already there (the main lobby with nothing before it): nothing to go back to.
+		if (ePrev != m_eCurInstanceType)
+			OpenView(ePrev, false);
+	}
+
+	/// <summary>
+	/// The back key: the current screen's own OpenPreUI, which ends in SerPrev when it leaves.
+	/// </summary>
+	public void OpenPreUI()
+	{
+		UIBaseInstance cCur = GetUI_Instance(m_eCurInstanceType);
+		if (cCur != null)
+			cCur.OpenPreUI();
+		else
+			SerPrev();
 	}
 
 	public void MoveToNormalStore(UIShop.eShopCategoryType _eCategory)
@@ -491,14 +499,13 @@ public class UI_Manager : MonoBehaviour
 
 	// Selection ---------------------------------------------------------------------------
 
+	/// <summary>
+	/// The hero selected in the hero manage screen's character tabs (0 before that screen loads).
+	/// </summary>
 	public int GetSelectCharUID()
 	{
-		return m_nSelectCharUID;
-	}
-
-	public void SetSelectCharUID(int _nCharUID)
-	{
-		m_nSelectCharUID = _nCharUID;
+		UIHeroManage cHeroManage = GetUI_Script<UIHeroManage>(eUI_InstanceType.EUI_HERO_MANAGE);
+		return (cHeroManage != null && cHeroManage.m_cCharTabList != null) ? cHeroManage.m_cCharTabList.GetSelectCharUID() : 0;
 	}
 
 	// Text, colours and sprites -----------------------------------------------------------

@@ -437,8 +437,20 @@ namespace Common
 			SetAtlasImg(ref _spr, COST_ATLAS_PATH, string.Format("icon_cost_{0}", _eCostType.ToString().ToLower()), _bMakePixelPerfect);
 		}
 
+		/// <summary>
+		/// A summon ticket given with its gacha (GachaInfo, its code, or the attendance row) shows
+		/// that gacha's own icon; other rewards show the icon of their type.
+		/// </summary>
 		public static void SetRewardTypeAtlasImg(ref UISprite _spr, COMMONTYPE.eREWARDTYPE _eRewardType, bool _bMakePixelPerfect = false, object _cInfo = null)
 		{
+			GachaInfo cGacha = _cInfo as GachaInfo;
+			if (cGacha == null && _eRewardType == COMMONTYPE.eREWARDTYPE.SUMMON_TICKET && (_cInfo is int || _cInfo is AttendanceTable))
+				cGacha = ManagerBase<GachaInfoManager>.getInstance().GetGachaInfo_byUID(_cInfo is int ? (int)_cInfo : ((AttendanceTable)_cInfo).code1);
+			if (cGacha != null)
+			{
+				SetAtlasImg(ref _spr, cGacha.m_strAtlasPath, cGacha.m_strIconName, _bMakePixelPerfect);
+				return;
+			}
 			SetAtlasImg(ref _spr, COST_ATLAS_PATH, string.Format("icon_reward_{0}", _eRewardType.ToString().ToLower()), _bMakePixelPerfect);
 		}
 

@@ -43,7 +43,10 @@ namespace Servers
 
         public void Close()
         {
-            try { m_client.Client.Shutdown(SocketShutdown.Both); } catch (SocketException) { } catch (ObjectDisposedException) { }
+            Socket socket = m_client.Client;
+            if (socket == null)
+                return;
+            try { socket.Shutdown(SocketShutdown.Both); } catch (SocketException) { } catch (ObjectDisposedException) { }
             m_client.Close();
         }
 

@@ -143,7 +143,11 @@ namespace marble.gsf
             socketAsyncEventArgs.RemoteEndPoint = serverEndPoint_;
             socketAsyncEventArgs.Completed += OnConnectCallback;
 
-            socket_.ConnectAsync(socketAsyncEventArgs);
+            // A connect that completes at once raises no Completed event: its callback is called here.
+            if (!socket_.ConnectAsync(socketAsyncEventArgs))
+            {
+                OnConnectCallback(socket_, socketAsyncEventArgs);
+            }
             return true;
         }
 
@@ -222,7 +226,10 @@ namespace marble.gsf
 
                 reconnectCount_ = 0;
 
-                socket_.ReceiveAsync(socketAsyncEventArgs);
+                if (!socket_.ReceiveAsync(socketAsyncEventArgs))
+                {
+                    OnRecvCallback(socket_, socketAsyncEventArgs);
+                }
             }
             else
             {
@@ -285,7 +292,10 @@ namespace marble.gsf
             }
             if (socket_.Connected)
             {
-                socket_.ReceiveAsync(e);
+                if (!socket_.ReceiveAsync(e))
+                {
+                    OnRecvCallback(socket_, e);
+                }
             }
         }
 

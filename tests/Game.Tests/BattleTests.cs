@@ -1,0 +1,345 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// Battle rules of 003_DraveLio: a hero's stats and hits against a monster of the shipped monster table
+    /// (ObjectStats / CharacterBase stats, ObjectActor damage), and skills of the shipped skill table that put
+    /// a buff and a damage-over-time debuff on actors (SkillManager, BuffInfo, SkillBuffDeBuffPassive), timed by
+    /// the Unity stand-in's frames.
+    /// </summary>
+    public class BattleTests : IDisposable
+    {
+        const int SKILL_BATTLE_CRY = 1002;     // buff 2001: +20 physical power (option 9) for 10 s
+        const int SKILL_POISON_ARROW = 1003;   // debuff 2002: DOT token, 15 every 1 s for 5 s
+        const int MONSTER_STONE_GIANT = 10110111;  // level 5, max hp 1500, def 20 (game.sql, battle tests block)
+
+        readonly float m_fFrameSeconds;
+        InGameMain m_cMain;
+
+        public BattleTests()
+        {
+            GameWorld.Start();
+            m_fFrameSeconds = EngineLoop.FrameSeconds;
+            // Quarter-second frames add up exactly, so a 1 s tick falls on a frame.
+            EngineLoop.FrameSeconds = 0.25f;
+            GlobalVariables.g_eGameMode = eGAMEMODE.NORMAL;
+            GlobalVariables.g_bIsPause = false;
+            Settings.POWER_PENALTY_TYPE = 0;
+            Settings.INVERSE_DMG_OBJ = false;
+            SkillManager.getInstance().clearValues();
+            InvenHeroManager.getInstance().clearValues();
+            // The prefabs the battle loads: the audio manager and the damage number.
+            EngineLoop.RegisterResource("Prefabs/Audio/AudioManager", () =>
+            {
+                GameObject prefab = EngineLoop.MakeAsset("AudioManager");
+                prefab.AddComponent<sAudioManager>();
+                return prefab;
+            });
+            EngineLoop.RegisterResource("DmgNum", () =>
+            {
+                GameObject prefab = EngineLoop.MakeAsset("DmgNum");
+                prefab.AddComponent<DamageLabel>().m_lblDamage = prefab.AddComponent<UILabel>();
+                return prefab;
+            });
+
+            // A logged-in account and the in-order runner the app start sets up, then the battle scene's main
+            // object: the first step of its start flow publishes it and loads the in-game templates. (The flow
+            // stops at the image fonts, which these tests do not use.)
+            UserInfo.getInstance().setAccountInfo(new AccountDetail());
+            SingletonTemplate<InOrderDelegateManager>.Instance.Init();
+            InGameLoader.m_cInGameMain = null;
+            m_cMain = new GameObject(Define.InGameMain).AddComponent<InGameMain>();
+            EngineLoop.Step();
+            Assert.Same(m_cMain, InGameLoader.m_cInGameMain);
+            // One wave a side; the actors below join it as the mode loaders add theirs.
+            m_cMain.m_cActorAllyList = new List<List<ObjectActor>> { new List<ObjectActor>() };
+            m_cMain.m_cActorEnemyList = new List<List<ObjectActor>> { new List<ObjectActor>() };
+            EngineLoop.LastException = null;
+        }
+
+        public void Dispose()
+        {
+            EngineLoop.FrameSeconds = m_fFrameSeconds;
+            InGameLoader.m_cInGameMain = null;
+        }
+
+        // ---- actors, built the way the in-game loaders build them ---------------------------------------------
+
+        /// <summary>A knight of the given level whose physical power is exactly _fPower.</summary>
+        ObjectActor MakeHero(int _nLevel, float _fPower)
+        {
+            HeroInfo cHero = new HeroInfo();
+            cHero.m_nUID = (int)COMMONTYPE.eCLASS.KNIGHT;
+            cHero.m_eClassType = COMMONTYPE.eCLASS.KNIGHT;
+            cHero.m_eAttackType = COMMONTYPE.eATTACK.MELEED;
+            cHero.m_nLevel = _nLevel;
+            cHero.setStatValue(ITEMTYPE.eOPTION.HEALTH_POINT, 1000f);
+            cHero.setStatValue(ITEMTYPE.eOPTION.PHYSICAL_POWER_MIN, _fPower);
+            cHero.setStatValue(ITEMTYPE.eOPTION.PHYSICAL_POWER_MAX, _fPower);
+
+            InvenHeroInfo cInvenHero = new InvenHeroInfo();
+            cInvenHero.SetCharacter(new Character { code = cHero.m_nUID, level = _nLevel });
+            InvenHeroManager.getInstance().setValue(cHero.m_nUID, cInvenHero);
+
+            GameObject go = new GameObject(cHero.m_eClassType.ToString());
+            go.AddComponent<Animation>();   // a character prefab carries its animations
+            ObjectActor cActor = go.AddComponent<ObjectMeleeActor>();
+            cActor.Position = new Vector3(-5.25f, 0f, 0f);   // the line-up's front slot, out of melee reach
+            cActor.m_bIsAlly = true;
+            cActor.m_cCharInfo = cHero;
+            cActor.m_cInvenHeroInfo = cInvenHero;
+            cActor.m_eHeroType = eACTOR_INGAME_TYPE.HERO;
+            cActor.setCharacterAbility(ref cActor.m_cCharInfo);
+            cActor.refreshTotalAbillity(true);
+            m_cMain.NowAllyList.Add(cActor);
+            return cActor;
+        }
+
+        /// <summary>
+        /// A monster of the shipped monster table. The table fills the monster's own slots (MAX_HP,
+        /// MELEE_DEFENCE); the actor reads HEALTH_POINT and PHYSICAL_DEFENSE, so those are set from them.
+        /// </summary>
+        ObjectActor MakeMonster(int _nUID)
+        {
+            MonsterInfo cInfo = MonsterManager.getInstance().getItem<MonsterInfo>(_nUID);
+            Assert.NotNull(cInfo);
+            cInfo.setStatValue(ITEMTYPE.eOPTION.HEALTH_POINT, cInfo.getStatValue(ITEMTYPE.eOPTION.MAX_HP));
+            cInfo.setStatValue(ITEMTYPE.eOPTION.PHYSICAL_DEFENSE, cInfo.getStatValue(ITEMTYPE.eOPTION.MELEE_DEFENCE));
+
+            GameObject go = new GameObject(cInfo.m_nUID.ToString());
+            go.AddComponent<Animation>();
+            ObjectActor cActor = go.AddComponent<ObjectMeleeActor>();
+            cActor.Position = new Vector3(5.25f, 0f, 1f);
+            cActor.m_bIsAlly = false;
+            cActor.m_cCharInfo = cInfo;
+            cActor.m_eHeroType = eACTOR_INGAME_TYPE.MONSTER;
+            cActor.setCharacterAbility(ref cActor.m_cCharInfo);
+            cActor.refreshTotalAbillity(true);
+            m_cMain.NowEnemyList.Add(cActor);
+            return cActor;
+        }
+
+        /// <summary>A skill of the shipped table as an actor owns it: a copy, registered on the caster.</summary>
+        SkillInfo CasterSkill(ObjectActor _cCaster, int _nUID)
+        {
+            SkillInfo cSkill = SkillManager.getInstance().getItem<SkillInfo>((int)SkillManager.eSKILLTABLETYPE.SKILL, _nUID);
+            Assert.NotNull(cSkill);
+            cSkill = cSkill.Clone();
+            cSkill.SetSkillLevel(1);
+            // Slot 2 and up hold the skills that have no button of their own.
+            _cCaster.AddSkill(ref cSkill, 2);
+            return cSkill;
+        }
+
+        void CastBuff(ObjectActor _cCaster, SkillInfo _cSkill, ObjectActor _cTarget)
+        {
+            List<ObjectActor> listTarget = new List<ObjectActor> { _cTarget };
+            InGameLoader.m_cInGameMain.AddSkillComponentAll(ref _cCaster, ref _cSkill, ref listTarget, true);
+        }
+
+        static void NoRolls(ObjectActor _cAttacker, ObjectActor _cDefender)
+        {
+            // Rates below every roll: no block, no defence ignore.
+            _cDefender.setBasicAbillity(ITEMTYPE.eOPTION.SHIELD_RATE_PER, -1f);
+            _cDefender.refreshTotalAbillity(true);
+            _cAttacker.setBasicAbillity(ITEMTYPE.eOPTION.IGNORE_DEFENSE_PER, -1f);
+            _cAttacker.refreshTotalAbillity(true);
+        }
+
+        // ---- jobs ---------------------------------------------------------------------------------------------
+
+        [Fact]
+        public void HeroHitsTableMonster_DefenceDividesPower()
+        {
+            ObjectActor cHero = MakeHero(30, 120f);
+            ObjectActor cMonster = MakeMonster(MONSTER_STONE_GIANT);
+            NoRolls(cHero, cMonster);
+            Assert.Equal(5, cMonster.m_cCharInfo.m_nLevel);
+            Assert.Equal(120f, cHero.getInGameFinalPower());
+
+            cMonster.CollisionObject(cHero, null);
+
+            // 100 / (100 + 20) * 120 = 100
+            Assert.Equal(1500f - 100f, cMonster.healthPoint, 3);
+            Assert.False(cMonster.isCritical);
+            Assert.Null(EngineLoop.LastException);
+        }
+
+        [Fact]
+        public void SkillsFromTable_BuffRaisesPowerUntilExpiry_DotTicksUntilExpiry()
+        {
+            ObjectActor cHero = MakeHero(30, 100f);
+            ObjectActor cMonster = MakeMonster(MONSTER_STONE_GIANT);
+            NoRolls(cHero, cMonster);
+            cMonster.CollisionObject(cHero, null);     // 100 / 120 * 100
+            float fHp = 1500f - 100f * 100f / 120f;
+            Assert.Equal(fHp, cMonster.healthPoint, 3);
+
+            SkillInfo cCry = CasterSkill(cHero, SKILL_BATTLE_CRY);
+            Assert.Equal(2001, cCry.m_cBuffInfo.m_nUID);
+            CastBuff(cHero, cCry, cHero);
+            Assert.Equal(120f, cHero.getInGameFinalPower());
+
+            SkillInfo cArrow = CasterSkill(cHero, SKILL_POISON_ARROW);
+            Assert.Equal(eCONDITION_TOKEN.DOT, cArrow.m_cBuffInfo.m_eToken);
+            CastBuff(cHero, cArrow, cMonster);
+            Assert.True(cMonster.SkillMgr.IsCondition(eCONDITION_TOKEN.DOT));
+            Assert.Equal(fHp, cMonster.healthPoint, 3);     // putting on a debuff heals nothing
+
+            EngineLoop.RunFrames(4 * 2);    // 2 s: two ticks of 15, whatever the defence
+            Assert.Equal(fHp - 2 * 15f, cMonster.healthPoint, 3);
+            EngineLoop.RunFrames(4 * 4);    // 6 s: the 5 s poison ran out after 5 ticks, and its end heals nothing
+            Assert.Equal(fHp - 5 * 15f, cMonster.healthPoint, 3);
+            Assert.False(cMonster.SkillMgr.IsCondition(eCONDITION_TOKEN.DOT));
+            Assert.Equal(120f, cHero.getInGameFinalPower());
+
+            EngineLoop.RunFrames(4 * 5);    // 11 s: the 10 s battle cry is over
+            Assert.Equal(100f, cHero.getInGameFinalPower());
+            Assert.Empty(cHero.SkillMgr.m_listBuffTableSkill);
+            Assert.Null(EngineLoop.LastException);
+        }
+
+        // ---- rules --------------------------------------------------------------------------------------------
+
+        [Fact]
+        public void Critical_MultipliesByPerMilleCritDamage_ZeroCritDamageCancelsIt()
+        {
+            // 195 levels over the monster put the crit chance above every roll.
+            ObjectActor cHero = MakeHero(200, 120f);
+            ObjectActor cMonster = MakeMonster(MONSTER_STONE_GIANT);
+            NoRolls(cHero, cMonster);
+            cHero.setBasicAbillity(ITEMTYPE.eOPTION.CRITICAL_DAMAGE_PER, 1500f);
+            cHero.refreshTotalAbillity(true);
+
+            cMonster.CollisionObject(cHero, null);
+            Assert.True(cMonster.isCritical);
+            Assert.Equal(1500f - 150f, cMonster.healthPoint, 3);
+
+            cHero.setBasicAbillity(ITEMTYPE.eOPTION.CRITICAL_DAMAGE_PER, 0f);
+            cHero.refreshTotalAbillity(true);
+            cMonster.CollisionObject(cHero, null);
+            Assert.False(cMonster.isCritical);
+            Assert.Equal(1500f - 150f - 100f, cMonster.healthPoint, 3);
+            Assert.Null(EngineLoop.LastException);
+        }
+
+        [Fact]
+        public void Rolls_FullEvadeDodgesTheHit_FullIgnoreDefenceDropsTheDefence()
+        {
+            ObjectActor cHero = MakeHero(30, 120f);
+            ObjectActor cNimble = MakeMonster(MONSTER_STONE_GIANT);
+            ObjectActor cArmoured = MakeMonster(MONSTER_STONE_GIANT);
+            NoRolls(cHero, cNimble);
+            NoRolls(cHero, cArmoured);
+
+            cNimble.setBasicAbillity(ITEMTYPE.eOPTION.EVADE_PER, 2000f);   // a chance of 200 - 0.25 %
+            cNimble.refreshTotalAbillity(true);
+            cNimble.CollisionObject(cHero, null);
+            Assert.Equal(1500f, cNimble.healthPoint, 3);
+
+            cHero.setBasicAbillity(ITEMTYPE.eOPTION.IGNORE_DEFENSE_PER, 1000f);   // every roll of 0..999
+            cHero.refreshTotalAbillity(true);
+            cArmoured.CollisionObject(cHero, null);
+            Assert.Equal(1500f - 120f, cArmoured.healthPoint, 3);
+            Assert.Null(EngineLoop.LastException);
+        }
+
+        [Fact]
+        public void SkillDamage_CountsATenthOfDefence_LessResistance_BarrierTakesItFirst()
+        {
+            ObjectActor cHero = MakeHero(30, 120f);
+            ObjectActor cMonster = MakeMonster(MONSTER_STONE_GIANT);
+            NoRolls(cHero, cMonster);
+            cMonster.setBasicAbillity(ITEMTYPE.eOPTION.EARTH_RESIST, 10f);
+            cMonster.refreshTotalAbillity(true);
+            // Poison arrow: a tree (earth) skill of 120 % (1200 in the table).
+            SkillInfo cArrow = CasterSkill(cHero, SKILL_POISON_ARROW);
+            float fDamage = 100f / (100f + 20f / 10f) * 120f * 1.2f - 1.2f * 10f;
+
+            Assert.Equal(fDamage, cMonster.UpdateSkillDamageCalculate(cHero, cArrow), 3);
+
+            cMonster.BarrierPoint = 50f;
+            Assert.Equal(fDamage - 50f, cMonster.UpdateSkillDamageCalculate(cHero, cArrow), 3);
+            Assert.Equal(0f, cMonster.BarrierPoint);
+            Assert.Null(EngineLoop.LastException);
+        }
+
+        [Fact]
+        public void BuffCastAgain_RestartsItsTimeWithoutStacking()
+        {
+            ObjectActor cHero = MakeHero(30, 100f);
+            SkillInfo cCry = CasterSkill(cHero, SKILL_BATTLE_CRY);
+            CastBuff(cHero, cCry, cHero);
+
+            EngineLoop.RunFrames(4 * 8);
+            CastBuff(cHero, cCry, cHero);      // at 8 s
+            Assert.Equal(120f, cHero.getInGameFinalPower());
+            Assert.Single(cHero.SkillMgr.m_listBuffTableSkill);
+
+            EngineLoop.RunFrames(4 * 9);       // 17 s: 9 s into the second 10 s
+            Assert.Equal(120f, cHero.getInGameFinalPower());
+            EngineLoop.RunFrames(4 * 1 + 1);   // past 18 s
+            Assert.Equal(100f, cHero.getInGameFinalPower());
+            Assert.Null(EngineLoop.LastException);
+        }
+
+        [Fact]
+        public void NormalHitReflect_GoesBackToTheAttacker_LifeStealHealsIt()
+        {
+            ObjectActor cHero = MakeHero(30, 120f);
+            ObjectActor cMonster = MakeMonster(MONSTER_STONE_GIANT);
+            NoRolls(cHero, cMonster);
+            cMonster.setBasicAbillity(ITEMTYPE.eOPTION.REFLECT_DAMAGE_PER, 100f);        // 10 %
+            cMonster.refreshTotalAbillity(true);
+            cHero.setBasicAbillity(ITEMTYPE.eOPTION.HEALTH_POINT_STEAL_PER, 50f);        // 5 %
+            cHero.refreshTotalAbillity(true);
+
+            cMonster.CollisionObject(cHero, null);
+
+            Assert.Equal(1500f - 100f, cMonster.healthPoint, 3);
+            Assert.Equal(1000f - 10f + 5f, cHero.healthPoint, 3);
+            Assert.Null(EngineLoop.LastException);
+        }
+
+        [Fact]
+        public void MonsterHit_UnderTheLastPowerPenaltyTypes_SkipsTheHerosEvade()
+        {
+            ObjectActor cHero = MakeHero(30, 120f);
+            ObjectActor cMonster = MakeMonster(MONSTER_STONE_GIANT);
+            cMonster.setBasicAbillity(ITEMTYPE.eOPTION.PHYSICAL_POWER_MIN, 40f);   // the table's atk
+            cMonster.setBasicAbillity(ITEMTYPE.eOPTION.PHYSICAL_POWER_MAX, 40f);
+            cMonster.refreshTotalAbillity(true);
+            cHero.setBasicAbillity(ITEMTYPE.eOPTION.EVADE_PER, 2000f);
+            cHero.refreshTotalAbillity(true);
+
+            cHero.CollisionObject(cMonster, null);
+            Assert.Equal(1000f, cHero.healthPoint, 3);
+
+            Settings.POWER_PENALTY_TYPE = Settings.POWER_PENALTY.Length - 1;
+            cHero.CollisionObject(cMonster, null);
+            Assert.Equal(1000f - 40f, cHero.healthPoint, 3);
+            Assert.Null(EngineLoop.LastException);
+        }
+
+        [Fact]
+        public void DebuffImmuneActor_TakesNoPoison_ButStillTakesABuff()
+        {
+            ObjectActor cHero = MakeHero(30, 100f);
+            ObjectActor cMonster = MakeMonster(MONSTER_STONE_GIANT);
+            cMonster.isDebuffImmune = true;
+
+            CastBuff(cHero, CasterSkill(cHero, SKILL_POISON_ARROW), cMonster);
+            CastBuff(cHero, CasterSkill(cHero, SKILL_BATTLE_CRY), cMonster);
+            EngineLoop.RunFrames(4 * 2);
+
+            Assert.False(cMonster.SkillMgr.IsCondition(eCONDITION_TOKEN.DOT));
+            Assert.Equal(1500f, cMonster.healthPoint, 3);
+            Assert.Equal(20f, cMonster.getInGameFinalPower());    // the table monster's 0 plus the cry's 20
+            Assert.Null(EngineLoop.LastException);
+        }
+    }
+}
