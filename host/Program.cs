@@ -1,6 +1,6 @@
 // The host: does the Unity engine's part for 003_DraveLio on this machine. It sets the engine stand-in's folders,
 // builds each scene the game loads from the game's own components (scenes are not part of the code), starts the
-// CDN and game API stand-ins, points Settings at them, loads IntroScene and steps frames, pressing the buttons a
+// CDN, game API and chat stand-ins, points Settings at them, loads IntroScene and steps frames, pressing the buttons a
 // player would press (terms, title touch, download, start, channel) once each through the game's own handlers.
 using System;
 using System.Collections.Generic;
@@ -11,19 +11,37 @@ using Microsoft.Data.Sqlite;
 using Servers;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
     const int MaxFrames = 30 * 180;
     static readonly HashSet<string> s_pressed = new HashSet<string>();
+    /// <summary>The chat stand-in the game signs in to from the lobby.</summary>
+    public static ChatServer Chat;
 
     static int Main()
     {
         string repo = FindRepo();
-        string data = Path.Combine(repo, "003_DraveLio", "data");
-        string run = Path.Combine(Path.GetTempPath(), "dravelio-host");
-        if (Directory.Exists(run)) Directory.Delete(run, true);
+        SetUp(Path.Combine(repo, "003_DraveLio", "data"), Path.Combine(Path.GetTempPath(), "dravelio-host"));
+        try
+        {
+            return Drive() ? 0 : 1;
+        }
+        finally
+        {
+            StopServers();
+        }
+    }
 
-        // The device: a fresh data folder with the app's streaming assets installed; Resources from the shipped data.
+    /// <summary>
+    /// The device and its servers: a fresh data folder (run) with the app's streaming assets installed, Resources
+    /// from the shipped data, the CDN serving the game database built from game.sql, the game API, Settings
+    /// pointing at both, and the scenes and prefabs registered.
+    /// </summary>
+    public static void SetUp(string data, string run)
+    {
+        if (Directory.Exists(run)) Directory.Delete(run, true);
+        s_pressed.Clear();
+
         EngineLoop.DataFolder = run;
         EngineLoop.ResourcesFolder = Path.Combine(data, "Resources");
         CopyFolder(Path.Combine(data, "StreamingAssets"), Application.streamingAssetsPath);
@@ -38,17 +56,19 @@ static class Program
         Settings.CDN_URL = CdnServer.Url;
         Settings.GAME_SERVER_URL = GameApiServer.Url;
         Settings.FENRETO_API_URL = GameApiServer.Url;
+        Chat = new ChatServer();
+        Chat.Start();
+        ChatNetworkInstance.CHAT_SERVER_ADDRESS = "127.0.0.1";
+        ChatNetworkInstance.PORT = Chat.Port;
 
         RegisterScenes();
-        try
-        {
-            return Drive() ? 0 : 1;
-        }
-        finally
-        {
-            CdnServer.Stop();
-            GameApiServer.Stop();
-        }
+    }
+
+    public static void StopServers()
+    {
+        CdnServer.Stop();
+        GameApiServer.Stop();
+        if (Chat != null) Chat.Stop();
     }
 
     /// <summary>Loads IntroScene and steps frames until the lobby has run a while; presses each player button once.</summary>
@@ -65,22 +85,37 @@ static class Program
                 Console.WriteLine("[host] frame {0}: scene {1}", frame, scene);
             }
             if (scene == "2_MainGame" || scene == DefineBase.EXLOAD_MAIN) lobbyFrames++;
+            if (!s_pressed.Contains("chat") && Chat.User(GlobalVariables.g_strAccountID) != null)
+            {
+                s_pressed.Add("chat");
+                Console.WriteLine("[host] frame {0}: signed in to the chat as {1}; the chat stand-in sends a notification", frame, GlobalVariables.g_strAccountID);
+                Chat.Notify("Welcome to the chat stand-in");
+            }
 
-            Press("BtnAgree", "terms: agree");
-            Touch("TitleUI", "title: touch the screen");
-            Press("BtnDownloadConfirm", "patch: download the files");
-            Press("BtnStart", "account: start");
-            Press("BtnChannel", "channel: sign in with the platform account");
+            PressButtons();
             EngineLoop.Step();
         }
 
         Console.WriteLine("[host] CDN requests: " + string.Join(", ", CdnServer.Log));
         Console.WriteLine("[host] game API requests: " + string.Join(", ", GameApiServer.Log));
+        Console.WriteLine("[host] chat requests: " + string.Join(", ", Chat.LogSnapshot()));
+        foreach (string message in ChatManager.Instance.m_listContent)
+            Console.WriteLine("[host] chat message: " + message);
         AccountBase account = LoginInstance.GetRecentAccount();
         if (account != null)
             Console.WriteLine("[host] signed in: {0} (user {1}), level {2}, gold {3}, cash {4}", account.nickName, account.userSeq, account.level, account.gold, account.cash);
         Console.WriteLine(lobbyFrames > 0 ? "[host] reached the lobby" : "[host] stopped in scene " + scene);
         return lobbyFrames > 0;
+    }
+
+    /// <summary>What a player presses on the way to the lobby, each once it is shown (call once a frame).</summary>
+    public static void PressButtons()
+    {
+        Press("BtnAgree", "terms: agree");
+        Touch("TitleUI", "title: touch the screen");
+        Press("BtnDownloadConfirm", "patch: download the files");
+        Press("BtnStart", "account: start");
+        Press("BtnChannel", "channel: sign in with the platform account");
     }
 
     /// <summary>Clicks a button once it is shown (the NGUI click runs its onClick list), once per run.</summary>
@@ -116,6 +151,9 @@ static class Program
         EngineLoop.RegisterResource("Prefabs/UI/title/PF_UIClauseInfo", BuildClausePrefab);
         EngineLoop.RegisterResource("Contents_Main_Lobby", BuildLobbyWorldPrefab);
         EngineLoop.RegisterResource("Prefabs/Audio/AudioManager", BuildAudioPrefab);
+        EngineLoop.RegisterResource("UIPopup_Local", BuildPopupLocalPrefab);
+        foreach (string hero in new[] { "Knight", "Rogue", "Archer", "Wizard", "Priest" })
+            EngineLoop.RegisterResource("Global_data/CHARACTER/Hero_" + hero, () => BuildHeroModelPrefab("Hero_" + hero));
     }
 
     static void BuildIntro()
@@ -149,6 +187,25 @@ static class Program
         GameObject prefab = Prefab<sAudioManager>("AudioManager");
         AssetChild(prefab, "BGM").AddComponent<AudioSource>();
         AssetChild(prefab, "Effect");
+        return prefab;
+    }
+
+    /// <summary>UI_Manager's local popups (EUI_POPUP_LOCAL): the default and emergency popups with their labels and buttons.</summary>
+    static UnityEngine.Object BuildPopupLocalPrefab()
+    {
+        GameObject prefab = EngineLoop.MakeAsset("UIPopup_Local");
+        Wire(prefab.AddComponent<UIPopup_Local>(), 3, true);
+        return prefab;
+    }
+
+    /// <summary>A hero's model (the hero table's resource_char): its Animation with the idle clip the game returns to.</summary>
+    static UnityEngine.Object BuildHeroModelPrefab(string name)
+    {
+        GameObject prefab = EngineLoop.MakeAsset(name);
+        Animation animation = prefab.AddComponent<Animation>();
+        AnimationClip idle = new AnimationClip();
+        idle.name = eANIMATIONCLIP.Idle_001.ToString();
+        animation.AddClip(idle, idle.name);
         return prefab;
     }
 
@@ -238,7 +295,9 @@ static class Program
         GameObject uiRoot = new GameObject(Define.UI_ROOT);
         GameObject main = Child(uiRoot, "MainUI");
         main.SetActive(false);
-        main.AddComponent<UIMainLobby>();
+        UIMainLobby lobby = main.AddComponent<UIMainLobby>();
+        lobby.m_lblDate = Child(main, "Date").AddComponent<UILabel>();
+        lobby.m_lblTime = Child(main, "Time").AddComponent<UILabel>();
         main.SetActive(true);
     }
 
@@ -250,6 +309,8 @@ static class Program
         world.m_Camera = AssetChild(prefab, "Camera").AddComponent<Camera>();
         world.m_tmGrid = AssetChild(prefab, "Grid").transform;
         world.m_transScrollview = AssetChild(prefab, "ScrollView").transform;
+        world.m_transScrollview.gameObject.AddComponent<UIPanel>();
+        world.m_transScrollview.gameObject.AddComponent<UIScrollView>();
         world.m_TransBuilding = AssetChild(prefab, "Building").transform;
         world.m_objBuildingName = AssetChild(prefab, "BuildingName");
         world.m_ScarecrowArrow = AssetChild(prefab, "ScarecrowArrow");
@@ -322,8 +383,9 @@ static class Program
         return c;
     }
 
-    static void Wire(Component c, int depth)
+    static void Wire(Component c, int depth, bool asset = false)
     {
+        Func<GameObject, string, GameObject> child = asset ? AssetChild : Child;
         if (depth <= 0) return;
         for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -332,13 +394,13 @@ static class Program
                 object value = f.GetValue(c);
                 if (value is UnityEngine.Object && (UnityEngine.Object)value) continue;
                 Type ft = f.FieldType;
-                if (ft == typeof(GameObject)) f.SetValue(c, Child(c.gameObject, f.Name));
-                else if (ft == typeof(Transform)) f.SetValue(c, Child(c.gameObject, f.Name).transform);
-                else if (ft == typeof(GameObject[]) && (value == null || ((GameObject[])value).Length == 0)) f.SetValue(c, new[] { Child(c.gameObject, f.Name) });
+                if (ft == typeof(GameObject)) f.SetValue(c, child(c.gameObject, f.Name));
+                else if (ft == typeof(Transform)) f.SetValue(c, child(c.gameObject, f.Name).transform);
+                else if (ft == typeof(GameObject[]) && (value == null || ((GameObject[])value).Length == 0)) f.SetValue(c, new[] { child(c.gameObject, f.Name) });
                 else if (typeof(MonoBehaviour).IsAssignableFrom(ft) && !ft.IsAbstract)
                 {
-                    Component sub = Child(c.gameObject, f.Name).AddComponent(ft);
-                    Wire(sub, depth - 1);
+                    Component sub = child(c.gameObject, f.Name).AddComponent(ft);
+                    Wire(sub, depth - 1, asset);
                     f.SetValue(c, sub);
                 }
             }

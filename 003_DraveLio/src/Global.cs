@@ -20,7 +20,9 @@ public static class Global
 	/// </summary>
 	public static string strFenreToNewsURL { get { return Settings.FENRETO_API_URL; } }
 	public const string strFenretoAPIDev = "dev/";
-	public const string strFenretoAPISPR = "//";
+	// The path segment the log requests leave out of the address; the code does not fix its value, so it carries
+	// its own name ("//" stripped the scheme's slashes from every log address).
+	public const string strFenretoAPISPR = "strFenretoAPISPR";
 	public const string strFenreToNewsProcess = "FenreToNewsProcess";
 
 	// Request paths.

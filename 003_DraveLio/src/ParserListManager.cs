@@ -259,6 +259,8 @@ public class ParserListManager : MonoBehaviour
 	{
 		// Called only after every table has been parsed.
 		ManagerBase<StageManager>.getInstance().SetStagePrevNext();
+		// The global objects (element effects, animation names, TCP queues) need the tables above.
+		SingletonTemplate<GlobalGameObject>.Instance.Init();
 		if (TutorialManager.Instance != null)
 		{
 			TutorialManager.Instance.ClearValues();

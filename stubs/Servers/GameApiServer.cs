@@ -19,7 +19,7 @@ namespace Servers
     /// success with nothing else.
     /// Accounts are made on the first session start of a player id and live as long as the process.
     /// </summary>
-    public static class GameApiServer
+    public static partial class GameApiServer
     {
         static readonly LocalHttpServer s_server = new LocalHttpServer("game-api-standin", Answer);
         static readonly object s_lock = new object();
@@ -197,6 +197,7 @@ namespace Servers
                     if (a.Formation[i] != 0) list.Add(new Dictionary<string, object> { { "pos", i + 1 }, { "hero_identity", a.Formation[i] } });
                 return new Dictionary<string, object> { { "failcode", 0 }, { "formation_list", list } };
             };
+            AddFamilyRoutes(r);
             return r;
         }
 

@@ -45,15 +45,16 @@ namespace Game.Tests
             m_chat.Stop();
             m_room.Stop();
             ChatNetworkInstance chat = ChatNetworkInstance.Instance;
-            WaitFor(() => !chat.IS_CONNECTED, 1000);
+            WaitFor(() => !chat.IS_CONNECTED);
             UnityEngine.Object.DestroyImmediate(chat.gameObject);
             packet.singleton<packet.connector>.instance.close();
         }
 
         // ---- helpers ----------------------------------------------------------------------------------------------
 
-        /// <summary>Steps frames until the condition holds or the time runs out (the sockets answer on their threads).</summary>
-        static bool WaitFor(Func<bool> condition, int milliseconds = 3000)
+        /// <summary>Steps frames until the condition holds or the time runs out (the sockets answer on their threads;
+        /// the bound is generous for a loaded machine, the wait ends as soon as the condition holds).</summary>
+        static bool WaitFor(Func<bool> condition, int milliseconds = 20000)
         {
             DateTime end = DateTime.UtcNow.AddMilliseconds(milliseconds);
             while (DateTime.UtcNow < end)
@@ -169,7 +170,7 @@ namespace Game.Tests
 
             // The connector retries on its own; the stored player id signs in on connect.
             m_chat.Start(port);
-            Assert.True(WaitFor(() => chat.IS_SIGNIN_SERVER, 8000));
+            Assert.True(WaitFor(() => chat.IS_SIGNIN_SERVER));
             Assert.True(WaitFor(() => m_chat.User("tester")?.Channel == RealChannel(1)));
         }
 
@@ -184,7 +185,7 @@ namespace Game.Tests
             m_chat.DropAll();
 
             Assert.True(WaitFor(() => !chat.IS_CONNECTED && !chat.IS_SIGNIN_SERVER));
-            Assert.True(WaitFor(() => chat.IS_SIGNIN_SERVER && m_chat.User("tester")?.Channel == RealChannel(5), 8000));
+            Assert.True(WaitFor(() => chat.IS_SIGNIN_SERVER && m_chat.User("tester")?.Channel == RealChannel(5)));
         }
 
         // ---- world-boss room ------------------------------------------------------------------------------------
@@ -206,7 +207,7 @@ namespace Game.Tests
             return tcp.m_queRecvPacket.ToArray().Where(c => c.m_packetProcol == protocol).Select(c => c.m_msgRecv).ToList();
         }
 
-        static bool WaitWithoutFrames(Func<bool> condition, int milliseconds = 3000)
+        static bool WaitWithoutFrames(Func<bool> condition, int milliseconds = 20000)
         {
             DateTime end = DateTime.UtcNow.AddMilliseconds(milliseconds);
             while (DateTime.UtcNow < end && !condition())

@@ -381,6 +381,12 @@ namespace marble.gsf
 
         private void OnReconnect (object state)
         {
+            // A timer a connect or receive callback still in flight set after Stop does not start the connector again.
+            if (!isStart_)
+            {
+                return ;
+            }
+
             if (null != serverAddr_ && 0 < serverAddr_.Length)
             {
                 this.Initialize(serverAddr_, serverPort_, idleTime_);

@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Linq;
+using Servers;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The start (issue 13): from IntroScene through terms, CDN config, patch check, SDK sign-in and the login chain
+    /// to the lobby, on the host's scenes and the CDN and game API stand-ins; then the ways the start stops.
+    /// </summary>
+    public class StartTests : IDisposable
+    {
+        const int MaxFrames = 30 * 60;
+
+        public StartTests()
+        {
+            GameWorld.Start();
+            GameApiServer.Reset();
+            CdnServer.ServerStatus = 0;
+            CdnServer.UpdateStatus = 0;
+            Program.SetUp(GameWorld.DataDir, Path.Combine(EngineLoop.DataFolder, "device"));
+        }
+
+        public void Dispose()
+        {
+            Program.StopServers();
+            GameApiServer.Reset();
+            CdnServer.ServerStatus = 0;
+            CdnServer.UpdateStatus = 0;
+        }
+
+        /// <summary>Loads IntroScene and steps frames, pressing what a player presses, until the condition holds.</summary>
+        static bool RunStart(Func<bool> until)
+        {
+            Application.LoadLevel("IntroScene");
+            return EngineLoop.RunUntil(() => { Program.PressButtons(); return until(); }, MaxFrames);
+        }
+
+        static UIPopup_Emergency ShownEmergencyPopup()
+        {
+            return UnityEngine.Object.FindObjectOfType<UIPopup_Emergency>();
+        }
+
+        static bool Requested(string path)
+        {
+            return GameApiServer.Log.Any(l => l.StartsWith(path + " ", StringComparison.Ordinal));
+        }
+
+        [Fact]
+        public void Start_ReachesLobby_WithTheServersAccount()
+        {
+            Assert.True(RunStart(() => Application.loadedLevelName == SceneInfo.IN_GAME_MAIN && UnityEngine.Object.FindObjectOfType<UIMainLobby>() != null));
+
+            GameApiServer.Account server = GameApiServer.Find(GlobalVariables.g_strAccountID);
+            AccountBase account = LoginInstance.GetRecentAccount();
+            Assert.NotNull(server);
+            Assert.NotNull(account);
+            Assert.Equal(server.UserSeq, account.userSeq);
+            Assert.Equal(server.NickName, account.nickName);
+            Assert.Equal(server.Gold, account.gold);
+            Assert.Equal(server.Cash, account.cash);
+            // The whole login chain ran, up to joining the game.
+            Assert.True(Requested(DefineBase.SENDTYPE_REQ_ARENA_LIST));
+            Assert.True(Requested(DefineBase.SENDTYPE_BUILD));
+            // The terms are not asked again on the next start.
+            Assert.Equal(1, PlayerPrefs.GetInt("ClauseAgree"));
+        }
+
+        [Fact]
+        public void Maintenance_ShowsTheStatusPopup_AndNoSessionStarts()
+        {
+            CdnServer.ServerStatus = 1;
+
+            Assert.True(RunStart(() => ShownEmergencyPopup() != null));
+            EngineLoop.RunFrames(30);
+
+            UIPopup_Emergency popup = ShownEmergencyPopup();
+            Assert.Equal("Maintenance", popup.m_lblTitle.text);
+            Assert.Equal(CdnServer.MaintenanceTime, popup.m_lblCheckTime.text);
+            Assert.True(popup.m_gObjMaintenance.activeSelf);
+            Assert.False(Requested(DefineBase.SENDTYPE_LOGIN));
+            Assert.Equal("03_Login", Application.loadedLevelName);
+        }
+
+        [Fact]
+        public void RequiredUpdate_OffersOnlyTheUpdate_AndNoSessionStarts()
+        {
+            CdnServer.UpdateStatus = 2;
+
+            Assert.True(RunStart(() => ShownEmergencyPopup() != null));
+            EngineLoop.RunFrames(30);
+
+            UIPopup_Emergency popup = ShownEmergencyPopup();
+            Assert.Equal("Update required", popup.m_lblTitle.text);
+            // No skip: the update is the only button.
+            Assert.Null(popup.m_dgYesOrExit);
+            Assert.False(popup.m_gObjLeftBtn.activeSelf);
+            Assert.True(popup.m_gObjRightBtn.activeSelf);
+            Assert.False(Requested(DefineBase.SENDTYPE_LOGIN));
+        }
+
+        [Fact]
+        public void FailedSession_ShowsTheErrorPopup_AndTheLoginChainDoesNotRun()
+        {
+            GameApiServer.Maintenance = true;
+
+            Assert.True(RunStart(() => ShownEmergencyPopup() != null));
+            EngineLoop.RunFrames(30);
+
+            UIPopup_Emergency popup = ShownEmergencyPopup();
+            string expected = MultiTypeBaseListManager<StringsManager>.getInstance().getStrings(string.Format(DefineBase.GameStr.FAIL_SESSION, GameApiServer.MaintenanceCode));
+            Assert.Equal(expected, popup.m_lblMainMessage.text);
+            Assert.True(Requested(DefineBase.SENDTYPE_LOGIN));
+            Assert.False(Requested(DefineBase.SENDTYPE_REQ_ACCOUNT_INFO));
+            Assert.Equal("03_Login", Application.loadedLevelName);
+        }
+    }
+}
