@@ -76,8 +76,9 @@ public static class Program
     {
         Application.LoadLevel("IntroScene");
         string scene = null;
-        int lobbyFrames = 0;
-        for (int frame = 0; frame < MaxFrames && lobbyFrames < 90; frame++)
+        int lobbyFrames = 0, notified = -1;
+        // The lobby runs 90 frames, and on until the chat's notification is shown (150 frames at most).
+        for (int frame = 0; frame < MaxFrames && (lobbyFrames < 90 || (notified >= 0 && frame - notified < 150 && ChatManager.Instance.m_listContent.Count == 0)); frame++)
         {
             if (Application.loadedLevelName != scene)
             {
@@ -88,6 +89,7 @@ public static class Program
             if (!s_pressed.Contains("chat") && Chat.User(GlobalVariables.g_strAccountID) != null)
             {
                 s_pressed.Add("chat");
+                notified = frame;
                 Console.WriteLine("[host] frame {0}: signed in to the chat as {1}; the chat stand-in sends a notification", frame, GlobalVariables.g_strAccountID);
                 Chat.Notify("Welcome to the chat stand-in");
             }
@@ -149,6 +151,7 @@ public static class Program
         if (DefineBase.EXLOAD_MAIN != "2_MainGame") EngineLoop.RegisterScene(5, DefineBase.EXLOAD_MAIN, BuildLobby);
         EngineLoop.RegisterScene(6, Common.Define.INGAME_SCENE_NAME, BuildInGame);
         EngineLoop.RegisterResource("Prefabs/UI/title/PF_UIClauseInfo", BuildClausePrefab);
+        EngineLoop.RegisterResource("UIMainLobby", BuildLobbyPrefab);
         EngineLoop.RegisterResource("Contents_Main_Lobby", BuildLobbyWorldPrefab);
         EngineLoop.RegisterResource("Prefabs/Audio/AudioManager", BuildAudioPrefab);
         EngineLoop.RegisterResource("UIPopup_Local", BuildPopupLocalPrefab);
@@ -198,14 +201,18 @@ public static class Program
         return prefab;
     }
 
-    /// <summary>A hero's model (the hero table's resource_char): its Animation with the idle clip the game returns to.</summary>
+    /// <summary>A hero's model (the hero table's resource_char): its pick-up collider and its Animation with the idle and attack clips the lobby plays.</summary>
     static UnityEngine.Object BuildHeroModelPrefab(string name)
     {
         GameObject prefab = EngineLoop.MakeAsset(name);
+        prefab.AddComponent<SphereCollider>();
         Animation animation = prefab.AddComponent<Animation>();
-        AnimationClip idle = new AnimationClip();
-        idle.name = eANIMATIONCLIP.Idle_001.ToString();
-        animation.AddClip(idle, idle.name);
+        foreach (eANIMATIONCLIP clip in new[] { eANIMATIONCLIP.Idle_001, eANIMATIONCLIP.Attack_001 })
+        {
+            AnimationClip idle = new AnimationClip();
+            idle.name = clip.ToString();
+            animation.AddClip(idle, idle.name);
+        }
         return prefab;
     }
 
@@ -244,7 +251,7 @@ public static class Program
     {
         BuildLogin();
         GameObject root = Inactive("TutorialManager");
-        Wire(root.AddComponent<TutorialManager>(), 3);
+        Wire(root.AddComponent<TutorialManager>(), 4);
         root.SetActive(true);
     }
 
@@ -288,17 +295,37 @@ public static class Program
         return popup;
     }
 
-    /// <summary>The lobby: UIMainLobby under the main UI; it instantiates the lobby world (Contents_Main_Lobby) itself.</summary>
+    /// <summary>The lobby: the UI manager under the UI root; it opens the main lobby screen (UIMainLobby, from its
+    /// prefab), which instantiates the lobby world (Contents_Main_Lobby) itself.</summary>
     static void BuildLobby()
     {
         AddLoadingUI();
         GameObject uiRoot = new GameObject(Define.UI_ROOT);
-        GameObject main = Child(uiRoot, "MainUI");
-        main.SetActive(false);
-        UIMainLobby lobby = main.AddComponent<UIMainLobby>();
-        lobby.m_lblDate = Child(main, "Date").AddComponent<UILabel>();
-        lobby.m_lblTime = Child(main, "Time").AddComponent<UILabel>();
-        main.SetActive(true);
+        GameObject manager = Inactive("UI_Manager");
+        manager.transform.parent = uiRoot.transform;
+        Wire(manager.AddComponent<UI_Manager>(), 2);
+        manager.SetActive(true);
+    }
+
+    /// <summary>UI_Manager's main lobby screen (EUI_MAIN_LOBBY): UIMainLobby with its widgets and the hero icon template.</summary>
+    static UnityEngine.Object BuildLobbyPrefab()
+    {
+        GameObject prefab = EngineLoop.MakeAsset("UIMainLobby");
+        UIMainLobby lobby = prefab.AddComponent<UIMainLobby>();
+        lobby.m_gObjHeroIcon = AssetChild(prefab, "HeroIcon");
+        AssetChild(lobby.m_gObjHeroIcon, "Sprite_HeroIcon").AddComponent<UISprite>();
+        AssetChild(lobby.m_gObjHeroIcon, "Texture_SelectCheck").AddComponent<UISprite>();
+        Wire(lobby, 2, true);
+        AssetChild(lobby.m_cAttendanceUI.gameObject, "texBlock").AddComponent<UITexture>();
+        // The event shop's three menu buttons, each with its icon and label.
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject button = AssetChild(lobby.m_cEventShopMenus.gameObject, "EventMenuBtn" + i);
+            AssetChild(AssetChild(button, "Icon_Panel"), "Sp_Icon").AddComponent<UISprite>();
+            AssetChild(button, "Label_BG").AddComponent<UILabel>();
+            lobby.m_cEventShopMenus.m_cEventMenuBtnList.Add(button.AddComponent<UIOneButtonInstance>());
+        }
+        return prefab;
     }
 
     static UnityEngine.Object BuildLobbyWorldPrefab()
@@ -308,6 +335,11 @@ public static class Program
         world.m_cCharMove = AssetChild(prefab, "CharMove").AddComponent<UICharcterMove_InLobby>();
         world.m_Camera = AssetChild(prefab, "Camera").AddComponent<Camera>();
         world.m_tmGrid = AssetChild(prefab, "Grid").transform;
+        world.m_cCharMove.m_cGrid = world.m_tmGrid.gameObject.AddComponent<Grid>();
+        // The lobby's walk points (the grid's children, 1 apart so neighbours link).
+        for (int i = 0; i < 8; i++)
+            AssetChild(world.m_tmGrid.gameObject, "WALK#" + i).transform.localPosition = new Vector3(i - 4, 0, 0);
+        Wire(world.m_cCharMove, 1, true);
         world.m_transScrollview = AssetChild(prefab, "ScrollView").transform;
         world.m_transScrollview.gameObject.AddComponent<UIPanel>();
         world.m_transScrollview.gameObject.AddComponent<UIScrollView>();

@@ -423,9 +423,11 @@ public class CharacterBase : ObjectStats
 		_bIsShieldRate = false;
 
 		// Non-allies count as monsters when the penalty type is one of the last two POWER_PENALTY
-		// entries. Monster attacks skip dodge, ignore-defence and shield, but still roll critical.
+		// entries. Monster attacks skip dodge, ignore-defence and shield, but still roll critical;
+		// with no dodge roll, the dodge of an earlier hit is cleared (isDodge is read after the hit).
 		// The same test appears in each damage method below.
 		bool isMonster = !_cAtkActor.m_bIsAlly && (int)Settings.POWER_PENALTY_TYPE >= Settings.POWER_PENALTY.Length-2;
+		if (isMonster) m_bIsDodge = false;
 
 		if (!isMonster)
 		{
@@ -474,6 +476,7 @@ public class CharacterBase : ObjectStats
 		_bIsShieldRate = false;
 
 		bool isMonster = !_cAtkActor.m_bIsAlly && (int)Settings.POWER_PENALTY_TYPE >= Settings.POWER_PENALTY.Length-2;
+		if (isMonster) m_bIsDodge = false;
 
 		if (!isMonster)
 		{
@@ -577,6 +580,7 @@ public class CharacterBase : ObjectStats
 		_bIsShieldRate = false;
 
 		bool isMonster = !_cAtkActor.m_bIsAlly && (int)Settings.POWER_PENALTY_TYPE >= Settings.POWER_PENALTY.Length-2;
+		if (isMonster) m_bIsDodge = false;
 
 		if (!isMonster)
 		{
@@ -628,6 +632,7 @@ public class CharacterBase : ObjectStats
 		_bIsShieldRate = false;
 
 		bool isMonster = !_cAtkActor.m_bIsAlly && (int)Settings.POWER_PENALTY_TYPE >= Settings.POWER_PENALTY.Length-2;
+		if (isMonster) m_bIsDodge = false;
 
 		if (!isMonster)
 		{

@@ -16,7 +16,10 @@ public class Grid : MonoBehaviour
 
 	private List<Node> m_listNode = null;
 
-	void Awake()
+	/// <summary>
+	/// Built when the lobby world sends Init to its grid (UIMainLobbyWorld.Awake).
+	/// </summary>
+	public void Init()
 	{
 		m_cPathRequestManager = new PathRequestManager(this);
 		CreateGrid();

@@ -6,7 +6,9 @@ public static class NetDefineMacro
 {
 	public const string DEFAULT_SUCCESS = "DEFAULT_SUCCESS";
 	public const string GAME_GUEST_ACCESS_TOKEN = "GAME_GUEST_ACCESS_TOKEN";
-	public const string PACKET_BILLING_MARKET_SYNC = "PACKET_BILLING_MARKET_SYNC";
+	// The store sync is the purchase verification IAPInstance.RequestBillingVerify sends (its VerifyResult takes this
+	// handler's consume list, mails and free-pay check): one request, sent under this key.
+	public const string PACKET_BILLING_MARKET_SYNC = "REQUEST_IAP_VERIFY_INFO";
 	public const string PACKET_LOGIN_USER_LIST = "PACKET_LOGIN_USER_LIST";
 	public const string PROTOCOL_PARAM_ACCESS_TOKEN = "PROTOCOL_PARAM_ACCESS_TOKEN";
 	public const string PROTOCOL_PARAM_ACCOUNT_DETAIL = "PROTOCOL_PARAM_ACCOUNT_DETAIL";

@@ -75,6 +75,15 @@ public class UI_Manager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The main scene opens the screen it was loaded for (g_eOpenUIType, set by a battle's result), else the main lobby.
+	/// </summary>
+	void Start()
+	{
+		if (Application.loadedLevelName == SceneInfo.IN_GAME_MAIN)
+			OpenView(GlobalVariables.g_eOpenUIType != eUI_InstanceType.EUI_NONE ? GlobalVariables.g_eOpenUIType : eUI_InstanceType.EUI_MAIN_LOBBY, false);
+	}
+
+	/// <summary>
 	/// Prefab name of a screen: the name of its script.
 	/// </summary>
 	private static string GetPrefabName(eUI_InstanceType _eType)

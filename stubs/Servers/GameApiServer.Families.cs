@@ -1,5 +1,6 @@
 // Stand-in for the game's API server (the other part of GameApiServer): the request families past the login
-// chain (mail, friend, guild, hero house, shop, dungeon, in-game result, ranking, log, ...), each answered
+// chain (mail, friend, guild, hero house, shop, account values, item, dungeon, in-game, defence, battle, arena,
+// infinity tower, invite, achievement guide, billing, ordeal sea, ranking, log), each answered
 // plainly from the signed-in account's own state, in the reply keys of the packet handler that asks.
 using System;
 using System.Collections.Generic;
@@ -10,7 +11,7 @@ namespace Servers
     public static partial class GameApiServer
     {
         // ---- what each account keeps beyond the login data -----------------------------------------------------
-        /// <summary>An account's mail box, friends, guild, hero house, dungeon and logs.</summary>
+        /// <summary>An account's mail box, friends, guild, hero house, dungeon, arena, guide, tower, sea and logs.</summary>
         public sealed class FamilyState
         {
             /// <summary>Mails by sequence, each with the items it carries.</summary>
@@ -20,13 +21,20 @@ namespace Servers
             public readonly HashSet<string> Friends = new HashSet<string>();
             /// <summary>Hero house trainings: room -> (character, start in millis).</summary>
             public readonly Dictionary<int, long[]> Trainings = new Dictionary<int, long[]>();
-            /// <summary>Runs of the dungeon finished so far, and the weekday whose dungeon is open.</summary>
-            public int DungeonRuns = 0, ActiveWeekDay = (int)DateTime.UtcNow.DayOfWeek;
+            /// <summary>The weekday whose dungeon is open.</summary>
+            public int ActiveWeekDay = (int)DateTime.UtcNow.DayOfWeek;
             /// <summary>Defence joins left today, and whether a defence run is under way.</summary>
             public int DefenceJoins = 3;
             public bool DefenceRunning;
             /// <summary>Free arena matches won, and the ranked arena's winning streak.</summary>
             public int FreeWins, Successive;
+            /// <summary>Achievement guide counts by guide, and the guides whose reward was given.</summary>
+            public readonly Dictionary<long, int> Guides = new Dictionary<long, int>();
+            public readonly HashSet<long> GuidesRewarded = new HashSet<long>();
+            /// <summary>The day the daily reward was last given.</summary>
+            public string OasisRewardDate;
+            /// <summary>Ordeal sea sail points.</summary>
+            public int SailPoints = 0;
             /// <summary>The last infinity tower floor the account cleared.</summary>
             public int TowerStage = 0;
             /// <summary>The name of the guild the account made, if any.</summary>
@@ -57,12 +65,18 @@ namespace Servers
         public const int GuildCost = 100, TrainingGoldPerLevel = 50;
         /// <summary>Cash exchange of the shop: product uid -> (cash, gold).</summary>
         public static readonly Dictionary<int, int[]> GoldExchange = new Dictionary<int, int[]> { { 1, new[] { 10, 1000 } }, { 2, new[] { 50, 6000 } } };
-        /// <summary>A dungeon run's challenge reward (gold) and its request reward (exp), per dungeon type.</summary>
+        /// <summary>A won dungeon run's challenge reward (gold) and its request reward (exp).</summary>
         public const int DungeonGold = 200, DungeonExp = 30;
+        /// <summary>Gold an achievement guide's reward gives.</summary>
+        public const int GuideGold = 150;
+        /// <summary>Cash one ordeal sea sail point costs.</summary>
+        public const int SailCash = 5;
         /// <summary>Cash a cleared infinity tower floor pays per floor number.</summary>
         public const int TowerCashPerFloor = 10;
         /// <summary>Arena score of a first ranked match, and what a ranked match wins or loses.</summary>
         public const int ArenaStartScore = 1000, ArenaWinScore = 10;
+        /// <summary>Gold of the daily reward.</summary>
+        public const int DailyRewardGold = 300;
         /// <summary>Action points a stage entry costs.</summary>
         public const int StageAction = 5;
 
@@ -194,10 +208,8 @@ namespace Servers
             r["charge"] = (a, q) => new Dictionary<string, object> { { "ret", 0 }, { "personKey", Families(a).ActiveWeekDay } };
             r["end"] = (a, q) =>
             {
-                FamilyState s = Families(a);
                 if (a.Dungeon <= 0) return new Dictionary<string, object> { { "ret", NotEnoughCode } };
                 a.Dungeon--;
-                s.DungeonRuns++;
                 Dictionary<string, object> reply = new Dictionary<string, object> { { "ret", 0 } };
                 if (Number(q, "isSuccess") != 1) return reply;
                 a.Gold += DungeonGold;
@@ -307,6 +319,59 @@ namespace Servers
                     { "RESULT_CODE", 0 },
                     { "INVITED_PIDS", ((List<object>)ids).Select(x => Convert.ToString(x)).Where(Accounts.ContainsKey).Select(x => (object)new Dictionary<string, object> { { "pid", x } }).ToList() },
                 };
+            };
+
+            // achievement guide (PacketAchieveGuide): a guide's count as the client reports it; a guide with progress pays its gold once
+            r["CMD_STR_ACHIEVE_GUIDE_UPDATE"] = (a, q) =>
+            {
+                long guide = Number(q, "KEY_ACHIEVE_GUIDE_TYPE");
+                Families(a).Guides[guide] = (int)Number(q, "KEY_ACHIEVE_GUIDE_GROUPTYPE");
+                return new Dictionary<string, object> { { "KEY_ERROR_CODE", 0 }, { "KEY_ACHIEVE_GUIDE_INFO", new Dictionary<string, object> { { "achieveId", guide }, { "myConditionCount", Families(a).Guides[guide] }, { "status", 0 } } } };
+            };
+            r["CMD_STR_ACHIEVE_GUIDE_REWARD"] = (a, q) =>
+            {
+                FamilyState s = Families(a);
+                long guide = Number(q, "KEY_ACHIEVE_GUIDE_TYPE");
+                if (!s.Guides.TryGetValue(guide, out int count) || count <= 0 || !s.GuidesRewarded.Add(guide)) return new Dictionary<string, object> { { "KEY_ERROR_CODE", NotFoundCode } };
+                a.Gold += GuideGold;
+                return new Dictionary<string, object>
+                {
+                    { "KEY_ERROR_CODE", 0 }, { "KEY_ACCOUNT", ShortAccount(a) }, { "KEY_TYPE", 1 },
+                    { "KEY_ACHIEVE_GUIDE_CODE", guide }, { "KEY_ACHIEVE_GUIDE_GROUPTYPE", GuideGold },
+                };
+            };
+
+            // billing (PacketBilling): the store sync; this server verifies no store purchase, so none is consumed or paid out
+            r["REQUEST_IAP_VERIFY_INFO"] = (a, q) => new Dictionary<string, object>
+            {
+                { "PROTOCOL_PARAM_RESULT_CODE", 0 }, { "PROTOCOL_PARAM_ACCOUNT_DETAIL", a.AccountFields() },
+                { "PROTOCOL_PARAM_CONSUME_TRANSACTIONS", new List<object>() }, { "PROTOCOL_PARAM_MAILS", new List<object>() }, { "PROTOCOL_PARAM_FREE_PAY_CHECK", 0 },
+            };
+
+            // ordeal sea (PacketOrdealSea): sail points bought with cash
+            r["BUY_ORDEAL_SEA_SAIL"] = (a, q) =>
+            {
+                FamilyState s = Families(a);
+                int count = (int)Number(q, "COUNT");
+                if (count <= 0 || a.Cash < count * SailCash) return new Dictionary<string, object> { { "RESPONE_CODE", NotEnoughCode } };
+                a.Cash -= count * SailCash;
+                s.SailPoints += count;
+                return new Dictionary<string, object>
+                {
+                    { "RESPONE_CODE", 0 }, { "ACCOUNT", ShortAccount(a) },
+                    { "ORDEAL_SHIP", new Dictionary<string, object> { { "userSeq", a.UserSeq }, { "gameDb", a.GameDb }, { "sailPoint", s.SailPoints }, { "remainSailSec", 0 } } },
+                };
+            };
+
+            // in-game (PacketInGame): the daily reward, once a day
+            r["dailyRewardForOasis"] = (a, q) =>
+            {
+                FamilyState s = Families(a);
+                string today = DateTime.UtcNow.ToString("yyyy-MM-dd");
+                if (s.OasisRewardDate == today) return new Dictionary<string, object> { { "resultCode", TakenCode } };
+                s.OasisRewardDate = today;
+                a.Gold += DailyRewardGold;
+                return new Dictionary<string, object> { { "resultCode", 0 }, { "status", "success" }, { "accountInfo", ShortAccount(a) } };
             };
 
             // ranking (Packet_Ranking, plain JSON): the accounts by level

@@ -16,6 +16,9 @@ namespace Game.Tests
         const string AccountId = "achievement-tests-player";
         // "type_detail_sub" keys of the shipped Achievement rows
         const int DAILY_LOGIN = 1, DAILY_CLEAR = 2;
+        // Frames a request may take: a frame waits up to 1/30 s (real time) for a pending request, so 600 frames
+        // outlast the game's own 15 s time-out (NetManager.m_fTimeOut) on a loaded machine; the wait ends on the answer.
+        const int ANSWER_FRAMES = 600;
 
         public AchievementTests()
         {
@@ -44,7 +47,7 @@ namespace Game.Tests
             net.setSuccessDelegate(_strKey, args => result = new object[] { "success", args });
             net.setFailDelegate(_strKey, args => result = new object[] { "fail", args });
             net.sendPacket(_strKey, _arglist);
-            Assert.True(EngineLoop.RunUntil(() => result != null, 300), "no answer to " + _strKey);
+            Assert.True(EngineLoop.RunUntil(() => result != null, ANSWER_FRAMES), "no answer to " + _strKey);
             return result;
         }
 
@@ -76,7 +79,7 @@ namespace Game.Tests
 
             cAchieve.AchieveIncrease(_ => bAccepted = true);
 
-            Assert.True(EngineLoop.RunUntil(() => bAccepted, 300));
+            Assert.True(EngineLoop.RunUntil(() => bAccepted, ANSWER_FRAMES));
             Assert.Contains(Achieve.PACKET_ACHIEVE_INCREASE + " -> 0", GameApiServer.Log);
             Assert.DoesNotContain(Achieve.PACKET_ACHIEVE_LIST + " -> 0", GameApiServer.Log);
             PacketBase cHandler = SingletonTemplate<NetworkInstance>.Instance.getPacketBase(Achieve.PACKET_ACHIEVE_INCREASE);
@@ -109,7 +112,7 @@ namespace Game.Tests
 
             cAchieve.AchieveIncrease(_ => bAccepted = true);
 
-            Assert.True(EngineLoop.RunUntil(() => bAccepted, 300));
+            Assert.True(EngineLoop.RunUntil(() => bAccepted, ANSWER_FRAMES));
             Assert.True(GameApiServer.Log.IndexOf(Achieve.PACKET_ACHIEVE_LIST + " -> 0") < GameApiServer.Log.IndexOf(Achieve.PACKET_ACHIEVE_INCREASE + " -> 0"));
             PacketBase cHandler = SingletonTemplate<NetworkInstance>.Instance.getPacketBase(Achieve.PACKET_ACHIEVE_INCREASE);
             List<Dictionary<string, object>> listSent = cHandler.m_dicSendValues[Achieve.KEY_DATA] as List<Dictionary<string, object>>;

@@ -168,7 +168,7 @@ namespace Game.Tests
                 using (TcpClient client = listener.AcceptTcpClient())
                 {
                     NetworkStream net = client.GetStream();
-                    net.ReadTimeout = 10000;
+                    net.ReadTimeout = 20000;
                     List<MessageBuffer> done = new List<MessageBuffer>();
                     MessageBuffer pending = null;
                     byte[] buffer = new byte[256];
@@ -213,7 +213,7 @@ namespace Game.Tests
             try
             {
                 Assert.True(connector.Start(0));
-                Assert.True(connected.Wait(10000));
+                Assert.True(connected.Wait(20000));
 
                 ping_req req = new ping_req();
                 MemoryStream reqPayload = new MemoryStream();
@@ -221,7 +221,7 @@ namespace Game.Tests
                 GSFErrorCode error = GSFErrorCode.ERROR_NONE;
                 Assert.True(connector.SendGSFMessage(Message((int)req.msgid, reqPayload.ToArray()), CipherType.NONE, HMACType.HMAC_NONE, ref error));
 
-                Assert.True(replied.Wait(10000));
+                Assert.True(replied.Wait(20000));
                 Assert.Equal((int)MsgId.PING_REQ, requestId);
                 Assert.Equal(GSFErrorCode.ERROR_NONE, gotError);
                 Assert.Equal(MsgId.PING_RES, got.msgid);

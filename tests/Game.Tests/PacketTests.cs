@@ -19,6 +19,9 @@ namespace Game.Tests
     {
         /// <summary>The platform's player id, the account id the game signs in with.</summary>
         static string AccountId { get { return SDKManager.PID; } }
+        // Frames a request may take: a frame waits up to 1/30 s (real time) for a pending request, so 600 frames
+        // outlast the game's own 15 s time-out (NetManager.m_fTimeOut) on a loaded machine; the wait ends on the answer.
+        const int ANSWER_FRAMES = 600;
 
         public PacketTests()
         {
@@ -45,7 +48,7 @@ namespace Game.Tests
             net.setSuccessDelegate(_strKey, args => result = new object[] { "success", args });
             net.setFailDelegate(_strKey, args => result = new object[] { "fail", args });
             net.sendPacket(_strKey, _arglist);
-            Assert.True(EngineLoop.RunUntil(() => result != null, 300), "no answer to " + _strKey);
+            Assert.True(EngineLoop.RunUntil(() => result != null, ANSWER_FRAMES), "no answer to " + _strKey);
             return result;
         }
 
@@ -204,7 +207,7 @@ namespace Game.Tests
 
             SingletonTemplate<NetworkInstance>.Instance.sendPacket("account/refresh");
 
-            Assert.True(EngineLoop.RunUntil(() => error != null, 300));
+            Assert.True(EngineLoop.RunUntil(() => error != null, ANSWER_FRAMES));
             Assert.Equal(GameApiServer.NoSessionCode, error[0]);
             Assert.Equal(eUI_InstanceType.EUI_NONE, error[1]);
             EngineLoop.RunFrames(3);

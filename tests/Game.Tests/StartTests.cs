@@ -9,7 +9,8 @@ namespace Game.Tests
 {
     /// <summary>
     /// The start (issue 13): from IntroScene through terms, CDN config, patch check, SDK sign-in and the login chain
-    /// to the lobby, on the host's scenes and the CDN and game API stand-ins; then the ways the start stops.
+    /// to the lobby and its chat sign-in, on the host's scenes and the CDN, game API and chat stand-ins; then the ways
+    /// the start stops.
     /// </summary>
     public class StartTests : IDisposable
     {
@@ -67,6 +68,9 @@ namespace Game.Tests
             Assert.True(Requested(DefineBase.SENDTYPE_BUILD));
             // The terms are not asked again on the next start.
             Assert.Equal(1, PlayerPrefs.GetInt("ClauseAgree"));
+            // The lobby signs the account in to the chat stand-in.
+            Assert.True(EngineLoop.RunUntil(() => ChatNetworkInstance.Instance.IS_SIGNIN_SERVER, MaxFrames));
+            Assert.NotNull(Program.Chat.User(GlobalVariables.g_strAccountID));
         }
 
         [Fact]

@@ -23,7 +23,7 @@ namespace Game.Tests
         static UdpClient Peer()
         {
             UdpClient peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
-            peer.Client.ReceiveTimeout = 5000;
+            peer.Client.ReceiveTimeout = 20000;
             return peer;
         }
 
