@@ -100,7 +100,7 @@ public static class Program
 
         Console.WriteLine("[host] CDN requests: " + string.Join(", ", CdnServer.Log));
         Console.WriteLine("[host] game API requests: " + string.Join(", ", GameApiServer.Log));
-        Console.WriteLine("[host] chat requests: " + string.Join(", ", Chat.LogSnapshot()));
+        Console.WriteLine("[host] chat requests (user: message id): " + string.Join(", ", Chat.LogSnapshot()));
         foreach (string message in ChatManager.Instance.m_listContent)
             Console.WriteLine("[host] chat message: " + message);
         AccountBase account = LoginInstance.GetRecentAccount();

@@ -220,8 +220,8 @@ namespace Game.Tests
             {
                 Assert.True(net.Send(new SimpleMsg(1), msg => { }, true));
                 Assert.Equal(1L, Read(client).protocol);
+                net.ShutDown();
             }
-            net.ShutDown();
             lock (events) Assert.Equal(new[] { "CONNECT_COMPLETE:Success", "DISCONNECT_COMPLETE:ConnectionReset", "CONNECT_COMPLETE:Success", "DISCONNECT_COMPLETE:Success" }, events);
         }
     }

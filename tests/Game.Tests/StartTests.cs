@@ -27,6 +27,8 @@ namespace Game.Tests
 
         public void Dispose()
         {
+            ChatNetworkInstance chat = UnityEngine.Object.FindObjectOfType<ChatNetworkInstance>();
+            if (chat != null) UnityEngine.Object.DestroyImmediate(chat.gameObject);   // its OnDestroy stops the chat's connector
             Program.StopServers();
             GameApiServer.Reset();
             CdnServer.ServerStatus = 0;
