@@ -279,6 +279,12 @@ namespace marble.gsf
 
             foreach (MessageBuffer messageBuffer in newCompletedMessages)
             {
+                // A stopped connector hands nothing more to its handlers.
+                if (!isStart_)
+                {
+                    return ;
+                }
+
                 MemoryStream memoryStream = new MemoryStream();
                 memoryStream.Write(messageBuffer.body_, 0, messageBuffer.body_.Length);
                 memoryStream.Position = 0;
