@@ -694,19 +694,6 @@ INSERT INTO AIPatternData (UID, CONDITION_TYPE01, CONDITION_VALUE01, CONDITION_C
 	(2, 1, 0, 1, 1002, 1, 2);
 
 --------------------------------------------------------------------------------------------------
--- Table names with ".txt": AIPatternManager names its tables "AIPatternInfo.txt" and
--- "AIPatternData.txt", SkillManager (SkillTable.strTable ...) "SkillInfo.txt" and so on. SQLite reads
--- an unquoted FROM SkillInfo.txt as table txt of a database SkillInfo, so these views answer the names
--- only when they are quoted or the ".txt" is dropped (see README.md).
---------------------------------------------------------------------------------------------------
-CREATE VIEW "AIPatternInfo.txt" AS SELECT * FROM AIPatternInfo;
-CREATE VIEW "AIPatternData.txt" AS SELECT * FROM AIPatternData;
-CREATE VIEW "SkillInfo.txt" AS SELECT * FROM SkillInfo;
-CREATE VIEW "BuffInfo.txt" AS SELECT * FROM BuffInfo;
-CREATE VIEW "SkillGroupInfo.txt" AS SELECT * FROM SkillGroupInfo;
-CREATE VIEW "SkillLevelUpInfo.txt" AS SELECT * FROM SkillLevelUpInfo;
-
---------------------------------------------------------------------------------------------------
 -- Mode tests (tests/Game.Tests/ModeTests.cs): week raids of one weekday and a third world boss.
 -- A week raid UID is difficulty * 100 + weekday (eDayOfWeek, SUNDAY = 1): Monday (2) has EASY 102,
 -- NORMAL 202 and VERY_HARD 402, no HARD. Raid 102 names hero 1 twice and leaves slot 3 empty.
