@@ -11,6 +11,8 @@ public static class H
 	public const string Ⲯʷ = "Ⲯʷ";
 	public const string Ⲯʸ = "Ⲯʸ";
 	public const string ⲯʭ = "ⲯʭ";
-	public const string ⲯʲ = "ⲯʲ";
-	public const string ⲯʳ = "ⲯʳ";
+	// PacketBook sends a request under the lower-case name and reads its reply under the upper-case
+	// one; both name the same request, so each pair holds one value.
+	public const string ⲯʲ = Ⲯʲ;
+	public const string ⲯʳ = Ⲯʳ;
 }

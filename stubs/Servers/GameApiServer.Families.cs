@@ -1,6 +1,6 @@
 // Stand-in for the game's API server (the other part of GameApiServer): the request families past the login
 // chain (mail, friend, guild, hero house, shop, account values, item, dungeon, in-game, defence, battle, arena,
-// infinity tower, invite, achievement guide, billing, ordeal sea, ranking, log), each answered
+// infinity tower, invite, achievement guide, billing, ordeal sea, book, character, ranking, log), each answered
 // plainly from the signed-in account's own state, in the reply keys of the packet handler that asks.
 using System;
 using System.Collections.Generic;
@@ -39,6 +39,8 @@ namespace Servers
             public int TowerStage = 0;
             /// <summary>The name of the guild the account made, if any.</summary>
             public string GuildName;
+            /// <summary>The collection book's reward days the account has received.</summary>
+            public readonly List<int> BookDays = new List<int>();
             /// <summary>Logs the game posted, "path: json".</summary>
             public readonly List<string> Logs = new List<string>();
         }
@@ -84,6 +86,9 @@ namespace Servers
         const string MailReceive = "c4d5095e2ff3f55c09cf831911e641ca0", MailSequence = "cca39a2a2734b4c2b2b7143021ca65066",
             MailFail = "c2df21b226f2dfd773541e7fd966554b5", MailRewardType = "c9ea62f53133afca9c5c9ac30c0a93496",
             MailPostCount = "cca9e528415bce8ce75d35059d353853c", MailItems = "cffab7a980fe7c75372ba911b3e7998be";
+
+        // Book request and reply keys (PacketBook's hidden names, whose values are their names).
+        const string BookList = "Ⲯʳ", BookReward = "Ⲯʲ", BookRewardDays = "Ⲯʷ", BookDayList = "бʷ", BookDay = "Ⲯʬ", BookRewardInfo = "Ⲯʸ";
 
         /// <summary>Puts a mail carrying one item into a player's box; returns the mail's sequence.</summary>
         public static long SendMail(string playerId, long itemCode, int itemType)
@@ -372,6 +377,30 @@ namespace Servers
                 s.OasisRewardDate = today;
                 a.Gold += DailyRewardGold;
                 return new Dictionary<string, object> { { "resultCode", 0 }, { "status", "success" }, { "accountInfo", ShortAccount(a) } };
+            };
+
+            // book (PacketBook): a reward takes days not received before; the list hands the received days back
+            r[BookList] = (a, q) => new Dictionary<string, object>
+            {
+                { "RsltCD", 0 }, { "bookList", new List<object>() },
+                { BookDayList, Families(a).BookDays.Select(d => (object)new Dictionary<string, object> { { BookDay, d } }).ToList() },
+            };
+            r[BookReward] = (a, q) =>
+            {
+                FamilyState s = Families(a);
+                List<int> days = ((q.ContainsKey(BookRewardDays) ? q[BookRewardDays] : null) as List<object> ?? new List<object>()).Select(Convert.ToInt32).ToList();
+                if (days.Count == 0 || days.Any(s.BookDays.Contains)) return new Dictionary<string, object> { { "RsltCD", TakenCode } };
+                s.BookDays.AddRange(days);
+                return new Dictionary<string, object> { { "RsltCD", 0 }, { BookRewardInfo, days.Select(d => (object)new Dictionary<string, object>()).ToList() } };
+            };
+
+            // character (PacketCharacter): a hero's attribute changes from the one the game last saw; the reply is the account
+            r["Character.SetAttribute"] = (a, q) =>
+            {
+                Dictionary<string, object> hero = a.Heroes.FirstOrDefault(h => Convert.ToInt64(h["code"]) == Number(q, "Code"));
+                if (hero == null || Convert.ToString(hero["attribute"]) != Text(q, "BeforeAttribute")) return new Dictionary<string, object> { { "Code", NotFoundCode } };
+                hero["attribute"] = Text(q, "AfterAttribute");
+                return new Dictionary<string, object> { { "account", a.AccountFields() } };
             };
 
             // ranking (Packet_Ranking, plain JSON): the accounts by level

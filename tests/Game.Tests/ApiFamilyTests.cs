@@ -424,6 +424,27 @@ namespace Game.Tests
             Assert.Equal(40, UserInfo.getInstance().m_cAccountInfo.cash);
         }
         [Fact]
+        public void Book_ARewardTakesItsDays_AndTheListHandsThemBackToTheBook_ADayTakenTwiceIsRefused()
+        {
+            object[] reward = Send(H.ⲯʲ, new List<int> { 1, 2 });
+            Assert.Equal("success", reward[0]);
+            Assert.Equal(2, ((List<BookRewardInfo>)Args(reward)[0]).Count);
+            Assert.Equal("success", Send(DefineBase.COMMAND_GETLIST[(int)GETTYPE.GETTYPE_COLLECTION])[0]);
+            Assert.Equal(new List<int> { 1, 2 }, CollectionBookManager.getInstance().m_listRewardDay);
+            AssertRefused(Send(H.ⲯʲ, new List<int> { 2 }), GameApiServer.TakenCode);
+        }
+
+        [Fact]
+        public void Character_SettingAnAttributeChangesTheHeroAndAppliesTheRepliedAccount_AHeroTheAccountLacksIsRefused()
+        {
+            m_cAccount.Gold = 4321;
+            Assert.Equal("success", Send("Character.SetAttribute", "1", "", "A1")[0]);
+            Assert.Equal("A1", m_cAccount.Heroes[0]["attribute"]);
+            Assert.Equal(4321, UserInfo.getInstance().m_cAccountInfo.gold);
+            AssertRefused(Send("Character.SetAttribute", "9", "", "A1"), GameApiServer.NotFoundCode);
+        }
+
+        [Fact]
         public void OrdealSea_BuyingSailPointsPaysCashAndSetsTheShip_MoreThanTheCashBuysIsRefused()
         {
             object[] bought = Send(PACKETNAME.BUY_ORDEAL_SEA_SAIL, "2");
