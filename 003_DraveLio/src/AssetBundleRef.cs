@@ -1,35 +1,10 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// One asset bundle listed by the CDN's version list: its name, CRC-32 and size, and the bundle
-/// once loaded.
+/// One asset bundle listed by the CDN's version list: an entry read like a data file's, and the
+/// bundle once loaded.
 /// </summary>
-public class AssetBundleRef
+public class AssetBundleRef : DataFileInfo
 {
-	public string m_strFilename = string.Empty;
-	public uint m_unCrc_File = 0;
-	public uint m_unFileSize = 0;
 	public AssetBundle m_cAssetBundle = null;
-
-	/// <summary>
-	/// Reads one entry ("filename", "crc", "size"); false without a file name.
-	/// </summary>
-	public bool Set(ref Dictionary<string, object> _dic)
-	{
-		if (_dic == null)
-			return false;
-
-		object value;
-		if (_dic.TryGetValue("filename", out value) == false || value == null)
-			return false;
-		m_strFilename = value.ToString();
-		if (m_strFilename.Length == 0)
-			return false;
-
-		if (_dic.TryGetValue("crc", out value) && value != null) m_unCrc_File = Convert.ToUInt32(value);
-		if (_dic.TryGetValue("size", out value) && value != null) m_unFileSize = Convert.ToUInt32(value);
-		return true;
-	}
 }

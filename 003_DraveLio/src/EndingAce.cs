@@ -1,20 +1,6 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 /// <summary>
-/// The ace ending cutscene: skipScene ends it and goes back to the lobby.
+/// The ace ending cutscene: skipScene ends it and goes back to the lobby, as the normal ending does.
 /// </summary>
-public class EndingAce : MonoBehaviour
+public class EndingAce : EndingNormal
 {
-	private bool m_bSkipped = false;
-
-	public void skipScene()
-	{
-		if (m_bSkipped)
-			return;
-		m_bSkipped = true;
-		SceneManager.Instance.LoadLevel(DefineBase.EXLOAD_MAIN);
-	}
 }

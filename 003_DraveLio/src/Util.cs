@@ -138,33 +138,14 @@ namespace Common
 		}
 
 		/// <summary>
-		/// Instantiates the prefab under the parent, keeping the prefab's own local transform.
+		/// Instantiates the prefab under the parent, keeping the prefab's own local transform, on the
+		/// parent's layer.
 		/// </summary>
 		public static GameObject LoadGameObjectNotInit(AssetBundleManager.eASSETBUNDLE_KEY _eKey, GameObject _gObjParent, string _strPath, string _strName = null)
 		{
-			GameObject gObjPrefab = getObject<GameObject>(_eKey, _strPath);
-			if (gObjPrefab == null)
-				return null;
-
-			Vector3 vPos = gObjPrefab.transform.localPosition;
-			Quaternion qRot = gObjPrefab.transform.localRotation;
-			Vector3 vScale = gObjPrefab.transform.localScale;
-
-			GameObject gObj = UnityEngine.Object.Instantiate(gObjPrefab) as GameObject;
-			if (gObj == null)
-				return null;
-
-			if (_gObjParent != null)
-			{
-				gObj.transform.parent = _gObjParent.transform;
-				gObj.transform.localPosition = vPos;
-				gObj.transform.localRotation = qRot;
-				gObj.transform.localScale = vScale;
+			GameObject gObj = LoadGameObjectNotInit(_gObjParent, getObject<GameObject>(_eKey, _strPath), _strName);
+			if (gObj != null && _gObjParent != null)
 				gObj.layer = _gObjParent.layer;
-			}
-
-			if (string.IsNullOrEmpty(_strName) == false)
-				gObj.name = _strName;
 			return gObj;
 		}
 
