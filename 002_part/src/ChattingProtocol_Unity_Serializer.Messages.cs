@@ -66,18 +66,16 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_chatting_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_chatting_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_chatting_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.from_user_id = reader.ReadString();
                     continue;
                 case 3:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_chatting_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.chatting_msg = Read(obj.chatting_msg, reader);
@@ -85,7 +83,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_chatting_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -118,14 +115,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_chatting_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_chatting_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_chatting_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.chatting_msg = Read(obj.chatting_msg, reader);
@@ -133,7 +129,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_chatting_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -166,14 +161,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_chatting_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_chatting_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_chatting_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -181,7 +175,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_chatting_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -212,18 +205,16 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_join_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_join_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_join_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.channel_no = reader.ReadInt32();
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_join_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -256,14 +247,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_join_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_join_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_join_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -271,7 +261,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_join_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -297,14 +286,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_leave_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_leave_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_leave_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -337,14 +325,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_leave_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_leave_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_leave_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -352,7 +339,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_leave_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -378,14 +364,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_move_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_move_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_move_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -418,14 +403,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_move_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_move_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_move_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -433,7 +417,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.channel_chatting_room_move_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -464,18 +447,16 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.chatting_message(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.chatting_message(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.message_type = ReadMessageTypeValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.chatting_message(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.payload = reader.ReadString();
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.chatting_message(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -501,14 +482,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.error_code(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.error_code(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.value = reader.ReadInt32();
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.error_code(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -546,18 +526,16 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_chatting_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_chatting_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_chatting_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.from_user_id = reader.ReadString();
                     continue;
                 case 3:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_chatting_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.chatting_msg = Read(obj.chatting_msg, reader);
@@ -565,7 +543,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_chatting_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -598,14 +575,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_chatting_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_chatting_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_chatting_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.chatting_msg = Read(obj.chatting_msg, reader);
@@ -613,7 +589,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_chatting_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -646,14 +621,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_chatting_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_chatting_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_chatting_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -661,7 +635,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_chatting_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -687,14 +660,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_info(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_info(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.current_joined_member_count = reader.ReadInt32();
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_info(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -732,18 +704,16 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_join_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_join_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_join_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.from_user_id = reader.ReadString();
                     continue;
                 case 3:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_join_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.guild_chatting_room_info = Read(obj.guild_chatting_room_info, reader);
@@ -751,7 +721,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_join_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -782,18 +751,16 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_join_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_join_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_join_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.guild_id = reader.ReadString();
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_join_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -833,14 +800,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_join_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_join_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_join_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -848,7 +814,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 case 3:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_join_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.guild_chatting_room_info = Read(obj.guild_chatting_room_info, reader);
@@ -856,7 +821,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_join_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -894,18 +858,16 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_leave_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_leave_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_leave_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.from_user_id = reader.ReadString();
                     continue;
                 case 3:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_leave_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.guild_chatting_room_info = Read(obj.guild_chatting_room_info, reader);
@@ -913,7 +875,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_leave_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -939,14 +900,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_leave_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_leave_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_leave_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -979,14 +939,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_leave_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_leave_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_leave_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -994,7 +953,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_chatting_room_leave_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1020,14 +978,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_withdraw_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_withdraw_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_withdraw_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1053,14 +1010,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_withdraw_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_withdraw_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_withdraw_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1093,14 +1049,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_withdraw_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_withdraw_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_withdraw_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -1108,7 +1063,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.guild_withdraw_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1134,14 +1088,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_accept_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_accept_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_accept_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1167,14 +1120,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_accept_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_accept_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_accept_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1207,14 +1159,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_accept_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_accept_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_accept_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -1222,7 +1173,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_accept_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1248,14 +1198,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_chatting_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_chatting_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_chatting_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1281,14 +1230,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_chatting_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_chatting_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_chatting_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1321,14 +1269,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_chatting_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_chatting_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_chatting_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -1336,7 +1283,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_chatting_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1362,14 +1308,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_invite_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_invite_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_invite_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1395,14 +1340,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_invite_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_invite_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_invite_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1435,14 +1379,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_invite_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_invite_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_invite_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -1450,7 +1393,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_invite_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1476,14 +1418,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_kick_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_kick_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_kick_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1509,14 +1450,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_kick_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_kick_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_kick_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1549,14 +1489,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_kick_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_kick_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_kick_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -1564,7 +1503,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_kick_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1590,14 +1528,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_leave_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_leave_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_leave_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1623,14 +1560,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_leave_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_leave_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_leave_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1663,14 +1599,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_leave_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_leave_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_leave_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -1678,7 +1613,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.multi_chatting_room_leave_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1711,14 +1645,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.notification_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.notification_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.notification_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.chatting_msg = Read(obj.chatting_msg, reader);
@@ -1726,7 +1659,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.notification_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1752,14 +1684,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.notification_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.notification_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.notification_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1792,14 +1723,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.notification_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.notification_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.notification_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -1807,7 +1737,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.notification_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1833,14 +1762,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.ping_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.ping_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.ping_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1873,14 +1801,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.ping_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.ping_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.ping_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -1888,7 +1815,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.ping_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1909,10 +1835,10 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.published_notify_message(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.published_notify_message(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1933,10 +1859,10 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.published_relay_message(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.published_relay_message(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -1982,30 +1908,25 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.signin_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.signin_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.signin_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.user_id = reader.ReadString();
                     continue;
                 case 3:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.signin_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.user_token = ProtoBuf.ProtoReader.AppendBytes(null, reader);
                     continue;
                 case 4:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.signin_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.game_code = reader.ReadString();
                     continue;
                 case 5:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.signin_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.api_key = reader.ReadString();
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.signin_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2038,14 +1959,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.signin_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.signin_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.signin_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -2053,7 +1973,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.signin_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2079,14 +1998,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.termination_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.termination_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.termination_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2112,14 +2030,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.whisper_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.whisper_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.whisper_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2145,14 +2062,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.whisper_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.whisper_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.whisper_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2185,14 +2101,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.whisper_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.whisper_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.whisper_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -2200,7 +2115,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.whisper_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2226,14 +2140,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_chatting_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_chatting_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_chatting_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2259,14 +2172,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_chatting_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_chatting_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_chatting_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2299,14 +2211,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_chatting_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_chatting_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_chatting_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -2314,7 +2225,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_chatting_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2335,10 +2245,10 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_info(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_info(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2364,14 +2274,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_join_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_join_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_join_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2397,14 +2306,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_join_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_join_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_join_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2437,14 +2345,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_join_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_join_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_join_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -2452,7 +2359,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_join_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2478,14 +2384,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_leave_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_leave_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_leave_ntf(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2511,14 +2416,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_leave_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_leave_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_leave_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2551,14 +2455,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_leave_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_leave_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_leave_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -2566,7 +2469,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_leave_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2592,14 +2494,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_list_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_list_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_list_req(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2639,14 +2540,13 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_list_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 case 1:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_list_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     obj.msgid = ReadMsgIdValue(reader);
                     continue;
                 case 2:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_list_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         ProtoBuf.SubItemToken token = ProtoBuf.ProtoReader.StartSubItem(reader);
                         obj.error_code = Read(obj.error_code, reader);
@@ -2654,7 +2554,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 case 3:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_list_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     {
                         int fieldNumber = reader.FieldNumber;
                         do
@@ -2667,7 +2566,6 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
                     }
                     continue;
                 default:
-                    if (obj == null) { obj = new marble.gsf.chatting.protocol.zone_chatting_room_list_res(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2688,10 +2586,10 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.constant.GSFServerConfig(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 default:
-                    if (obj == null) { obj = new marble.gsf.constant.GSFServerConfig(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2712,10 +2610,10 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.constant.HttpAdmin(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 default:
-                    if (obj == null) { obj = new marble.gsf.constant.HttpAdmin(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2736,10 +2634,10 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.constant.AWSInfo(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 default:
-                    if (obj == null) { obj = new marble.gsf.constant.AWSInfo(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2760,10 +2658,10 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.constant.AWSAutoScalingInfo(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 default:
-                    if (obj == null) { obj = new marble.gsf.constant.AWSAutoScalingInfo(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }
@@ -2784,10 +2682,10 @@ public sealed partial class ChattingProtocol_Unity_Serializer : ProtoBuf.Meta.Ty
         int field;
         while ((field = reader.ReadFieldHeader()) > 0)
         {
+            if (obj == null) { obj = new marble.gsf.constant.AWSMetricAlarmInfo(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
             switch (field)
             {
                 default:
-                    if (obj == null) { obj = new marble.gsf.constant.AWSMetricAlarmInfo(); ProtoBuf.ProtoReader.NoteObject(obj, reader); }
                     reader.AppendExtensionData(obj);
                     continue;
             }

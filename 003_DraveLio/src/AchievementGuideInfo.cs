@@ -150,11 +150,6 @@ public class AchievementGuideInfo
 		return m_cPrev;
 	}
 
-	public AchievementGuideInfo GetNextInfo()
-	{
-		return m_cNext;
-	}
-
 	/// <summary>
 	/// Whether the quest waits for its reward.
 	/// </summary>

@@ -146,7 +146,7 @@ public class AchievementListSlot : MonoBehaviour
 			{
 				// Only item and soul armor rewards are checked for bag space. All other rewards go
 				// straight to the request.
-				if(gachaInfo.m_eInvenType == UIInventoryItemList.eItemListType.ILT_EQUIPMENT ||
+				if(gachaInfo.m_eInvenType == UIInventoryItemList.eItemListType.ILT_ITEM ||
 					gachaInfo.m_eInvenType == UIInventoryItemList.eItemListType.ILT_SOUL_ARMOR)
 				{
 					if(BaseListManager<InvenItemManager, InvenItemInfo, long>.getInstance().IsFull_Inventory(gachaInfo.m_eInvenType, 1))
@@ -167,7 +167,7 @@ public class AchievementListSlot : MonoBehaviour
 								true,
 								true);
 
-							if(gachaInfo.m_eInvenType == UIInventoryItemList.eItemListType.ILT_EQUIPMENT)
+							if(gachaInfo.m_eInvenType == UIInventoryItemList.eItemListType.ILT_ITEM)
 							{
 								del_yes = popup.OpenInvenBag;
 								del_no = popup.OpenInvenBagToLastPage;
@@ -194,7 +194,7 @@ public class AchievementListSlot : MonoBehaviour
 								true,
 								true);
 
-							if(gachaInfo.m_eInvenType == UIInventoryItemList.eItemListType.ILT_EQUIPMENT)
+							if(gachaInfo.m_eInvenType == UIInventoryItemList.eItemListType.ILT_ITEM)
 								del_yes = popup.OpenInvenBag;
 							else
 								del_yes = popup.OpenInvenSkillArmor;

@@ -1,11 +1,10 @@
 /// <summary>
-/// The state an actor's state machine was last set to, and the clip it plays for it. SetState
-/// plays the given clip name (or the state's own clip when none is given) on the actor.
+/// An actor's state machine. SetState plays the state's own clip on the actor (knock-back's
+/// caller plays its clip itself).
 /// </summary>
 public class ActorStateMachine
 {
 	private ObjectActor m_cActor = null;
-	public COMMONTYPE.eSTATE m_eState;
 
 	public ActorStateMachine(ObjectActor _cActor)
 	{
@@ -14,24 +13,10 @@ public class ActorStateMachine
 
 	public void SetState(COMMONTYPE.eSTATE _eState, string _strClip = "")
 	{
-		m_eState = _eState;
-		if (m_cActor == null)
-			return;
-
-		eANIMATIONCLIP eClip;
-		if (string.IsNullOrEmpty(_strClip) == false && System.Enum.TryParse<eANIMATIONCLIP>(_strClip, out eClip))
-		{
-			m_cActor.playAnimation(eClip);
-			return;
-		}
-
 		switch (_eState)
 		{
 			case COMMONTYPE.eSTATE.IDLE:
 				m_cActor.playAnimation(eANIMATIONCLIP.Idle_001);
-				break;
-			case COMMONTYPE.eSTATE.KNOCKBACK:
-				m_cActor.playAnimation(eANIMATIONCLIP.KnockBack);
 				break;
 			case COMMONTYPE.eSTATE.DODGE:
 				m_cActor.playAnimation(eANIMATIONCLIP.Dodge);

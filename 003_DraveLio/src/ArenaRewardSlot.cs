@@ -10,11 +10,8 @@ public class ArenaRewardSlot : MonoBehaviour
 	public UILabel m_lblDesc;
 	public UILabel m_lblTooltip;
 
-	private ArenaRewardData m_cData = null;
-
 	public void SetData(ArenaRewardData _cData)
 	{
-		m_cData = _cData;
 		if (_cData == null)
 			return;
 
@@ -28,6 +25,5 @@ public class ArenaRewardSlot : MonoBehaviour
 		Common.Util.Del(ref m_sprIcon);
 		Common.Util.Del(ref m_lblDesc);
 		Common.Util.Del(ref m_lblTooltip);
-		m_cData = null;
 	}
 }

@@ -14,6 +14,5 @@ namespace COMMONTYPE
 	public enum eRESOURCE_SOUND
 	{
 		ATK = 0,
-		DEAD = 1,
 	}
 }

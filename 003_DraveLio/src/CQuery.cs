@@ -14,25 +14,12 @@ public class CQuery
 	}
 
 	/// <summary>
-	/// The query of the kind, ordered by the column; {0} is the table.
+	/// The query of the kind, ordered by the column; {0} is the table. Each enum has one value
+	/// (QT_SELECT_BY, E_UID), so this is always a select ordered by UID.
 	/// </summary>
 	public string getQuery(eQueryType _eType, eElement _eOrderBy)
 	{
-		switch (_eType)
-		{
-			case eQueryType.QT_SELECT_BY:
-				return "SELECT * FROM {0} ORDER BY " + GetColumnName(_eOrderBy);
-		}
-		return "SELECT * FROM {0}";
-	}
-
-	private static string GetColumnName(eElement _eElement)
-	{
-		switch (_eElement)
-		{
-			case eElement.E_UID: return "UID";
-		}
-		return "UID";
+		return "SELECT * FROM {0} ORDER BY UID";
 	}
 
 	/// <summary>

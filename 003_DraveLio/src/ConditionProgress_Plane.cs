@@ -10,7 +10,6 @@ public class ConditionProgress_Plane : MonoBehaviour
 {
 	public UISprite m_sprGauge;
 
-	private ObjectActor m_cActor = null;
 	private float m_fDuration = 0f;
 	private float m_fElapsed = 0f;
 	private bool m_bStart = false;
@@ -22,7 +21,6 @@ public class ConditionProgress_Plane : MonoBehaviour
 
 	public void Init(ObjectActor _cActor)
 	{
-		m_cActor = _cActor;
 		HideCoolDownBar();
 	}
 

@@ -192,9 +192,7 @@ public class CraftManager : ManagerBase<CraftManager>
                 _outInfo.m_nMaxGradeItemUID  = getIntToString(_cDataRow["MAX_UID"].ToString());
 
 				// 재료
-				// COMMONRULE.NUM_CRAFTMATERIAL has no value, so the material columns the row has
-				// (MATERIAL1, MATERIAL2 ...) are read too.
-				for (i = 0; i < COMMONRULE.NUM_CRAFTMATERIAL || _cDataRow.ContainsKey(string.Format("MATERIAL{0}", i + 1)); ++i)
+				for (i = 0; i < COMMONRULE.NUM_CRAFTMATERIAL; ++i)
 				{
 					// uid
 					strKey = string.Format("MATERIAL{0}", i+1);

@@ -5,8 +5,8 @@
 public static class DefineBase
 {
 	// Requests of the login flow.
-	public const string SENDTYPE_LOGIN = "game/login/session";
-	public const string SENDTYPE_BUILD = "game/login/account";
+	public const string SENDTYPE_LOGIN = PacketBase.ePACKET_API.PACKET_API_ACCOUNT_SIGNIN;
+	public const string SENDTYPE_BUILD = PacketBase.ePACKET_API.PACKET_API_INIT;
 	// The names the handlers apply the server time, account and arena replies under.
 	public const string SENDTYPE_REQ_GAMETIME = PacketBase.ePACKET_API.PACKET_API_SYNC_TIME;
 	public const string SENDTYPE_REQ_ACCOUNT_INFO = "account/read";

@@ -12,9 +12,6 @@ public static class Ease
 	{
 		switch (_eType)
 		{
-			case EaseType.easeInQuad:		return easeInQuad(_fStart, _fEnd, _fValue);
-			case EaseType.easeOutQuad:		return easeOutQuad(_fStart, _fEnd, _fValue);
-			case EaseType.easeInCubic:		return easeInCubic(_fStart, _fEnd, _fValue);
 			case EaseType.easeOutCubic:		return easeOutCubic(_fStart, _fEnd, _fValue);
 			case EaseType.easeOutQuart:		return easeOutQuart(_fStart, _fEnd, _fValue);
 			case EaseType.easeOutBounce:	return easeOutBounce(_fStart, _fEnd, _fValue);
@@ -29,21 +26,6 @@ public static class Ease
 	public static float linear(float _fStart, float _fEnd, float _fValue)
 	{
 		return _fStart + (_fEnd - _fStart) * _fValue;
-	}
-
-	public static float easeInQuad(float _fStart, float _fEnd, float _fValue)
-	{
-		return (_fEnd - _fStart) * _fValue * _fValue + _fStart;
-	}
-
-	public static float easeOutQuad(float _fStart, float _fEnd, float _fValue)
-	{
-		return -(_fEnd - _fStart) * _fValue * (_fValue - 2f) + _fStart;
-	}
-
-	public static float easeInCubic(float _fStart, float _fEnd, float _fValue)
-	{
-		return (_fEnd - _fStart) * _fValue * _fValue * _fValue + _fStart;
 	}
 
 	public static float easeOutCubic(float _fStart, float _fEnd, float _fValue)

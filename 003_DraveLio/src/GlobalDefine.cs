@@ -33,6 +33,6 @@ public static class GlobalDefine
 	/// <summary>Guild emblem shown when there is none.</summary>
 	public const string c_Empty = "Empty";
 
-	/// <summary>Request for the guild info of the ordeal sea.</summary>
-	public const string c_strCmdOrdealGetGuildInfo = "GET_GUILD_INFOMATION";
+	/// <summary>Request for the guild info of the ordeal sea: PacketGuild's guild info request.</summary>
+	public const string c_strCmdOrdealGetGuildInfo = PacketStructures.ePacketType_Guild.ePACKET_C_1909;
 }

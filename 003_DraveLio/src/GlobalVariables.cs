@@ -202,15 +202,4 @@ public static class GlobalVariables
 	{
 		get { return MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("STR_PROCESS_REMAIN_JOINCOUNT"); }
 	}
-
-	/// <summary>
-	/// Game mode names as some battle code spells them; each is the eGAMEMODE value, so it
-	/// compares with g_eGameMode.
-	/// </summary>
-	public static class GAME_MODE
-	{
-		public const eGAMEMODE NORMAL = eGAMEMODE.NORMAL;
-		public const eGAMEMODE PVP = eGAMEMODE.PVP;
-		public const eGAMEMODE DEFENCE = eGAMEMODE.DEFENCE;
-	}
 }

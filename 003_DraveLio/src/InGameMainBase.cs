@@ -72,7 +72,6 @@ public class InGameMainBase : MonoBehaviour
 	public GameObject m_goPauseBtnUI = null;
 	public UILabel m_lblTeamSkillMsg = null;
 	public UITweener m_cBottomUITween = null;
-	public int m_nLayer = 0;
 	#endregion
 
 	#region UI registered by the attach dummies
@@ -133,7 +132,6 @@ public class InGameMainBase : MonoBehaviour
 	public bool m_bIsIdle = false;
 	public bool m_bIsEvent = false;
 	public bool m_bIsBossStage = false;
-	public bool m_bIsShowResult = false;
 	public bool m_bFoeAllDie = false;
 	public bool m_bEnableDialog = true;
 	public bool m_bAutoSkillUIEnable = false;
@@ -181,10 +179,6 @@ public class InGameMainBase : MonoBehaviour
 	public float ElapsedPlayTime { get { return m_fPlayElaspedTime; } }
 	public bool IsWin { get { return m_bIsWin; } }
 	#endregion
-
-	public InGameMainBase()
-	{
-	}
 
 	#region In-order start flow
 	protected virtual void Awake()
@@ -278,43 +272,6 @@ public class InGameMainBase : MonoBehaviour
 		DropItemCount = 0;
 		DROP_ITEM_Z_COUNT = 0;
 		DROP_SPOIL_ITEM_Z_COUNT = 0;
-	}
-
-	protected virtual void StartGame_1(params object[] _arglist)
-	{
-		setInGameStageInfo();
-		SingletonTemplate<InOrderDelegateManager>.Instance.CallNext(eInOrderType.IN_GAME, _arglist);
-	}
-
-	protected virtual void StartGame_2(params object[] _arglist)
-	{
-		StartGame(_arglist);
-		m_bIsWin = false;
-		UpdateCameraFov(false);
-		SingletonTemplate<InOrderDelegateManager>.Instance.CallNext(eInOrderType.IN_GAME, _arglist);
-	}
-
-	protected virtual void StartGame_3(params object[] _arglist)
-	{
-		setStart();
-		SingletonTemplate<InOrderDelegateManager>.Instance.CallNext(eInOrderType.IN_GAME, _arglist);
-	}
-
-	protected virtual void StartGame_4(params object[] _arglist)
-	{
-		sAudioManager.getInstance().LoadAllByCategory(eAudioCategory.SkillActive);
-		sAudioManager.getInstance().LoadAllByCategory(eAudioCategory.SkillCast);
-		sAudioManager.getInstance().LoadAllByCategory(eAudioCategory.Battle);
-		SingletonTemplate<InOrderDelegateManager>.Instance.CallNext(eInOrderType.IN_GAME, _arglist);
-	}
-
-	protected virtual void StartGame_5(params object[] _arglist)
-	{
-		if (m_cUImanager != null)
-		{
-			m_cUImanager.Init();
-		}
-		SingletonTemplate<InOrderDelegateManager>.Instance.CallNext(eInOrderType.IN_GAME, _arglist);
 	}
 
 	protected virtual void InitializeSkill(params object[] _arglist)
@@ -747,7 +704,7 @@ public class InGameMainBase : MonoBehaviour
 			cActor.m_cCharInfo = cObjCharacter;
 			cActor.m_cInvenHeroInfo = cPlayHero;
 			cActor.m_nFormation = cPlayHero.m_nFormation;
-			cActor.m_eHeroType = (cObjCharacter.m_nUID == _nRepresentChar) ? eACTOR_INGAME_TYPE.HERO : eACTOR_INGAME_TYPE.HERO;
+			cActor.m_eHeroType = eACTOR_INGAME_TYPE.HERO;
 			cActor.m_bIsEmployed = cPlayHero.m_bIsEmployed;
 			cActor.m_nUIIconIndex = cPlayHero.m_nFormation;
 			cActor.m_cInvenItemInfo = new InvenItemInfo[(int)EQUIPMENTTYPE.eEQUIP.MAX];
@@ -799,13 +756,6 @@ public class InGameMainBase : MonoBehaviour
 				sAudioManager.getInstance().LoadSkillSoundWithKey(cSkillInfo.m_strSkillSoundKey);
 			}
 		}
-	}
-
-	/// <summary>Applies the disposable buffs the player bought for this battle.</summary>
-	protected void ApplyBuffInfo(ref ObjectActor _cActor)
-	{
-		_cActor.SetEventBuff();
-		_cActor.refreshTotalAbillity();
 	}
 
 	/// <summary>Hangs an HP bar on the actor (the boss bar for a boss).</summary>

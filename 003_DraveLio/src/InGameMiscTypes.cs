@@ -109,8 +109,5 @@ public static class Resources_Manager
 /// <summary>Formation slots of the performers of a meet event.</summary>
 public enum ePerformerFormation
 {
-	PERFORMER_1 = 0,
 	PERFORMER_2 = 1,
-	PERFORMER_3 = 2,
-	PERFORMER_4 = 3,
 }

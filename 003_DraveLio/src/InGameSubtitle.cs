@@ -43,7 +43,6 @@ public class InGameSubtitle : MonoBehaviour
 	}
 
 	public UILabel m_lblText = null;
-	public UITexture[] m_texPortrait = null;
 	public GameObject m_gObjLeft = null;
 	public GameObject m_gObjRight = null;
 

@@ -16,7 +16,6 @@ public class InvenHeroInfo
 	public int exp = 0;
 	public string cn = string.Empty;
 	public int costumeCode = 0;
-	public string skillEquip = string.Empty;
 	public string attribute = string.Empty;
 
 	public bool m_bIsEmployed = false;
@@ -51,7 +50,6 @@ public class InvenHeroInfo
 		exp = _cCharacter.exp;
 		cn = _cCharacter.cn ?? string.Empty;
 		costumeCode = _cCharacter.costumeCode;
-		skillEquip = _cCharacter.skillEquip ?? string.Empty;
 		attribute = _cCharacter.attribute ?? string.Empty;
 
 		HeroInfo cHeroInfo = ManagerBase<HeroManager>.getInstance().getItem<HeroInfo>(code);
@@ -348,17 +346,6 @@ public class InvenHeroInfo
 				nPower += cInfo.m_nItemScore;
 		}
 		return nPower;
-	}
-
-	/// <summary>
-	/// Puts the hero back to its first form for a battle: level 1 stats of its table row.
-	/// </summary>
-	public void DefaultEvolution()
-	{
-		HeroInfo cHeroInfo = ManagerBase<HeroManager>.getInstance().getItem<HeroInfo>(code);
-		if (cHeroInfo != null)
-			m_cHeroInfo = cHeroInfo.Clone() as HeroInfo;
-		calcEquipItemAbillity();
 	}
 
 	public InvenHeroInfo Clone()

@@ -10,7 +10,7 @@ public class ManagerBase<C> where C : new()
     public delegate object getCachedItem( params object[] _arglist);
 
 #region Variables
-	protected readonly string       STR_ROOT_PATH       = "Global_data/";
+	protected static readonly string STR_ROOT_PATH       = "Global_data/";
 	/// <summary>
 	/// Type index used by the overloads that take no index.
 	/// </summary>

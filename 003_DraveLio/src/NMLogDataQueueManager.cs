@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using Facebook.MiniJSON;
 
 /// <summary>
 /// Lazily created singleton that buffers log records and sends them to the log server as one

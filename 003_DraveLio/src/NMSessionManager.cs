@@ -1,3 +1,4 @@
+using Facebook.MiniJSON;
 using UnityEngine;
 using App.StaticHolders;
 

@@ -55,8 +55,6 @@ public class RandomGenerator
 	/// </summary>
 	public int GetIntRangeValue(int _nMin, int _nMax)
 	{
-		if (_nMax <= _nMin)
-			return _nMin;
-		return m_cRandom.Next(_nMin, _nMax);
+		return GetIntValue(m_cRandom, _nMin, _nMax);
 	}
 }

@@ -10,18 +10,13 @@ public class RankingInstance : SingletonTemplate<RankingInstance>
 {
 	public const string RANKING_MY_INFO = "ranking/myInfo";
 
-	public void Init(params object[] _arglist)
-	{
-		SingletonTemplate<NetworkInstance>.Instance.sendPacket(RANKING_MY_INFO);
-		OnMyInfo();
-	}
-
 	/// <summary>
 	/// The next login step runs once the request is sent, whatever the answer: Packet_Ranking's
 	/// reply only reports failures and calls no callback.
 	/// </summary>
-	private void OnMyInfo(params object[] _arglist)
+	public void Init(params object[] _arglist)
 	{
+		SingletonTemplate<NetworkInstance>.Instance.sendPacket(RANKING_MY_INFO);
 		SingletonTemplate<InOrderDelegateManager>.Instance.CallNext(eInOrderType.LOGIN);
 	}
 }

@@ -56,15 +56,6 @@ public partial class ResourceManager : MultiTypeBaseListManager<ResourceManager>
         return getValue(IDX_EFFECT, ((eEFFECT)_nEffect).ToString()) ?? string.Empty;
     }
 
-    /// <summary>getValue(int, string) converted to T (string, or a type Convert handles); default when absent.</summary>
-    public T getValue<T>(int _nIndex, string _strKey) {
-        string strValue = getValue(_nIndex, _strKey);
-        if (strValue == null) return default(T);
-        if (typeof(T) == typeof(string)) return (T)(object)strValue;
-        try { return (T)System.Convert.ChangeType(strValue, typeof(T), System.Globalization.CultureInfo.InvariantCulture); }
-        catch (System.Exception) { return default(T); }
-    }
-
     /// <summary>The sounds-table value whose key is the name of _eType.</summary>
     public string getValue(RESOURCE_TYPE _eType) {
         return getValue(IDX_SOUNDS, _eType.ToString()) ?? string.Empty;

@@ -23,7 +23,7 @@ public static class SceneInfo
 /// <summary>Scene names of the world flow.</summary>
 public static class WorldManager
 {
-	public const string STR_INGAME_SCENE_NAME = "InGameMainScene";
+	public const string STR_INGAME_SCENE_NAME = Common.Define.INGAME_SCENE_NAME;
 }
 
 /// <summary>Loading image of an in-game scene load (the task count argument of LoadLevel).</summary>

@@ -8,31 +8,16 @@ using UnityEngine;
 /// CIPHER and COUNTRY_CODE), channel connections, the SDK's views, push settings and the Google
 /// Play reports. Each request ends in the success delegate set before it (run once, then cleared).
 /// </summary>
-public class SDKManager : MonoBehaviour
+public class SDKManager : SingletonTemplate<SDKManager>
 {
 	public enum eAndroidPermission
 	{
 		READ_EXTERNAL_STORAGE_PERMISSION = 0,
 	}
 
-	private static SDKManager s_instance;
-
 	public static SDKManager getInstance
 	{
-		get
-		{
-			if (s_instance == null)
-			{
-				s_instance = (SDKManager)FindObjectOfType(typeof(SDKManager));
-				if (s_instance == null)
-				{
-					GameObject gObj = new GameObject("SDKManager");
-					s_instance = gObj.AddComponent<SDKManager>();
-					DontDestroyOnLoad(gObj);
-				}
-			}
-			return s_instance;
-		}
+		get { return Instance; }
 	}
 
 	// The signed-in player's platform data.
@@ -347,11 +332,5 @@ public class SDKManager : MonoBehaviour
 	private static NMAllowPushNotification ToAllow(bool _bOn)
 	{
 		return _bOn ? NMAllowPushNotification.On : NMAllowPushNotification.Off;
-	}
-
-	void OnDestroy()
-	{
-		if (s_instance == this)
-			s_instance = null;
 	}
 }

@@ -9,17 +9,7 @@ using Microsoft.Data.Sqlite;
 /// </summary>
 public class SQLiteManager
 {
-	private static SQLiteManager s_instance;
-
-	public static SQLiteManager getInstance
-	{
-		get
-		{
-			if (s_instance == null)
-				s_instance = new SQLiteManager();
-			return s_instance;
-		}
-	}
+	public static readonly SQLiteManager getInstance = new SQLiteManager();
 
 	private SqliteConnection m_cConnection = null;
 	private readonly object m_lock = new object();

@@ -127,16 +127,10 @@ public static class Settings
 	}
 
 	/// <summary>
-	/// The title of the bag-full popup: the string set for the bag the ticket expands.
+	/// The title of the bag-full popup; it is the same string for every bag.
 	/// </summary>
 	public static string ExpandBagAlert(eEXPAND_BAG_TICKET _eTicket)
 	{
-		int nIdx = Mathf.Clamp((int)_eTicket, 0, EXPAND_BAG_ALERT_STRING_IDS.Length - 1);
-		return MultiTypeBaseListManager<StringsManager>.getInstance().getStrings(EXPAND_BAG_ALERT_STRING_IDS[nIdx]);
+		return MultiTypeBaseListManager<StringsManager>.getInstance().getStrings(328);
 	}
-
-	/// <summary>
-	/// String ids of the bag-full titles, by eEXPAND_BAG_TICKET; set by the host with the string table.
-	/// </summary>
-	public static int[] EXPAND_BAG_ALERT_STRING_IDS = { 328 };
 }

@@ -352,7 +352,7 @@ public class ShopDataManager : ManagerBase<ShopDataManager>
                     {
                         if (MultiTypeBaseListManager<ResourceManager>.getInstance().ContainsKey(2, strTempPath) == true)
                         {
-                            pcShopIAPData.m_strIconAtlasPath = STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
+                            pcShopIAPData.m_strIconAtlasPath = ShopDataManager.STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
                             pcShopIAPData.m_strIconName = MultiTypeBaseListManager<ResourceManager>.getInstance().getValueSpriteName(strTempPath);
                         }
                     }
@@ -376,7 +376,7 @@ public class ShopDataManager : ManagerBase<ShopDataManager>
                     {
                         if (MultiTypeBaseListManager<ResourceManager>.getInstance().ContainsKey(2, strTempPath) == true)
                         {
-                            pcShopGoldData.m_strIconAtlasPath = STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
+                            pcShopGoldData.m_strIconAtlasPath = ShopDataManager.STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
                             pcShopGoldData.m_strIconName = MultiTypeBaseListManager<ResourceManager>.getInstance().getValueSpriteName(strTempPath);
                         }
                     }
@@ -403,7 +403,7 @@ public class ShopDataManager : ManagerBase<ShopDataManager>
                     {
                         if (MultiTypeBaseListManager<ResourceManager>.getInstance().ContainsKey(2, strTempPath) == true)
                         {
-                            pcShopActionPointData.m_strIconAtlasPath = STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
+                            pcShopActionPointData.m_strIconAtlasPath = ShopDataManager.STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
                             pcShopActionPointData.m_strIconName = MultiTypeBaseListManager<ResourceManager>.getInstance().getValueSpriteName(strTempPath);
                         }
                     }
@@ -455,7 +455,7 @@ public class ShopDataManager : ManagerBase<ShopDataManager>
                     {
                         if (MultiTypeBaseListManager<ResourceManager>.getInstance().ContainsKey(2, strTempPath) == true)
                         {
-                            pcShopSummonData.m_strIconAtlasPath = STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
+                            pcShopSummonData.m_strIconAtlasPath = ShopDataManager.STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
                             pcShopSummonData.m_strIconName = MultiTypeBaseListManager<ResourceManager>.getInstance().getValueSpriteName(strTempPath);
                         }
                     }
@@ -483,7 +483,7 @@ public class ShopDataManager : ManagerBase<ShopDataManager>
                     {
                         if (MultiTypeBaseListManager<ResourceManager>.getInstance().ContainsKey(2, strTempPath) == true)
                         {
-                            pcShopGuildData.m_strIconAtlasPath = STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
+                            pcShopGuildData.m_strIconAtlasPath = ShopDataManager.STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
                             pcShopGuildData.m_strIconName = MultiTypeBaseListManager<ResourceManager>.getInstance().getValueSpriteName(strTempPath);
                         }
                     }
@@ -528,7 +528,7 @@ public class ShopDataManager : ManagerBase<ShopDataManager>
                     {
                         if (MultiTypeBaseListManager<ResourceManager>.getInstance().ContainsKey(2, strTempPath) == true)
                         {
-                            pcShopRaidData.m_strIconAtlasPath = STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
+                            pcShopRaidData.m_strIconAtlasPath = ShopDataManager.STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
                             pcShopRaidData.m_strIconName = MultiTypeBaseListManager<ResourceManager>.getInstance().getValueSpriteName(strTempPath);
                         }
                     }
@@ -559,7 +559,7 @@ public class ShopDataManager : ManagerBase<ShopDataManager>
                     {
                         if (MultiTypeBaseListManager<ResourceManager>.getInstance().ContainsKey(2, strTempPath) == true)
                         {
-                            pcShopArenaData.m_strIconAtlasPath = STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
+                            pcShopArenaData.m_strIconAtlasPath = ShopDataManager.STR_ROOT_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(strTempPath);
                             pcShopArenaData.m_strIconName = MultiTypeBaseListManager<ResourceManager>.getInstance().getValueSpriteName(strTempPath);
                         }
                     }

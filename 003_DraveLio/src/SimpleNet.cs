@@ -37,7 +37,6 @@ public class SimpleNet
     private int m_nBufferSize = 4096;
 
     private Socket m_socket;
-    private Thread m_thread;
     private uint m_nSequence = 0;
     private readonly object m_lock = new object();
     private readonly Dictionary<eDelegateEvent, DelegateEvent> m_dicEvents = new Dictionary<eDelegateEvent, DelegateEvent>();
@@ -102,9 +101,9 @@ public class SimpleNet
         }
 
         m_socket = socket;
-        m_thread = new Thread(() => ReceiveLoop(socket));
-        m_thread.IsBackground = true;
-        m_thread.Start();
+        Thread thread = new Thread(() => ReceiveLoop(socket));
+        thread.IsBackground = true;
+        thread.Start();
         FireEvent(eDelegateEvent.CONNECT_COMPLETE, SocketError.Success, m_strIP + ":" + m_nPort);
         return true;
     }

@@ -3,17 +3,7 @@
 /// </summary>
 public class StringMgr
 {
-	private static StringMgr s_instance;
-
-	public static StringMgr Instance
-	{
-		get
-		{
-			if (s_instance == null)
-				s_instance = new StringMgr();
-			return s_instance;
-		}
-	}
+	public static readonly StringMgr Instance = new StringMgr();
 
 	public string GetText(string _strKey)
 	{

@@ -13,17 +13,11 @@ public class Texture_Plane : MonoBehaviour
 
 	[HideInInspector]
 	public bool m_bUse = false;
-	public ePLANE_TYPE m_ePlaneType = ePLANE_TYPE.eINGAME_FONT;
 
 	private Renderer m_cRenderer = null;
 	private bool m_bAutoHide = false;
 	private float m_fElapsed = 0f;
 	private Vector3 m_vStart = Vector3.zero;
-
-	void Awake()
-	{
-		m_cRenderer = GetComponent<Renderer>();
-	}
 
 	public void SetPosition(Vector3 _vPos)
 	{
@@ -33,7 +27,6 @@ public class Texture_Plane : MonoBehaviour
 
 	public void SetTexture(string _strPath, ePLANE_TYPE _ePlaneType, bool _bAutoHide = false)
 	{
-		m_ePlaneType = _ePlaneType;
 		m_bAutoHide = _bAutoHide;
 		m_fElapsed = 0f;
 		m_bUse = true;

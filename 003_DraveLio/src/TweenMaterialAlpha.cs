@@ -8,28 +8,14 @@ public class TweenMaterialAlpha : UITweener
 
 	private Material m_cMaterial = null;
 
-	public float alpha
-	{
-		get
-		{
-			if (m_cMaterial == null && GetComponent<Renderer>() != null)
-				m_cMaterial = GetComponent<Renderer>().material;
-			return m_cMaterial != null ? m_cMaterial.color.a : 0f;
-		}
-		set
-		{
-			if (m_cMaterial == null && GetComponent<Renderer>() != null)
-				m_cMaterial = GetComponent<Renderer>().material;
-			if (m_cMaterial == null)
-				return;
-			Color c = m_cMaterial.color;
-			c.a = value;
-			m_cMaterial.color = c;
-		}
-	}
-
 	protected override void OnUpdate(float factor, bool isFinished)
 	{
-		alpha = Mathf.Lerp(from, to, factor);
+		if (m_cMaterial == null && GetComponent<Renderer>() != null)
+			m_cMaterial = GetComponent<Renderer>().material;
+		if (m_cMaterial == null)
+			return;
+		Color c = m_cMaterial.color;
+		c.a = Mathf.Lerp(from, to, factor);
+		m_cMaterial.color = c;
 	}
 }

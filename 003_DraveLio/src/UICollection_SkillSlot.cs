@@ -12,12 +12,9 @@ public class UICollection_SkillSlot : MonoBehaviour
 	public UILabel		m_lblSkillLevel	= null;
 	public GameObject	m_gObjLock		= null;
 
-	private SkillInfo	m_cSkillInfo	= null;
 
 	public void SetSkillInfo(SkillInfo _cSkillInfo)
 	{
-		m_cSkillInfo = _cSkillInfo;
-
 		if (m_gObjLock != null)
 			m_gObjLock.SetActive(false);
 
@@ -36,8 +33,6 @@ public class UICollection_SkillSlot : MonoBehaviour
 
 	public void OnLock()
 	{
-		m_cSkillInfo = null;
-
 		if (m_gObjLock != null)
 			m_gObjLock.SetActive(true);
 
@@ -57,6 +52,5 @@ public class UICollection_SkillSlot : MonoBehaviour
 		Util.Del<UILabel>(ref m_lblSkillName);
 		Util.Del<UILabel>(ref m_lblSkillLevel);
 		Util.Del<GameObject>(ref m_gObjLock);
-		m_cSkillInfo = null;
 	}
 }

@@ -12,7 +12,6 @@ public class UIExScrollView : UIScrollView
 	public class ExItem
 	{
 		public GameObject Target;
-		public int Index;
 	}
 
 	public UIGrid m_cGrid;
@@ -32,7 +31,6 @@ public class UIExScrollView : UIScrollView
 			}
 
 			ExItem cItem = m_listItem[i];
-			cItem.Index = i;
 			cItem.Target.SetActive(true);
 			if (_dgBind != null)
 				_dgBind(cItem, i);

@@ -12,8 +12,6 @@ public class UIFirstClearRewardInfoPopup : UIPopupBase
 	public GameObject m_gObjReceivable;
 	public GameObject m_gObjNotCleared;
 
-	private UIChapterStage m_cChapterStage = null;
-
 	/// <summary>
 	/// A null stage leaves the popup closed.
 	/// </summary>
@@ -22,7 +20,6 @@ public class UIFirstClearRewardInfoPopup : UIPopupBase
 		if (_cStageInfo == null)
 			return;
 
-		m_cChapterStage = _cChapterStage;
 		OpenPopup();
 
 		m_sprRewardImg.spriteName = ManagerBase<AchievementManager>.getInstance().GetRewardIconName(_cStageInfo.m_eFirstRewardType);
@@ -34,7 +31,6 @@ public class UIFirstClearRewardInfoPopup : UIPopupBase
 
 	private void OnClose()
 	{
-		m_cChapterStage = null;
 		ClosePopup();
 	}
 
@@ -45,7 +41,6 @@ public class UIFirstClearRewardInfoPopup : UIPopupBase
 		Common.Util.Del(ref m_lblStageName);
 		Common.Util.Del(ref m_gObjReceivable);
 		Common.Util.Del(ref m_gObjNotCleared);
-		Common.Util.Del(ref m_cChapterStage);
 		base.OnDestroy();
 	}
 }

@@ -23,17 +23,8 @@ public class UIFittingDetailLeftChanger : MonoBehaviour
 	public UILabel m_lblCost;
 	public UILabel m_lblCostumeName;
 
-	private eType m_eType = eType.eNaked;
-
-	public eType TYPE
-	{
-		get { return m_eType; }
-	}
-
 	public void ShowProper(eType _eType, CostumeDataInfo _cCostume = null, InvenHeroInfo _cInvenHeroInfo = null)
 	{
-		m_eType = _eType;
-
 		m_gObjPutOn.SetActive(_eType == eType.ePutOn);
 		m_gObjBuy.SetActive(_eType == eType.eBuy);
 		m_gObjPutOff.SetActive(_eType == eType.ePutOff);

@@ -13,12 +13,8 @@ public class UIFloorDetailInfo : MonoBehaviour
 	public UISprite					m_sprRewardIcon		= null;
 	public UILabel					m_lblRewardCount	= null;
 
-	private InfinityTowerStageInfo	m_cStageInfo		= null;
-
 	public void SetInfo(InfinityTowerStageInfo _cStageInfo)
 	{
-		m_cStageInfo = _cStageInfo;
-
 		m_lblFloor.text			= _cStageInfo.m_nUID.ToString();
 		m_lblLimitTime.text		= string.Format("{0:00}:{1:00}", (int)_cStageInfo.m_fLimitTime / 60, (int)_cStageInfo.m_fLimitTime % 60);
 		m_lblTicketCount.text	= _cStageInfo.m_nTicketCount.ToString();
@@ -34,6 +30,5 @@ public class UIFloorDetailInfo : MonoBehaviour
 		Util.Del<UILabel>(ref m_lblTicketCount);
 		Util.Del<UISprite>(ref m_sprRewardIcon);
 		Util.Del<UILabel>(ref m_lblRewardCount);
-		m_cStageInfo = null;
 	}
 }

@@ -30,15 +30,6 @@ public class UIGuild_Info_Large : MonoBehaviour
 
 	private List<UIGuild_Slot_Large> m_cRequestSlotList = new List<UIGuild_Slot_Large>();
 
-	/// <summary>
-	/// Takes the member list a guild member reply carries, then rebuilds the member slots.
-	/// </summary>
-	public void SetMemberList(Dictionary<long, GuildMember> _dicMember)
-	{
-		m_dicMemberList = (_dicMember != null) ? _dicMember : new Dictionary<long, GuildMember>();
-		Refresh(eRefreshType.Member);
-	}
-
 	public void Refresh(eRefreshType _eType)
 	{
 		UIGuild_Main.eGuildAuthorityType eMyAuth = (UIGuild_Main.eGuildAuthorityType)CommunityInstance.m_cMyGuild_Info_All.grade;

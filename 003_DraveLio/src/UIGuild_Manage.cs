@@ -18,19 +18,11 @@ public class UIGuild_Manage : MonoBehaviour
 	public UILabel m_lblGuildLevel;
 	public UILabel m_lblGuildIntro;
 
-	private UIGuild_Main.eGuildAuthorityType m_eAuthType = UIGuild_Main.eGuildAuthorityType.EGMT_NOMAL_MEMBER;
-
-	public UIGuild_Main.eGuildAuthorityType AuthType
-	{
-		get { return m_eAuthType; }
-	}
-
 	/// <summary>
 	/// Shows the own guild when the account has one, else the recommend lists.
 	/// </summary>
 	public void Init(UIGuild_Main.eGuildAuthorityType _eAuthType)
 	{
-		m_eAuthType = _eAuthType;
 		bool bHasGuild = CommunityInstance.m_cMyGuild_Info_All != null;
 
 		if (m_cGuild_Info != null)

@@ -60,13 +60,10 @@ public class UINpcTalk : UIBaseInstance
 	public Transform m_trTouchArea;
 	public Transform m_trEmoticon;
 
-	private eNpcType m_eNpcType = eNpcType.ENT_NONE;
 	private Queue<stTalkStep> m_queStep = new Queue<stTalkStep>();
 	private bool m_bHasCurStep = false;
 	private stTalkStep m_sCurStep;
 	private BaseDelegate.delegateFunc m_dgFinish;
-
-	public eNpcType NpcType { get { return m_eNpcType; } }
 
 	public override void Open()
 	{
@@ -107,7 +104,6 @@ public class UINpcTalk : UIBaseInstance
 	/// </summary>
 	public void SetNpcEnv(eNpcType _eNpcType, string _strNpcName)
 	{
-		m_eNpcType = _eNpcType;
 		if (m_lblNpcName != null)
 			m_lblNpcName.text = _strNpcName;
 

@@ -10,12 +10,8 @@ public class UIOrdealSeaShip : MonoBehaviour
 	public UISprite		m_sprShip		= null;
 	public GameObject	m_gObjEventMark	= null;
 
-	private OrdealShipInfo	m_cShipInfo	= null;
-
 	public void SetShipInfo(OrdealShipInfo _cShipInfo)
 	{
-		m_cShipInfo = _cShipInfo;
-
 		Util.SetAtlasImg(ref m_sprShip,
 			MultiTypeBaseListManager<ResourceManager>.getInstance().getValueAtlasPath(_cShipInfo.m_strResource),
 			MultiTypeBaseListManager<ResourceManager>.getInstance().getValueSpriteName(_cShipInfo.m_strResource), false);
@@ -31,6 +27,5 @@ public class UIOrdealSeaShip : MonoBehaviour
 	{
 		Util.Del<UISprite>(ref m_sprShip);
 		Util.Del<GameObject>(ref m_gObjEventMark);
-		m_cShipInfo = null;
 	}
 }

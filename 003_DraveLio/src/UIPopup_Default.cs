@@ -23,9 +23,6 @@ public class UIPopup_Default : UIPopupBase
 	public UILabel[] m_arrBtnThreeLabel;
 	public UILabel[] m_arrBtnFourLabel;
 
-	/// <summary>Id of the view the popup was opened for (an eUI_InstanceType value); -1 when none.</summary>
-	public int m_nPopupID = -1;
-
 	private UIPopup_Common.eDetailPopupType m_eType = UIPopup_Common.eDetailPopupType.DPT_ONE_BTN;
 	private BaseDelegate.delegateFunc[] m_arrBtnFunc = new BaseDelegate.delegateFunc[4];
 	private GameObject m_gObjEffect;

@@ -39,8 +39,6 @@ public class UIPopup_ItemInfo : UIPopupBase
 	public GameObject				m_gObjEpicSwordRoot		= null;
 	public List<UIButtonModifier>	m_listEpicSwordButton	= new List<UIButtonModifier>();
 
-	private ItemBase				m_cItemBase				= null;
-
 	public override void OpenPopup()
 	{
 		base.OpenPopup();
@@ -79,8 +77,6 @@ public class UIPopup_ItemInfo : UIPopupBase
 
 	public void SetInfo(ePopupItemInfoType _eType, ItemBase _cItemBase)
 	{
-		m_cItemBase = _cItemBase;
-
 		Util.SetAtlasImg(ref m_sprItemIcon, _cItemBase.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), _cItemBase.getResPath(ObjectStats.IDX_RES_ICON), false);
 
 		m_lblItemName.text = _cItemBase.m_strName;
@@ -182,6 +178,5 @@ public class UIPopup_ItemInfo : UIPopupBase
 		Util.Del<UIButtonModifier>(ref m_listOneButton);
 		Util.Del<GameObject>(ref m_gObjEpicSwordRoot);
 		Util.Del<UIButtonModifier>(ref m_listEpicSwordButton);
-		m_cItemBase = null;
 	}
 }

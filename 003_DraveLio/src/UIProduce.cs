@@ -107,11 +107,6 @@ public class UIProduce : MonoBehaviour
 		m_eProduceType = _eType;
 	}
 
-	public eProduceType GetProduceType()
-	{
-		return m_eProduceType;
-	}
-
 	public void SetProduceTabType(eMainTitleItemType _eType)
 	{
 		m_eTabType = _eType;

@@ -14,7 +14,6 @@ public class UIProduceBluePrintItem : MonoBehaviour
 	public UILabel		m_lblCount			= null;
 	public UISprite		m_sprDisableCover	= null;
 
-	private CraftInfo	m_cCraftInfo		= null;
 	private List<int>	m_listMaterialUIDs	= null;
 	private int			m_nNeedAmount		= 0;
 
@@ -23,7 +22,6 @@ public class UIProduceBluePrintItem : MonoBehaviour
 	/// </summary>
 	public void SetInfoIfCraft(CraftInfo _cCraftInfo, ItemBase _cItemBase, bool _bForceDisable)
 	{
-		m_cCraftInfo		= _cCraftInfo;
 		m_listMaterialUIDs	= null;
 		m_nNeedAmount		= 0;
 
@@ -41,7 +39,6 @@ public class UIProduceBluePrintItem : MonoBehaviour
 	/// </summary>
 	public void SetInfoIfMaterial(List<int> _listMaterialUIDs, int _nNeedAmount, bool _bForceDisable)
 	{
-		m_cCraftInfo		= null;
 		m_listMaterialUIDs	= _listMaterialUIDs;
 		m_nNeedAmount		= _nNeedAmount;
 
@@ -104,7 +101,6 @@ public class UIProduceBluePrintItem : MonoBehaviour
 		Util.Del<UILabel>(ref m_lblName);
 		Util.Del<UILabel>(ref m_lblCount);
 		Util.Del<UISprite>(ref m_sprDisableCover);
-		m_cCraftInfo		= null;
 		m_listMaterialUIDs	= null;
 	}
 }

@@ -9,8 +9,6 @@ using UnityEngine;
 public class UIProduct_SlotBase : MonoBehaviour
 {
 	public ShopDataBase m_cShopData;
-	public UIShop.eShopType m_eShopType;
-	public UIShop.eShopCategoryType m_eCategoryType;
 
 	// The parts every product tile has: name, image, cost and the "locked until" text.
 	public UILabel m_lblProductName;
@@ -30,8 +28,6 @@ public class UIProduct_SlotBase : MonoBehaviour
 	public virtual bool SetData(ShopDataBase _shopData, UIShop.eShopType _eShopType, UIShop.eShopCategoryType _eShopCategoryType)
 	{
 		m_cShopData = _shopData;
-		m_eShopType = _eShopType;
-		m_eCategoryType = _eShopCategoryType;
 		return _shopData != null;
 	}
 

@@ -53,8 +53,6 @@ public class UIShop : UIBaseInstance
 	/// </summary>
 	public eShopCategoryType m_eInitCategoryType = eShopCategoryType.ESCT_CASH;
 
-	public eShopCategoryType m_eCurCategoryType = eShopCategoryType.ESCT_NONE;
-
 	/// <summary>The tab whose products are shown (set by Refresh).</summary>
 	[HideInInspector]
 	public eShopCategoryType m_eShopCategoryType = eShopCategoryType.ESCT_NONE;
@@ -101,7 +99,6 @@ public class UIShop : UIBaseInstance
 	public void SetCategory(eShopCategoryType _eCategory)
 	{
 		m_eInitCategoryType = _eCategory;
-		m_eCurCategoryType = _eCategory;
 		Refresh(_eCategory);
 	}
 

@@ -18,7 +18,6 @@ public class UISlideLabel : MonoBehaviour
 	public UILabel m_lblMessage;
 	public UIPanel m_cClipPanel;
 
-	private eSlideType m_eSlideType = eSlideType.MOVE_FIX;
 	private UITweener.Style m_eStyle = UITweener.Style.Once;
 	private float m_fMoveTime = 0.0f;
 	private float m_fWaitTime = 0.0f;
@@ -29,7 +28,6 @@ public class UISlideLabel : MonoBehaviour
 
 	public void SetMessage(eSlideType _eSlideType, string _strMessage, float _fMoveTime, float _fWaitTime, UITweener.Style _eStyle)
 	{
-		m_eSlideType = _eSlideType;
 		m_eStyle = _eStyle;
 		m_fMoveTime = Mathf.Max(0.01f, _fMoveTime);
 		m_fWaitTime = Mathf.Max(0.0f, _fWaitTime);

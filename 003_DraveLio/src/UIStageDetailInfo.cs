@@ -12,18 +12,11 @@ public class UIStageDetailInfo : MonoBehaviour
 	public UILabel m_lblRecommendPower;
 	public UISprite m_sprBossIcon;
 
-	private int m_nChapter = 0;
-	private int m_nStageUID = 0;
-	private int m_nDifficulty = 0;
-
 	/// <summary>
 	/// The panel opens even for an unknown stage, with its labels cleared.
 	/// </summary>
 	public void Open(int _nChapter, int _nStageUID, int _nDifficulty)
 	{
-		m_nChapter = _nChapter;
-		m_nStageUID = _nStageUID;
-		m_nDifficulty = _nDifficulty;
 		gameObject.SetActive(true);
 
 		m_lblStageName.text = string.Empty;

@@ -78,8 +78,6 @@ public class UITopBar : MonoBehaviour
 	public GameObject m_gObjTopMenuBtnDisable;
 	public Font m_cArialFont;
 
-	public eTopBarType m_eTopBarType = eTopBarType.ETBT_NORMAL;
-
 	/// <summary>
 	/// Goods shown per style: the first three cost entries.
 	/// </summary>
@@ -96,7 +94,6 @@ public class UITopBar : MonoBehaviour
 
 	public void SetTopBarStyle(eTopBarType _eType)
 	{
-		m_eTopBarType = _eType;
 		eRefreshType[] arrTypes = GetStyleCosts(_eType);
 		if (m_arrCostInfo == null)
 			return;

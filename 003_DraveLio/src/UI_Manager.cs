@@ -316,19 +316,16 @@ public class UI_Manager : MonoBehaviour
 
 	/// <summary>
 	/// The default popup opened on behalf of another view, named by _nPopupID (an
-	/// eUI_InstanceType value such as EUI_POPUP_INTERNET_CONNECT). The id is kept on the popup.
+	/// eUI_InstanceType value such as EUI_POPUP_INTERNET_CONNECT); nothing reads the id.
 	/// </summary>
 	public UIPopup_Default GetOpenDefaultPopup(UIPopup_Common.eDetailPopupType _eType, string _strTitle, bool _bTitleKey, string _strMsg, bool _bMsgKey, bool useButton, bool _bDrawBack, int _nPopupID, bool _bPlaySound = true)
 	{
-		UIPopup_Default cPopup = GetOpenDefaultPopup(_eType, _strTitle, _bTitleKey, _strMsg, _bMsgKey, useButton, _bDrawBack, string.Empty, _bPlaySound);
-		if (cPopup != null)
-			cPopup.m_nPopupID = _nPopupID;
-		return cPopup;
+		return GetOpenDefaultPopup(_eType, _strTitle, _bTitleKey, _strMsg, _bMsgKey, useButton, _bDrawBack, string.Empty, _bPlaySound);
 	}
 
 	/// <summary>
 	/// The default popup with the title (and message) given as Strings-table numbers. The last
-	/// number names the popup and is kept on it as m_nPopupID.
+	/// number names the popup.
 	/// </summary>
 	public UIPopup_Default GetOpenDefaultPopup(UIPopup_Common.eDetailPopupType _eType, int _nTitleKey, bool _bTitleKey, int _nMsgKey, bool _bMsgKey, bool useButton, bool _bDrawBack, int _nPopupID, bool _bPlaySound = true)
 	{

@@ -444,11 +444,6 @@ namespace Common
 			return _nValue.ToString("#,##0");
 		}
 
-		public static string GetCommaString(double _fValue)
-		{
-			return _fValue.ToString("#,##0");
-		}
-
 		public static string getRegexReplace(string _strPattern, string _strInput, string _strReplacement, RegexOptions _eOptions = RegexOptions.None)
 		{
 			if (_strInput == null)

@@ -688,16 +688,16 @@ public class sAudioManager : MonoBehaviour
         return sourceTemp;
     }
 
-    /// <summary>
-    /// 전투 사운드 플레이
-    /// </summary>
-    /// <param name="_strKey">AudioName</param>
 	/// <summary>BattleSoundPlay with the key given as a StringTable number.</summary>
 	public void BattleSoundPlay( int _nKey )
 	{
 		BattleSoundPlay( StringTable.GetString( _nKey ) );
 	}
 
+    /// <summary>
+    /// 전투 사운드 플레이
+    /// </summary>
+    /// <param name="_strKey">AudioName</param>
 	public void BattleSoundPlay( string _strKey )
 	{
         if (effectSoundVolume == 0)

@@ -27,25 +27,6 @@ public class EventDelegate
 		set { mTarget = value; mCachedCallback = null; }
 	}
 
-	public string methodName
-	{
-		get { return mMethodName; }
-		set { mMethodName = value; mCachedCallback = null; }
-	}
-
-	/// <summary>True when there is something to call.</summary>
-	public bool isValid { get { return mCachedCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); } }
-
-	/// <summary>True when the call can run now: a delegate, or a target that is enabled and active.</summary>
-	public bool isEnabled
-	{
-		get
-		{
-			if (mCachedCallback != null) return true;
-			return mTarget != null && mTarget.enabled && mTarget.gameObject.activeInHierarchy;
-		}
-	}
-
 	public void Set(Callback call)
 	{
 		mCachedCallback = call;
@@ -105,13 +86,6 @@ public class EventDelegate
 		return null;
 	}
 
-	public void Clear()
-	{
-		mTarget = null;
-		mMethodName = null;
-		mCachedCallback = null;
-	}
-
 	public override string ToString()
 	{
 		if (mTarget != null) return mTarget.GetType() + "/" + mMethodName;
@@ -134,15 +108,6 @@ public class EventDelegate
 		}
 	}
 
-	/// <summary>True when the list holds at least one valid entry.</summary>
-	public static bool IsValid(List<EventDelegate> list)
-	{
-		if (list == null) return false;
-		foreach (EventDelegate del in list)
-			if (del != null && del.isValid) return true;
-		return false;
-	}
-
 	/// <summary>Makes the call the list's only entry.</summary>
 	public static EventDelegate Set(List<EventDelegate> list, Callback callback)
 	{
@@ -159,59 +124,6 @@ public class EventDelegate
 		if (list == null) return;
 		list.Clear();
 		list.Add(del);
-	}
-
-	public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
-
-	/// <summary>Adds the call unless the list already holds it; returns its entry.</summary>
-	public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
-	{
-		if (list == null) return null;
-		foreach (EventDelegate d in list)
-			if (d != null && d.mCachedCallback != null && d.mCachedCallback.Equals(callback)) return d;
-		EventDelegate del = new EventDelegate(callback);
-		del.oneShot = oneShot;
-		list.Add(del);
-		return del;
-	}
-
-	public static void Add(List<EventDelegate> list, EventDelegate ev) { Add(list, ev, ev != null && ev.oneShot); }
-
-	/// <summary>Adds a copy of the entry unless the list already holds the same call.</summary>
-	public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
-	{
-		if (list == null || ev == null) return;
-		foreach (EventDelegate d in list)
-			if (d != null && d.Equals(ev)) return;
-		EventDelegate copy = new EventDelegate();
-		copy.mTarget = ev.mTarget;
-		copy.mMethodName = ev.mMethodName;
-		copy.mCachedCallback = ev.mCachedCallback;
-		copy.oneShot = oneShot;
-		list.Add(copy);
-	}
-
-	/// <summary>Removes the entry holding the call; true when one was removed.</summary>
-	public static bool Remove(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null) return false;
-		for (int i = 0; i < list.Count; ++i)
-		{
-			EventDelegate d = list[i];
-			if (d != null && d.mCachedCallback != null && d.mCachedCallback.Equals(callback)) { list.RemoveAt(i); return true; }
-		}
-		return false;
-	}
-
-	/// <summary>Removes the entry equal to ev; true when one was removed.</summary>
-	public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-	{
-		if (list == null) return false;
-		for (int i = 0; i < list.Count; ++i)
-		{
-			if (list[i] != null && list[i].Equals(ev)) { list.RemoveAt(i); return true; }
-		}
-		return false;
 	}
 
 	/// <summary>Same call: the same delegate, or the same target and method name.</summary>

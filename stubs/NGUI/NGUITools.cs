@@ -3,14 +3,6 @@ using UnityEngine;
 
 public static class NGUITools
 {
-	/// <summary>A new empty object under the parent, on its layer.</summary>
-	public static GameObject AddChild(GameObject parent)
-	{
-		GameObject go = new GameObject("GameObject");
-		Attach(parent, go);
-		return go;
-	}
-
 	/// <summary>A copy of the prefab under the parent, on its layer, at the parent's origin with no rotation and unit scale.</summary>
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{
@@ -33,9 +25,6 @@ public static class NGUITools
 
 	/// <summary>True when the object is active in the scene.</summary>
 	public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
-
-	/// <summary>True when the component is enabled and its object active.</summary>
-	public static bool GetActive(Behaviour mb) { return mb != null && mb.enabled && mb.gameObject.activeInHierarchy; }
 
 	/// <summary>The first T on the object or one of its parents.</summary>
 	public static T FindInParents<T>(GameObject go) where T : Component

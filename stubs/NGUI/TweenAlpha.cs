@@ -51,6 +51,4 @@ public class TweenAlpha : UITweener
 	}
 
 	public override void SetStartToCurrentValue() { from = value; }
-
-	public override void SetEndToCurrentValue() { to = value; }
 }

@@ -24,21 +24,5 @@ public class TweenColor : UITweener
 
 	protected override void OnUpdate(float factor, bool isFinished) { value = Color.Lerp(from, to, factor); }
 
-	/// <summary>Shifts the object from its colour to color.</summary>
-	public static TweenColor Begin(GameObject go, float duration, Color color)
-	{
-		TweenColor comp = UITweener.Begin<TweenColor>(go, duration);
-		comp.from = comp.value;
-		comp.to = color;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
-	}
-
 	public override void SetStartToCurrentValue() { from = value; }
-
-	public override void SetEndToCurrentValue() { to = value; }
 }

@@ -39,6 +39,4 @@ public class TweenPosition : UITweener
 	}
 
 	public override void SetStartToCurrentValue() { from = value; }
-
-	public override void SetEndToCurrentValue() { to = value; }
 }

@@ -21,21 +21,5 @@ public class TweenRotation : UITweener
 			Mathf.Lerp(from.z, to.z, factor)));
 	}
 
-	/// <summary>Tweens the object from its rotation to rot.</summary>
-	public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
-	{
-		TweenRotation comp = UITweener.Begin<TweenRotation>(go, duration);
-		comp.from = comp.value.eulerAngles;
-		comp.to = rot.eulerAngles;
-		if (duration <= 0f)
-		{
-			comp.Sample(1f, true);
-			comp.enabled = false;
-		}
-		return comp;
-	}
-
 	public override void SetStartToCurrentValue() { from = value.eulerAngles; }
-
-	public override void SetEndToCurrentValue() { to = value.eulerAngles; }
 }

@@ -27,6 +27,4 @@ public class TweenScale : UITweener
 	}
 
 	public override void SetStartToCurrentValue() { from = value; }
-
-	public override void SetEndToCurrentValue() { to = value; }
 }

@@ -40,6 +40,4 @@ public class TweenWidth : UITweener
 	}
 
 	public override void SetStartToCurrentValue() { from = value; }
-
-	public override void SetEndToCurrentValue() { to = value; }
 }

@@ -16,12 +16,6 @@ public class UICamera : MonoBehaviour
 	public class MouseOrTouch
 	{
 		public Vector2 pos;
-		public Vector2 lastPos;
-		public Vector2 delta;
-		public Vector2 totalDelta;
-		public GameObject current;
-		public GameObject pressed;
-		public float pressTime = 0f;
 		public ClickNotification clickNotification = ClickNotification.Always;
 	}
 
@@ -45,8 +39,6 @@ public class UICamera : MonoBehaviour
 			return mCam;
 		}
 	}
-
-	public Camera cachedCamera { get { return camera; } }
 
 	/// <summary>The camera of the first UI camera.</summary>
 	public static Camera mainCamera

@@ -1,4 +1,4 @@
-// Stand-in for the NGUI toolkit: UIDragScrollView passes presses and drags on its object to a scroll view.
+// Stand-in for the NGUI toolkit: UIDragScrollView names the scroll view its object drags (found in its parents when unset).
 using UnityEngine;
 
 public class UIDragScrollView : MonoBehaviour
@@ -8,15 +8,5 @@ public class UIDragScrollView : MonoBehaviour
 	void Start()
 	{
 		if (scrollView == null) scrollView = NGUITools.FindInParents<UIScrollView>(gameObject);
-	}
-
-	void OnPress(bool pressed)
-	{
-		if (enabled && scrollView != null) scrollView.Press(pressed);
-	}
-
-	void OnDrag(Vector2 delta)
-	{
-		if (enabled && scrollView != null) scrollView.Drag();
 	}
 }

@@ -9,7 +9,6 @@ public class UIInput : MonoBehaviour
 
 	public UILabel label;
 	public int characterLimit = 0;
-	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	[SerializeField] string mValue = "";
@@ -46,9 +45,6 @@ public class UIInput : MonoBehaviour
 	{
 		if (label != null) label.text = string.IsNullOrEmpty(mValue) ? mDefaultText : mValue;
 	}
-
-	/// <summary>Submits the value: runs onSubmit.</summary>
-	public void Submit() { Run(onSubmit); }
 
 	void Run(List<EventDelegate> list)
 	{

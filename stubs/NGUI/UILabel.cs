@@ -45,18 +45,6 @@ public class UILabel : UIWidget
 		}
 	}
 
-	/// <summary>The text as printed: markup stripped, cut to maxLineCount lines.</summary>
-	public string processedText
-	{
-		get
-		{
-			string plain = NGUIText.StripSymbols(mText);
-			if (mMaxLineCount <= 0) return plain;
-			string[] lines = plain.Split('\n');
-			return lines.Length <= mMaxLineCount ? plain : string.Join("\n", lines, 0, mMaxLineCount);
-		}
-	}
-
 	public Vector2 printedSize { get { return NGUIText.CalculatePrintedSize(mText, mFontSize, mSpacingY, mMaxLineCount); } }
 
 	public int fontSize { get { return mFontSize; } set { mFontSize = value; } }

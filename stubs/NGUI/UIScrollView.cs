@@ -15,13 +15,10 @@ public class UIScrollView : MonoBehaviour
 
 	public Movement movement = Movement.Horizontal;
 	public Vector2 customMovement = new Vector2(1f, 0f);
-	public bool restrictWithinPanel = true;
 
-	public OnDragNotification onDragStarted;
 	public OnDragNotification onDragFinished;
 
 	UIPanel mPanel;
-	bool mPressed;
 
 	public UIPanel panel
 	{
@@ -90,30 +87,5 @@ public class UIScrollView : MonoBehaviour
 		if (Mathf.Abs(dx) < 0.001f && Mathf.Abs(dy) < 0.001f) return false;
 		MoveRelative(new Vector3(-dx, -dy, 0f));
 		return true;
-	}
-
-	/// <summary>A press starts a drag, its release ends it: the content is brought back inside and onDragFinished runs.</summary>
-	public void Press(bool pressed)
-	{
-		if (pressed == mPressed) return;
-		mPressed = pressed;
-		if (pressed)
-		{
-			if (onDragStarted != null) onDragStarted();
-		}
-		else
-		{
-			if (restrictWithinPanel) RestrictWithinBounds(false);
-			if (onDragFinished != null) onDragFinished();
-		}
-	}
-
-	/// <summary>Moves the content by the current touch's delta along the axes it may move on.</summary>
-	public void Drag()
-	{
-		if (!mPressed || UICamera.currentTouch == null) return;
-		Vector2 d = UICamera.currentTouch.delta;
-		if (movement == Movement.Custom) d = new Vector2(d.x * customMovement.x, d.y * customMovement.y);
-		MoveRelative(new Vector3(canMoveHorizontally ? d.x : 0f, canMoveVertically ? d.y : 0f, 0f));
 	}
 }

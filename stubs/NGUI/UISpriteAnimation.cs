@@ -14,8 +14,6 @@ public class UISpriteAnimation : MonoBehaviour
 	int mIndex = 0;
 	bool mActive = true;
 
-	public bool isPlaying { get { return mActive; } }
-
 	void Start() { RebuildSpriteList(); }
 
 	void Update()

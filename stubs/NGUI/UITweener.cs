@@ -121,12 +121,6 @@ public abstract class UITweener : MonoBehaviour
 
 	public void SetOnFinished(EventDelegate del) { EventDelegate.Set(onFinished, del); }
 
-	public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
-
-	public void AddOnFinished(EventDelegate del) { EventDelegate.Add(onFinished, del); }
-
-	public void RemoveOnFinished(EventDelegate del) { EventDelegate.Remove(onFinished, del); }
-
 	/// <summary>Applies the value at the factor, eased by the method.</summary>
 	public void Sample(float factor, bool isFinished)
 	{
@@ -198,14 +192,8 @@ public abstract class UITweener : MonoBehaviour
 	/// <summary>Applies the 'from' value without changing the factor.</summary>
 	public virtual void SetCurrentValueToStart() { OnUpdate(0f, false); }
 
-	/// <summary>Applies the 'to' value without changing the factor.</summary>
-	public virtual void SetCurrentValueToEnd() { OnUpdate(1f, false); }
-
 	/// <summary>Takes the current value as 'from'.</summary>
 	public virtual void SetStartToCurrentValue() { }
-
-	/// <summary>Takes the current value as 'to'.</summary>
-	public virtual void SetEndToCurrentValue() { }
 
 	protected abstract void OnUpdate(float factor, bool isFinished);
 

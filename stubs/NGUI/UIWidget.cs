@@ -37,8 +37,6 @@ public class UIWidget : MonoBehaviour
 
 	public Vector2 localSize { get { return new Vector2(width, height); } }
 
-	public Transform cachedTransform { get { return transform; } }
-
 	public virtual Material material { get { return mMat; } set { mMat = value; } }
 
 	/// <summary>Offset of the pivot inside the rectangle: x 0 left .. 1 right, y 0 bottom .. 1 top.</summary>
@@ -64,8 +62,6 @@ public class UIWidget : MonoBehaviour
 			return new Vector3[] { new Vector3(x0, y0), new Vector3(x0, y1), new Vector3(x1, y1), new Vector3(x1, y0) };
 		}
 	}
-
-	public virtual void MarkAsChanged() { }
 
 	/// <summary>Re-applies anchors to other objects; this stand-in keeps no anchors, so sizes and positions stay as set.</summary>
 	public void UpdateAnchors() { }

@@ -27,9 +27,6 @@ namespace JavaSide
 
         public static readonly string RegistrationID = "local-push-" + Guid.NewGuid().ToString("N");
 
-        /// <summary>Local notifications waiting to fire, in the order they were set.</summary>
-        public static IList<LocalNotification> Scheduled { get { return scheduled.AsReadOnly(); } }
-
         public static object Call(string method, object[] args)
         {
             switch (method)

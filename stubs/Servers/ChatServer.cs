@@ -28,13 +28,13 @@ namespace Servers
         public const int NOTIFICATION_REQ = 600, NOTIFICATION_NTF = 602;
 
         // chatting_error_code values it answers with.
-        public const int ERR_SUCCESS = 0, ERR_UNKNOWN_MSG_ID = 101, ERR_WRONG_USER_ID = 200, ERR_LIMIT_MAX_USERS = 300;
+        public const int ERR_SUCCESS = 0, ERR_WRONG_USER_ID = 200, ERR_LIMIT_MAX_USERS = 300;
         public const int ERR_INVALID_CHANNEL = 400, ERR_ALREADY_JOINED_CHANNEL = 401, ERR_NOT_JOINED_CHANNEL = 402;
         public const int ERR_ALREADY_JOINED_GUILD = 500, ERR_NOT_JOINED_GUILD = 501, ERR_NOT_BELONGED_GUILD = 502;
         public const int ERR_ALREADY_JOINED_ZONE = 601, ERR_NOT_JOINED_ZONE = 602, ERR_MULTI_NO_PERMISSION = 700;
 
         // message_type of chatting_message.
-        public const int MESSAGE_CHATTING = 1, MESSAGE_SYSTEM = 2, MESSAGE_NOTIFICATION = 3;
+        public const int MESSAGE_CHATTING = 1, MESSAGE_NOTIFICATION = 3;
 
         /// <summary>What the server knows of one connection.</summary>
         public sealed class ChatUser

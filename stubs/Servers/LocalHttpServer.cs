@@ -58,7 +58,6 @@ namespace Servers
         /// <summary>"http://127.0.0.1:port/" while running, else null.</summary>
         public string Url { get; private set; }
         public int Port { get; private set; }
-        public bool Running { get { return m_listener != null; } }
 
         public void Start()
         {

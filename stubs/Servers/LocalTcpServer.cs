@@ -25,7 +25,6 @@ namespace Servers
         }
 
         public object State;
-        public Stream Stream { get { return m_stream; } }
 
         public bool Send(byte[] frame)
         {
@@ -123,8 +122,6 @@ namespace Servers
             foreach (TcpSession session in sessions)
                 session.Close();
         }
-
-        public int SessionCount { get { lock (m_sessions) return m_sessions.Count; } }
 
         void AcceptLoop(TcpListener listener)
         {

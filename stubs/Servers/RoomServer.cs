@@ -27,10 +27,10 @@ namespace Servers
         public const uint ACK_GAME_START = 10012, ACK_MOVE = 10013, ACK_ATTACK = 10014, ACK_GAME_END = 10016;
         // Results (packet.header.msgResult).
         public const int SUCCESS = 0, ROOM_NOT_FOUND = 3, CHARACTER_NOT_FOUND = 4, ROOM_JOIN_FAILED = 5, ROOM_BANNED = 6;
-        public const int ROOM_NOT_READY = 7, NOT_ALL_READY = 8, NOT_OWNER = 9;
+        public const int NOT_ALL_READY = 8, NOT_OWNER = 9;
         // Body types (packet.eMESSEGETYPE), point states (packet.header.Status) and entity types.
         const byte PROTO_BUF = 1, EMPTY = 2;
-        public const int STATE_ATTACK = 2, ENTITY_PLAYER = 0, ENTITY_BOSS = 1;
+        public const int STATE_ATTACK = 2, ENTITY_PLAYER = 0;
 
         /// <summary>A player's account as the room shows it; Chars are (hero code, level).</summary>
         public sealed class RoomPlayer
@@ -79,12 +79,9 @@ namespace Servers
             m_server = new LocalTcpServer("room-standin", ReadLoop, Closed);
         }
 
-        public int Port { get { return m_server.Port; } }
         public int Start(int port = 0) { return m_server.Start(port); }
         public void Stop() { m_server.Stop(); }
         public void DropAll() { m_server.DropAll(); }
-
-        public string[] LogSnapshot() { lock (Log) return Log.ToArray(); }
 
         /// <summary>A room of the world boss uid owned by a player who is not connected.</summary>
         public Room CreateRoom(int uid, long owner, bool open)

@@ -93,8 +93,6 @@ namespace Servers
             }
         }
 
-        public bool Has(int field) { return m_fields.ContainsKey(field); }
-
         public long Long(int field)
         {
             List<object> list;

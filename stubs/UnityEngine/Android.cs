@@ -19,9 +19,6 @@ namespace UnityEngine
             m_className = className;
             if (construct) Dispatch("<init>", args ?? new object[0]);
         }
-        public AndroidJavaObject(string className, params object[] args) : this(className, true, args) { }
-
-        public string ClassName { get { return m_className; } }
 
         internal object Dispatch(string method, object[] args)
         {
@@ -50,8 +47,6 @@ namespace UnityEngine
             catch (Exception) { return default(T); }
         }
 
-        public void Call(string methodName, params object[] args) { Dispatch(methodName, args); }
-        public T Call<T>(string methodName, params object[] args) { return Convert<T>(Dispatch(methodName, args)); }
         public void CallStatic(string methodName, params object[] args) { Dispatch(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { return Convert<T>(Dispatch(methodName, args)); }
         public T Get<T>(string fieldName)
@@ -62,9 +57,6 @@ namespace UnityEngine
         }
         public void Set<T>(string fieldName, T val) { m_fields[fieldName] = val; Dispatch("set:" + fieldName, new object[] { val }); }
         public T GetStatic<T>(string fieldName) { return Get<T>(fieldName); }
-        public void SetStatic<T>(string fieldName, T val) { Set(fieldName, val); }
-        public IntPtr GetRawObject() { return IntPtr.Zero; }
-        public IntPtr GetRawClass() { return IntPtr.Zero; }
         public void Dispose() { }
     }
 
@@ -79,18 +71,6 @@ namespace UnityEngine
             lock (s_registry) s_registry[className] = call;
         }
         public static void Unregister(string className) { lock (s_registry) s_registry.Remove(className); }
-        public static bool IsRegistered(string className) { lock (s_registry) return s_registry.ContainsKey(className); }
-    }
-
-    public class AndroidJavaProxy
-    {
-        public readonly string javaInterface;
-        public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; }
-        public virtual object Invoke(string methodName, object[] args)
-        {
-            var m = GetType().GetMethod(methodName);
-            return m == null ? null : m.Invoke(this, args);
-        }
     }
 
     /// <summary>Raw JNI: class and field/method ids are handles to names; field reads go to the registered Java stand-in
@@ -114,28 +94,9 @@ namespace UnityEngine
             if (cls == null || field == null) return default(T);
             return new AndroidJavaClass(cls).GetStatic<T>(field.Substring(field.IndexOf(':') + 1));
         }
-        public static int AttachCurrentThread() { return 0; }
-        public static int DetachCurrentThread() { return 0; }
         /// <summary>"android/os/Build$VERSION" is the class registered as "android.os.Build$VERSION".</summary>
         public static IntPtr FindClass(string name) { return Handle((name ?? "").Replace('/', '.')); }
         public static IntPtr GetStaticFieldID(IntPtr clazz, string name, string sig) { return Handle("field:" + name); }
-        public static IntPtr GetFieldID(IntPtr clazz, string name, string sig) { return Handle("field:" + name); }
-        public static IntPtr GetStaticMethodID(IntPtr clazz, string name, string sig) { return Handle("method:" + name); }
-        public static IntPtr GetMethodID(IntPtr clazz, string name, string sig) { return Handle("method:" + name); }
         public static int GetStaticIntField(IntPtr clazz, IntPtr fieldID) { return StaticField<int>(clazz, fieldID); }
-        public static long GetStaticLongField(IntPtr clazz, IntPtr fieldID) { return StaticField<long>(clazz, fieldID); }
-        public static bool GetStaticBooleanField(IntPtr clazz, IntPtr fieldID) { return StaticField<bool>(clazz, fieldID); }
-        public static string GetStaticStringField(IntPtr clazz, IntPtr fieldID) { return StaticField<string>(clazz, fieldID); }
-        public static IntPtr NewStringUTF(string bytes) { return Handle("string:" + bytes); }
-        public static string GetStringUTFChars(IntPtr str) { string n = Name(str); return n == null ? null : n.Substring(n.IndexOf(':') + 1); }
-        public static void DeleteLocalRef(IntPtr obj) { }
-        public static void DeleteGlobalRef(IntPtr obj) { }
-        public static IntPtr ExceptionOccurred() { return IntPtr.Zero; }
-        public static void ExceptionClear() { }
-    }
-
-    public static class AndroidJNIHelper
-    {
-        public static bool debug { get; set; }
     }
 }

@@ -8,42 +8,20 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public float this[int i] { get { return i == 0 ? x : y; } set { if (i == 0) x = value; else y = value; } }
         public static Vector2 zero { get { return new Vector2(0, 0); } }
         public static Vector2 one { get { return new Vector2(1, 1); } }
         public static Vector2 up { get { return new Vector2(0, 1); } }
-        public static Vector2 down { get { return new Vector2(0, -1); } }
         public static Vector2 right { get { return new Vector2(1, 0); } }
         public static Vector2 left { get { return new Vector2(-1, 0); } }
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
         public float sqrMagnitude { get { return x * x + y * y; } }
-        public Vector2 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
-        public void Normalize() { this = normalized; }
         public void Set(float nx, float ny) { x = nx; y = ny; }
-        public void Scale(Vector2 s) { x *= s.x; y *= s.y; }
-        public static Vector2 Scale(Vector2 a, Vector2 b) { return new Vector2(a.x * b.x, a.y * b.y); }
         public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
-        public static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
-        public static float Angle(Vector2 from, Vector2 to)
-        {
-            float d = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-            return d < 1e-15f ? 0f : (float)Math.Acos(Mathf.Clamp(Dot(from, to) / d, -1f, 1f)) * Mathf.Rad2Deg;
-        }
         public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t); }
-        public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDelta)
-        {
-            Vector2 d = target - current; float m = d.magnitude;
-            return (m <= maxDelta || m == 0f) ? target : current + d / m * maxDelta;
-        }
-        public static Vector2 Min(Vector2 a, Vector2 b) { return new Vector2(Math.Min(a.x, b.x), Math.Min(a.y, b.y)); }
-        public static Vector2 Max(Vector2 a, Vector2 b) { return new Vector2(Math.Max(a.x, b.x), Math.Max(a.y, b.y)); }
-        public static Vector2 ClampMagnitude(Vector2 v, float max) { return v.sqrMagnitude > max * max ? v.normalized * max : v; }
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-        public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
         public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
         public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
-        public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
         public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
         public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
         public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
@@ -52,7 +30,6 @@ namespace UnityEngine
         public override bool Equals(object o) { return o is Vector2 && Equals((Vector2)o); }
         public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
         public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
-        public string ToString(string format) { return "(" + x.ToString(format, CultureInfo.InvariantCulture) + ", " + y.ToString(format, CultureInfo.InvariantCulture) + ")"; }
     }
 
     public struct Vector3 : IEquatable<Vector3>
@@ -69,7 +46,6 @@ namespace UnityEngine
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
         public static Vector3 one { get { return new Vector3(1, 1, 1); } }
         public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-        public static Vector3 down { get { return new Vector3(0, -1, 0); } }
         public static Vector3 right { get { return new Vector3(1, 0, 0); } }
         public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
         public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
@@ -82,18 +58,10 @@ namespace UnityEngine
         public void Set(float nx, float ny, float nz) { x = nx; y = ny; z = nz; }
         public void Scale(Vector3 s) { x *= s.x; y *= s.y; z *= s.z; }
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-        public static float Magnitude(Vector3 v) { return v.magnitude; }
-        public static float SqrMagnitude(Vector3 v) { return v.sqrMagnitude; }
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
         public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
         public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
-        public static float Angle(Vector3 from, Vector3 to)
-        {
-            float d = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-            return d < 1e-15f ? 0f : (float)Math.Acos(Mathf.Clamp(Dot(from, to) / d, -1f, 1f)) * Mathf.Rad2Deg;
-        }
         public static Vector3 Project(Vector3 v, Vector3 n) { float s = Dot(n, n); return s < Mathf.Epsilon ? zero : n * Dot(v, n) / s; }
-        public static Vector3 ProjectOnPlane(Vector3 v, Vector3 n) { return v - Project(v, n); }
         public static Vector3 Reflect(Vector3 d, Vector3 n) { return -2f * Dot(n, d) * n + d; }
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return LerpUnclamped(a, b, t); }
         public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) { return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t); }
@@ -116,34 +84,10 @@ namespace UnityEngine
             Vector3 d = target - current; float m = d.magnitude;
             return (m <= maxDelta || m < float.Epsilon) ? target : current + d / m * maxDelta;
         }
-        public static Vector3 RotateTowards(Vector3 current, Vector3 target, float maxRadians, float maxMagnitude)
-        {
-            float angle = Angle(current, target) * Mathf.Deg2Rad;
-            float t = angle < 1e-6f ? 1f : Math.Min(1f, maxRadians / angle);
-            Vector3 dir = Slerp(current.normalized, target.normalized, t).normalized;
-            float mag = Mathf.MoveTowards(current.magnitude, target.magnitude, maxMagnitude);
-            return dir * mag;
-        }
-        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 velocity, float smoothTime)
-        { return SmoothDamp(current, target, ref velocity, smoothTime, float.PositiveInfinity, Time.deltaTime); }
-        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 velocity, float smoothTime, float maxSpeed)
-        { return SmoothDamp(current, target, ref velocity, smoothTime, maxSpeed, Time.deltaTime); }
-        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 velocity, float smoothTime, float maxSpeed, float deltaTime)
-        {
-            float vx = velocity.x, vy = velocity.y, vz = velocity.z;
-            Vector3 r = new Vector3(
-                Mathf.SmoothDamp(current.x, target.x, ref vx, smoothTime, maxSpeed, deltaTime),
-                Mathf.SmoothDamp(current.y, target.y, ref vy, smoothTime, maxSpeed, deltaTime),
-                Mathf.SmoothDamp(current.z, target.z, ref vz, smoothTime, maxSpeed, deltaTime));
-            velocity = new Vector3(vx, vy, vz);
-            return r;
-        }
-        public static Vector3 ClampMagnitude(Vector3 v, float max) { return v.sqrMagnitude > max * max ? v.normalized * max : v; }
         public static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z)); }
         public static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z)); }
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-        public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
@@ -153,42 +97,19 @@ namespace UnityEngine
         public override bool Equals(object o) { return o is Vector3 && Equals((Vector3)o); }
         public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
         public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z); }
-        public string ToString(string format)
-        {
-            return "(" + x.ToString(format, CultureInfo.InvariantCulture) + ", " + y.ToString(format, CultureInfo.InvariantCulture) + ", " + z.ToString(format, CultureInfo.InvariantCulture) + ")";
-        }
     }
 
     public struct Vector4 : IEquatable<Vector4>
     {
         public float x, y, z, w;
         public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-        public Vector4(float x, float y, float z) { this.x = x; this.y = y; this.z = z; w = 0; }
-        public float this[int i]
-        {
-            get { return i == 0 ? x : i == 1 ? y : i == 2 ? z : w; }
-            set { if (i == 0) x = value; else if (i == 1) y = value; else if (i == 2) z = value; else w = value; }
-        }
         public static Vector4 zero { get { return new Vector4(0, 0, 0, 0); } }
-        public static Vector4 one { get { return new Vector4(1, 1, 1, 1); } }
-        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z + w * w); } }
         public float sqrMagnitude { get { return x * x + y * y + z * z + w * w; } }
-        public Vector4 normalized { get { float m = magnitude; return m > 1e-5f ? this / m : zero; } }
         public void Set(float a, float b, float c, float d) { x = a; y = b; z = c; w = d; }
-        public static float Dot(Vector4 a, Vector4 b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
-        public static Vector4 Lerp(Vector4 a, Vector4 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-        public static Vector4 operator +(Vector4 a, Vector4 b) { return new Vector4(a.x + b.x, a.y + b.y, a.z + b.z, a.w + b.w); }
         public static Vector4 operator -(Vector4 a, Vector4 b) { return new Vector4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w); }
-        public static Vector4 operator -(Vector4 a) { return new Vector4(-a.x, -a.y, -a.z, -a.w); }
-        public static Vector4 operator *(Vector4 a, float d) { return new Vector4(a.x * d, a.y * d, a.z * d, a.w * d); }
-        public static Vector4 operator *(float d, Vector4 a) { return a * d; }
-        public static Vector4 operator /(Vector4 a, float d) { return new Vector4(a.x / d, a.y / d, a.z / d, a.w / d); }
         public static bool operator ==(Vector4 a, Vector4 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
         public static bool operator !=(Vector4 a, Vector4 b) { return !(a == b); }
         public static implicit operator Vector4(Vector3 v) { return new Vector4(v.x, v.y, v.z, 0); }
-        public static implicit operator Vector3(Vector4 v) { return new Vector3(v.x, v.y, v.z); }
-        public static implicit operator Vector4(Vector2 v) { return new Vector4(v.x, v.y, 0, 0); }
-        public static implicit operator Vector2(Vector4 v) { return new Vector2(v.x, v.y); }
         public bool Equals(Vector4 o) { return x.Equals(o.x) && y.Equals(o.y) && z.Equals(o.z) && w.Equals(o.w); }
         public override bool Equals(object o) { return o is Vector4 && Equals((Vector4)o); }
         public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
@@ -199,11 +120,6 @@ namespace UnityEngine
     {
         public float x, y, z, w;
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-        public float this[int i]
-        {
-            get { return i == 0 ? x : i == 1 ? y : i == 2 ? z : w; }
-            set { if (i == 0) x = value; else if (i == 1) y = value; else if (i == 2) z = value; else w = value; }
-        }
         public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
         public void Set(float nx, float ny, float nz, float nw) { x = nx; y = ny; z = nz; w = nw; }
 
@@ -239,24 +155,11 @@ namespace UnityEngine
             float m = (float)Math.Sqrt(Dot(q, q));
             return m < Mathf.Epsilon ? identity : new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
         }
-        public Quaternion normalized { get { return Normalize(this); } }
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float d = Math.Min(Math.Abs(Dot(a, b)), 1f);
-            return d > 0.999999f ? 0f : (float)Math.Acos(d) * 2f * Mathf.Rad2Deg;
-        }
         public static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             Vector3 n = axis.normalized;
             float h = angle * Mathf.Deg2Rad * 0.5f, s = (float)Math.Sin(h);
             return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(h));
-        }
-        public void ToAngleAxis(out float angle, out Vector3 axis)
-        {
-            Quaternion q = Normalize(this);
-            angle = 2f * (float)Math.Acos(Mathf.Clamp(q.w, -1f, 1f)) * Mathf.Rad2Deg;
-            float s = (float)Math.Sqrt(1f - q.w * q.w);
-            axis = s < 1e-4f ? Vector3.right : new Vector3(q.x / s, q.y / s, q.z / s);
         }
         // Unity order: rotate about Z, then X, then Y.
         public static Quaternion Euler(float x, float y, float z)
@@ -305,65 +208,6 @@ namespace UnityEngine
             Vector3 c = Vector3.Cross(a, b);
             return Normalize(new Quaternion(c.x, c.y, c.z, 1f + d));
         }
-        public void SetFromToRotation(Vector3 from, Vector3 to) { this = FromToRotation(from, to); }
-        public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
-        public static Quaternion LookRotation(Vector3 forward, Vector3 up)
-        {
-            Vector3 f = forward.normalized;
-            if (f.sqrMagnitude < 1e-10f) return identity;
-            Vector3 r = Vector3.Cross(up, f);
-            if (r.sqrMagnitude < 1e-10f) r = Vector3.Cross(Math.Abs(f.y) < 0.99f ? Vector3.up : Vector3.forward, f);
-            r.Normalize();
-            Vector3 u = Vector3.Cross(f, r);
-            // rotation matrix columns r, u, f
-            float m00 = r.x, m01 = u.x, m02 = f.x, m10 = r.y, m11 = u.y, m12 = f.y, m20 = r.z, m21 = u.z, m22 = f.z;
-            float tr = m00 + m11 + m22;
-            Quaternion q;
-            if (tr > 0f)
-            {
-                float s = (float)Math.Sqrt(tr + 1f) * 2f;
-                q = new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s);
-            }
-            else if (m00 > m11 && m00 > m22)
-            {
-                float s = (float)Math.Sqrt(1f + m00 - m11 - m22) * 2f;
-                q = new Quaternion(0.25f * s, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s);
-            }
-            else if (m11 > m22)
-            {
-                float s = (float)Math.Sqrt(1f + m11 - m00 - m22) * 2f;
-                q = new Quaternion((m01 + m10) / s, 0.25f * s, (m12 + m21) / s, (m02 - m20) / s);
-            }
-            else
-            {
-                float s = (float)Math.Sqrt(1f + m22 - m00 - m11) * 2f;
-                q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s);
-            }
-            return Normalize(q);
-        }
-        public void SetLookRotation(Vector3 view) { this = LookRotation(view); }
-        public void SetLookRotation(Vector3 view, Vector3 up) { this = LookRotation(view, up); }
-        public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
-        public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
-        {
-            float d = Dot(a, b);
-            if (d < 0f) { b = new Quaternion(-b.x, -b.y, -b.z, -b.w); d = -d; }
-            if (d > 0.9995f) return Lerp(a, b, t);
-            float th = (float)Math.Acos(d), s = (float)Math.Sin(th);
-            float wa = (float)Math.Sin((1f - t) * th) / s, wb = (float)Math.Sin(t * th) / s;
-            return new Quaternion(a.x * wa + b.x * wb, a.y * wa + b.y * wb, a.z * wa + b.z * wb, a.w * wa + b.w * wb);
-        }
-        public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            if (Dot(a, b) < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
-            return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
-        }
-        public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegrees)
-        {
-            float angle = Angle(from, to);
-            return angle == 0f ? to : SlerpUnclamped(from, to, Math.Min(1f, maxDegrees / angle));
-        }
         public bool Equals(Quaternion o) { return x.Equals(o.x) && y.Equals(o.y) && z.Equals(o.z) && w.Equals(o.w); }
         public override bool Equals(object o) { return o is Quaternion && Equals((Quaternion)o); }
         public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
@@ -375,11 +219,6 @@ namespace UnityEngine
         public float r, g, b, a;
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; a = 1f; }
-        public float this[int i]
-        {
-            get { return i == 0 ? r : i == 1 ? g : i == 2 ? b : a; }
-            set { if (i == 0) r = value; else if (i == 1) g = value; else if (i == 2) b = value; else a = value; }
-        }
         public static Color red { get { return new Color(1, 0, 0, 1); } }
         public static Color green { get { return new Color(0, 1, 0, 1); } }
         public static Color blue { get { return new Color(0, 0, 1, 1); } }
@@ -391,19 +230,11 @@ namespace UnityEngine
         public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1); } }
         public static Color grey { get { return gray; } }
         public static Color clear { get { return new Color(0, 0, 0, 0); } }
-        public float grayscale { get { return 0.299f * r + 0.587f * g + 0.114f * b; } }
-        public float maxColorComponent { get { return Math.Max(r, Math.Max(g, b)); } }
         public static Color Lerp(Color x, Color y, float t) { t = Mathf.Clamp01(t); return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t); }
-        public static Color operator +(Color x, Color y) { return new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a); }
-        public static Color operator -(Color x, Color y) { return new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a); }
-        public static Color operator *(Color x, Color y) { return new Color(x.r * y.r, x.g * y.g, x.b * y.b, x.a * y.a); }
         public static Color operator *(Color x, float d) { return new Color(x.r * d, x.g * d, x.b * d, x.a * d); }
-        public static Color operator *(float d, Color x) { return x * d; }
-        public static Color operator /(Color x, float d) { return new Color(x.r / d, x.g / d, x.b / d, x.a / d); }
         public static bool operator ==(Color x, Color y) { return (Vector4)x == (Vector4)y; }
         public static bool operator !=(Color x, Color y) { return !(x == y); }
         public static implicit operator Vector4(Color c) { return new Vector4(c.r, c.g, c.b, c.a); }
-        public static implicit operator Color(Vector4 v) { return new Color(v.x, v.y, v.z, v.w); }
         public bool Equals(Color o) { return r.Equals(o.r) && g.Equals(o.g) && b.Equals(o.b) && a.Equals(o.a); }
         public override bool Equals(object o) { return o is Color && Equals((Color)o); }
         public override int GetHashCode() { return ((Vector4)this).GetHashCode(); }
@@ -420,11 +251,6 @@ namespace UnityEngine
             return new Color32((byte)Mathf.Round(Mathf.Clamp01(c.r) * 255f), (byte)Mathf.Round(Mathf.Clamp01(c.g) * 255f),
                 (byte)Mathf.Round(Mathf.Clamp01(c.b) * 255f), (byte)Mathf.Round(Mathf.Clamp01(c.a) * 255f));
         }
-        public static Color32 Lerp(Color32 x, Color32 y, float t)
-        {
-            t = Mathf.Clamp01(t);
-            return new Color32((byte)(x.r + (y.r - x.r) * t), (byte)(x.g + (y.g - x.g) * t), (byte)(x.b + (y.b - x.b) * t), (byte)(x.a + (y.a - x.a) * t));
-        }
         public override string ToString() { return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a); }
     }
 
@@ -432,33 +258,25 @@ namespace UnityEngine
     {
         public const float PI = 3.14159274f;
         public const float Infinity = float.PositiveInfinity;
-        public const float NegativeInfinity = float.NegativeInfinity;
         public const float Deg2Rad = 0.0174532924f;
         public const float Rad2Deg = 57.29578f;
         public static readonly float Epsilon = float.Epsilon;
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
-        public static float Tan(float f) { return (float)Math.Tan(f); }
-        public static float Asin(float f) { return (float)Math.Asin(f); }
-        public static float Acos(float f) { return (float)Math.Acos(f); }
-        public static float Atan(float f) { return (float)Math.Atan(f); }
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
         public static float Abs(float f) { return Math.Abs(f); }
         public static int Abs(int v) { return Math.Abs(v); }
         public static float Min(float a, float b) { return a < b ? a : b; }
-        public static float Min(params float[] values) { if (values.Length == 0) return 0; float m = values[0]; foreach (float v in values) if (v < m) m = v; return m; }
         public static int Min(int a, int b) { return a < b ? a : b; }
         public static int Min(params int[] values) { if (values.Length == 0) return 0; int m = values[0]; foreach (int v in values) if (v < m) m = v; return m; }
         public static float Max(float a, float b) { return a > b ? a : b; }
-        public static float Max(params float[] values) { if (values.Length == 0) return 0; float m = values[0]; foreach (float v in values) if (v > m) m = v; return m; }
         public static int Max(int a, int b) { return a > b ? a : b; }
         public static int Max(params int[] values) { if (values.Length == 0) return 0; int m = values[0]; foreach (int v in values) if (v > m) m = v; return m; }
         public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
         public static float Exp(float p) { return (float)Math.Exp(p); }
         public static float Log(float f, float p) { return (float)Math.Log(f, p); }
         public static float Log(float f) { return (float)Math.Log(f); }
-        public static float Log10(float f) { return (float)Math.Log10(f); }
         public static float Ceil(float f) { return (float)Math.Ceiling(f); }
         public static float Floor(float f) { return (float)Math.Floor(f); }
         public static float Round(float f) { return (float)Math.Round(f, MidpointRounding.ToEven); }
@@ -470,85 +288,36 @@ namespace UnityEngine
         public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
         public static float Clamp01(float v) { return v < 0f ? 0f : v > 1f ? 1f : v; }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-        public static float LerpUnclamped(float a, float b, float t) { return a + (b - a) * t; }
-        public static float LerpAngle(float a, float b, float t)
-        {
-            float d = Repeat(b - a, 360f);
-            if (d > 180f) d -= 360f;
-            return a + d * Clamp01(t);
-        }
-        public static float InverseLerp(float a, float b, float v) { return a != b ? Clamp01((v - a) / (b - a)) : 0f; }
         public static float MoveTowards(float current, float target, float maxDelta)
         {
             return Math.Abs(target - current) <= maxDelta ? target : current + Sign(target - current) * maxDelta;
-        }
-        public static float MoveTowardsAngle(float current, float target, float maxDelta)
-        {
-            float d = DeltaAngle(current, target);
-            if (-maxDelta < d && d < maxDelta) return target;
-            return MoveTowards(current, current + d, maxDelta);
         }
         public static float SmoothStep(float from, float to, float t)
         {
             t = Clamp01(t); t = -2f * t * t * t + 3f * t * t;
             return to * t + from * (1f - t);
         }
-        public static float SmoothDamp(float current, float target, ref float velocity, float smoothTime)
-        { return SmoothDamp(current, target, ref velocity, smoothTime, float.PositiveInfinity, Time.deltaTime); }
-        public static float SmoothDamp(float current, float target, ref float velocity, float smoothTime, float maxSpeed)
-        { return SmoothDamp(current, target, ref velocity, smoothTime, maxSpeed, Time.deltaTime); }
-        public static float SmoothDamp(float current, float target, ref float velocity, float smoothTime, float maxSpeed, float deltaTime)
-        {
-            smoothTime = Math.Max(0.0001f, smoothTime);
-            float omega = 2f / smoothTime, x = omega * deltaTime;
-            float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
-            float change = current - target, origTarget = target;
-            float maxChange = maxSpeed * smoothTime;
-            change = Clamp(change, -maxChange, maxChange);
-            target = current - change;
-            float temp = (velocity + omega * change) * deltaTime;
-            velocity = (velocity - omega * temp) * exp;
-            float output = target + (change + temp) * exp;
-            if (origTarget - current > 0f == output > origTarget) { output = origTarget; velocity = (output - origTarget) / deltaTime; }
-            return output;
-        }
         public static float Repeat(float t, float length) { return t - Floor(t / length) * length; }
         public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Math.Abs(t - length); }
-        public static float DeltaAngle(float current, float target) { float d = Repeat(target - current, 360f); if (d > 180f) d -= 360f; return d; }
         public static bool Approximately(float a, float b) { return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f); }
-        public static bool IsPowerOfTwo(int v) { return v > 0 && (v & (v - 1)) == 0; }
-        public static int NextPowerOfTwo(int v) { int p = 1; while (p < v) p <<= 1; return p; }
-        public static int ClosestPowerOfTwo(int v) { int n = NextPowerOfTwo(v); int l = n >> 1; return (v - l < n - v) ? l : n; }
     }
 
     public struct Rect : IEquatable<Rect>
     {
         float m_x, m_y, m_w, m_h;
         public Rect(float x, float y, float width, float height) { m_x = x; m_y = y; m_w = width; m_h = height; }
-        public Rect(Vector2 position, Vector2 size) { m_x = position.x; m_y = position.y; m_w = size.x; m_h = size.y; }
-        public Rect(Rect source) { this = source; }
-        public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax) { return new Rect(xmin, ymin, xmax - xmin, ymax - ymin); }
         public float x { get { return m_x; } set { m_x = value; } }
         public float y { get { return m_y; } set { m_y = value; } }
         public float width { get { return m_w; } set { m_w = value; } }
         public float height { get { return m_h; } set { m_h = value; } }
         public float left { get { return m_x; } }
         public float right { get { return m_x + m_w; } }
-        public float top { get { return m_y; } }
-        public float bottom { get { return m_y + m_h; } }
-        public float xMin { get { return m_x; } set { float r = xMax; m_x = value; m_w = r - m_x; } }
-        public float yMin { get { return m_y; } set { float b = yMax; m_y = value; m_h = b - m_y; } }
         public float xMax { get { return m_x + m_w; } set { m_w = value - m_x; } }
         public float yMax { get { return m_y + m_h; } set { m_h = value - m_y; } }
         public Vector2 position { get { return new Vector2(m_x, m_y); } set { m_x = value.x; m_y = value.y; } }
         public Vector2 size { get { return new Vector2(m_w, m_h); } set { m_w = value.x; m_h = value.y; } }
-        public Vector2 center { get { return new Vector2(m_x + m_w / 2f, m_y + m_h / 2f); } set { m_x = value.x - m_w / 2f; m_y = value.y - m_h / 2f; } }
-        public Vector2 min { get { return new Vector2(xMin, yMin); } }
         public Vector2 max { get { return new Vector2(xMax, yMax); } }
         public void Set(float x, float y, float w, float h) { m_x = x; m_y = y; m_w = w; m_h = h; }
-        public bool Contains(Vector2 p) { return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax; }
-        public bool Contains(Vector3 p) { return Contains((Vector2)p); }
-        public bool Overlaps(Rect o) { return o.xMax > xMin && o.xMin < xMax && o.yMax > yMin && o.yMin < yMax; }
         public static bool operator ==(Rect a, Rect b) { return a.m_x == b.m_x && a.m_y == b.m_y && a.m_w == b.m_w && a.m_h == b.m_h; }
         public static bool operator !=(Rect a, Rect b) { return !(a == b); }
         public bool Equals(Rect o) { return this == o; }
@@ -563,27 +332,9 @@ namespace UnityEngine
         public Bounds(Vector3 center, Vector3 size) { m_center = center; m_extents = size * 0.5f; }
         public Vector3 center { get { return m_center; } set { m_center = value; } }
         public Vector3 size { get { return m_extents * 2f; } set { m_extents = value * 0.5f; } }
-        public Vector3 extents { get { return m_extents; } set { m_extents = value; } }
         public Vector3 min { get { return m_center - m_extents; } set { SetMinMax(value, max); } }
         public Vector3 max { get { return m_center + m_extents; } set { SetMinMax(min, value); } }
         public void SetMinMax(Vector3 mn, Vector3 mx) { m_extents = (mx - mn) * 0.5f; m_center = mn + m_extents; }
-        public void Encapsulate(Vector3 p) { SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p)); }
-        public void Encapsulate(Bounds b) { Encapsulate(b.min); Encapsulate(b.max); }
-        public void Expand(float amount) { m_extents += new Vector3(amount, amount, amount) * 0.5f; }
-        public void Expand(Vector3 amount) { m_extents += amount * 0.5f; }
-        public bool Contains(Vector3 p)
-        {
-            Vector3 a = min, b = max;
-            return p.x >= a.x && p.y >= a.y && p.z >= a.z && p.x <= b.x && p.y <= b.y && p.z <= b.z;
-        }
-        public bool Intersects(Bounds o)
-        {
-            Vector3 a = min, b = max, c = o.min, d = o.max;
-            return a.x <= d.x && b.x >= c.x && a.y <= d.y && b.y >= c.y && a.z <= d.z && b.z >= c.z;
-        }
-        public Vector3 ClosestPoint(Vector3 p) { return Vector3.Max(min, Vector3.Min(max, p)); }
-        public float SqrDistance(Vector3 p) { return (ClosestPoint(p) - p).sqrMagnitude; }
-        public bool IntersectRay(Ray ray) { float d; return IntersectRay(ray, out d); }
         public bool IntersectRay(Ray ray, out float distance)
         {
             float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
@@ -649,24 +400,13 @@ namespace UnityEngine
                 }
             return r;
         }
-        public Vector4 GetColumn(int i) { return new Vector4(this[0, i], this[1, i], this[2, i], this[3, i]); }
-        public Vector4 GetRow(int i) { return new Vector4(this[i, 0], this[i, 1], this[i, 2], this[i, 3]); }
         public void SetColumn(int i, Vector4 v) { this[0, i] = v.x; this[1, i] = v.y; this[2, i] = v.z; this[3, i] = v.w; }
-        public void SetRow(int i, Vector4 v) { this[i, 0] = v.x; this[i, 1] = v.y; this[i, 2] = v.z; this[i, 3] = v.w; }
         public Vector3 MultiplyPoint(Vector3 p)
         {
             float x = m00 * p.x + m01 * p.y + m02 * p.z + m03, y = m10 * p.x + m11 * p.y + m12 * p.z + m13;
             float z = m20 * p.x + m21 * p.y + m22 * p.z + m23, w = m30 * p.x + m31 * p.y + m32 * p.z + m33;
             w = w == 0 ? 1f : 1f / w;
             return new Vector3(x * w, y * w, z * w);
-        }
-        public Vector3 MultiplyPoint3x4(Vector3 p)
-        {
-            return new Vector3(m00 * p.x + m01 * p.y + m02 * p.z + m03, m10 * p.x + m11 * p.y + m12 * p.z + m13, m20 * p.x + m21 * p.y + m22 * p.z + m23);
-        }
-        public Vector3 MultiplyVector(Vector3 v)
-        {
-            return new Vector3(m00 * v.x + m01 * v.y + m02 * v.z, m10 * v.x + m11 * v.y + m12 * v.z, m20 * v.x + m21 * v.y + m22 * v.z);
         }
         public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s)
         {
@@ -679,11 +419,6 @@ namespace UnityEngine
             return m;
         }
         public static Matrix4x4 Scale(Vector3 s) { return TRS(Vector3.zero, Quaternion.identity, s); }
-        public void SetTRS(Vector3 pos, Quaternion q, Vector3 s) { this = TRS(pos, q, s); }
-        public Matrix4x4 transpose
-        {
-            get { Matrix4x4 r = new Matrix4x4(); for (int i = 0; i < 4; i++) for (int j = 0; j < 4; j++) r[i, j] = this[j, i]; return r; }
-        }
         public Matrix4x4 inverse { get { return Inverse(this); } }
         public static Matrix4x4 Inverse(Matrix4x4 m)
         {
@@ -729,26 +464,12 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random rng = new System.Random();
-        static int s_seed;
-        public static int seed { get { return s_seed; } set { s_seed = value; rng = new System.Random(value); } }
-        public static void InitState(int value) { seed = value; }
         public static float value { get { return (float)rng.NextDouble(); } }
         /// <summary>Float range: min inclusive, max inclusive.</summary>
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
         /// <summary>Int range: min inclusive, max exclusive (min when max &lt;= min).</summary>
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float RandomRange(float min, float max) { return Range(min, max); }
-        public static int RandomRange(int min, int max) { return Range(min, max); }
-        public static Vector3 insideUnitSphere
-        {
-            get { Vector3 v; do { v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); } while (v.sqrMagnitude > 1f); return v; }
-        }
-        public static Vector2 insideUnitCircle
-        {
-            get { Vector2 v; do { v = new Vector2(Range(-1f, 1f), Range(-1f, 1f)); } while (v.sqrMagnitude > 1f); return v; }
-        }
-        public static Vector3 onUnitSphere { get { Vector3 v; do { v = insideUnitSphere; } while (v.sqrMagnitude < 1e-6f); return v.normalized; } }
-        public static Quaternion rotation { get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); } }
     }
 
     public struct Ray
@@ -765,14 +486,8 @@ namespace UnityEngine
     {
         Vector3 m_normal; float m_distance;
         public Plane(Vector3 inNormal, Vector3 inPoint) { m_normal = inNormal.normalized; m_distance = -Vector3.Dot(m_normal, inPoint); }
-        public Plane(Vector3 inNormal, float d) { m_normal = inNormal.normalized; m_distance = d; }
-        public Plane(Vector3 a, Vector3 b, Vector3 c) { m_normal = Vector3.Cross(b - a, c - a).normalized; m_distance = -Vector3.Dot(m_normal, a); }
         public Vector3 normal { get { return m_normal; } set { m_normal = value; } }
         public float distance { get { return m_distance; } set { m_distance = value; } }
-        public float GetDistanceToPoint(Vector3 p) { return Vector3.Dot(m_normal, p) + m_distance; }
-        public bool GetSide(Vector3 p) { return GetDistanceToPoint(p) > 0f; }
-        public bool SameSide(Vector3 a, Vector3 b) { return GetSide(a) == GetSide(b); }
-        public void SetNormalAndPosition(Vector3 n, Vector3 p) { m_normal = n.normalized; m_distance = -Vector3.Dot(m_normal, p); }
         public bool Raycast(Ray ray, out float enter)
         {
             float vdot = Vector3.Dot(ray.direction, m_normal), ndot = -Vector3.Dot(ray.origin, m_normal) - m_distance;

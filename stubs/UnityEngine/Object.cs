@@ -15,8 +15,6 @@ namespace UnityEngine
         string m_name = "";
 
         public virtual string name { get { return m_name; } set { m_name = value ?? ""; } }
-        public HideFlags hideFlags { get; set; }
-        public int GetInstanceID() { return m_id; }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.m_destroyed; }
         public static implicit operator bool(Object o) { return !IsNull(o); }
@@ -45,7 +43,6 @@ namespace UnityEngine
             EngineLoop.DestroyNow(obj);
         }
         public static void DestroyObject(Object obj) { Destroy(obj); }
-        public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -55,18 +52,13 @@ namespace UnityEngine
         }
 
         public static Object Instantiate(Object original) { return EngineLoop.Clone(original, null, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return EngineLoop.Clone(original, position, rotation, null); }
-        public static Object Instantiate(Object original, Transform parent) { return EngineLoop.Clone(original, null, null, parent); }
         public static T Instantiate<T>(T original) where T : Object { return (T)EngineLoop.Clone(original, null, null, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)EngineLoop.Clone(original, position, rotation, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)EngineLoop.Clone(original, null, null, parent); }
 
         public static Object FindObjectOfType(Type type) { return EngineLoop.FindObjects(type).FirstOrDefault(); }
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static Object[] FindObjectsOfType(Type type) { return EngineLoop.FindObjects(type).ToArray(); }
         public static T[] FindObjectsOfType<T>() where T : Object { return EngineLoop.FindObjects(typeof(T)).Cast<T>().ToArray(); }
-        public static Object[] FindObjectsOfTypeAll(Type type) { return EngineLoop.FindObjects(type, true).ToArray(); }
-        public static Object[] FindSceneObjectsOfType(Type type) { return FindObjectsOfType(type); }
 
         /// <summary>Called by Instantiate on the fresh copy of a non-GameObject asset.</summary>
         internal virtual Object CloneAsset()
@@ -89,10 +81,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool asset)
         {
             this.name = name;
@@ -119,13 +107,6 @@ namespace UnityEngine
                 return p == null ? !m_isAsset : p.gameObject.activeInHierarchy;
             }
         }
-        /// <summary>Old (Unity 3) name of activeSelf that sets the whole tree.</summary>
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-        public void SetActiveRecursively(bool state)
-        {
-            SetActive(state);
-            foreach (Transform t in m_transform.AllDescendants().ToList()) t.gameObject.SetActive(state);
-        }
 
         public void SetActive(bool value)
         {
@@ -150,16 +131,9 @@ namespace UnityEngine
             return null;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in m_components) if (!c.m_destroyed && c.GetType().Name == type) return c;
-            return null;
-        }
         public Component[] GetComponents(Type type) { return m_components.Where(c => !c.m_destroyed && type.IsInstanceOfType(c)).ToArray(); }
         public T[] GetComponents<T>() { return m_components.Where(c => !c.m_destroyed && c is T).Cast<T>().ToArray(); }
-        public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(GetComponents<T>()); }
 
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             foreach (Transform t in m_transform.SelfAndDescendants(includeInactive))
@@ -171,15 +145,12 @@ namespace UnityEngine
         }
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
         public Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
             return m_transform.SelfAndDescendants(includeInactive).SelectMany(t => t.gameObject.GetComponents(type)).ToArray();
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); results.AddRange(GetComponentsInChildren<T>(includeInactive)); }
-        public void GetComponentsInChildren<T>(List<T> results) { GetComponentsInChildren(false, results); }
 
         public Component GetComponentInParent(Type type)
         {
@@ -192,16 +163,6 @@ namespace UnityEngine
             return null;
         }
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-        public Component[] GetComponentsInParent(Type type) { return GetComponentsInParent(type, false); }
-        public Component[] GetComponentsInParent(Type type, bool includeInactive)
-        {
-            List<Component> r = new List<Component>();
-            for (Transform t = m_transform; t != null; t = t.m_parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) r.AddRange(t.gameObject.GetComponents(type));
-            return r.ToArray();
-        }
-        public T[] GetComponentsInParent<T>() { return GetComponentsInParent(typeof(T), false).Cast<T>().ToArray(); }
-        public T[] GetComponentsInParent<T>(bool includeInactive) { return GetComponentsInParent(typeof(T), includeInactive).Cast<T>().ToArray(); }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -211,9 +172,6 @@ namespace UnityEngine
             if (!EngineLoop.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-        public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
         public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
         {
             bool any = false;
@@ -251,8 +209,6 @@ namespace UnityEngine
             foreach (GameObject go in EngineLoop.SceneObjects()) if (go.name == name && go.activeInHierarchy) return go;
             return null;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return EngineLoop.SceneObjects().Where(g => g.m_tag == tag && g.activeInHierarchy).ToArray();
@@ -276,36 +232,16 @@ namespace UnityEngine
         public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
         public bool CompareTag(string t) { return m_gameObject.CompareTag(t); }
 
-        public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-        public Component GetComponent(string type) { return m_gameObject.GetComponent(type); }
-        public Component[] GetComponents(Type type) { return m_gameObject.GetComponents(type); }
-        public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
-        public void GetComponents<T>(List<T> results) { m_gameObject.GetComponents(results); }
-        public Component GetComponentInChildren(Type t) { return m_gameObject.GetComponentInChildren(t); }
-        public Component GetComponentInChildren(Type t, bool includeInactive) { return m_gameObject.GetComponentInChildren(t, includeInactive); }
         public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentInChildren<T>(includeInactive); }
-        public Component[] GetComponentsInChildren(Type t) { return m_gameObject.GetComponentsInChildren(t); }
-        public Component[] GetComponentsInChildren(Type t, bool includeInactive) { return m_gameObject.GetComponentsInChildren(t, includeInactive); }
         public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { m_gameObject.GetComponentsInChildren(includeInactive, results); }
-        public void GetComponentsInChildren<T>(List<T> results) { m_gameObject.GetComponentsInChildren(results); }
-        public Component GetComponentInParent(Type t) { return m_gameObject.GetComponentInParent(t); }
         public T GetComponentInParent<T>() { return m_gameObject.GetComponentInParent<T>(); }
-        public Component[] GetComponentsInParent(Type t) { return m_gameObject.GetComponentsInParent(t); }
-        public Component[] GetComponentsInParent(Type t, bool includeInactive) { return m_gameObject.GetComponentsInParent(t, includeInactive); }
-        public T[] GetComponentsInParent<T>() { return m_gameObject.GetComponentsInParent<T>(); }
-        public T[] GetComponentsInParent<T>(bool includeInactive) { return m_gameObject.GetComponentsInParent<T>(includeInactive); }
 
         public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
         public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
         public void SendMessage(string methodName, SendMessageOptions options) { m_gameObject.SendMessage(methodName, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
-        public void SendMessageUpwards(string methodName) { m_gameObject.SendMessageUpwards(methodName); }
-        public void SendMessageUpwards(string methodName, object value) { m_gameObject.SendMessageUpwards(methodName, value); }
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) { m_gameObject.SendMessageUpwards(methodName, options); }
         public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessageUpwards(methodName, value, options); }
         public void BroadcastMessage(string methodName) { m_gameObject.BroadcastMessage(methodName); }
         public void BroadcastMessage(string methodName, object parameter) { m_gameObject.BroadcastMessage(methodName, parameter); }
@@ -336,12 +272,8 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool m_started;
-        public bool useGUILayout { get; set; }
-
-        public static void print(object message) { Debug.Log(message); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.StartCoroutine(this, routine, null); }
-        public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
         public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
         public Coroutine StartCoroutine(string methodName, object value)
         {
@@ -360,7 +292,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.AddInvoke(this, methodName, time, repeatRate); }
         public void CancelInvoke() { EngineLoop.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { EngineLoop.CancelInvoke(this, methodName); }
-        public bool IsInvoking() { return EngineLoop.IsInvoking(this, null); }
         public bool IsInvoking(string methodName) { return EngineLoop.IsInvoking(this, methodName); }
     }
 }

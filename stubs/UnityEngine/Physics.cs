@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): colliders, rigidbody, LayerMask and Physics.Raycast over the colliders of the scene.
+// Stand-in for the Unity engine (UnityEngine): colliders, LayerMask and Physics.Raycast over the colliders of the scene.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,15 +9,9 @@ namespace UnityEngine
     {
         bool m_enabled = true;
         public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
-        public bool isTrigger { get; set; }
-        public PhysicMaterial material { get; set; }
-        public PhysicMaterial sharedMaterial { get; set; }
-        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
-        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
         /// <summary>Hit test in world space; false when the ray misses within maxDistance.</summary>
         internal virtual bool Intersect(Ray ray, float maxDistance, out RaycastHit hit) { hit = new RaycastHit(); return false; }
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Intersect(ray, maxDistance, out hitInfo) && hitInfo.distance <= maxDistance; }
-        public Vector3 ClosestPointOnBounds(Vector3 position) { return bounds.ClosestPoint(position); }
         internal bool Finish(Ray ray, Vector3 localHit, Vector3 localNormal, float maxDistance, out RaycastHit hit)
         {
             Vector3 p = transform.TransformPoint(localHit);
@@ -32,17 +26,6 @@ namespace UnityEngine
         public Vector3 center { get; set; } = Vector3.zero;
         public Vector3 size { get; set; } = Vector3.one;
         public Vector3 extents { get { return size * 0.5f; } set { size = value * 2f; } }
-        public override Bounds bounds
-        {
-            get
-            {
-                Bounds b = new Bounds(transform.TransformPoint(center), Vector3.zero);
-                Vector3 e = extents;
-                for (int i = 0; i < 8; i++)
-                    b.Encapsulate(transform.TransformPoint(center + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z)));
-                return b;
-            }
-        }
         internal override bool Intersect(Ray ray, float maxDistance, out RaycastHit hit)
         {
             Vector3 o = transform.InverseTransformPoint(ray.origin);
@@ -68,7 +51,6 @@ namespace UnityEngine
         public Vector3 center { get; set; } = Vector3.zero;
         public float radius { get; set; } = 0.5f;
         float WorldRadius { get { Vector3 s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); } }
-        public override Bounds bounds { get { float r = WorldRadius; return new Bounds(transform.TransformPoint(center), new Vector3(r, r, r) * 2f); } }
         internal override bool Intersect(Ray ray, float maxDistance, out RaycastHit hit)
         {
             hit = new RaycastHit();
@@ -86,60 +68,6 @@ namespace UnityEngine
         }
     }
 
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
-        public float height { get; set; } = 2f;
-        public int direction { get; set; } = 1;
-        internal override bool Intersect(Ray ray, float maxDistance, out RaycastHit hit)
-        {
-            Vector3 size = new Vector3(radius * 2, radius * 2, radius * 2);
-            size[direction] = Math.Max(height, radius * 2);
-            Vector3 o = transform.InverseTransformPoint(ray.origin), d = transform.InverseTransformPoint(ray.origin + ray.direction) - o;
-            float t; hit = new RaycastHit();
-            if (!new Bounds(center, size).IntersectRay(new Ray(o, d), out t)) return false;
-            return Finish(ray, o + d.normalized * t, -d.normalized, maxDistance, out hit);
-        }
-    }
-
-    public class MeshCollider : Collider
-    {
-        public Mesh sharedMesh { get; set; }
-        public bool convex { get; set; }
-    }
-
-    public class Rigidbody : Component
-    {
-        public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
-        public float mass { get; set; } = 1f;
-        public float drag { get; set; }
-        public float angularDrag { get; set; } = 0.05f;
-        public bool useGravity { get; set; } = true;
-        public bool isKinematic { get; set; }
-        public bool detectCollisions { get; set; } = true;
-        public RigidbodyConstraints constraints { get; set; }
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-        public void MovePosition(Vector3 p) { transform.position = p; }
-        public void MoveRotation(Quaternion r) { transform.rotation = r; }
-        public void AddForce(Vector3 f) { velocity += f / Math.Max(mass, 1e-4f) * Time.fixedDeltaTime; }
-        public void AddForce(Vector3 f, ForceMode mode) { AddForce(f); }
-        public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
-        public void AddTorque(Vector3 t) { }
-        public void Sleep() { }
-        public void WakeUp() { }
-        public bool IsSleeping() { return velocity == Vector3.zero; }
-    }
-
-    public class PhysicMaterial : Object
-    {
-        public float bounciness { get; set; }
-        public float dynamicFriction { get; set; }
-        public float staticFriction { get; set; }
-    }
-
     public struct RaycastHit
     {
         internal Vector3 m_Point, m_Normal;
@@ -149,10 +77,6 @@ namespace UnityEngine
         public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
         public float distance { get { return m_Distance; } set { m_Distance = value; } }
         public Collider collider { get { return m_Collider; } }
-        public Transform transform { get { return m_Collider == null ? null : m_Collider.transform; } }
-        public Rigidbody rigidbody { get { return m_Collider == null ? null : m_Collider.attachedRigidbody; } }
-        public Vector2 textureCoord { get { return Vector2.zero; } }
-        public int triangleIndex { get { return -1; } }
     }
 
     public struct LayerMask
@@ -165,11 +89,7 @@ namespace UnityEngine
             n[0] = "Default"; n[1] = "TransparentFX"; n[2] = "Ignore Raycast"; n[4] = "Water"; n[5] = "UI";
             return n;
         }
-        /// <summary>Names a layer (what the editor's tag manager does).</summary>
-        public static void SetLayerName(int layer, string name) { s_names[layer] = name; }
         public int value { get { return m_Mask; } set { m_Mask = value; } }
-        public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
-        public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
         public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? (s_names[layer] ?? "") : ""; }
         /// <summary>Layer index by name; a name not yet known gets the next free user layer (8..31).</summary>
         public static int NameToLayer(string layerName)
@@ -179,20 +99,11 @@ namespace UnityEngine
             for (int l = 8; l < 32; l++) if (s_names[l] == null) { s_names[l] = layerName; return l; }
             return -1;
         }
-        public static int GetMask(params string[] layerNames)
-        {
-            int m = 0;
-            foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; }
-            return m;
-        }
     }
 
     public static class Physics
     {
-        public const int IgnoreRaycastLayer = 4;
         public const int DefaultRaycastLayers = -5;
-        public const int AllLayers = -1;
-        public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
 
         static IEnumerable<RaycastHit> Hits(Ray ray, float distance, int mask)
         {
@@ -223,24 +134,6 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { return Raycast(new Ray(origin, direction), out hitInfo, distance); }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask) { return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask); }
         public static RaycastHit[] RaycastAll(Ray ray) { return RaycastAll(ray, float.PositiveInfinity, DefaultRaycastLayers); }
-        public static RaycastHit[] RaycastAll(Ray ray, float distance) { return RaycastAll(ray, distance, DefaultRaycastLayers); }
         public static RaycastHit[] RaycastAll(Ray ray, float distance, int layerMask) { return Hits(ray, distance, layerMask).OrderBy(h => h.distance).ToArray(); }
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance, int layerMask) { return RaycastAll(new Ray(origin, direction), distance, layerMask); }
-        public static bool Linecast(Vector3 start, Vector3 end) { return Linecast(start, end, DefaultRaycastLayers); }
-        public static bool Linecast(Vector3 start, Vector3 end, int layerMask) { return Raycast(new Ray(start, end - start), (end - start).magnitude, layerMask); }
-        public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo) { return Raycast(new Ray(start, end - start), out hitInfo, (end - start).magnitude); }
-        public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
-        {
-            return Object.FindObjectsOfType<Collider>().Where(c => c.enabled && ((1 << c.gameObject.layer) & layerMask) != 0 && c.bounds.SqrDistance(position) <= radius * radius).ToArray();
-        }
-        public static void IgnoreCollision(Collider a, Collider b) { }
-        public static void IgnoreCollision(Collider a, Collider b, bool ignore) { }
-        public static void IgnoreLayerCollision(int a, int b) { }
-        public static void IgnoreLayerCollision(int a, int b, bool ignore) { }
     }
-
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-    [Flags]
-    public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static bool isDebugBuild { get { return true; } }
-        public static bool developerConsoleVisible { get; set; }
         static readonly object s_lock = new object();
         static void Write(string level, object message)
         {
@@ -20,15 +19,9 @@ namespace UnityEngine
         }
         public static void Log(object message) { Write("", message); }
         public static void Log(object message, Object context) { Write("", message); }
-        public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }
         public static void LogWarning(object message) { Write("Warning: ", message); }
-        public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
-        public static void LogWarningFormat(string format, params object[] args) { Write("Warning: ", string.Format(format, args)); }
         public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogError(object message, Object context) { Write("Error: ", message); }
-        public static void LogErrorFormat(string format, params object[] args) { Write("Error: ", string.Format(format, args)); }
         public static void LogException(Exception exception) { Write("Exception: ", exception); }
-        public static void LogException(Exception exception, Object context) { Write("Exception: ", exception); }
         public static void Break() { Write("", "Debug.Break"); }
         /// <summary>The game's own coloured log line (Unity rich text), reached through UnityEngine.Debug by its callers.</summary>
         public static void ColorLog(object message, string color) { Write("", "<color=" + color + ">" + message + "</color>"); }
@@ -37,58 +30,25 @@ namespace UnityEngine
             Color32 c = color;
             ColorLog(message, string.Format("#{0:X2}{1:X2}{2:X2}{3:X2}", c.r, c.g, c.b, c.a));
         }
-        public static void ClearDeveloperConsole() { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
     }
 
     public static class Application
     {
         public static string persistentDataPath { get { return EngineLoop.SubFolder("persistent"); } }
-        public static string temporaryCachePath { get { return EngineLoop.SubFolder("cache"); } }
         public static string dataPath { get { return EngineLoop.SubFolder("data"); } }
         public static string streamingAssetsPath { get { return EngineLoop.SubFolder(Path.Combine("data", "StreamingAssets")); } }
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return true; } }
-        public static bool isLoadingLevel { get { return false; } }
-        public static bool runInBackground { get; set; }
-        public static int targetFrameRate { get; set; } = -1;
         public static string version { get; set; } = "1.0";
-        public static string unityVersion { get { return "4.6.0f3"; } }
-        public static string bundleIdentifier { get; set; } = "com.example.game";
-        public static string identifier { get { return bundleIdentifier; } }
-        public static string productName { get; set; } = "Game";
-        public static string companyName { get; set; } = "Company";
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static ThreadPriority backgroundLoadingPriority { get; set; }
-        public static bool genuine { get { return true; } }
-        public static bool genuineCheckAvailable { get { return false; } }
-        public static int levelCount { get { return EngineLoop.LevelCount; } }
-        public static int loadedLevel { get { return EngineLoop.s_loadedLevel; } }
         public static string loadedLevelName { get { return EngineLoop.s_loadedLevelName; } }
-        /// <summary>Set by Quit; the host may check it.</summary>
-        public static bool QuitRequested { get; private set; }
         public static List<string> OpenedUrls { get; } = new List<string>();
 
         public static void LoadLevel(string name) { EngineLoop.RequestLoad(name, false, false); }
-        public static void LoadLevel(int index) { EngineLoop.RequestLoad(EngineLoop.SceneName(index), false, false); }
-        public static void LoadLevelAdditive(string name) { EngineLoop.RequestLoad(name, true, false); }
-        public static void LoadLevelAdditive(int index) { EngineLoop.RequestLoad(EngineLoop.SceneName(index), true, false); }
         public static AsyncOperation LoadLevelAsync(string name) { return EngineLoop.RequestLoad(name, false, true); }
-        public static AsyncOperation LoadLevelAsync(int index) { return EngineLoop.RequestLoad(EngineLoop.SceneName(index), false, true); }
-        public static AsyncOperation LoadLevelAdditiveAsync(string name) { return EngineLoop.RequestLoad(name, true, true); }
-        public static AsyncOperation LoadLevelAdditiveAsync(int index) { return EngineLoop.RequestLoad(EngineLoop.SceneName(index), true, true); }
         public static void OpenURL(string url) { OpenedUrls.Add(url); Debug.Log("Application.OpenURL: " + url); }
         public static void Quit()
         {
-            QuitRequested = true;
             foreach (Object o in Object.FindObjectsOfType(typeof(MonoBehaviour))) EngineLoop.Message((Behaviour)o, "OnApplicationQuit");
             PlayerPrefs.Save();
             Debug.Log("Application.Quit");
@@ -157,17 +117,9 @@ namespace UnityEngine
         static object Get(string key) { lock (s_lock) { object v; return Values.TryGetValue(key, out v) ? v : null; } }
 
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value ?? ""); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { object v = Get(key); return v is int ? (int)v : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { object v = Get(key); return v is float ? (float)v : defaultValue; }
-        public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { object v = Get(key); return v is string ? (string)v : defaultValue; }
-        public static bool HasKey(string key) { return Get(key) != null; }
-        public static void DeleteKey(string key) { lock (s_lock) Values.Remove(key); Save(); }
-        public static void DeleteAll() { lock (s_lock) Values.Clear(); Save(); }
     }
 
     /// <summary>Loads text files under EngineLoop.ResourcesFolder as TextAssets; anything else missing is a blank placeholder of the asked type.</summary>
@@ -239,40 +191,18 @@ namespace UnityEngine
             return o;
         }
 
-        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            ResourceRequest r = new ResourceRequest();
-            r.m_asset = Load(path, type);
-            r.m_done = true;
-            return r;
-        }
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-        public static Object[] LoadAll(string path, Type type)
-        {
-            string dir = Path.Combine(EngineLoop.ResourcesFolder, path);
-            if (!Directory.Exists(dir)) return new Object[0];
-            return Directory.GetFiles(dir).Select(f => Load(Path.Combine(path, Path.GetFileNameWithoutExtension(f)), type)).Where(o => o != null).ToArray();
-        }
-        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).OfType<T>().ToArray(); }
         public static void UnloadAsset(Object assetToUnload) { foreach (var k in s_cache.Where(kv => kv.Value == (object)assetToUnload).Select(kv => kv.Key).ToList()) s_cache.Remove(k); }
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { m_done = true }; }
-        public static Object[] FindObjectsOfTypeAll(Type type) { return Object.FindObjectsOfTypeAll(type); }
-        public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Object.FindObjectsOfTypeAll(typeof(T)).Cast<T>().ToArray(); }
     }
 
     public sealed class ResourceRequest : AsyncOperation
     {
-        internal Object m_asset;
-        public Object asset { get { return m_asset; } }
     }
 
     public class TextAsset : Object
     {
         readonly byte[] m_bytes;
         public TextAsset() { m_bytes = new byte[0]; }
-        public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes) { m_bytes = bytes; }
         public string text
         {
@@ -288,13 +218,6 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static ScriptableObject CreateInstance(string className)
-        {
-            foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
-                foreach (Type t in a.GetTypes())
-                    if (t.Name == className && typeof(ScriptableObject).IsAssignableFrom(t)) return CreateInstance(t);
-            return null;
-        }
         public static ScriptableObject CreateInstance(Type type)
         {
             ScriptableObject o = (ScriptableObject)Activator.CreateInstance(type, true);
@@ -308,39 +231,14 @@ namespace UnityEngine
     // ---- attributes -------------------------------------------------------------------------------------------
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute
     {
         public Type m_Type0, m_Type1, m_Type2;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
     }
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class AddComponentMenu : Attribute
-    {
-        public AddComponentMenu(string menuName) { componentMenu = menuName; }
-        public AddComponentMenu(string menuName, int order) { componentMenu = menuName; componentOrder = order; }
-        public string componentMenu { get; private set; }
-        public int componentOrder { get; private set; }
-    }
-    [AttributeUsage(AttributeTargets.Method)]
-    public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { menuItem = itemName; } public string menuItem { get; private set; } }
-    [AttributeUsage(AttributeTargets.Field)]
-    public class PropertyAttribute : Attribute { public int order { get; set; } }
-    public sealed class TooltipAttribute : PropertyAttribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
-    public sealed class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
-    public sealed class SpaceAttribute : PropertyAttribute { public readonly float height; public SpaceAttribute() { height = 8; } public SpaceAttribute(float height) { this.height = height; } }
-    public sealed class RangeAttribute : PropertyAttribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
-    public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
-    public sealed class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ImageEffectOpaque : Attribute { }
-    [AttributeUsage(AttributeTargets.Method)] public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute { }
 
     // ---- enums ------------------------------------------------------------------------------------------------
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
     public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
     public enum Space { World = 0, Self = 1 }
     public enum PrimitiveType { Sphere = 0, Capsule = 1, Cylinder = 2, Cube = 3, Plane = 4, Quad = 5 }
@@ -353,14 +251,4 @@ namespace UnityEngine
         PSP2 = 24, PS4 = 25, PSM = 26, XboxOne = 27, SamsungTVPlayer = 28
     }
     public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-    public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
-    public enum SystemLanguage
-    {
-        Afrikaans = 0, Arabic = 1, Basque = 2, Belarusian = 3, Bulgarian = 4, Catalan = 5, Chinese = 6, Czech = 7, Danish = 8,
-        Dutch = 9, English = 10, Estonian = 11, Faroese = 12, Finnish = 13, French = 14, German = 15, Greek = 16, Hebrew = 17,
-        Hugarian = 18, Icelandic = 19, Indonesian = 20, Italian = 21, Japanese = 22, Korean = 23, Latvian = 24, Lithuanian = 25,
-        Norwegian = 26, Polish = 27, Portuguese = 28, Romanian = 29, Russian = 30, SerboCroatian = 31, Slovak = 32, Slovenian = 33,
-        Spanish = 34, Swedish = 35, Thai = 36, Turkish = 37, Ukrainian = 38, Vietnamese = 39, ChineseSimplified = 40,
-        ChineseTraditional = 41, Unknown = 42, Hungarian = 18
-    }
 }

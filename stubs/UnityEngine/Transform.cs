@@ -14,8 +14,6 @@ namespace UnityEngine
         Quaternion m_localRotation = Quaternion.identity;
         Vector3 m_localScale = Vector3.one;
 
-        public bool hasChanged { get; set; }
-
         public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
@@ -33,24 +31,12 @@ namespace UnityEngine
                 Vector3 ps = p == null ? Vector3.one : p.lossyScale;
                 m_localScale = new Vector3(ps.x == 0 ? ws.x : ws.x / ps.x, ps.y == 0 ? ws.y : ws.y / ps.y, ps.z == 0 ? ws.z : ws.z / ps.z);
             }
-            hasChanged = true;
             bool nowActive = gameObject.activeInHierarchy;
             if (wasActive != nowActive) EngineLoop.OnHierarchyActiveChanged(gameObject, nowActive);
         }
         public Transform root { get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
         public int childCount { get { return m_children.Count; } }
         public Transform GetChild(int index) { return m_children[index]; }
-        public int GetSiblingIndex() { return m_parent == null ? 0 : m_parent.m_children.IndexOf(this); }
-        public void SetSiblingIndex(int index)
-        {
-            if (m_parent == null) return;
-            m_parent.m_children.Remove(this);
-            m_parent.m_children.Insert(Mathf.Clamp(index, 0, m_parent.m_children.Count), this);
-        }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void DetachChildren() { foreach (Transform c in m_children.ToList()) c.SetParent(null, true); }
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
 
         /// <summary>Child by name or by path ("a/b/c"), inactive ones included.</summary>
         public Transform Find(string name)
@@ -79,11 +65,10 @@ namespace UnityEngine
             foreach (Transform c in m_children.ToList())
                 foreach (Transform d in c.SelfAndDescendants(includeInactive)) yield return d;
         }
-        internal IEnumerable<Transform> AllDescendants() { return SelfAndDescendants(true).Skip(1); }
 
-        public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; hasChanged = true; } }
-        public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = Quaternion.Normalize(value); hasChanged = true; } }
-        public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; hasChanged = true; } }
+        public Vector3 localPosition { get { return m_localPosition; } set { m_localPosition = value; } }
+        public Quaternion localRotation { get { return m_localRotation; } set { m_localRotation = Quaternion.Normalize(value); } }
+        public Vector3 localScale { get { return m_localScale; } set { m_localScale = value; } }
         public Vector3 localEulerAngles { get { return m_localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
         public Vector3 position
@@ -99,7 +84,6 @@ namespace UnityEngine
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale { get { return m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale); } }
 
-        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
         public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
         public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
 
@@ -114,26 +98,19 @@ namespace UnityEngine
         public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
-        public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
         public Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 s = lossyScale, v = Quaternion.Inverse(rotation) * (p - position);
             return new Vector3(s.x == 0 ? 0 : v.x / s.x, s.y == 0 ? 0 : v.y / s.y, s.z == 0 ? 0 : v.z / s.z);
         }
-        public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
         public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-        public Vector3 InverseTransformDirection(float x, float y, float z) { return InverseTransformDirection(new Vector3(x, y, z)); }
         public Vector3 TransformVector(Vector3 v) { return rotation * Vector3.Scale(lossyScale, v); }
         public Vector3 InverseTransformVector(Vector3 v) { return InverseTransformPoint(position + v); }
 
         public void Translate(Vector3 t) { Translate(t, Space.Self); }
         public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.World ? t : TransformDirection(t); }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
         public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-        public void Translate(Vector3 t, Transform relativeTo) { position += relativeTo == null ? t : relativeTo.TransformDirection(t); }
-        public void Translate(float x, float y, float z, Transform relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
 
         public void Rotate(Vector3 euler) { Rotate(euler, Space.Self); }
         public void Rotate(Vector3 euler, Space relativeTo)
@@ -143,26 +120,11 @@ namespace UnityEngine
             else rotation = q * rotation;
         }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-        public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
         public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
         public void Rotate(Vector3 axis, float angle, Space relativeTo)
         {
             if (relativeTo == Space.Self) localRotation = m_localRotation * Quaternion.AngleAxis(angle, axis);
             else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-        }
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
-        public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-        public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
-        public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
-        {
-            Vector3 d = worldPosition - position;
-            if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d, worldUp);
         }
     }
 }

@@ -20,13 +20,8 @@ namespace UnityEngine
         sealed class Result { public byte[] bytes = new byte[0]; public string error; public Dictionary<string, string> headers = new Dictionary<string, string>(); }
         readonly Task<Result> m_task;
         Texture2D m_texture;
-        AssetBundle m_bundle;
 
         public WWW(string url) : this(url, null, (Dictionary<string, string>)null) { }
-        public WWW(string url, WWWForm form) : this(url, form == null ? null : form.data, form == null ? null : form.headers) { }
-        public WWW(string url, byte[] postData) : this(url, postData, (Dictionary<string, string>)null) { }
-        public WWW(string url, byte[] postData, Hashtable headers)
-            : this(url, postData, headers == null ? null : headers.Cast<DictionaryEntry>().ToDictionary(e => e.Key.ToString(), e => e.Value == null ? "" : e.Value.ToString())) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;
@@ -88,8 +83,6 @@ namespace UnityEngine
         public string url { get; private set; }
         public bool isDone { get { return m_task.IsCompleted; } }
         public float progress { get { return isDone ? 1f : 0f; } }
-        public float uploadProgress { get { return isDone ? 1f : 0f; } }
-        public int bytesDownloaded { get { return Done == null ? 0 : Done.bytes.Length; } }
         public string error { get { return Done == null ? null : Done.error; } }
         public byte[] bytes { get { return Done == null ? new byte[0] : Done.bytes; } }
         public string text
@@ -101,7 +94,6 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(b, skip, b.Length - skip);
             }
         }
-        public Dictionary<string, string> responseHeaders { get { return Done == null ? new Dictionary<string, string>() : Done.headers; } }
         /// <summary>A blank Texture2D holding the downloaded bytes.</summary>
         public Texture2D texture
         {
@@ -111,26 +103,10 @@ namespace UnityEngine
                 return m_texture;
             }
         }
-        public Texture2D textureNonReadable { get { return texture; } }
-        public void LoadImageIntoTexture(Texture2D tex) { if (tex != null) tex.LoadImage(bytes); }
-        public AssetBundle assetBundle { get { return m_bundle ?? (m_bundle = isDone && error == null ? AssetBundle.FromBytes(bytes, url) : null); } }
-        public AudioClip audioClip { get { return GetAudioClip(false); } }
-        public AudioClip GetAudioClip(bool threeD) { return new AudioClip { name = url }; }
-        public AudioClip GetAudioClip(bool threeD, bool stream) { return GetAudioClip(threeD); }
-        public ThreadPriority threadPriority { get; set; }
         public void Dispose() { }
 
         public static string EscapeURL(string s) { return EscapeURL(s, Encoding.UTF8); }
         public static string EscapeURL(string s, Encoding e) { return s == null ? null : Uri.EscapeDataString(s).Replace("%20", "+"); }
-        public static string UnEscapeURL(string s) { return UnEscapeURL(s, Encoding.UTF8); }
-        public static string UnEscapeURL(string s, Encoding e) { return s == null ? null : Uri.UnescapeDataString(s.Replace("+", " ")); }
-
-        public static WWW LoadFromCacheOrDownload(string url, int version) { return LoadFromCacheOrDownload(url, version, 0u); }
-        public static WWW LoadFromCacheOrDownload(string url, int version, uint crc)
-        {
-            Caching.s_versions[url] = version;
-            return new WWW(url);
-        }
     }
 
     public sealed class WWWForm
@@ -139,27 +115,7 @@ namespace UnityEngine
         readonly List<string[]> m_files = new List<string[]>();
         readonly List<byte[]> m_fileData = new List<byte[]>();
         readonly string m_boundary = "----UnityStandIn" + Guid.NewGuid().ToString("N").Substring(0, 16);
-        readonly Dictionary<string, string> m_headers = new Dictionary<string, string>();
 
-        public void AddField(string fieldName, string value) { AddField(fieldName, value, Encoding.UTF8); }
-        public void AddField(string fieldName, string value, Encoding e) { m_fields.Add(new KeyValuePair<string, byte[]>(fieldName, e.GetBytes(value ?? ""))); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-        public void AddBinaryData(string fieldName, byte[] contents) { AddBinaryData(fieldName, contents, null, null); }
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName) { AddBinaryData(fieldName, contents, fileName, null); }
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
-        {
-            m_files.Add(new[] { fieldName, fileName ?? fieldName + ".dat", mimeType ?? "application/octet-stream" });
-            m_fileData.Add(contents ?? new byte[0]);
-        }
-        public Dictionary<string, string> headers
-        {
-            get
-            {
-                Dictionary<string, string> h = new Dictionary<string, string>(m_headers);
-                h["Content-Type"] = m_files.Count > 0 ? "multipart/form-data; boundary=\"" + m_boundary + "\"" : "application/x-www-form-urlencoded";
-                return h;
-            }
-        }
         public byte[] data
         {
             get
@@ -209,11 +165,6 @@ namespace UnityEngine
             return b;
         }
         public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? FromBytes(File.ReadAllBytes(path), path) : null; }
-        public static AssetBundle CreateFromFile(string path) { return LoadFromFile(path); }
-        public static AssetBundle LoadFromMemory(byte[] binary) { return FromBytes(binary, null); }
-        public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return FromBytes(binary, null); }
-        public static AssetBundleCreateRequest CreateFromMemory(byte[] binary) { return new AssetBundleCreateRequest { m_bundle = FromBytes(binary, null), m_done = true }; }
-        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { return CreateFromMemory(binary); }
 
         string Entry(string name)
         {
@@ -222,9 +173,6 @@ namespace UnityEngine
             return m_entries.Keys.FirstOrDefault(k => string.Equals(Path.GetFileNameWithoutExtension(k), name, StringComparison.OrdinalIgnoreCase)
                 || string.Equals(Path.ChangeExtension(k, null), name, StringComparison.OrdinalIgnoreCase));
         }
-        public bool Contains(string name) { return Entry(name) != null; }
-        public string[] GetAllAssetNames() { return m_entries.Keys.ToArray(); }
-        public Object mainAsset { get { return m_entries.Count == 0 ? null : Load(m_entries.Keys.First()); } }
 
         public Object Load(string name) { return Load(name, typeof(Object)); }
         public Object Load(string name, Type type)
@@ -241,16 +189,7 @@ namespace UnityEngine
             return o;
         }
         public T Load<T>(string name) where T : Object { return Load(name, typeof(T)) as T; }
-        public Object LoadAsset(string name) { return Load(name); }
-        public Object LoadAsset(string name, Type type) { return Load(name, type); }
         public T LoadAsset<T>(string name) where T : Object { return Load<T>(name); }
-        public AssetBundleRequest LoadAsync(string name, Type type) { return new AssetBundleRequest { m_asset = Load(name, type), m_done = true }; }
-        public AssetBundleRequest LoadAssetAsync(string name, Type type) { return LoadAsync(name, type); }
-        public AssetBundleRequest LoadAssetAsync<T>(string name) { return LoadAsync(name, typeof(T)); }
-        public Object[] LoadAll() { return LoadAll(typeof(Object)); }
-        public Object[] LoadAll(Type type) { return m_entries.Keys.Select(k => Load(k, type)).Where(o => o != null).ToArray(); }
-        public Object[] LoadAllAssets() { return LoadAll(); }
-        public Object[] LoadAllAssets(Type type) { return LoadAll(type); }
         public void Unload(bool unloadAllLoadedObjects)
         {
             if (unloadAllLoadedObjects) foreach (Object o in m_loaded.Values) o.m_destroyed = true;
@@ -259,32 +198,12 @@ namespace UnityEngine
         }
     }
 
-    public sealed class AssetBundleCreateRequest : AsyncOperation
-    {
-        internal AssetBundle m_bundle;
-        public AssetBundle assetBundle { get { return m_bundle; } }
-    }
-    public sealed class AssetBundleRequest : AsyncOperation
-    {
-        internal Object m_asset;
-        public Object asset { get { return m_asset; } }
-        public Object[] allAssets { get { return m_asset == null ? new Object[0] : new[] { m_asset }; } }
-    }
-
     public static class Caching
     {
-        internal static readonly Dictionary<string, int> s_versions = new Dictionary<string, int>();
-        public static bool enabled { get; set; } = true;
         public static bool ready { get { return true; } }
         public static long maximumAvailableDiskSpace { get; set; } = 4L * 1024 * 1024 * 1024;
         public static long spaceOccupied { get { return 0; } }
         public static long spaceFree { get { return maximumAvailableDiskSpace - spaceOccupied; } }
-        public static int expirationDelay { get; set; } = 150 * 24 * 3600;
-        public static bool compressionEnabled { get; set; } = true;
-        public static bool CleanCache() { s_versions.Clear(); return true; }
-        public static bool IsVersionCached(string url, int version) { int v; return s_versions.TryGetValue(url, out v) && v == version; }
-        public static bool MarkAsUsed(string url, int version) { return IsVersionCached(url, version); }
-        public static bool Authorize(string name, string domain, long size, string signature) { return true; }
-        public static bool Authorize(string name, string domain, long size, int expiration, string signature) { return true; }
+        public static bool CleanCache() { return true; }
     }
 }

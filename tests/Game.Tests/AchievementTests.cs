@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Servers;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.GameWorld;
 
 namespace Game.Tests
 {
@@ -16,19 +17,11 @@ namespace Game.Tests
         const string AccountId = "achievement-tests-player";
         // "type_detail_sub" keys of the shipped Achievement rows
         const int DAILY_LOGIN = 1, DAILY_CLEAR = 2;
-        // Frames a request may take: a frame waits up to 1/30 s (real time) for a pending request, so 600 frames
-        // outlast the game's own 15 s time-out (NetManager.m_fTimeOut) on a loaded machine; the wait ends on the answer.
-        const int ANSWER_FRAMES = 600;
 
         public AchievementTests()
         {
             GameWorld.Start();
-            GameApiServer.Start();
-            GameApiServer.Reset();
-            Settings.GAME_SERVER_URL = GameApiServer.Url;
-            Settings.USE_CIPHER_PACKET = true;
-            CryptoTests.SignIn();
-            SingletonTemplate<NetworkInstance>.Instance.Init();
+            GameWorld.ConnectToApi();
             object[] session = Send(DefineBase.SENDTYPE_LOGIN, AccountId, "local", "KR", 1, "001/000/000", string.Empty);
             Assert.Equal("success", session[0]);
 
@@ -38,17 +31,6 @@ namespace Game.Tests
             // a fresh manager, with today's achievement list already read
             ManagerBase<AchievementManager>.getInstance().clearValues();
             ManagerBase<AchievementManager>.getInstance().m_dtRefreshedDate = SingletonTemplate<DontDestroyInstance>.Instance.ServerTime;
-        }
-
-        static object[] Send(string _strKey, params object[] _arglist)
-        {
-            NetworkInstance net = SingletonTemplate<NetworkInstance>.Instance;
-            object[] result = null;
-            net.setSuccessDelegate(_strKey, args => result = new object[] { "success", args });
-            net.setFailDelegate(_strKey, args => result = new object[] { "fail", args });
-            net.sendPacket(_strKey, _arglist);
-            Assert.True(EngineLoop.RunUntil(() => result != null, ANSWER_FRAMES), "no answer to " + _strKey);
-            return result;
         }
 
         static AchievementData Data(int _nUID)

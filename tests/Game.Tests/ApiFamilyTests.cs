@@ -8,6 +8,7 @@ using System.Threading;
 using Servers;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.GameWorld;
 
 namespace Game.Tests
 {
@@ -28,12 +29,7 @@ namespace Game.Tests
         public ApiFamilyTests()
         {
             GameWorld.Start();
-            GameApiServer.Start();
-            GameApiServer.Reset();
-            Settings.GAME_SERVER_URL = GameApiServer.Url;
-            Settings.USE_CIPHER_PACKET = true;
-            CryptoTests.SignIn();
-            SingletonTemplate<NetworkInstance>.Instance.Init();
+            GameWorld.ConnectToApi();
             Assert.Equal("success", Send(DefineBase.SENDTYPE_LOGIN, AccountId, "local", "KR", 1, "001/000/000", string.Empty)[0]);
             m_cAccount = GameApiServer.Find(AccountId);
             UserInfo.getInstance().m_cAccountInfo = new AccountDetail();
@@ -47,18 +43,6 @@ namespace Game.Tests
             Settings.GAME_SERVER_URL = GameApiServer.Url;
             Settings.FENRETO_API_URL = "http://127.0.0.1/";
             NetManager.Instance.m_fTimeOut = 15.0f;
-        }
-
-        /// <summary>Sends a request the way the screens do and steps frames until its handler answers.</summary>
-        static object[] Send(string _strKey, params object[] _arglist)
-        {
-            NetworkInstance net = SingletonTemplate<NetworkInstance>.Instance;
-            object[] result = null;
-            net.setSuccessDelegate(_strKey, args => result = new object[] { "success", args });
-            net.setFailDelegate(_strKey, args => result = new object[] { "fail", args });
-            net.sendPacket(_strKey, _arglist);
-            Assert.True(EngineLoop.RunUntil(() => result != null, 300), "no answer to " + _strKey + " " + EngineLoop.LastException);
-            return result;
         }
 
         static object[] Args(object[] _result) { return (object[])_result[1]; }

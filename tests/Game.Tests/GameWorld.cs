@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using Microsoft.Data.Sqlite;
+using Servers;
 using UnityEngine;
+using Xunit;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -35,6 +37,33 @@ namespace Game.Tests
             }
             SqliteConnection.ClearAllPools();
             SQLiteManager.getInstance.Init("BugRaid.sqlite", true);
+        }
+
+        // Frames a request may take: a frame waits up to 1/30 s (real time) for a pending request, so 600 frames
+        // outlast the game's own 15 s time-out (NetManager.m_fTimeOut) on a loaded machine; the wait ends on the answer.
+        public const int ANSWER_FRAMES = 600;
+
+        /// <summary>Points the game at a fresh game API stand-in (ciphered) and signs the platform in.</summary>
+        public static void ConnectToApi()
+        {
+            GameApiServer.Start();
+            GameApiServer.Reset();
+            Settings.GAME_SERVER_URL = GameApiServer.Url;
+            Settings.USE_CIPHER_PACKET = true;
+            CryptoTests.SignIn();
+            SingletonTemplate<NetworkInstance>.Instance.Init();
+        }
+
+        /// <summary>Sends a request the way the screens do and steps frames until its handler answers.</summary>
+        public static object[] Send(string _strKey, params object[] _arglist)
+        {
+            NetworkInstance net = SingletonTemplate<NetworkInstance>.Instance;
+            object[] result = null;
+            net.setSuccessDelegate(_strKey, args => result = new object[] { "success", args });
+            net.setFailDelegate(_strKey, args => result = new object[] { "fail", args });
+            net.sendPacket(_strKey, _arglist);
+            Assert.True(EngineLoop.RunUntil(() => result != null, ANSWER_FRAMES), "no answer to " + _strKey + " " + EngineLoop.LastException);
+            return result;
         }
 
         static void CopyFolder(string from, string to)

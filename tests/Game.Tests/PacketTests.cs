@@ -8,6 +8,7 @@ using System.Threading;
 using Servers;
 using UnityEngine;
 using Xunit;
+using static Game.Tests.GameWorld;
 
 namespace Game.Tests
 {
@@ -19,37 +20,17 @@ namespace Game.Tests
     {
         /// <summary>The platform's player id, the account id the game signs in with.</summary>
         static string AccountId { get { return SDKManager.PID; } }
-        // Frames a request may take: a frame waits up to 1/30 s (real time) for a pending request, so 600 frames
-        // outlast the game's own 15 s time-out (NetManager.m_fTimeOut) on a loaded machine; the wait ends on the answer.
-        const int ANSWER_FRAMES = 600;
 
         public PacketTests()
         {
             GameWorld.Start();
-            GameApiServer.Start();
-            GameApiServer.Reset();
-            Settings.GAME_SERVER_URL = GameApiServer.Url;
-            Settings.USE_CIPHER_PACKET = true;
-            CryptoTests.SignIn();
-            SingletonTemplate<NetworkInstance>.Instance.Init();
+            GameWorld.ConnectToApi();
         }
 
         public void Dispose()
         {
             Settings.GAME_SERVER_URL = GameApiServer.Url;
             Settings.USE_CIPHER_PACKET = true;
-        }
-
-        /// <summary>Sends a request the way the screens do and steps frames until its handler answers.</summary>
-        static object[] Send(string _strKey, params object[] _arglist)
-        {
-            NetworkInstance net = SingletonTemplate<NetworkInstance>.Instance;
-            object[] result = null;
-            net.setSuccessDelegate(_strKey, args => result = new object[] { "success", args });
-            net.setFailDelegate(_strKey, args => result = new object[] { "fail", args });
-            net.sendPacket(_strKey, _arglist);
-            Assert.True(EngineLoop.RunUntil(() => result != null, ANSWER_FRAMES), "no answer to " + _strKey);
-            return result;
         }
 
         /// <summary>LoginInstance's session start: account id, region, country, secure flag, version, secure module.</summary>

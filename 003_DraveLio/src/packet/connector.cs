@@ -17,7 +17,6 @@ namespace packet
         private readonly Dictionary<uint, messageHandler> m_dicHandlers = new Dictionary<uint, messageHandler>();
         private readonly object m_lock = new object();
         private Socket m_socket;
-        private Thread m_thread;
         private Action<SocketError> m_dgError;
 
         /// <summary>
@@ -100,7 +99,6 @@ namespace packet
                 try { if (socket.Connected) socket.Shutdown(SocketShutdown.Both); } catch (SocketException) { }
                 socket.Close();
             }
-            m_thread = null;
         }
 
         private void OnConnect(IAsyncResult _ar)
@@ -122,9 +120,9 @@ namespace packet
             }
 
             Report(SocketError.Success);
-            m_thread = new Thread(() => ReceiveLoop(socket));
-            m_thread.IsBackground = true;
-            m_thread.Start();
+            Thread thread = new Thread(() => ReceiveLoop(socket));
+            thread.IsBackground = true;
+            thread.Start();
         }
 
         private void ReceiveLoop(Socket _socket)

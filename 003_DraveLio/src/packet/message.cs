@@ -20,8 +20,6 @@ namespace packet
         public eMESSEGETYPE type = eMESSEGETYPE.EMPTY;
         public byte[] body = new byte[0];
 
-        public message() { }
-
         /// <summary>
         /// A null _body gives an empty message of that protocol.
         /// </summary>

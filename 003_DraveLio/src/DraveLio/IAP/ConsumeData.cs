@@ -6,18 +6,16 @@ namespace DraveLio.IAP
 
     /// <summary>
     /// The transactions the verification server approved for consumption, read from its answer:
-    /// the result code and every transaction id found in its order list. A fresh purchase and a
-    /// recheck of remaining transactions are told apart for the store.
+    /// the result code and every transaction id found in its order list. Nothing reads whether it
+    /// was a fresh purchase or a recheck of remaining transactions, so that flag is not kept.
     /// </summary>
     public class ConsumeData
     {
-        private readonly bool isPurchase;
         private int result = -1;
         private readonly List<string> consumeList = new List<string>();
 
         public ConsumeData(bool isPurchase, string serverResponse)
         {
-            this.isPurchase = isPurchase;
             if (string.IsNullOrEmpty(serverResponse))
                 return;
 
@@ -70,7 +68,6 @@ namespace DraveLio.IAP
         }
 
         public int getResult()                 { return result; }
-        public bool getIsPurchase()            { return isPurchase; }
         public List<string> getConsumeData()   { return consumeList; }
     }
 }

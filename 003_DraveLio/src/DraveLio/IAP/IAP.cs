@@ -27,7 +27,6 @@ namespace DraveLio.IAP
         private static OnConsumeDelegate s_dgConsume;
         private static OnPurchaseDelegate s_dgPurchase;
         private static OnSkuDelegate s_dgSku;
-        private static OnFraudDelegate s_dgFraud;
 
         private static readonly Listener s_cListener = new Listener();
 
@@ -51,9 +50,7 @@ namespace DraveLio.IAP
         public static string getApplicationId()   { return s_strApplicationId; }
 
         public static void setZone(string zone)                 { Bridge.setZone(zone); }
-        public static void setUseNmsLog(bool isUsed)            { Bridge.setUseNmsLog(isUsed); }
         public static void setUseSkuAlert(bool isUsed)          { Bridge.setUseSkuAlert(isUsed); }
-        public static void setNmsLogUrl(string url)             { Bridge.setNmsLogUrl(url); }
 
         /// <summary>
         /// Starts the store; false when the request could not be made.
@@ -98,12 +95,6 @@ namespace DraveLio.IAP
             Bridge.skuList(skuData, s_cListener);
         }
 
-        public static void antiFraud(TransactionData transactionData, OnFraudDelegate callback)
-        {
-            s_dgFraud = callback;
-            Bridge.antiFraud(transactionData, s_cListener);
-        }
-
         /// <summary>
         /// Turns the bridge's JSON answers into results (and purchases or SKUs) for the delegates.
         /// </summary>
@@ -137,9 +128,6 @@ namespace DraveLio.IAP
                         break;
                     case CallbackType.SKULIST:
                         if (s_dgSku != null) s_dgSku(result, readSkus(data));
-                        break;
-                    case CallbackType.ANTIFRAUD:
-                        if (s_dgFraud != null) s_dgFraud(result);
                         break;
                 }
             }

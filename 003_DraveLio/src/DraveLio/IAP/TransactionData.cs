@@ -1,20 +1,10 @@
 namespace DraveLio.IAP
 {
     /// <summary>
-    /// A transaction handed to the anti-fraud check: its id and store.
+    /// A transaction handed to the anti-fraud check (IIAP.antiFraud). Nothing in this build makes
+    /// one, so it carries no data.
     /// </summary>
     public class TransactionData
     {
-        private readonly long transactionId;
-        private readonly string storeType;
-
-        public TransactionData(long transactionId, string storeType)
-        {
-            this.transactionId = transactionId;
-            this.storeType = storeType ?? string.Empty;
-        }
-
-        public long getTransactionId() { return transactionId; }
-        public string getStoreType()   { return storeType; }
     }
 }
