@@ -2,6 +2,7 @@
 // builds each scene the game loads from the game's own components (scenes are not part of the code), starts the
 // CDN, game API and chat stand-ins, points Settings at them, loads IntroScene and steps frames, pressing the buttons a
 // player would press (terms, title touch, download, start, channel) once each through the game's own handlers.
+// Each argument names a tour that goes on from the lobby as a player would (a method Tour<Name> in host/Tour.*.cs).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,20 +12,20 @@ using Microsoft.Data.Sqlite;
 using Servers;
 using UnityEngine;
 
-public static class Program
+public static partial class Program
 {
     const int MaxFrames = 30 * 180;
     static readonly HashSet<string> s_pressed = new HashSet<string>();
     /// <summary>The chat stand-in the game signs in to from the lobby.</summary>
     public static ChatServer Chat;
 
-    static int Main()
+    static int Main(string[] args)
     {
         string repo = FindRepo();
         SetUp(Path.Combine(repo, "003_DraveLio", "data"), Path.Combine(Path.GetTempPath(), "dravelio-host"));
         try
         {
-            return Drive() ? 0 : 1;
+            return Drive() && args.All(RunTour) ? 0 : 1;
         }
         finally
         {
@@ -110,6 +111,17 @@ public static class Program
         return lobbyFrames > 0;
     }
 
+    /// <summary>Runs the tour a command-line argument names (Tour + its name, first letter raised), after the lobby.</summary>
+    public static bool RunTour(string name)
+    {
+        MethodInfo tour = typeof(Program).GetMethod("Tour" + char.ToUpperInvariant(name[0]) + name.Substring(1), BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+        if (tour == null) { Console.WriteLine("[host] no tour " + name); return false; }
+        Console.WriteLine("[host] tour " + name);
+        bool done = (bool)tour.Invoke(null, null);
+        Console.WriteLine("[host] tour {0}: {1}", name, done ? "done" : "FAILED");
+        return done;
+    }
+
     /// <summary>What a player presses on the way to the lobby, each once it is shown (call once a frame).</summary>
     public static void PressButtons()
     {
@@ -150,6 +162,7 @@ public static class Program
         EngineLoop.RegisterScene(4, "2_MainGame", BuildLobby);
         if (DefineBase.EXLOAD_MAIN != "2_MainGame") EngineLoop.RegisterScene(5, DefineBase.EXLOAD_MAIN, BuildLobby);
         EngineLoop.RegisterScene(6, Common.Define.INGAME_SCENE_NAME, BuildInGame);
+        EngineLoop.RegisterResourceRule(BuildComponentPrefab);
         EngineLoop.RegisterResource("Prefabs/UI/title/PF_UIClauseInfo", BuildClausePrefab);
         EngineLoop.RegisterResource("UIMainLobby", BuildLobbyPrefab);
         EngineLoop.RegisterResource("Contents_Main_Lobby", BuildLobbyWorldPrefab);
@@ -318,6 +331,7 @@ public static class Program
         Wire(lobby, 2, true);
         AssetChild(lobby.m_cAttendanceUI.gameObject, "texBlock").AddComponent<UITexture>();
         // The event shop's three menu buttons, each with its icon and label.
+        lobby.m_cEventShopMenus.m_cEventMenuBtnList.Clear();
         for (int i = 0; i < 3; i++)
         {
             GameObject button = AssetChild(lobby.m_cEventShopMenus.gameObject, "EventMenuBtn" + i);
@@ -373,6 +387,21 @@ public static class Program
     }
 
     // ---- helpers -----------------------------------------------------------------------------------------------
+    /// <summary>
+    /// The rule for the prefabs the game names after one of its components (a screen prefab is named after its
+    /// script): an asset holding that component, its inspector fields filled as the prefab's serialized data would
+    /// fill them. Any other name: null (the engine's blank placeholder).
+    /// </summary>
+    static UnityEngine.Object BuildComponentPrefab(string path)
+    {
+        string name = path.Substring(path.LastIndexOf('/') + 1);
+        Type type = name.Length == 0 ? null : typeof(UIBaseInstance).Assembly.GetType(name);
+        if (type == null || !typeof(MonoBehaviour).IsAssignableFrom(type) || type.IsAbstract) return null;
+        GameObject prefab = EngineLoop.MakeAsset(name);
+        Wire(prefab.AddComponent(type), 3, true, true);
+        return prefab;
+    }
+
     /// <summary>A prefab holding one of the game's components (the project's Resources prefabs the code loads).</summary>
     static GameObject Prefab<T>(string name) where T : Component
     {
@@ -415,27 +444,53 @@ public static class Program
         return c;
     }
 
-    static void Wire(Component c, int depth, bool asset = false)
+    /// <summary>Elements a wired array or list of components or objects gets (a prefab's lists hold a few).</summary>
+    public const int WIRED_ELEMENTS = 3;
+
+    /// <summary>
+    /// Fills the component's unset inspector fields to the depth: GameObject, Transform and component fields, and
+    /// (arrays or lists of those) WIRED_ELEMENTS children each; [HideInInspector] fields too when hidden is set.
+    /// </summary>
+    static void Wire(Component c, int depth, bool asset = false, bool hidden = false)
     {
-        Func<GameObject, string, GameObject> child = asset ? AssetChild : Child;
         if (depth <= 0) return;
         for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(HideInInspector)) || f.IsInitOnly) continue;
+                if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || (!hidden && f.IsDefined(typeof(HideInInspector))) || f.IsInitOnly) continue;
                 object value = f.GetValue(c);
                 if (value is UnityEngine.Object && (UnityEngine.Object)value) continue;
                 Type ft = f.FieldType;
-                if (ft == typeof(GameObject)) f.SetValue(c, child(c.gameObject, f.Name));
-                else if (ft == typeof(Transform)) f.SetValue(c, child(c.gameObject, f.Name).transform);
-                else if (ft == typeof(GameObject[]) && (value == null || ((GameObject[])value).Length == 0)) f.SetValue(c, new[] { child(c.gameObject, f.Name) });
-                else if (typeof(MonoBehaviour).IsAssignableFrom(ft) && !ft.IsAbstract)
+                Type element = ft.IsArray ? ft.GetElementType()
+                    : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
+                if (element != null)
                 {
-                    Component sub = child(c.gameObject, f.Name).AddComponent(ft);
-                    Wire(sub, depth - 1, asset);
-                    f.SetValue(c, sub);
+                    if (value != null && ((System.Collections.ICollection)value).Count > 0) continue;
+                    object[] items = Enumerable.Range(0, WIRED_ELEMENTS).Select(i => Filled(c, element, f.Name + i, depth, asset, hidden)).ToArray();
+                    if (items[0] == null) continue;
+                    System.Collections.IList list = ft.IsArray ? Array.CreateInstance(element, items.Length) : (System.Collections.IList)Activator.CreateInstance(ft);
+                    for (int i = 0; i < items.Length; i++)
+                        if (ft.IsArray) list[i] = items[i]; else list.Add(items[i]);
+                    f.SetValue(c, list);
+                }
+                else
+                {
+                    object filled = Filled(c, ft, f.Name, depth, asset, hidden);
+                    if (filled != null) f.SetValue(c, filled);
                 }
             }
+    }
+
+    /// <summary>A child of the component's object named after the field, as the field's type asks (null: not a type Wire fills).</summary>
+    static object Filled(Component c, Type type, string name, int depth, bool asset, bool hidden)
+    {
+        if (type != typeof(GameObject) && type != typeof(Transform) && !(typeof(MonoBehaviour).IsAssignableFrom(type) && !type.IsAbstract)) return null;
+        GameObject go = asset ? AssetChild(c.gameObject, name) : Child(c.gameObject, name);
+        if (type == typeof(GameObject)) return go;
+        if (type == typeof(Transform)) return go.transform;
+        Component sub = go.AddComponent(type);
+        Wire(sub, depth - 1, asset, hidden);
+        return sub;
     }
 
     /// <summary>An NGUI button whose click calls the handler on the target.</summary>

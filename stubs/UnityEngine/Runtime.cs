@@ -144,11 +144,13 @@ namespace UnityEngine
         static readonly Dictionary<string, Func<Object>> s_builders = new Dictionary<string, Func<Object>>();
         /// <summary>Host: Resources.Load(path) answers what build makes (e.g. a prefab GameObject made with EngineLoop.MakeAsset).</summary>
         internal static void Register(string path, Func<Object> build) { s_builders[path] = build; ClearCache(); }
-        internal static void ClearBuilders() { s_builders.Clear(); }
+        internal static void ClearBuilders() { s_builders.Clear(); Rule = null; }
+        internal static Func<string, Object> Rule;
         static Object LoadFresh(string path, Type type)
         {
             Func<Object> build;
-            if (s_builders.TryGetValue(path, out build))
+            if (!s_builders.TryGetValue(path, out build) && Rule != null) build = () => Rule(path);
+            if (build != null)
             {
                 Object made = build();
                 if (made != null && !type.IsInstanceOfType(made) && made is GameObject && typeof(Component).IsAssignableFrom(type))
