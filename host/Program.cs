@@ -73,7 +73,7 @@ public static partial class Program
     }
 
     /// <summary>Loads IntroScene and steps frames until the lobby has run a while; presses each player button once.</summary>
-    static bool Drive()
+    public static bool Drive()
     {
         Application.LoadLevel("IntroScene");
         string scene = null;

@@ -198,8 +198,18 @@ namespace Servers
                 return new Dictionary<string, object> { { "failcode", 0 }, { "formation_list", list } };
             };
             AddFamilyRoutes(r);
+            AddHeroRoutes(r);
+            AddShopRoutes(r);
+            AddModeRoutes(r);
+            AddBattleRoutes(r);
             return r;
         }
+
+        // The screens' request families, each in its own file (GameApiServer.Heroes.cs, .Shop.cs, .Modes.cs, .Battle.cs).
+        static partial void AddHeroRoutes(Dictionary<string, Func<Account, Dictionary<string, object>, Dictionary<string, object>>> r);
+        static partial void AddShopRoutes(Dictionary<string, Func<Account, Dictionary<string, object>, Dictionary<string, object>>> r);
+        static partial void AddModeRoutes(Dictionary<string, Func<Account, Dictionary<string, object>, Dictionary<string, object>>> r);
+        static partial void AddBattleRoutes(Dictionary<string, Func<Account, Dictionary<string, object>, Dictionary<string, object>>> r);
 
         static Dictionary<string, object> Ok(string errorKey, Dictionary<string, object> data)
         {
