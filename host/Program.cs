@@ -382,6 +382,7 @@ public static partial class Program
         GameObject root = Inactive("InGameStarter");
         InGameStarter starter = root.AddComponent<InGameStarter>();
         starter.m_gObjGameTypes = Enumerable.Range(0, 7).Select(i => Child(root, "GameType" + i)).ToArray();
+        AddInGameObjects(main.GetComponent<InGameMainBase>());
         main.SetActive(true);
         root.SetActive(true);
     }

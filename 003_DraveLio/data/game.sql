@@ -247,12 +247,14 @@ CREATE TABLE Stage (
 	FIRST_REWARD_COUNT INTEGER DEFAULT 0
 );
 -- Chapter 1 has stages 10101 -> 10102 (LIMIT_STAGE links the previous stage), chapter 2 starts at 10201.
+-- MONn_UID / ITEMn_UID (the first five slots) are StageDetail UIDs the stage picks from, by their per-mille PROPERTY;
+-- BOSS is the boss monster's id. A stage's monsters are the monster rows whose id names its chapter, difficulty and Stage.
 INSERT INTO Stage (UID, Stage, LIST_COUNT, CHAPTER, LVOFDIFFICULTY, EXP, CEXP, GOLD, LIMIT_STAGE, BOSS, BOSS_ICON,
 	MON1_UID, MON1_PROPERTY, ITEM1_UID, ITEM1_PROPERTY, MON2_UID, MON2_PROPERTY, ITEM2_UID, ITEM2_PROPERTY,
 	DAILY_JOIN_LIMIT_COUNT, TICKET_TYPE, LIMIT_TIME_RANK_01, LIMIT_TIME_RANK_02, FIRST_REWARD_TYPE, FIRST_REWARD_VALUE, FIRST_REWARD_COUNT) VALUES
-	(10101, 1, 1, 1, 1, 10, 20, 6, 0,     0,    '',           5001, 100, 110000001, 10, 5002, 50, 300000001, 30, 0, 1, 60, 90,  1, 0, 500),
-	(10102, 2, 2, 1, 1, 12, 25, 6, 10101, 5003, 'Boss_Icon_1', 5002, 100, 120000001, 10, 5003, 100, 300000002, 30, 0, 1, 90, 120, 2, 0, 10),
-	(10201, 1, 1, 2, 1, 15, 30, 8, 10102, 0,    '',           5001, 100, 300000001, 50, 0, 0, 0, 0, 5, 1, 60, 90, 1, 0, 800);
+	(10101, 1, 1, 1, 1, 10, 20, 6, 0,     0,        '',            10101, 1000, 0, 0, 0, 0, 0, 0, 0, 1, 60, 90,  1, 0, 500),
+	(10102, 2, 2, 1, 1, 12, 25, 6, 10101, 10110221, 'Boss_Icon_1', 10102, 700, 0, 0, 10101, 300, 0, 0, 0, 1, 90, 120, 2, 0, 10),
+	(10201, 1, 1, 2, 1, 15, 30, 8, 10102, 0,        '',            10201, 1000, 0, 0, 0, 0, 0, 0, 5, 1, 60, 90, 1, 0, 800);
 
 CREATE TABLE StageReward (
 	UID INTEGER PRIMARY KEY, RECOMMAND_SCORE INTEGER DEFAULT 0, SCENARIO_KEY TEXT DEFAULT '', SCENARIO_TITLE TEXT DEFAULT '',
@@ -261,9 +263,9 @@ CREATE TABLE StageReward (
 	MON5_PREFAB_ID INTEGER DEFAULT 0, ITEM5_PREFAB_ID INTEGER DEFAULT 0
 );
 INSERT INTO StageReward (UID, RECOMMAND_SCORE, SCENARIO_KEY, SCENARIO_TITLE, MON1_PREFAB_ID, ITEM1_PREFAB_ID, MON2_PREFAB_ID, ITEM2_PREFAB_ID) VALUES
-	(10101, 100, 'SCENARIO_1_1', 'SCENARIO_TITLE_1_1', 5001, 110000001, 5002, 300000001),
-	(10102, 200, 'SCENARIO_1_2', 'SCENARIO_TITLE_1_2', 5003, 120000001, 5002, 300000002),
-	(10201, 300, 'SCENARIO_2_1', 'SCENARIO_TITLE_2_1', 5001, 300000001, 0, 0);
+	(10101, 100, 'SCENARIO_1_1', 'SCENARIO_TITLE_1_1', 10110112, 110000001, 10110111, 300000001),
+	(10102, 200, 'SCENARIO_1_2', 'SCENARIO_TITLE_1_2', 10110221, 120000001, 10110211, 300000002),
+	(10201, 300, 'SCENARIO_2_1', 'SCENARIO_TITLE_2_1', 10110112, 300000001, 0, 0);
 
 CREATE TABLE Chapter (
 	UID INTEGER PRIMARY KEY, NAME TEXT DEFAULT '', ATTR INTEGER DEFAULT 0, LEVEL INTEGER DEFAULT 0, LVOFDIFFICULTY INTEGER DEFAULT 0,
@@ -278,7 +280,8 @@ INSERT INTO Chapter (UID, NAME, ATTR, LEVEL, LVOFDIFFICULTY, WORLDMAP_TYPE, BGM,
 	(2, 'CHAPTER_2', 2, 5, 1, 0, 'bgm_cave',  10201, 0);
 
 --------------------------------------------------------------------------------------------------
--- MonsterManager: monster (key monster_id). name is a key of the monster strings slot (12).
+-- MonsterManager: monster (key monster_id). name is a key of the monster strings slot (12). resource_char is the
+-- monster's model below Global_data/; maxhp, atk and def are its health, physical power and defence.
 --------------------------------------------------------------------------------------------------
 CREATE TABLE monster (
 	monster_id INTEGER PRIMARY KEY, name TEXT DEFAULT '', bIsBoss INTEGER DEFAULT 0, characType INTEGER DEFAULT 0,
@@ -290,13 +293,14 @@ CREATE TABLE monster (
 	renameArmourPattern_id INTEGER DEFAULT 0, renameJewelPattern_id INTEGER DEFAULT 0, AIPattern INTEGER DEFAULT 0,
 	nativeanimkey TEXT DEFAULT '', attackSE TEXT DEFAULT '', cast_texture_key TEXT DEFAULT '', line_texture_key TEXT DEFAULT '',
 	etc_texture_key TEXT DEFAULT '', frame_etc_key TEXT DEFAULT '', frame_body_key TEXT DEFAULT '', frame_common_key TEXT DEFAULT '',
-	frame_customA_key TEXT DEFAULT '', frame_customB_key TEXT DEFAULT '', frame_customC_key TEXT DEFAULT '', description TEXT DEFAULT ''
+	frame_customA_key TEXT DEFAULT '', frame_customB_key TEXT DEFAULT '', frame_customC_key TEXT DEFAULT '', description TEXT DEFAULT '',
+	resource_char TEXT DEFAULT 'CHARACTER/Monster'
 );
 INSERT INTO monster (monster_id, name, bIsBoss, characType, lv, basemoney, score, maxhp, atk, def, meleeatk, rangeatk,
 	critical, block, blockPower, dodge, movespeed, rewardtable, AIPattern, description) VALUES
-	(5001, 'MONSTER_SLIME',      0, 1, 1, 5,  10,  120,  12, 3,  12, 0,  5,  0,  1, 2,  2.5, 1, 0, 'MONSTER_SLIME_DESC'),
-	(5002, 'MONSTER_GOBLIN',     0, 3, 3, 8,  20,  200,  18, 5,  0,  18, 8,  5,  1, 5,  3.0, 1, 1, 'MONSTER_GOBLIN_DESC'),
-	(5003, 'MONSTER_STONE_GIANT', 1, 1, 5, 50, 100, 1500, 40, 20, 40, 0,  10, 20, 2, 0,  1.5, 2, 1, 'MONSTER_STONE_GIANT_DESC');
+	(10110112, 'MONSTER_SLIME',      0, 1, 1, 5,  10,  120,  12, 3,  12, 0,  5,  0,  1, 2,  2.5, 1, 0, 'MONSTER_SLIME_DESC'),
+	(10110211, 'MONSTER_GOBLIN',     0, 3, 3, 8,  20,  200,  18, 5,  0,  18, 8,  5,  1, 5,  3.0, 1, 1, 'MONSTER_GOBLIN_DESC'),
+	(10110221, 'MONSTER_STONE_GIANT', 1, 1, 5, 50, 100, 1500, 40, 20, 40, 0,  10, 20, 2, 0,  1.5, 2, 1, 'MONSTER_STONE_GIANT_DESC');
 
 --------------------------------------------------------------------------------------------------
 -- RewardManager: table_reward, table_reward_pattern (key uid).
@@ -549,10 +553,10 @@ CREATE TABLE ORDEALASEA_STAGE_ELEMENT (
 INSERT INTO ORDEALASEA_STAGE_ELEMENT (Ordealasea_Stage_ID, Ordealasea_Stage_Type, Ordealasea_Stage_Point, Ordealasea_Stage_Element,
 	Ordealasea_Monster_ID1, Ordealasea_Monster_ID2, Ordealasea_Monster_Level, Ordealasea_NextStageID1, Ordealasea_NextStageID2,
 	Ordealasea_Reward_ID, Ordealasea_BgImageRes, Ordealasea_BGMRes) VALUES
-	(1, 1, 1, 2, 5001, 5002, 5, 2, 3, 1, 'Bg_Sea_1', 'bgm_sea'),
-	(2, 2, 2, 4, 5002, 0,    8, 4, 0, 1, 'Bg_Sea_1', 'bgm_sea'),
-	(3, 1, 2, 3, 5001, 5001, 8, 4, 0, 1, 'Bg_Sea_2', 'bgm_sea'),
-	(4, 3, 3, 6, 5003, 0,    12, 0, 0, 4, 'Bg_Sea_2', 'bgm_boss');
+	(1, 1, 1, 2, 10110112, 10110211, 5, 2, 3, 1, 'Bg_Sea_1', 'bgm_sea'),
+	(2, 2, 2, 4, 10110211, 0,        8, 4, 0, 1, 'Bg_Sea_1', 'bgm_sea'),
+	(3, 1, 2, 3, 10110112, 10110112, 8, 4, 0, 1, 'Bg_Sea_2', 'bgm_sea'),
+	(4, 3, 3, 6, 10110221, 0,        12, 0, 0, 4, 'Bg_Sea_2', 'bgm_boss');
 
 CREATE TABLE ORDEALASEA_REWARD_ELEMENT (
 	Ordealasea_Reward_ID INTEGER PRIMARY KEY, Max_Stage INTEGER DEFAULT 0, Reward_Type_1 INTEGER DEFAULT 0, Reward_Code_1 INTEGER DEFAULT 0,
@@ -637,7 +641,7 @@ CREATE TABLE Hero_Get (
 	DIALOG_TYPE INTEGER DEFAULT 0, DIALOG_GROUP_ID INTEGER DEFAULT 0, MONSTER1 INTEGER DEFAULT 0, MONSTER2 INTEGER DEFAULT 0, MONSTER3 INTEGER DEFAULT 0
 );
 INSERT INTO Hero_Get (GET_HERO, GROUP_ID, CHAPTER, STAGE_COUNT, WAVE, DIALOG_TYPE, DIALOG_GROUP_ID, MONSTER1, MONSTER2) VALUES
-	(3, 1, 1, 2, 1, 1, 1, 5001, 5002);
+	(3, 1, 1, 2, 1, 1, 1, 10110112, 10110211);
 
 -- LocalPushManager: Local_PUSH (key UID). PushString is a strings key.
 CREATE TABLE Local_PUSH (UID INTEGER PRIMARY KEY, Non_Push_Time INTEGER DEFAULT 0, PushString TEXT DEFAULT '');
@@ -659,7 +663,7 @@ CREATE TABLE stage_dialog (
 	extra3_desc_key TEXT DEFAULT '', extra4_desc_key TEXT DEFAULT '', voice_key TEXT DEFAULT '', resource_key TEXT DEFAULT ''
 );
 INSERT INTO stage_dialog (group_id, condition, event_type, monster_id, scale, location_x, location_y, name_key, desc_key) VALUES
-	(1, 1, 1, 5003, 1.0, 0.5, 0.2, 'MONSTER_STONE_GIANT', 'DIALOG_GIANT_1'),
+	(1, 1, 1, 10110221, 1.0, 0.5, 0.2, 'MONSTER_STONE_GIANT', 'DIALOG_GIANT_1'),
 	(1, 1, 1, 0,    1.0, 0.5, 0.2, 'HERO_KNIGHT', 'DIALOG_KNIGHT_1');
 
 --------------------------------------------------------------------------------------------------
@@ -717,6 +721,13 @@ INSERT INTO DT_WorldBossInfo (UID, StageName, MeeleRemoteType, Level, MIN_HP, MI
 INSERT INTO monster (monster_id, name, bIsBoss, characType, lv, basemoney, score, maxhp, atk, def, meleeatk, rangeatk,
 	critical, block, blockPower, dodge, movespeed, rewardtable, AIPattern, description) VALUES
 	(10110111, 'MONSTER_STONE_GIANT', 0, 1, 5, 50, 100, 1500, 40, 20, 40, 0, 10, 20, 2, 0, 1.5, 2, 0, 'MONSTER_STONE_GIANT_DESC');
+
+--------------------------------------------------------------------------------------------------
+-- Battle (host tour "battle"): the first sword and helm a new account's knight wears give it its physical power
+-- (options 78, 79: PHYSICAL_POWER_MIN/MAX), its attack speed (16: a swing each 100/speed s) and more health (13: HEALTH_POINT).
+--------------------------------------------------------------------------------------------------
+UPDATE item_equip SET option_type_1 = 78, option_value_1 = 60, option_type_2 = 79, option_value_2 = 60, option_type_3 = 16, option_value_3 = 100 WHERE UID = 110000001;
+UPDATE item_costume SET option_type_1 = 13, option_value_1 = 480 WHERE UID = 120000001;
 
 --------------------------------------------------------------------------------------------------
 -- Data tests (tests/Game.Tests/DataTests.cs): a slime under an id MonsterManager can read (eight digit

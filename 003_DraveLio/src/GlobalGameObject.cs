@@ -79,6 +79,8 @@ public class GlobalGameObject : SingletonTemplate<GlobalGameObject>
 																		GlobalVariables.g_eGameMode == eGAMEMODE.INFINITY_TOWER ||
 																		GlobalVariables.g_eGameMode == eGAMEMODE.ORDEAL_SEA;
 		INGAME_ELEMENTS[(int)eINGAME_ELEMENTS.ELITE_ELEMENT_EFFECT] = true;
+		// Every mode's battle shows its heroes' icons (the modes' updates read the list).
+		INGAME_ELEMENTS[(int)eINGAME_ELEMENTS.HERO_ICON_LIST_UI] = true;
 		INGAME_ELEMENTS[(int)eINGAME_ELEMENTS.REWIND_ELEMENT_EFFECT] = GlobalVariables.g_eGameMode == eGAMEMODE.PVP && GlobalVariables.g_eArenaMode == UIArena.eMode.RANKING;
 		INGAME_ELEMENTS[(int)eINGAME_ELEMENTS.HEALTH_GAUGE] = GlobalVariables.g_eGameMode != eGAMEMODE.BATTLE_STORY;
 		INGAME_ELEMENTS[(int)eINGAME_ELEMENTS.THREAT_GAUGE] = !(GlobalVariables.g_eGameMode == eGAMEMODE.PVP && GlobalVariables.g_eArenaMode == UIArena.eMode.RANKING);

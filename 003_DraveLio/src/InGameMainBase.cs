@@ -714,6 +714,7 @@ public class InGameMainBase : MonoBehaviour
 			}
 
 			cActor.setCharacterAbility(ref cObjCharacter);
+			cActor.refreshTotalAbillity(true);
 			AddActorSkills(ref cActor, ref cPlayHero);
 
 			m_fTotalFriendsHP += cActor.fullHealthPoint;

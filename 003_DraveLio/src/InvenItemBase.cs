@@ -43,6 +43,11 @@ public class InvenItemBase
 			}
 
 			m_nSetOptionUID = (m_cItemInfo != null) ? m_cItemInfo.m_nSetItemUID : 0;
+			// The option totals the hero's ability adds: the item's fixed options.
+			m_cTotalOptionAbillity = new AbillityInfo();
+			if (m_cItemInfo != null && m_cItemInfo.getFixedOptionInfoList() != null)
+				foreach (ItemOptionInfo cOption in m_cItemInfo.getFixedOptionInfoList())
+					m_cTotalOptionAbillity.addStatValue(cOption.m_eType, cOption.m_fValue);
 		}
 
 		return m_cItemInfo;

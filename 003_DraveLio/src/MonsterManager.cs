@@ -119,12 +119,14 @@ public class MonsterManager : ManagerBase<MonsterManager>
 		kInfo.m_nLevel = getShortToString(_cDataRow["lv"].ToString());
 		kInfo.m_nGameMoney = getIntToString(_cDataRow["basemoney"].ToString());
 		kInfo.m_nScore = getIntToString(_cDataRow["score"].ToString());
-		kInfo.setStatValue(ITEMTYPE.eOPTION.MAX_HP, getFloatToString(_cDataRow["maxhp"].ToString()));
+		// Health, power and defence go to the slots the battle reads (HEALTH_POINT, PHYSICAL_*).
+		kInfo.setStatValue(ITEMTYPE.eOPTION.HEALTH_POINT, getFloatToString(_cDataRow["maxhp"].ToString()));
 		// Current HP starts equal to max HP.
 		kInfo.setStatValue(ITEMTYPE.eOPTION.HP, getFloatToString(_cDataRow["maxhp"].ToString()));
-		kInfo.setStatValue(ITEMTYPE.eOPTION.ATTACK_POWER, getFloatToString(_cDataRow["atk"].ToString()));
+		kInfo.setStatValue(ITEMTYPE.eOPTION.PHYSICAL_POWER_MIN, getFloatToString(_cDataRow["atk"].ToString()));
+		kInfo.setStatValue(ITEMTYPE.eOPTION.PHYSICAL_POWER_MAX, getFloatToString(_cDataRow["atk"].ToString()));
 		// One "def" column feeds both melee and range defence.
-		kInfo.setStatValue(ITEMTYPE.eOPTION.MELEE_DEFENCE, getFloatToString(_cDataRow["def"].ToString()));
+		kInfo.setStatValue(ITEMTYPE.eOPTION.PHYSICAL_DEFENSE, getFloatToString(_cDataRow["def"].ToString()));
 		kInfo.setStatValue(ITEMTYPE.eOPTION.RANGE_DEFENCE, getFloatToString(_cDataRow["def"].ToString()));
 		kInfo.setStatValue(ITEMTYPE.eOPTION.MELEE_ATTACK_POWER, getFloatToString(_cDataRow["meleeatk"].ToString()));
 		kInfo.setStatValue(ITEMTYPE.eOPTION.RANGE_ATTACK_POWER, getFloatToString(_cDataRow["rangeatk"].ToString()));
@@ -150,6 +152,8 @@ public class MonsterManager : ManagerBase<MonsterManager>
 		kInfo.m_nSpoilArmorRewardPatternID = getIntToString(_cDataRow["renameArmourPattern_id"].ToString());
 		kInfo.m_nSpoilJewelRewardPatternID = getIntToString(_cDataRow["renameJewelPattern_id"].ToString());
 		kInfo.m_nAIPatternInfoUID = getIntToString(_cDataRow["AIPattern"].ToString());
+		// The monster's model (slot 0), below the data root, as the hero table's.
+		kInfo.setResPath(ObjectStats.IDX_RES_CHAR, STR_ROOT_PATH + _cDataRow["resource_char"].ToString());
 		strValue = _cDataRow["nativeanimkey"].ToString();
 		if(strValue != null)
 		{

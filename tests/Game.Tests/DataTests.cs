@@ -72,7 +72,7 @@ namespace Game.Tests
             Assert.Equal(100, sword.m_nSellPrice);
             MonsterInfo slime = MonsterManager.getInstance().getItem<MonsterInfo>(10210321);
             Assert.Equal("Slime", slime.m_strName);
-            Assert.Equal(150f, slime.getStatValue(ITEMTYPE.eOPTION.MAX_HP));
+            Assert.Equal(150f, slime.getStatValue(ITEMTYPE.eOPTION.HEALTH_POINT));
             // The monster id's digit fields: chapter 02, stage 03, wave 2.
             Assert.Equal(2, slime.m_nChapter);
             Assert.Equal(3, slime.m_nStageIdx);

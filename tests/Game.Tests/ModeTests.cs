@@ -142,7 +142,7 @@ namespace Game.Tests
 
             OrdealStageInfo first = mgr.getItem<OrdealStageInfo>((int)OrdealSeaTableManager.eORDEAL_SEA_TABLE_GROUP.OST_STAGE, 1);
             Assert.Equal(eOrdealStageType.Normal, first.m_eStageType);      // the table counts types from 1
-            Assert.Equal(new[] { 5001, 5002, 0 }, first.m_arrMonsterUID);
+            Assert.Equal(new[] { 10110112, 10110211, 0 }, first.m_arrMonsterUID);
             Assert.Equal(2, first.m_nNextStage1);
             Assert.Equal(3, first.m_nNextStage2);
             Assert.Equal(1, first.m_shRewardUID);
