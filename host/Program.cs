@@ -219,6 +219,7 @@ public static partial class Program
     {
         GameObject prefab = EngineLoop.MakeAsset(name);
         prefab.AddComponent<SphereCollider>();
+        AssetChild(prefab, "Rotation_root");   // the battle's health bar node
         Animation animation = prefab.AddComponent<Animation>();
         foreach (eANIMATIONCLIP clip in new[] { eANIMATIONCLIP.Idle_001, eANIMATIONCLIP.Attack_001 })
         {

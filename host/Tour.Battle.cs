@@ -6,16 +6,34 @@ using UnityEngine;
 
 public static partial class Program
 {
+    /// <summary>How each battle the tour loaded ended: "what: won|lost after N hits" or "what: back in SCENE".</summary>
+    public static readonly List<string> BattleEnds = new List<string>();
+
     static bool TourBattle()
     {
+        BattleEnds.Clear();
         RegisterBattlePrefabs();
-        EngineLoop.LastException = null;
-        StageInfo stage = StageManager.getInstance().getItem<StageInfo>((int)StageManager.eSTAGETABLETYPE.STAGE_INFO, 10101);
+        // A normal stage played to its end, then an unknown stage (the loader's failure path back to the lobby).
+        bool done = PlayStage(10101, eGAMEMODE.NORMAL) && PlayStage(99999, eGAMEMODE.NORMAL);
+        // Each mode, loaded as its screen loads it, as far as its code goes (where it stops is printed; see README).
+        foreach (eGAMEMODE mode in new[] { eGAMEMODE.WORLD_BOSS, eGAMEMODE.ORDEAL_SEA, eGAMEMODE.INFINITY_TOWER, eGAMEMODE.WEEK_RAID, eGAMEMODE.DEFENCE, eGAMEMODE.BATTLE_STORY })
+            PlayStage(10101, mode);
+        return done;
+    }
+
+    /// <summary>Sets what the stage screen sets for the stage (null when the table has none) and loads the in-game scene in the mode.</summary>
+    static bool PlayStage(int uid, eGAMEMODE mode)
+    {
+        StageInfo stage = StageManager.getInstance().getItem<StageInfo>((int)StageManager.eSTAGETABLETYPE.STAGE_INFO, uid);
         GlobalVariables.g_cStageInfo = stage;
-        GlobalVariables.g_nCurrentStageUID = stage.m_nUID;
-        GlobalVariables.g_nCurrentChapter = stage.m_nChapter;
-        SceneManager.Instance.LoadLevelInGame(eGAMEMODE.NORMAL, 1);
-        return PlayBattle("normal stage " + stage.m_nUID);
+        GlobalVariables.g_nCurrentStageUID = uid;
+        GlobalVariables.g_nCurrentChapter = stage != null ? stage.m_nChapter : 0;
+        Console.WriteLine("[host] {0}: stage {1}{2}", mode, uid, stage == null ? " (not in the stage table)" : "");
+        SceneManager.Instance.LoadLevelInGame(mode, 1);
+        EngineLoop.RunUntil(() => Application.loadedLevelName == Common.Define.INGAME_SCENE_NAME, 30);
+        if (EngineLoop.LastException != null) Console.WriteLine("[host] the lobby's teardown threw: " + EngineLoop.LastException.Message);
+        EngineLoop.LastException = null;
+        return PlayBattle(mode + " stage " + uid);
     }
 
     /// <summary>
@@ -30,6 +48,7 @@ public static partial class Program
         {
             EngineLoop.Step();
             InGameMainBase main = InGameLoader.m_cInGameMain;
+            if (Application.loadedLevelName != Common.Define.INGAME_SCENE_NAME) { Console.WriteLine("[host] frame {0}: back in {1}", frame, Application.loadedLevelName); BattleEnds.Add(what + ": back in " + Application.loadedLevelName); break; }
             if (main == null || main.m_cActorAllyList == null || main.m_cActorEnemyList == null) continue;
             foreach (ObjectActor actor in main.m_cActorAllyList.Concat(main.m_cActorEnemyList).SelectMany(w => w).Where(a => a != null))
             {
@@ -38,13 +57,19 @@ public static partial class Program
                     Console.WriteLine("[host] frame {0}: spawned {1} {2} (uid {3}, level {4}), hp {5}/{6}", frame, actor.m_bIsAlly ? "hero" : "monster", actor.m_cCharInfo.m_strName, actor.m_cCharInfo.m_nUID, actor.m_cCharInfo.m_nLevel, actor.healthPoint, actor.fullHealthPoint);
                 else if (actor.healthPoint < before && ++hits <= 12)
                     Console.WriteLine("[host] frame {0}: {1} {2} hit: hp {3} -> {4}", frame, actor.m_bIsAlly ? "hero" : "monster", actor.m_cCharInfo.m_strName, before, actor.healthPoint);
-                if (!health.ContainsKey(actor) && actor.m_cInvenHeroInfo != null) Console.WriteLine("DBG inven level {0} ab {1} items {2} str {3}", actor.m_cInvenHeroInfo.level, actor.m_cInvenHeroInfo.getAbillity() == null ? -1 : actor.m_cInvenHeroInfo.getAbillity().getStatValue(ITEMTYPE.eOPTION.HEALTH_POINT), string.Join(",", Enumerable.Range(0, 8).Select(j => actor.m_cInvenHeroInfo.getEquipItemInfo((EQUIPMENTTYPE.eEQUIP)j) == null ? "-" : "x")), actor.InGameAblillity.getStatValue(ITEMTYPE.eOPTION.CONSTITUTION));
                 health[actor] = actor.healthPoint;
             }
-            if (main.m_bIsGameOver) { Console.WriteLine("[host] frame {0}: {1} over: {2}, {3} hits", frame, what, main.m_bIsWin ? "won" : "lost", hits); break; }
+            if (main.m_bIsGameOver)
+            {
+                BattleEnds.Add(string.Format("{0}: {1} after {2} hits", what, main.m_bIsWin ? "won" : "lost", hits));
+                Console.WriteLine("[host] frame {0}: {1}", frame, BattleEnds.Last());
+                break;
+            }
         }
-        if (EngineLoop.LastException != null) Console.WriteLine("[host] exception: " + EngineLoop.LastException);
-        return EngineLoop.LastException == null;
+        if (EngineLoop.LastException != null) Console.WriteLine("[host] {0} stops at: {1}", what, EngineLoop.LastException.GetType().Name + " " + EngineLoop.LastException.StackTrace.Split('\n')[0].Trim());
+        bool ok = EngineLoop.LastException == null;
+        EngineLoop.LastException = null;
+        return ok;
     }
 
     /// <summary>

@@ -212,6 +212,11 @@ public class InGamePreLoadingProcess:MonoBehaviour
 				                                                              );
 			}
 		}
+		else
+		{
+			// An unknown stage cannot load, so it takes the failure path back to the menu.
+			FailProcess();
+		}
 	}
 
 	void LoadingWorldRaid( params object[] _list )
@@ -386,7 +391,7 @@ public class InGamePreLoadingProcess:MonoBehaviour
 
 	/// <summary>
 	/// _arglist[0] holds the ID passed to LoadLevel. _arglist[1], when present, is parsed as a
-	/// number choosing lobby or shop. A null array loads ReturnMainLobbyID.LOBBY instead.
+	/// number choosing lobby or shop. A null or empty array loads ReturnMainLobbyID.LOBBY instead.
 	/// </summary>
 	public void ReturnUIMain( params object[] _arglist )
 	{
@@ -520,7 +525,7 @@ public class InGamePreLoadingProcess:MonoBehaviour
 				m_listPlayEnemyList.Clear();
 			}
 
-			if(_arglist == null)
+			if(_arglist == null || _arglist.Length == 0)
 				SingletonTemplate<SceneManager>.Instance.LoadLevel( SceneInfo.IN_GAME_MAIN , ReturnMainLobbyID.LOBBY );
 			else if(_arglist[0] != null)
 				SingletonTemplate<SceneManager>.Instance.LoadLevel( SceneInfo.IN_GAME_MAIN , int.Parse(_arglist[ 0 ].ToString()) );

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using Servers;
 using UnityEngine;
 using Xunit;
 
@@ -99,16 +101,11 @@ namespace Game.Tests
             return cActor;
         }
 
-        /// <summary>
-        /// A monster of the shipped monster table. The table fills the monster's own slots (MAX_HP,
-        /// MELEE_DEFENCE); the actor reads HEALTH_POINT and PHYSICAL_DEFENSE, so those are set from them.
-        /// </summary>
+        /// <summary>A monster of the shipped monster table.</summary>
         ObjectActor MakeMonster(int _nUID)
         {
             MonsterInfo cInfo = MonsterManager.getInstance().getItem<MonsterInfo>(_nUID);
             Assert.NotNull(cInfo);
-            cInfo.setStatValue(ITEMTYPE.eOPTION.HEALTH_POINT, cInfo.getStatValue(ITEMTYPE.eOPTION.MAX_HP));
-            cInfo.setStatValue(ITEMTYPE.eOPTION.PHYSICAL_DEFENSE, cInfo.getStatValue(ITEMTYPE.eOPTION.MELEE_DEFENCE));
 
             GameObject go = new GameObject(cInfo.m_nUID.ToString());
             go.AddComponent<Animation>();
@@ -309,10 +306,7 @@ namespace Game.Tests
         public void MonsterHit_UnderTheLastPowerPenaltyTypes_SkipsTheHerosEvade()
         {
             ObjectActor cHero = MakeHero(30, 120f);
-            ObjectActor cMonster = MakeMonster(MONSTER_STONE_GIANT);
-            cMonster.setBasicAbillity(ITEMTYPE.eOPTION.PHYSICAL_POWER_MIN, 40f);   // the table's atk
-            cMonster.setBasicAbillity(ITEMTYPE.eOPTION.PHYSICAL_POWER_MAX, 40f);
-            cMonster.refreshTotalAbillity(true);
+            ObjectActor cMonster = MakeMonster(MONSTER_STONE_GIANT);   // the table's atk 40
             cHero.setBasicAbillity(ITEMTYPE.eOPTION.EVADE_PER, 2000f);
             cHero.refreshTotalAbillity(true);
 
@@ -338,8 +332,43 @@ namespace Game.Tests
 
             Assert.False(cMonster.SkillMgr.IsCondition(eCONDITION_TOKEN.DOT));
             Assert.Equal(1500f, cMonster.healthPoint, 3);
-            Assert.Equal(20f, cMonster.getInGameFinalPower());    // the table monster's 0 plus the cry's 20
+            Assert.Equal(60f, cMonster.getInGameFinalPower());    // the table monster's 40 plus the cry's 20
             Assert.Null(EngineLoop.LastException);
+        }
+    }
+
+    /// <summary>
+    /// The battle (issue 22) as the host's tour plays it after the lobby: a normal stage of the shipped tables loaded
+    /// the way the stage screen loads it, fought by the game's auto play to its end; then an unknown stage, which the
+    /// loader sends back to the lobby.
+    /// </summary>
+    public class BattleTourTests : IDisposable
+    {
+        public BattleTourTests()
+        {
+            GameWorld.Start();
+            GameApiServer.Reset();
+            Program.SetUp(GameWorld.DataDir, Path.Combine(EngineLoop.DataFolder, "device"));
+        }
+
+        public void Dispose()
+        {
+            ChatNetworkInstance chat = UnityEngine.Object.FindObjectOfType<ChatNetworkInstance>();
+            if (chat != null) UnityEngine.Object.DestroyImmediate(chat.gameObject);
+            Program.StopServers();
+            GameApiServer.Reset();
+        }
+
+        [Fact]
+        public void TourBattle_NormalStageEnds_UnknownStageReturnsToLobby()
+        {
+            Assert.True(Program.Drive());
+            Assert.True(Program.RunTour("battle"));
+
+            // The stage's hero and monsters from the tables fought until one side fell (the monsters' hits took the
+            // hero's health); the unknown stage took the loader's failure path back to the lobby.
+            Assert.Matches(@"^NORMAL stage 10101: (won|lost) after [1-9]\d* hits$", Program.BattleEnds[0]);
+            Assert.Equal("NORMAL stage 99999: back in " + SceneInfo.IN_GAME_MAIN, Program.BattleEnds[1]);
         }
     }
 }
