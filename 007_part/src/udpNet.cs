@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
+using LitJson;
 
 /// <summary>
 /// UDP网络类
@@ -52,6 +55,7 @@ public class udpNet
         protocolAsk = ask;
         dgException = exception;
         dgReceive = receive;
+        new Thread(receiveLoop) { IsBackground = true }.Start();
     }
 
     /// <summary>
@@ -151,6 +155,56 @@ public class udpNet
         catch (SocketException e)
         {
             dgException(e.SocketErrorCode, e.Message);
+        }
+    }
+
+    /// <summary>
+    /// 接收线程: answers an ask, learns the direct address from an answer, hands every other
+    /// message to dgReceive; ends when udpClient is closed
+    /// </summary>
+    void receiveLoop()
+    {
+        try
+        {
+            while (true)
+            {
+                IPEndPoint from = null;
+                BinaryReader reader = new BinaryReader(new MemoryStream(udpClient.Receive(ref from)));
+                long protocol = reader.ReadInt64();
+                reader.ReadBytes(9); // sequence, ack, needAck
+                string body = Encoding.UTF8.GetString(reader.ReadBytes(reader.ReadInt32()));
+                if (protocol != protocolAsk)
+                {
+                    SimpleMsg msg = new SimpleMsg(protocol);
+                    msg.SetMsgDirectly(body);
+                    dgReceive(msg);
+                }
+                else if (!(bool)JsonMapper.ToObject(body)["ask"])
+                {
+                    SimpleMsg msg = new SimpleMsg(protocolAsk);
+                    msg.Add("ask", true);
+                    byte[] bts = msg.Generate((uint)0, 0, false);
+                    udpClient.Send(bts, bts.Length, from);
+                }
+                else
+                {
+                    foreach (var o in dirClients.Values)
+                    {
+                        if (from.Equals(o.publicAddr) || from.Equals(o.privateAddr))
+                        {
+                            o.dirAddr = from;
+                            o.isAsk = true;
+                        }
+                    }
+                }
+            }
+        }
+        catch (Exception e) when (e is IOException || e is SocketException || e is ObjectDisposedException)
+        {
+            // Closing udpClient (Client is then null; a blocked Receive returns an empty frame)
+            // ends the loop without an error.
+            if (e is SocketException se && udpClient.Client != null)
+                dgException(se.SocketErrorCode, se.Message);
         }
     }
 }

@@ -73,6 +73,10 @@ namespace Game.Tests
             // The lobby signs the account in to the chat stand-in.
             Assert.True(EngineLoop.RunUntil(() => ChatNetworkInstance.Instance.IS_SIGNIN_SERVER, MaxFrames));
             Assert.NotNull(Program.Chat.User(GlobalVariables.g_strAccountID));
+            // The channel's tip names itself with the shipped string table's text.
+            string tip = MultiTypeBaseListManager<StringsManager>.getInstance().getServerFailStrings("Tips");
+            Assert.NotNull(tip);
+            Assert.True(EngineLoop.RunUntil(() => ChatManager.Instance.m_listContent.Any(m => m.Contains(tip)), MaxFrames));
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Threading;
 using Xunit;
 
 namespace Game.Tests
@@ -10,70 +11,48 @@ namespace Game.Tests
     {
         const uint Ask = 7;
 
-        static udpNet NewNet()
-        {
-            return new udpNet(new IPEndPoint(IPAddress.Loopback, 0), 6, Ask, (code, msg) => { }, msg => { });
-        }
-
         static object Call(udpNet net, string name, object arg)
         {
             return typeof(udpNet).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(net, new object[] { arg });
         }
 
-        static UdpClient Peer()
+        static UdpClient Client(udpNet net)
         {
-            UdpClient peer = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
-            peer.Client.ReceiveTimeout = 20000;
-            return peer;
-        }
-
-        static byte[] AskBytes(IPEndPoint to)
-        {
-            SimpleMsg msg = new SimpleMsg(Ask);
-            msg.Add("ask", false);
-            msg.Add("ip", to.Address.ToString());
-            msg.Add("port", to.Port);
-            return msg.Generate(0, 0, false);
+            return (UdpClient)typeof(udpNet).GetField("udpClient", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(net);
         }
 
         [Fact]
-        public void InsertDirAddr_SendsAskToPublicAndPrivateAddress()
+        public void TwoPeers_LearnEachOthersAddressThroughTheAsks_AndSendReachesTheOthersReceive()
         {
-            using (UdpClient pub = Peer())
-            using (UdpClient pri = Peer())
+            SimpleMsg[] received = new SimpleMsg[2];
+            udpNet a = new udpNet(new IPEndPoint(IPAddress.Loopback, 0), 6, Ask, (code, msg) => { }, msg => received[0] = msg);
+            udpNet b = new udpNet(new IPEndPoint(IPAddress.Loopback, 0), 6, Ask, (code, msg) => { }, msg => received[1] = msg);
+            IPEndPoint aAddr = (IPEndPoint)Client(a).Client.LocalEndPoint;
+            IPEndPoint bAddr = (IPEndPoint)Client(b).Client.LocalEndPoint;
+            udpNet.SDirAddr toB = new udpNet.SDirAddr(2, bAddr, bAddr);
+            udpNet.SDirAddr toA = new udpNet.SDirAddr(1, aAddr, aAddr);
+            try
             {
-                IPEndPoint pubAddr = (IPEndPoint)pub.Client.LocalEndPoint;
-                IPEndPoint priAddr = (IPEndPoint)pri.Client.LocalEndPoint;
-                udpNet.SDirAddr addr = new udpNet.SDirAddr(1, pubAddr, priAddr);
+                Call(a, "InsertDirAddr", toB);
+                Call(b, "InsertDirAddr", toA);
 
-                Call(NewNet(), "InsertDirAddr", addr);
+                Assert.True(SpinWait.SpinUntil(() => toA.isAsk && toB.isAsk, 10000));
+                Assert.Equal(bAddr, toB.dirAddr);
+                Assert.Equal(aAddr, toA.dirAddr);
 
-                IPEndPoint from = null;
-                Assert.Equal(AskBytes(pubAddr), pub.Receive(ref from));
-                Assert.Equal(AskBytes(priAddr), pri.Receive(ref from));
-                addr.isAsk = true;
-            }
-        }
-
-        [Fact]
-        public void Send_FailsUntilDirectAddressIsKnownThenReachesPeer()
-        {
-            using (UdpClient peer = Peer())
-            {
-                IPEndPoint peerAddr = (IPEndPoint)peer.Client.LocalEndPoint;
-                udpNet.SDirAddr addr = new udpNet.SDirAddr(2, peerAddr, peerAddr);
-                addr.isAsk = true;
-                udpNet net = NewNet();
-                Call(net, "InsertDirAddr", addr);
                 SimpleMsg msg = new SimpleMsg(40);
                 msg.Add("hp", 120);
-
-                Assert.False((bool)Call(net, "Send", msg));
-
-                addr.dirAddr = peerAddr;
-                Assert.True((bool)Call(net, "Send", msg));
-                IPEndPoint from = null;
-                Assert.Equal(msg.Generate(0, 0, false), peer.Receive(ref from));
+                Assert.True((bool)Call(a, "Send", msg));
+                Assert.True((bool)Call(b, "Send", msg));
+                Assert.True(SpinWait.SpinUntil(() => received[0] != null && received[1] != null, 10000));
+                Assert.Equal(msg.Generate(0, 0, false), received[0].Generate(0, 0, false));
+                Assert.Equal(msg.Generate(0, 0, false), received[1].Generate(0, 0, false));
+            }
+            finally
+            {
+                toA.isAsk = toB.isAsk = true;   // no further asks go out on the closed clients
+                Client(a).Close();
+                Client(b).Close();
             }
         }
     }
