@@ -123,6 +123,8 @@ namespace Game.Tests
             UIPopup_Emergency popup = ShownEmergencyPopup();
             string expected = MultiTypeBaseListManager<StringsManager>.getInstance().getStrings(string.Format(DefineBase.GameStr.FAIL_SESSION, GameApiServer.MaintenanceCode));
             Assert.Equal(expected, popup.m_lblMainMessage.text);
+            // Its texts come from the start's own string table (localize_common), loaded before the session.
+            Assert.Equal("The server is under maintenance.", expected);
             Assert.True(Requested(DefineBase.SENDTYPE_LOGIN));
             Assert.False(Requested(DefineBase.SENDTYPE_REQ_ACCOUNT_INFO));
             Assert.Equal("03_Login", Application.loadedLevelName);
