@@ -63,6 +63,7 @@ public static partial class Program
             {
                 BattleEnds.Add(string.Format("{0}: {1} after {2} hits", what, main.m_bIsWin ? "won" : "lost", hits));
                 Console.WriteLine("[host] frame {0}: {1}", frame, BattleEnds.Last());
+                EngineLoop.RunFrames(300);   // the result state's finish
                 break;
             }
         }
@@ -128,6 +129,13 @@ public static partial class Program
                 return icon;
             }).ToArray();
             Wire(list, 2, true);
+            return prefab;
+        });
+        // A monster's dropped item: its mover (and icon) under the drop.
+        EngineLoop.RegisterResource("DropCoins", () =>
+        {
+            GameObject prefab = EngineLoop.MakeAsset("DropCoins");
+            Wire(AssetChild(prefab, "Item").AddComponent<InGameDropItemMoving>(), 2, true);
             return prefab;
         });
         EngineLoop.RegisterResource("InGameScene/StageInfoAttach", () =>

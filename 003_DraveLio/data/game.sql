@@ -726,8 +726,8 @@ INSERT INTO monster (monster_id, name, bIsBoss, characType, lv, basemoney, score
 -- Battle (host tour "battle"): the first sword and helm a new account's knight wears give it its physical power
 -- (options 78, 79: PHYSICAL_POWER_MIN/MAX), its attack speed (16: a swing each 100/speed s) and more health (13: HEALTH_POINT).
 --------------------------------------------------------------------------------------------------
-UPDATE item_equip SET option_type_1 = 78, option_value_1 = 60, option_type_2 = 79, option_value_2 = 60, option_type_3 = 16, option_value_3 = 100 WHERE UID = 110000001;
-UPDATE item_costume SET option_type_1 = 13, option_value_1 = 480 WHERE UID = 120000001;
+UPDATE item_equip SET option_type_1 = 78, option_value_1 = 150, option_type_2 = 79, option_value_2 = 150, option_type_3 = 16, option_value_3 = 100 WHERE UID = 110000001;
+UPDATE item_costume SET option_type_1 = 13, option_value_1 = 980 WHERE UID = 120000001;
 
 --------------------------------------------------------------------------------------------------
 -- Data tests (tests/Game.Tests/DataTests.cs): a slime under an id MonsterManager can read (eight digit

@@ -645,24 +645,24 @@ public class InGameMainBase : MonoBehaviour
 		}
 	}
 
-	/// <summary>Lets every living actor of the current waves check its collision.</summary>
-	protected void UpdateActorCollision(bool _bCheckEnemy = true)
+	/// <summary>
+	/// Lets every living actor of the current waves, of both sides, check its collision (an actor takes the hits of
+	/// the enemies it touches); _bCheckFrame is the actors' own frame check.
+	/// </summary>
+	protected void UpdateActorCollision(bool _bCheckFrame = true)
 	{
 		List<ObjectActor> listAlly = NowAllyList;
 		for (int i = 0; i < listAlly.Count; ++i)
 		{
 			if (listAlly[i] != null && listAlly[i].getStats != eOBJECTACTORSTATS.DEAD)
-				listAlly[i].UpdateCollision(null, false);
+				listAlly[i].UpdateCollision(null, _bCheckFrame);
 		}
-
-		if (_bCheckEnemy == false)
-			return;
 
 		List<ObjectActor> listEnemy = NowEnemyList;
 		for (int i = 0; i < listEnemy.Count; ++i)
 		{
 			if (listEnemy[i] != null && listEnemy[i].getStats != eOBJECTACTORSTATS.DEAD)
-				listEnemy[i].UpdateCollision(null, false);
+				listEnemy[i].UpdateCollision(null, _bCheckFrame);
 		}
 	}
 	#endregion
