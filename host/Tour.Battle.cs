@@ -30,7 +30,7 @@ public static partial class Program
         GlobalVariables.g_nCurrentChapter = stage != null ? stage.m_nChapter : 0;
         Console.WriteLine("[host] {0}: stage {1}{2}", mode, uid, stage == null ? " (not in the stage table)" : "");
         SceneManager.Instance.LoadLevelInGame(mode, 1);
-        EngineLoop.RunUntil(() => Application.loadedLevelName == Common.Define.INGAME_SCENE_NAME, 30);
+        EngineLoop.RunUntil(() => Application.loadedLevelName == Common.Define.INGAME_SCENE_NAME, 300);
         if (EngineLoop.LastException != null) Console.WriteLine("[host] the lobby's teardown threw: " + EngineLoop.LastException.Message);
         EngineLoop.LastException = null;
         return PlayBattle(mode + " stage " + uid);
@@ -63,7 +63,9 @@ public static partial class Program
             {
                 BattleEnds.Add(string.Format("{0}: {1} after {2} hits", what, main.m_bIsWin ? "won" : "lost", hits));
                 Console.WriteLine("[host] frame {0}: {1}", frame, BattleEnds.Last());
-                EngineLoop.RunFrames(300);   // the result state's finish
+                // The win pose and the result state's finish.
+                EngineLoop.RunUntil(() => GlobalVariables.g_eInGameState == eINGAMESTATS.NONE, 1500);
+                Console.WriteLine("[host] in-game state {0}", GlobalVariables.g_eInGameState);
                 break;
             }
         }

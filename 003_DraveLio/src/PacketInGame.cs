@@ -146,6 +146,28 @@ public class PacketInGame : PacketBase
 			m_dicSendValues.Add("stageUID",getGachaMoveItemCode);
 			
 			break;
+
+		// A stage's start: the stage, and how it is paid (COMMONTYPE.eCOSTTYPE: action points or cash).
+		case ResultCommand.STAGE_DATA_LOADING:
+			SetDelayTime(1.0f);
+			object[] arglistStageLoading = (object[]) _arglist[1];
+			m_dicSendValues.Add("stageUID", int.Parse(arglistStageLoading[0].ToString()));
+			m_dicSendValues.Add("admissionType", int.Parse(arglistStageLoading[3].ToString()));
+			break;
+
+		// A normal stage's end: the heroes who played, success, the stage, the chapter's last stage, the gold picked
+		// up, the seconds played and the items gained.
+		case ProtocolRequestPacketType.PLAY_NORMAL_RES:
+			SetDelayTime(1.0f);
+			object[] arglistClear = (object[]) _arglist[1];
+			m_dicSendValues.Add("heroList", arglistClear[0]);
+			m_dicSendValues.Add("isSuccess", int.Parse(arglistClear[1].ToString()));
+			m_dicSendValues.Add("stageUID", int.Parse(arglistClear[2].ToString()));
+			m_dicSendValues.Add("stageBadge", int.Parse(arglistClear[3].ToString()));
+			m_dicSendValues.Add("gold", int.Parse(arglistClear[4].ToString()));
+			m_dicSendValues.Add("clearSecond", int.Parse(arglistClear[5].ToString()));
+			m_dicSendValues.Add("rewardItemList", arglistClear[6]);
+			break;
 		}
 		
 		
@@ -292,6 +314,8 @@ public class PacketInGame : PacketBase
 						break;
 					case "stageEndWin":
 					case "useCharacter":
+					case ResultCommand.STAGE_DATA_LOADING:
+					case ProtocolRequestPacketType.PLAY_NORMAL_RES:
 						switch(currentKey)
 						{
 							
@@ -751,6 +775,12 @@ public class PacketInGame : PacketBase
 					yield break;
 				case "useCharacter":
 					StartCoroutine(this.StartSuccessFunc( new object[] { itemList } ));
+					m_strPacketURL = string.Empty;
+					yield break;
+				case ProtocolRequestPacketType.PLAY_NORMAL_RES:
+					// The clear's rewards in the order InGameMain.EndGame reads them: account exp, hero exp, rank,
+					// gold and cash.
+					StartCoroutine(this.StartSuccessFunc( new object[] { m_dicObjects["exp"], m_dicObjects["heroExp"], m_dicObjects["rank"], m_dicObjects["gold"], m_dicObjects["cash"] } ));
 					m_strPacketURL = string.Empty;
 					yield break;
 			}
