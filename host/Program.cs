@@ -399,7 +399,7 @@ public static partial class Program
         Type type = name.Length == 0 ? null : typeof(UIBaseInstance).Assembly.GetType(name);
         if (type == null || !typeof(MonoBehaviour).IsAssignableFrom(type) || type.IsAbstract) return null;
         GameObject prefab = EngineLoop.MakeAsset(name);
-        Wire(prefab.AddComponent(type), 3, true, true);
+        Wire(prefab.AddComponent(type), 6, true, true);
         return prefab;
     }
 
@@ -449,12 +449,13 @@ public static partial class Program
     public const int WIRED_ELEMENTS = 3;
 
     /// <summary>
-    /// Fills the component's unset inspector fields to the depth: GameObject, Transform and component fields, and
-    /// (arrays or lists of those) WIRED_ELEMENTS children each; [HideInInspector] fields too when hidden is set.
+    /// Fills the component's unset inspector fields to the depth (at depth 0 the leaves: objects and the engine's and
+    /// NGUI's components): GameObject, Transform and component fields, and (arrays or lists of those) WIRED_ELEMENTS
+    /// children each; [HideInInspector] fields too when hidden is set.
     /// </summary>
     static void Wire(Component c, int depth, bool asset = false, bool hidden = false)
     {
-        if (depth <= 0) return;
+        if (depth < 0) return;
         for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
@@ -486,6 +487,10 @@ public static partial class Program
     static object Filled(Component c, Type type, string name, int depth, bool asset, bool hidden)
     {
         if (type != typeof(GameObject) && type != typeof(Transform) && !(typeof(MonoBehaviour).IsAssignableFrom(type) && !type.IsAbstract)) return null;
+        // Past the depth only the leaves (objects, the engine's and NGUI's widgets); a field of an enclosing component's type is that component.
+        if (depth == 0 && type.Assembly == typeof(UIBaseInstance).Assembly) return null;
+        for (Transform t = c.transform.parent; t != null && typeof(Component).IsAssignableFrom(type); t = t.parent)
+            if (t.gameObject.GetComponent(type) != null) return t.gameObject.GetComponent(type);
         GameObject go = asset ? AssetChild(c.gameObject, name) : Child(c.gameObject, name);
         if (type == typeof(GameObject)) return go;
         if (type == typeof(Transform)) return go.transform;

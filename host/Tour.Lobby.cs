@@ -5,12 +5,17 @@ using UnityEngine;
 
 public static partial class Program
 {
-    /// <summary>The lobby's own prefabs: the world with its building name plates and the mystery circle, the produce screen it loads at start.</summary>
+    /// <summary>The lobby's own prefabs: the world with its building name plates and the mystery circle; the screens whose prefab is not named after their script.</summary>
     static void RegisterLobbyPrefabs()
     {
         EngineLoop.RegisterResource("Contents_Main_Lobby", BuildLobbyWorldWithSlots);
         EngineLoop.RegisterResource("Prefab_Common/MisteryCircle", BuildMisteryCirclePrefab);
-        EngineLoop.RegisterResource("UIProduce", BuildProducePrefab);
+        // Screens whose prefab name (UI_Manager's default, the instance type's) is not their script's name.
+        foreach (string[] screen in new[] { new[] { "UI_RAID", "UIRaid" }, new[] { "UI_PUB", "UIPub" }, new[] { "UI_FITTING_ROOM", "UIFitting" }, new[] { "UI_HERO_HOUSE", "UIHeroHouse" }, new[] { "UI_NPC_TALK", "UINpcTalk" }, new[] { "UIProduce", "UIProduceRoot" } })
+            EngineLoop.RegisterResource(screen[0], () => BuildComponentPrefab(screen[1]));
+        EngineLoop.RegisterResource("UIPost", () => ComponentPrefab<UIPost>(p => p.m_cScrollView = Sub<UIExScrollView>(p, "m_cScrollView")));
+        // The option popup's icons, one a eButtonEvent value.
+        EngineLoop.RegisterResource("UIOption_Pop", () => ComponentPrefab<UIOption_Pop>(p => p.m_sprNotiIcon = Enumerable.Range(0, 4).Select(i => Sub<UISprite>(p, "m_sprNotiIcon" + i)).ToArray()));
     }
 
     /// <summary>The lobby world's building name plates, one a building file name in its order, each with its menu.</summary>
@@ -50,28 +55,83 @@ public static partial class Program
         return prefab;
     }
 
-    /// <summary>The produce screen (EUI_PRODUCE): UIProduceRoot over its UIProduce, each pointing at the other.</summary>
-    static UnityEngine.Object BuildProducePrefab()
+    /// <summary>A prefab as the component rule builds it, after set has filled the fields the code needs otherwise.</summary>
+    static GameObject ComponentPrefab<T>(Action<T> set) where T : Component
     {
-        GameObject prefab = EngineLoop.MakeAsset("UIProduce");
-        UIProduceRoot root = prefab.AddComponent<UIProduceRoot>();
-        UIProduce produce = root.m_cProduce = AssetChild(prefab, "m_cProduce").AddComponent<UIProduce>();
-        produce.m_cParent = root;
-        produce.m_cBluePrintItemGroup = AssetChild(produce.gameObject, "m_cBluePrintItemGroup").AddComponent<UIProduceBluePrintItemGroup>();
-        produce.m_cBluePrintItemGroup.m_cProduceRoot = produce;
-        Wire(root, 3, true, true);
-        Wire(produce, 3, true, true);
-        Wire(produce.m_cBluePrintItemGroup, 2, true, true);
-        // The result's info panel, past the wired depth, shows its cost as it is enabled.
-        foreach (UIProducePolishInfo info in prefab.GetComponentsInChildren<UIProducePolishInfo>(true)) Wire(info, 1, true, true);
+        GameObject prefab = EngineLoop.MakeAsset(typeof(T).Name);
+        T c = prefab.AddComponent<T>();
+        set(c);
+        Wire(c, 3, true, true);
         return prefab;
+    }
+
+    /// <summary>A child named after the field, holding the component (a subclass the code casts the field to), wired.</summary>
+    static S Sub<S>(Component c, string field) where S : Component
+    {
+        S sub = AssetChild(c.gameObject, field).AddComponent<S>();
+        Wire(sub, 2, true, true);
+        return sub;
     }
 
     static bool TourLobby()
     {
         UIMainLobbyWorld world = UIMainLobbyWorld.getInstance();
-        MenuBuildingSlot[] slots = world.m_objBuildingName.GetComponentsInChildren<MenuBuildingSlot>();
-        Console.WriteLine("[host] lobby world: {0} buildings ({1})", world.m_TransBuilding.childCount, string.Join(", ", Enumerable.Range(0, world.m_TransBuilding.childCount).Select(i => world.m_TransBuilding.GetChild(i).name)));
-        return true;
+        UIMainLobby lobby = UI_Manager.Instance.GetUI_Script<UIMainLobby>(eUI_InstanceType.EUI_MAIN_LOBBY);
+        Console.WriteLine("[host] lobby world: buildings " + string.Join(", ", world.m_TransBuilding.GetComponentsInChildren<Transform>(true).Where(t => t.parent == world.m_TransBuilding).Select(t => t.name)));
+        bool ok = true;
+        // Each building's name plate, clicked (MenuBuildingSlot.OnClick -> UIMainLobby.OnClickMenu -> MenuEvent).
+        foreach (MenuBuildingSlot slot in world.m_objBuildingName.GetComponentsInChildren<MenuBuildingSlot>(true))
+            ok &= LobbyPress("building " + slot.m_eLobbyMenuType, () => slot.gameObject.SendMessage("OnClick"));
+        // The lobby's menu buttons and the challenge popup's contents, each through its handler.
+        ok &= LobbyPress("jewel craft", () => lobby.SendMessage("OnJewelCraft"));
+        ok &= LobbyPress("top bar: inventory", () => UI_Manager.Instance.cTopBar.m_cUIBottomMenu.OpenInventory());
+        ok &= LobbyPress("achievements", () => AchievementManager.getInstance().GotoAchievement());
+        ok &= LobbyPress("config", () => UI_Manager.Instance.OpenConfig(false));
+        foreach (string content in new[] { "OnDefenceMode", "OnInfinityTower", "OnOrdealSea" })
+            ok &= LobbyPress("challenge: " + content, () =>
+            {
+                lobby.SendMessage("OnChallengeMode");
+                UI_Manager.Instance.GetComponentInChildren<UIPopup_Challenge>().SendMessage(content);
+            });
+        ok &= LobbyPress("arena: free match", () => { lobby.OnArena(); lobby.modeSelect.OpenUIArenaFreeMatch(); });
+        return ok;
+    }
+
+    /// <summary>
+    /// Presses a lobby button, prints the screens and popups it opened, and goes back with each one's own handler
+    /// (a popup's ClosePopup, a screen's OpenPreUI through the back key). True when it ran with no exception.
+    /// </summary>
+    static bool LobbyPress(string what, Action press)
+    {
+        Component[] before = Shown(), opened = new Component[0];
+        EngineLoop.LastException = null;
+        try { press(); }
+        catch (Exception e) { EngineLoop.LastException = e.InnerException ?? e; }
+        Exception error = EngineLoop.LastException;
+        try
+        {
+            EngineLoop.RunFrames(10);
+            error = error ?? EngineLoop.LastException;
+            opened = Shown().Except(before).ToArray();
+            Console.WriteLine("[host] press {0}: opened {1}", what, opened.Length == 0 ? "nothing" : string.Join(", ", opened.Select(c => c.GetType().Name).Distinct()));
+            foreach (UIPopupBase popup in opened.OfType<UIPopupBase>().Reverse()) popup.ClosePopup();
+            // The back key until the lobby is the screen again (a screen's first back may close its own inner popup).
+            for (int i = 0; i < 3 && UI_Manager.Instance.UI_CurInstanceType != eUI_InstanceType.EUI_MAIN_LOBBY; i++)
+            {
+                UI_Manager.Instance.OpenPreUI();
+                EngineLoop.RunFrames(2);
+            }
+        }
+        catch (Exception e) { EngineLoop.LastException = e.InnerException ?? e; }
+        error = error ?? EngineLoop.LastException;
+        if (error != null) Console.WriteLine("[host]   exception: " + error);
+        return error == null && opened.Length > 0;
+    }
+
+    /// <summary>The screens and popups shown now (a popup opened over the lobby is on UI_Manager's popup stack).</summary>
+    static Component[] Shown()
+    {
+        return UnityEngine.Object.FindObjectsOfType<UIBaseInstance>().Cast<Component>()
+            .Concat(UI_Manager.Instance.m_StackUIPopupBase.Where(p => p.gameObject.activeInHierarchy)).Distinct().ToArray();
     }
 }
