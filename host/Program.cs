@@ -399,9 +399,12 @@ public static partial class Program
         Type type = name.Length == 0 ? null : typeof(UIBaseInstance).Assembly.GetType(name);
         if (type == null || !typeof(MonoBehaviour).IsAssignableFrom(type) || type.IsAbstract) return null;
         GameObject prefab = EngineLoop.MakeAsset(name);
-        Wire(prefab.AddComponent(type), 6, true, true);
+        Wire(prefab.AddComponent(type), COMPONENT_PREFAB_DEPTH, true, true);
         return prefab;
     }
+
+    /// <summary>How deep the component rule fills a prefab's fields (past it, the leaves).</summary>
+    public const int COMPONENT_PREFAB_DEPTH = 6;
 
     /// <summary>A prefab holding one of the game's components (the project's Resources prefabs the code loads).</summary>
     static GameObject Prefab<T>(string name) where T : Component

@@ -13,7 +13,19 @@ public static partial class Program
         // Screens whose prefab name (UI_Manager's default, the instance type's) is not their script's name.
         foreach (string[] screen in new[] { new[] { "UI_RAID", "UIRaid" }, new[] { "UI_PUB", "UIPub" }, new[] { "UI_FITTING_ROOM", "UIFitting" }, new[] { "UI_HERO_HOUSE", "UIHeroHouse" }, new[] { "UI_NPC_TALK", "UINpcTalk" }, new[] { "UIProduce", "UIProduceRoot" } })
             EngineLoop.RegisterResource(screen[0], () => BuildComponentPrefab(screen[1]));
-        EngineLoop.RegisterResource("UIPost", () => ComponentPrefab<UIPost>(p => p.m_cScrollView = Sub<UIExScrollView>(p, "m_cScrollView")));
+        // The popup screen loads its popups itself (LoadPopup), so its hidden popup fields start empty.
+        EngineLoop.RegisterResource("UIPopup_Common", () => ComponentPrefab<UIPopup_Common>(p => { }, false));
+        EngineLoop.RegisterResource("UIPost", () => ComponentPrefab<UIPost>(p =>
+        {
+            p.m_cScrollView = Sub<UIExScrollView>(p, "m_cScrollView");
+            p.m_cTabButtons = Sub<UIPostTab>(p, "m_cTabButtons");
+            NewMarks(p.m_cTabButtons.m_lTabs, "NewMark", "New_Xqty");
+        }));
+        EngineLoop.RegisterResource("UIAchievement", () => ComponentPrefab<UIAchievement>(p =>
+        {
+            p.m_cAchievementTab = Sub<UIAchievementTab>(p, "m_cAchievementTab");
+            NewMarks(p.m_cAchievementTab.m_TabList, "Image_New", "Label");
+        }));
         // The option popup's icons, one a eButtonEvent value.
         EngineLoop.RegisterResource("UIOption_Pop", () => ComponentPrefab<UIOption_Pop>(p => p.m_sprNotiIcon = Enumerable.Range(0, 4).Select(i => Sub<UISprite>(p, "m_sprNotiIcon" + i)).ToArray()));
     }
@@ -56,13 +68,19 @@ public static partial class Program
     }
 
     /// <summary>A prefab as the component rule builds it, after set has filled the fields the code needs otherwise.</summary>
-    static GameObject ComponentPrefab<T>(Action<T> set) where T : Component
+    static GameObject ComponentPrefab<T>(Action<T> set, bool hidden = true) where T : Component
     {
         GameObject prefab = EngineLoop.MakeAsset(typeof(T).Name);
         T c = prefab.AddComponent<T>();
         set(c);
-        Wire(c, 3, true, true);
+        Wire(c, COMPONENT_PREFAB_DEPTH, true, hidden);
         return prefab;
+    }
+
+    /// <summary>Each tab's new mark (found by name) with its count label.</summary>
+    static void NewMarks(Component[] tabs, string mark, string label)
+    {
+        foreach (Component tab in tabs) AssetChild(AssetChild(tab.gameObject, mark), label).AddComponent<UILabel>();
     }
 
     /// <summary>A child named after the field, holding the component (a subclass the code casts the field to), wired.</summary>

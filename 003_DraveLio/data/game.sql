@@ -613,7 +613,8 @@ INSERT INTO CRAFT_INFO (CRAFT_UID, NAME_ID, CRAFT_TYPE, CATEGORY, MIN_GRADE, LIM
 --------------------------------------------------------------------------------------------------
 -- Smaller tables of other managers.
 -- CostumeDataManager: HEAD_GEAR (key "Index"); MainRobbyUnlockManager: table_unlock_info (key
--- "index"). Both key names are SQL keywords; the generated lookups quote the key.
+-- "index"). Both key names are SQL keywords: getItemsAll reads them, the generated
+-- "WHERE Index=n" lookups do not parse (see README.md).
 --------------------------------------------------------------------------------------------------
 CREATE TABLE HEAD_GEAR (
 	"Index" INTEGER PRIMARY KEY, ITEM_UID INTEGER DEFAULT 0, LIMIT_CLASS INTEGER DEFAULT 0, ENABEL INTEGER DEFAULT 0,
@@ -624,7 +625,7 @@ INSERT INTO HEAD_GEAR ("Index", ITEM_UID, LIMIT_CLASS, ENABEL, COST_TYPE, COST, 
 	(1, 1100000001, 1, 1, 4, 300, 1, 20260101, 20261231, 'Icon_Costume_1');
 
 CREATE TABLE table_unlock_info ("index" INTEGER PRIMARY KEY, need_level INTEGER DEFAULT 0, need_clear_chapter INTEGER DEFAULT 0, need_clear_stage INTEGER DEFAULT 0);
-INSERT INTO table_unlock_info ("index", need_level, need_clear_chapter, need_clear_stage) VALUES (1, 1, 0, 0), (2, 5, 1, 10102), (3, 10, 2, 10201), (6, 10, 0, 0);
+INSERT INTO table_unlock_info ("index", need_level, need_clear_chapter, need_clear_stage) VALUES (1, 1, 0, 0), (2, 5, 1, 10102), (3, 10, 2, 10201);
 
 -- JewelSlotManager: Jewel_Slot (key UID).
 CREATE TABLE Jewel_Slot (UID INTEGER PRIMARY KEY, Jewel_Contract_Item INTEGER DEFAULT 0, Need_UserLev INTEGER DEFAULT 0);

@@ -200,7 +200,7 @@ public class ManagerBase<C> where C : new()
 			strbQuery.AppendFormat("SELECT * FROM {0} ", m_arrTableName[_nType] );
 			// A null key works only together with a custom query, because ToString is called on it
 			// here.
-			strbQuery.AppendFormat("WHERE \"{0}\"={1}", m_arrTableKey[_nType], _objArgKey.ToString() ); 
+			strbQuery.AppendFormat("WHERE {0}={1}", m_arrTableKey[_nType], _objArgKey.ToString() ); 
 			_strQuery = strbQuery.ToString();
 		}
 
