@@ -165,7 +165,6 @@ public static partial class Program
         EngineLoop.RegisterResourceRule(BuildComponentPrefab);
         EngineLoop.RegisterResource("Prefabs/UI/title/PF_UIClauseInfo", BuildClausePrefab);
         EngineLoop.RegisterResource("UIMainLobby", BuildLobbyPrefab);
-        EngineLoop.RegisterResource("Contents_Main_Lobby", BuildLobbyWorldPrefab);
         RegisterLobbyPrefabs();
         EngineLoop.RegisterResource("Prefabs/Audio/AudioManager", BuildAudioPrefab);
         EngineLoop.RegisterResource("UIPopup_Local", BuildPopupLocalPrefab);
