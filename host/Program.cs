@@ -485,18 +485,25 @@ public static partial class Program
             }
     }
 
-    /// <summary>A child of the component's object named after the field, as the field's type asks (null: not a type Wire fills).</summary>
+    /// <summary>The component a game component finds on its own object (GetComponent as it wakes): a wired object holding the one holds the other.</summary>
+    static readonly Dictionary<Type, Type> s_companions = new Dictionary<Type, Type> { { typeof(UIDynamicWidget), typeof(UILabel) }, { typeof(UIItemSlot), typeof(BoxCollider) } };
+
+    /// <summary>A child of the component's object named after the field, as the field's type asks, or the enclosing object of that type (null: not a type Wire fills).</summary>
     static object Filled(Component c, Type type, string name, int depth, bool asset, bool hidden)
     {
-        if (type != typeof(GameObject) && type != typeof(Transform) && !(typeof(MonoBehaviour).IsAssignableFrom(type) && !type.IsAbstract)) return null;
-        // Past the depth only the leaves (objects, the engine's and NGUI's widgets); a field of an enclosing component's type is that component.
-        if (depth == 0 && type.Assembly == typeof(UIBaseInstance).Assembly) return null;
-        for (Transform t = c.transform.parent; t != null && typeof(Component).IsAssignableFrom(type); t = t.parent)
+        if (type != typeof(GameObject) && !(typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)) return null;
+        // Past the depth only the leaves (objects, the engine's and NGUI's components); a field of the game's type an
+        // enclosing object holds points back to it (a prefab's back-reference to its owner).
+        bool game = type.Assembly == typeof(UIBaseInstance).Assembly;
+        if (depth == 0 && game) return null;
+        for (Transform t = c.transform.parent; t != null && game; t = t.parent)
             if (t.gameObject.GetComponent(type) != null) return t.gameObject.GetComponent(type);
         GameObject go = asset ? AssetChild(c.gameObject, name) : Child(c.gameObject, name);
         if (type == typeof(GameObject)) return go;
         if (type == typeof(Transform)) return go.transform;
         Component sub = go.AddComponent(type);
+        Type companion;
+        if (s_companions.TryGetValue(type, out companion)) go.AddComponent(companion);
         Wire(sub, depth - 1, asset, hidden);
         return sub;
     }

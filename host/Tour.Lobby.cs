@@ -26,6 +26,17 @@ public static partial class Program
             p.m_cAchievementTab = Sub<UIAchievementTab>(p, "m_cAchievementTab");
             NewMarks(p.m_cAchievementTab.m_TabList, "Image_New", "Label");
         }));
+        // The jewel screen's slots: each slot's delta label carries its compare tweens.
+        EngineLoop.RegisterResource("UIJewelManage", () =>
+        {
+            GameObject prefab = (GameObject)BuildComponentPrefab("UIJewelManage");
+            foreach (UIEquippedJewelSlot slot in prefab.GetComponentsInChildren<UIEquippedJewelSlot>(true))
+            {
+                slot.m_lblDeltaValue.gameObject.AddComponent<TweenAlpha>();
+                slot.m_lblDeltaValue.gameObject.AddComponent<TweenPosition>();
+            }
+            return prefab;
+        });
         // The option popup's icons, one a eButtonEvent value.
         EngineLoop.RegisterResource("UIOption_Pop", () => ComponentPrefab<UIOption_Pop>(p => p.m_sprNotiIcon = Enumerable.Range(0, 4).Select(i => Sub<UISprite>(p, "m_sprNotiIcon" + i)).ToArray()));
     }
@@ -105,6 +116,8 @@ public static partial class Program
         ok &= LobbyPress("top bar: inventory", () => UI_Manager.Instance.cTopBar.m_cUIBottomMenu.OpenInventory());
         ok &= LobbyPress("achievements", () => AchievementManager.getInstance().GotoAchievement());
         ok &= LobbyPress("config", () => UI_Manager.Instance.OpenConfig(false));
+        foreach (UIOneButtonInstance button in lobby.m_cEventShopMenus.m_cEventMenuBtnList.Where(b => b.gameObject.activeInHierarchy))
+            ok &= LobbyPress("event menu " + (UIShop.eShopType)button.m_nBtnIndex, () => lobby.m_cEventShopMenus.SendMessage("OnEventMenuBtn", button.gameObject));
         foreach (string content in new[] { "OnDefenceMode", "OnInfinityTower", "OnOrdealSea" })
             ok &= LobbyPress("challenge: " + content, () =>
             {
