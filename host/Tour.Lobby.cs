@@ -144,7 +144,6 @@ public static partial class Program
             EngineLoop.RunFrames(10);
             error = error ?? EngineLoop.LastException;
             opened = Shown().Except(before).ToArray();
-            Console.WriteLine("[host] press {0}: opened {1}", what, opened.Length == 0 ? "nothing" : string.Join(", ", opened.Select(c => c.GetType().Name).Distinct()));
             foreach (UIPopupBase popup in opened.OfType<UIPopupBase>().Reverse()) popup.ClosePopup();
             // The back key until the lobby is the screen again (a screen's first back may close its own inner popup).
             for (int i = 0; i < 3 && UI_Manager.Instance.UI_CurInstanceType != eUI_InstanceType.EUI_MAIN_LOBBY; i++)
@@ -154,9 +153,12 @@ public static partial class Program
             }
         }
         catch (Exception e) { EngineLoop.LastException = e.InnerException ?? e; }
+        // The popup screen stays up, empty, once its popup is closed (as in the game).
+        bool back = UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_MAIN_LOBBY && Shown().Except(before).All(c => c is UIPopup_Common);
+        Console.WriteLine("[host] press {0}: opened {1}; {2}", what, opened.Length == 0 ? "nothing" : string.Join(", ", opened.Select(c => c.GetType().Name).Distinct()), back ? "closed, back in the lobby" : "NOT back in the lobby");
         error = error ?? EngineLoop.LastException;
         if (error != null) Console.WriteLine("[host]   exception: " + error);
-        return error == null && opened.Length > 0;
+        return error == null && opened.Length > 0 && back;
     }
 
     /// <summary>The screens and popups shown now (a popup opened over the lobby is on UI_Manager's popup stack).</summary>
