@@ -165,7 +165,7 @@ public static partial class Program
         EngineLoop.RegisterResourceRule(BuildComponentPrefab);
         EngineLoop.RegisterResource("Prefabs/UI/title/PF_UIClauseInfo", BuildClausePrefab);
         EngineLoop.RegisterResource("UIMainLobby", BuildLobbyPrefab);
-        EngineLoop.RegisterResource("Contents_Main_Lobby", BuildLobbyWorldPrefab);
+        RegisterLobbyPrefabs();
         EngineLoop.RegisterResource("Prefabs/Audio/AudioManager", BuildAudioPrefab);
         EngineLoop.RegisterResource("UIPopup_Local", BuildPopupLocalPrefab);
         foreach (string hero in new[] { "Knight", "Rogue", "Archer", "Wizard", "Priest" })
@@ -400,9 +400,12 @@ public static partial class Program
         Type type = name.Length == 0 ? null : typeof(UIBaseInstance).Assembly.GetType(name);
         if (type == null || !typeof(MonoBehaviour).IsAssignableFrom(type) || type.IsAbstract) return null;
         GameObject prefab = EngineLoop.MakeAsset(name);
-        Wire(prefab.AddComponent(type), 3, true, true);
+        Wire(prefab.AddComponent(type), COMPONENT_PREFAB_DEPTH, true, true);
         return prefab;
     }
+
+    /// <summary>How deep the component rule fills a prefab's fields (past it, the leaves).</summary>
+    public const int COMPONENT_PREFAB_DEPTH = 6;
 
     /// <summary>A prefab holding one of the game's components (the project's Resources prefabs the code loads).</summary>
     static GameObject Prefab<T>(string name) where T : Component
@@ -450,12 +453,13 @@ public static partial class Program
     public const int WIRED_ELEMENTS = 3;
 
     /// <summary>
-    /// Fills the component's unset inspector fields to the depth: GameObject, Transform and component fields, and
-    /// (arrays or lists of those) WIRED_ELEMENTS children each; [HideInInspector] fields too when hidden is set.
+    /// Fills the component's unset inspector fields to the depth (at depth 0 the leaves: objects and the engine's and
+    /// NGUI's components): GameObject, Transform and component fields, and (arrays or lists of those) WIRED_ELEMENTS
+    /// children each; [HideInInspector] fields too when hidden is set.
     /// </summary>
     static void Wire(Component c, int depth, bool asset = false, bool hidden = false)
     {
-        if (depth <= 0) return;
+        if (depth < 0) return;
         for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
@@ -483,14 +487,25 @@ public static partial class Program
             }
     }
 
-    /// <summary>A child of the component's object named after the field, as the field's type asks (null: not a type Wire fills).</summary>
+    /// <summary>The component a game component finds on its own object (GetComponent as it wakes): a wired object holding the one holds the other.</summary>
+    static readonly Dictionary<Type, Type> s_companions = new Dictionary<Type, Type> { { typeof(UIDynamicWidget), typeof(UILabel) }, { typeof(UIItemSlot), typeof(BoxCollider) } };
+
+    /// <summary>A child of the component's object named after the field, as the field's type asks, or the enclosing object of that type (null: not a type Wire fills).</summary>
     static object Filled(Component c, Type type, string name, int depth, bool asset, bool hidden)
     {
-        if (type != typeof(GameObject) && type != typeof(Transform) && !(typeof(MonoBehaviour).IsAssignableFrom(type) && !type.IsAbstract)) return null;
+        if (type != typeof(GameObject) && !(typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)) return null;
+        // Past the depth only the leaves (objects, the engine's and NGUI's components); a field of the game's type an
+        // enclosing object holds points back to it (a prefab's back-reference to its owner).
+        bool game = type.Assembly == typeof(UIBaseInstance).Assembly;
+        if (depth == 0 && game) return null;
+        for (Transform t = c.transform.parent; t != null && game; t = t.parent)
+            if (t.gameObject.GetComponent(type) != null) return t.gameObject.GetComponent(type);
         GameObject go = asset ? AssetChild(c.gameObject, name) : Child(c.gameObject, name);
         if (type == typeof(GameObject)) return go;
         if (type == typeof(Transform)) return go.transform;
         Component sub = go.AddComponent(type);
+        Type companion;
+        if (s_companions.TryGetValue(type, out companion)) go.AddComponent(companion);
         Wire(sub, depth - 1, asset, hidden);
         return sub;
     }
