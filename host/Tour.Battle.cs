@@ -13,27 +13,68 @@ public static partial class Program
     {
         BattleEnds.Clear();
         RegisterBattlePrefabs();
-        // A normal stage played to its end, then an unknown stage (the loader's failure path back to the lobby).
-        bool done = PlayStage(10101, eGAMEMODE.NORMAL) && PlayStage(99999, eGAMEMODE.NORMAL);
+        EngineLoop.LastException = null;
+        // The lobby's adventure menu opens the world map at the open chapter, with its stages.
+        Console.WriteLine("[host] lobby: adventure");
+        UnityEngine.Object.FindObjectOfType<UIMainLobby>().MenuEvent(UIMainLobby.eLobbyMenuType.ADVENTURE);
+        EngineLoop.RunFrames(120);   // until its loading screen is gone
+        // The open chapter's map pressed: the map zooms to it and shows its stages.
+        UIWorldMap map = UI_Manager.Instance.GetUI_Script<UIDungeon_WorldMap>(eUI_InstanceType.EUI_ADVENTURE_STAGE).m_cWorldmap;
+        UIChapterStageList chapter = map.m_cChapterList[map.m_nCurrentChapterUIIdx];
+        Console.WriteLine("[host] world map: chapter {0} pressed", chapter.name);
+        map.SendMessage("OnClickWorldMap", chapter.gameObject);
+        EngineLoop.RunFrames(30);
+        UIChapterStage stage = UnityEngine.Object.FindObjectsOfType<UIChapterStage>().FirstOrDefault(s => s.StageUID == 10101);
+        if (stage == null) { Console.WriteLine("[host] stage 10101 is not on the world map"); return false; }
+        Console.WriteLine("[host] world map: chapter {0}, stage {1} open {2}, current {3}, {4} action points", GlobalVariables.g_nCurrentChapter, stage.StageUID, stage.IsActiveStep, stage.bIsCurrentStage, stage.RequireAP);
+
+        // A harmless mistake first: the account with fewer action points than the stage takes; the stage's press
+        // shows the game's own popup and stays on the map.
+        AccountDetail account = UserInfo.getInstance().m_cAccountInfo;
+        int action = account.action;
+        account.action = stage.RequireAP - 1;
+        Console.WriteLine("[host] stage {0} pressed with {1} action points", stage.StageUID, account.action);
+        stage.SendMessage("OnStep_Press", stage.gameObject);
+        EngineLoop.RunFrames(10);
+        UIPopup_Default popup = UnityEngine.Object.FindObjectOfType<UIPopup_Default>();
+        Console.WriteLine("[host] popup: {0}; scene {1}", popup != null && popup.gameObject.activeInHierarchy ? "not enough action points" : "none", Application.loadedLevelName);
+        UI_Manager.Instance.ClosePopup();
+        account.action = action;
+
+        // The stage's press with the team (the stage formation) and the action points: the stage starts.
+        Console.WriteLine("[host] stage {0} pressed with {1} action points", stage.StageUID, account.action);
+        stage.SendMessage("OnStep_Press", stage.gameObject);
+        bool done = PlayStage(stage.StageUID, null);
+        // Then an unknown stage (the loader's failure path back to the lobby).
+        done &= PlayStage(99999, eGAMEMODE.NORMAL);
         // Each mode, loaded as its screen loads it, as far as its code goes (where it stops is printed; see README).
         foreach (eGAMEMODE mode in new[] { eGAMEMODE.WORLD_BOSS, eGAMEMODE.ORDEAL_SEA, eGAMEMODE.INFINITY_TOWER, eGAMEMODE.WEEK_RAID, eGAMEMODE.DEFENCE, eGAMEMODE.BATTLE_STORY })
             PlayStage(10101, mode);
         return done;
     }
 
-    /// <summary>Sets what the stage screen sets for the stage (null when the table has none) and loads the in-game scene in the mode.</summary>
-    static bool PlayStage(int uid, eGAMEMODE mode)
+    /// <summary>
+    /// Sets what the stage screen sets for the stage (null when the table has none) and loads the in-game scene in the
+    /// mode (no mode: the screen has loaded it), then plays the battle.
+    /// </summary>
+    static bool PlayStage(int uid, eGAMEMODE? mode)
     {
-        StageInfo stage = StageManager.getInstance().getItem<StageInfo>((int)StageManager.eSTAGETABLETYPE.STAGE_INFO, uid);
-        GlobalVariables.g_cStageInfo = stage;
-        GlobalVariables.g_nCurrentStageUID = uid;
-        GlobalVariables.g_nCurrentChapter = stage != null ? stage.m_nChapter : 0;
-        Console.WriteLine("[host] {0}: stage {1}{2}", mode, uid, stage == null ? " (not in the stage table)" : "");
-        SceneManager.Instance.LoadLevelInGame(mode, 1);
+        if (mode != null)
+        {
+            StageInfo stage = StageManager.getInstance().getItem<StageInfo>((int)StageManager.eSTAGETABLETYPE.STAGE_INFO, uid);
+            GlobalVariables.g_cStageInfo = stage;
+            GlobalVariables.g_nCurrentStageUID = uid;
+            GlobalVariables.g_nCurrentChapter = stage != null ? stage.m_nChapter : 0;
+            Console.WriteLine("[host] {0}: stage {1}{2}", mode, uid, stage == null ? " (not in the stage table)" : "");
+            SceneManager.Instance.LoadLevelInGame(mode.Value, 1);
+        }
+        int action = UserInfo.getInstance().m_cAccountInfo.action;
         EngineLoop.RunUntil(() => Application.loadedLevelName == Common.Define.INGAME_SCENE_NAME, 300);
         if (EngineLoop.LastException != null) Console.WriteLine("[host] the lobby's teardown threw: " + EngineLoop.LastException.Message);
         EngineLoop.LastException = null;
-        return PlayBattle(mode + " stage " + uid);
+        if (UserInfo.getInstance().m_cAccountInfo.action != action)
+            Console.WriteLine("[host] the start spent action points: {0} -> {1}", action, UserInfo.getInstance().m_cAccountInfo.action);
+        return PlayBattle((mode ?? GlobalVariables.g_eGameMode) + " stage " + uid);
     }
 
     /// <summary>
@@ -75,6 +116,28 @@ public static partial class Program
         return ok;
     }
 
+    /// <summary>A chapter of the world map: its stage slots (a chapter lists 18 stages at most), each with its UIChapterStage.</summary>
+    static UnityEngine.Object BuildChapterMapPrefab(string name)
+    {
+        GameObject prefab = EngineLoop.MakeAsset(name);
+        UIChapterStageList chapter = prefab.AddComponent<UIChapterStageList>();
+        chapter.m_gObjStageListRoot = AssetChild(prefab, "StageList");
+        chapter.m_cStageList = Enumerable.Range(0, 18).Select(i =>
+        {
+            GameObject slot = AssetChild(prefab, "Slot" + i);
+            GameObject button = AssetChild(slot, "Stage");
+            UIAppearAlpha alpha = button.AddComponent<UIAppearAlpha>();
+            alpha.m_lActiveSpr = new List<UISprite>();   // serialized lists load empty
+            alpha.m_gObjListMeshRenderer = new List<GameObject>();
+            UIChapterStage stage = button.AddComponent<UIChapterStage>();
+            // The first clear reward's icon sits on its own background, which the stage shows and hides.
+            stage.m_sprFirstClearReward = AssetChild(AssetChild(button, "FirstClearReward"), "Icon").AddComponent<UISprite>();
+            Wire(stage, 2, true);
+            return slot;
+        }).ToArray();
+        return prefab;
+    }
+
     /// <summary>
     /// InGameMainScene's objects beside the mode's main: its inspector objects (the players' and enemies' nodes,
     /// the NGUI and projectile nodes ...), the world camera with UpdateCamera, and InGameUIManager holding the
@@ -82,16 +145,16 @@ public static partial class Program
     /// </summary>
     static void AddInGameObjects(InGameMainBase main)
     {
+        GameObject camera = Inactive("GameCamera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        main.m_cUpdateCamera = camera.AddComponent<UpdateCamera>();
+        camera.AddComponent<ZoomOrthoCamera>();
+        camera.SetActive(true);
         Wire(main, 2);
         // The team skill direction is the team skill UI's (its attach dummy adds it), not the scene's.
         UnityEngine.Object.DestroyImmediate(main.m_cTeamSkillDirection.gameObject);
         main.m_cTeamSkillDirection = null;
-        GameObject camera = Inactive("GameCamera");
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
-        camera.AddComponent<UpdateCamera>();
-        camera.AddComponent<ZoomOrthoCamera>();
-        camera.SetActive(true);
         new GameObject("Object_Root");
         GameObject ui = Inactive("InGameUIManager");
         ui.AddComponent<InGameUIManager>();
@@ -140,6 +203,34 @@ public static partial class Program
             Wire(AssetChild(prefab, "Item").AddComponent<InGameDropItemMoving>(), 2, true);
             return prefab;
         });
+        // The adventure world map (its chapters' camera positions) and its chapters (World/Bg_WorldMap_ch_N): a chapter's
+        // stage slots, each with its stage button.
+        EngineLoop.RegisterResource("UIDungeon_WorldMap", () =>
+        {
+            GameObject prefab = (GameObject)BuildComponentPrefab("UIDungeon_WorldMap");
+            UIWorldMap map = prefab.GetComponent<UIDungeon_WorldMap>().m_cWorldmap;
+            int chapters = UIWorldMapEnableController.NUM_OF_CHAPTER_PER_MAP;
+            map.CHAPTER_VIEWPOS = new Vector3[chapters];
+            map.m_camTransform.gameObject.AddComponent<Camera>();   // the world map's zoom camera
+            // Each world's map parts, a part per chapter.
+            map.m_cMapController.m_cWorldMapObjectArr = Enumerable.Range(1, 2).Select(w =>
+            {
+                GameObject root = AssetChild(map.m_cMapController.gameObject, "World" + w);
+                Func<string, GameObject[]> parts = part => Enumerable.Range(0, chapters).Select(i => AssetChild(root, part + i)).ToArray();
+                return new UIWorldMapEnableController.WorldMapObject
+                {
+                    m_gObjRoot = root, m_gObjLabelPosArr = parts("LabelPos"), m_gObjDarkAreaArr = parts("DarkArea"), m_gObjRoadArr = parts("Road"),
+                    m_sprCurrentAreaArr = parts("CurrentArea").Select(go => go.AddComponent<UISprite>()).ToArray(),
+                };
+            }).ToArray();
+            return prefab;
+        });
+        // (chapters) (World/Bg_WorldMap_ch_N): a chapter's stage slots, each with its stage button.
+        for (int n = 1; n <= 6; n++)
+        {
+            string name = "Bg_WorldMap_ch_" + n;
+            EngineLoop.RegisterResource("World/" + name, () => BuildChapterMapPrefab(name));
+        }
         EngineLoop.RegisterResource("InGameScene/StageInfoAttach", () =>
         {
             GameObject prefab = EngineLoop.MakeAsset("StageInfoAttach");

@@ -223,7 +223,7 @@ INSERT INTO SkillLevelUpInfo (UID, TargetUID, Level, Cost, CostType, MType1, MAm
 
 --------------------------------------------------------------------------------------------------
 -- StageManager: StageDetail, Stage, StageReward, Chapter (key UID).
--- Chapter NAME is a key of the stage strings slot (6, IDX_CHAPTERDATA).
+-- Chapter NAME is a key of the stage strings slot (6, IDX_CHAPTERDATA); WORLDMAP_TYPE is the world map it is on (from 1).
 --------------------------------------------------------------------------------------------------
 CREATE TABLE StageDetail (
 	UID INTEGER PRIMARY KEY, STAGE_ATTR INTEGER DEFAULT 0, BG_PATH TEXT DEFAULT '', BGM TEXT DEFAULT '', LOADING_IMG TEXT DEFAULT ''
@@ -276,12 +276,13 @@ CREATE TABLE Chapter (
 	LIST_16 INTEGER DEFAULT 0, LIST_17 INTEGER DEFAULT 0, LIST_18 INTEGER DEFAULT 0
 );
 INSERT INTO Chapter (UID, NAME, ATTR, LEVEL, LVOFDIFFICULTY, WORLDMAP_TYPE, BGM, LIST_1, LIST_2) VALUES
-	(1, 'CHAPTER_1', 0, 1, 1, 0, 'bgm_field', 10101, 10102),
-	(2, 'CHAPTER_2', 2, 5, 1, 0, 'bgm_cave',  10201, 0);
+	(1, 'CHAPTER_1', 0, 1, 1, 1, 'bgm_field', 10101, 10102),
+	(2, 'CHAPTER_2', 2, 5, 1, 1, 'bgm_cave',  10201, 0);
 
 --------------------------------------------------------------------------------------------------
 -- MonsterManager: monster (key monster_id). name is a key of the monster strings slot (12). resource_char is the
--- monster's model below Global_data/; maxhp, atk and def are its health, physical power and defence.
+-- monster's model below Global_data/; maxhp, atk and def are its health, physical power and defence; movespeed is
+-- its move speed (100: a unit a second).
 --------------------------------------------------------------------------------------------------
 CREATE TABLE monster (
 	monster_id INTEGER PRIMARY KEY, name TEXT DEFAULT '', bIsBoss INTEGER DEFAULT 0, characType INTEGER DEFAULT 0,
@@ -298,9 +299,9 @@ CREATE TABLE monster (
 );
 INSERT INTO monster (monster_id, name, bIsBoss, characType, lv, basemoney, score, maxhp, atk, def, meleeatk, rangeatk,
 	critical, block, blockPower, dodge, movespeed, rewardtable, AIPattern, description) VALUES
-	(10110112, 'MONSTER_SLIME',      0, 1, 1, 5,  10,  120,  12, 3,  12, 0,  5,  0,  1, 2,  2.5, 1, 0, 'MONSTER_SLIME_DESC'),
-	(10110211, 'MONSTER_GOBLIN',     0, 3, 3, 8,  20,  200,  18, 5,  0,  18, 8,  5,  1, 5,  3.0, 1, 1, 'MONSTER_GOBLIN_DESC'),
-	(10110221, 'MONSTER_STONE_GIANT', 1, 1, 5, 50, 100, 1500, 40, 20, 40, 0,  10, 20, 2, 0,  1.5, 2, 1, 'MONSTER_STONE_GIANT_DESC');
+	(10110112, 'MONSTER_SLIME',      0, 1, 1, 5,  10,  120,  12, 3,  12, 0,  5,  0,  1, 2,  120, 1, 0, 'MONSTER_SLIME_DESC'),
+	(10110211, 'MONSTER_GOBLIN',     0, 3, 3, 8,  20,  200,  18, 5,  0,  18, 8,  5,  1, 5,  130, 1, 1, 'MONSTER_GOBLIN_DESC'),
+	(10110221, 'MONSTER_STONE_GIANT', 1, 1, 5, 50, 100, 1500, 40, 20, 40, 0,  10, 20, 2, 0,  80, 2, 1, 'MONSTER_STONE_GIANT_DESC');
 
 --------------------------------------------------------------------------------------------------
 -- RewardManager: table_reward, table_reward_pattern (key uid).
@@ -720,13 +721,15 @@ INSERT INTO DT_WorldBossInfo (UID, StageName, MeeleRemoteType, Level, MIN_HP, MI
 --------------------------------------------------------------------------------------------------
 INSERT INTO monster (monster_id, name, bIsBoss, characType, lv, basemoney, score, maxhp, atk, def, meleeatk, rangeatk,
 	critical, block, blockPower, dodge, movespeed, rewardtable, AIPattern, description) VALUES
-	(10110111, 'MONSTER_STONE_GIANT', 0, 1, 5, 50, 100, 1500, 40, 20, 40, 0, 10, 20, 2, 0, 1.5, 2, 0, 'MONSTER_STONE_GIANT_DESC');
+	(10110111, 'MONSTER_STONE_GIANT', 0, 1, 5, 50, 100, 1500, 40, 20, 40, 0, 10, 20, 2, 0, 80, 2, 0, 'MONSTER_STONE_GIANT_DESC');
 
 --------------------------------------------------------------------------------------------------
 -- Battle (host tour "battle"): the first sword and helm a new account's knight wears give it its physical power
--- (options 78, 79: PHYSICAL_POWER_MIN/MAX), its attack speed (16: a swing each 100/speed s) and more health (13: HEALTH_POINT).
+-- (options 78, 79: PHYSICAL_POWER_MIN/MAX), its attack speed (16: a swing each 100/speed s), its move speed (15: 100 is
+-- a unit a second) and more health (13: HEALTH_POINT).
 --------------------------------------------------------------------------------------------------
-UPDATE item_equip SET option_type_1 = 78, option_value_1 = 150, option_type_2 = 79, option_value_2 = 150, option_type_3 = 16, option_value_3 = 100 WHERE UID = 110000001;
+UPDATE item_equip SET option_type_1 = 78, option_value_1 = 150, option_type_2 = 79, option_value_2 = 150, option_type_3 = 16, option_value_3 = 100,
+	option_type_4 = 15, option_value_4 = 150 WHERE UID = 110000001;
 UPDATE item_costume SET option_type_1 = 13, option_value_1 = 980 WHERE UID = 120000001;
 
 --------------------------------------------------------------------------------------------------

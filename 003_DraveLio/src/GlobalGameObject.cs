@@ -32,7 +32,7 @@ public class GlobalGameObject : SingletonTemplate<GlobalGameObject>
 	public GameObject DIALOG_BOSS;
 
 	// 인게임 터치 시스템을 관리하는 컨트롤러
-	TouchController m_cTouchController = null;
+	TouchController m_cTouchController = new TouchController();
 	public TouchController TouchController
 	{
 		get
