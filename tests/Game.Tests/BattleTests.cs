@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Servers;
 using UnityEngine;
 using Xunit;
@@ -369,6 +370,19 @@ namespace Game.Tests
             // hero's health); the unknown stage took the loader's failure path back to the lobby.
             Assert.Matches(@"^NORMAL stage 10101: (won|lost) after [1-9]\d* hits$", Program.BattleEnds[0]);
             Assert.Equal("NORMAL stage 99999: back in " + SceneInfo.IN_GAME_MAIN, Program.BattleEnds[1]);
+
+            // A won stage's clear (the tour stops before it, at the result screen's hidden prefab): the stand-in pays the
+            // gold picked up and the clear's exp, and the handler hands EndGame its values in order.
+            object[] reply = null;
+            NetworkInstance net = SingletonTemplate<NetworkInstance>.Instance;
+            net.setSuccessDelegate(ProtocolRequestPacketType.PLAY_NORMAL_RES, args => reply = args);
+            GameApiServer.Account account = GameApiServer.Find(GlobalVariables.g_strAccountID);
+            int gold = account.Gold;
+            net.sendPacket(ProtocolRequestPacketType.PLAY_NORMAL_RES, new List<int> { 1 }, 1, 10101, 0, 40, 30, new List<Dictionary<string, object>>());
+            Assert.True(EngineLoop.RunUntil(() => reply != null, 300));
+            Assert.Equal(new[] { GameApiServer.ClearExp, GameApiServer.ClearHeroExp, 3, 40, 0 }, reply.Select(Convert.ToInt32));
+            Assert.Equal(gold + 40, account.Gold);
+            Assert.Equal(account.Gold, UserInfo.getInstance().m_cAccountInfo.gold);   // the reply's account, taken by the client
         }
     }
 }
