@@ -47,9 +47,32 @@ public static partial class Program
         bool done = PlayStage(stage.StageUID, null);
         // Then an unknown stage (the loader's failure path back to the lobby).
         done &= PlayStage(99999, eGAMEMODE.NORMAL);
-        // Each mode, loaded as its screen loads it, as far as its code goes (where it stops is printed; see README).
+        // Each mode, from the lobby, with what its screen sets, loaded as its screen loads it, as far as its code goes
+        // (where it stops is printed; see README).
         foreach (eGAMEMODE mode in new[] { eGAMEMODE.WORLD_BOSS, eGAMEMODE.ORDEAL_SEA, eGAMEMODE.INFINITY_TOWER, eGAMEMODE.WEEK_RAID, eGAMEMODE.DEFENCE, eGAMEMODE.BATTLE_STORY })
+        {
+            if (Application.loadedLevelName != SceneInfo.IN_GAME_MAIN)
+            {
+                SceneManager.Instance.LoadLevel(SceneInfo.IN_GAME_MAIN);
+                EngineLoop.RunUntil(() => Application.loadedLevelName == SceneInfo.IN_GAME_MAIN && SceneManager.Instance.IsDone, 600);
+            }
+            switch (mode)
+            {
+                case eGAMEMODE.ORDEAL_SEA:
+                    // The sea's stage slot: the table's stage, and the account's current stage from the server.
+                    GlobalVariables.g_eArenaMode = UIArena.eMode.NONE;
+                    GlobalVariables.g_cOrdealSeaStageInfo = OrdealSeaTableManager.getInstance().getItem<OrdealStageInfo>((int)OrdealSeaTableManager.eORDEAL_SEA_TABLE_GROUP.OST_STAGE, 1);
+                    UserInfo.getInstance().m_cCurrentOrdealStage = new OrdealStage { stage = 1 };
+                    break;
+                case eGAMEMODE.WEEK_RAID:
+                    // The week raid's day screen: Monday's easy raid (102).
+                    UserInfo.getInstance().m_nActiveWeekDay = 2;
+                    GlobalVariables.g_eRaidStageLevel = COMMONTYPE.eDifficultyOfRaid.EASY;
+                    GlobalVariables.g_bCurrentStageIsBoss = true;
+                    break;
+            }
             PlayStage(10101, mode);
+        }
         return done;
     }
 

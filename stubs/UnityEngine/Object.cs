@@ -48,7 +48,8 @@ namespace UnityEngine
         {
             GameObject go = target as GameObject;
             if (go == null && target is Component) go = ((Component)target).gameObject;
-            if (go != null) go.transform.root.gameObject.m_keepOnLoad = true;
+            // As the engine: only a root object is kept (a child stays with its scene).
+            if (go != null && go.transform.parent == null) go.m_keepOnLoad = true;
         }
 
         public static Object Instantiate(Object original) { return EngineLoop.Clone(original, null, null, null); }
