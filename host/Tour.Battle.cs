@@ -67,7 +67,10 @@ public static partial class Program
                 case eGAMEMODE.WEEK_RAID:
                     // The week raid's day screen: Monday's easy raid (102).
                     UserInfo.getInstance().m_nActiveWeekDay = 2;
-                    GlobalVariables.g_eRaidStageLevel = COMMONTYPE.eDifficultyOfRaid.EASY;
+                    GlobalVariables.g_nWeekRaidTargetUID = 102;
+                    GlobalVariables.g_nRaidDayOfWeek = 2;
+                    GlobalVariables.g_eRaidStageLevel = (COMMONTYPE.eDifficultyOfRaid)(102 / 100);
+                    GlobalVariables.g_eArenaMode = UIArena.eMode.NONE;
                     GlobalVariables.g_bCurrentStageIsBoss = true;
                     break;
             }
@@ -88,16 +91,19 @@ public static partial class Program
             GlobalVariables.g_cStageInfo = stage;
             GlobalVariables.g_nCurrentStageUID = uid;
             GlobalVariables.g_nCurrentChapter = stage != null ? stage.m_nChapter : 0;
-            Console.WriteLine("[host] {0}: stage {1}{2}", mode, uid, stage == null ? " (not in the stage table)" : "");
-            SceneManager.Instance.LoadLevelInGame(mode.Value, 1);
+            if (mode == eGAMEMODE.NORMAL) Console.WriteLine("[host] {0}: stage {1}{2}", mode, uid, stage == null ? " (not in the stage table)" : "");
+            else Console.WriteLine("[host] {0}", mode);
+            // (The login loads the story battle with two tasks.)
+            SceneManager.Instance.LoadLevelInGame(mode.Value, mode == eGAMEMODE.BATTLE_STORY ? 2 : 1);
         }
         int action = UserInfo.getInstance().m_cAccountInfo.action;
-        EngineLoop.RunUntil(() => Application.loadedLevelName == Common.Define.INGAME_SCENE_NAME, 300);
+        string scene = StringEnum.GetStringValue(GlobalVariables.g_eGameMode);
+        EngineLoop.RunUntil(() => Application.loadedLevelName == scene, 300);
         if (EngineLoop.LastException != null) Console.WriteLine("[host] the lobby's teardown threw: " + EngineLoop.LastException.Message);
         EngineLoop.LastException = null;
         if (UserInfo.getInstance().m_cAccountInfo.action != action)
             Console.WriteLine("[host] the start spent action points: {0} -> {1}", action, UserInfo.getInstance().m_cAccountInfo.action);
-        return PlayBattle((mode ?? GlobalVariables.g_eGameMode) + " stage " + uid);
+        return PlayBattle(mode == null || mode == eGAMEMODE.NORMAL ? GlobalVariables.g_eGameMode + " stage " + uid : mode.ToString());
     }
 
     /// <summary>
@@ -112,7 +118,8 @@ public static partial class Program
         {
             EngineLoop.Step();
             InGameMainBase main = InGameLoader.m_cInGameMain;
-            if (Application.loadedLevelName != Common.Define.INGAME_SCENE_NAME) { Console.WriteLine("[host] frame {0}: back in {1}", frame, Application.loadedLevelName); BattleEnds.Add(what + ": back in " + Application.loadedLevelName); break; }
+            if (frame == 2999) Console.WriteLine("[host] {0}: no end in 3000 frames, in-game state {1}", what, GlobalVariables.g_eInGameState);
+            if (Application.loadedLevelName == SceneInfo.IN_GAME_MAIN) { Console.WriteLine("[host] frame {0}: back in {1}", frame, Application.loadedLevelName); BattleEnds.Add(what + ": back in " + Application.loadedLevelName); break; }
             if (main == null || main.m_cActorAllyList == null || main.m_cActorEnemyList == null) continue;
             foreach (ObjectActor actor in main.m_cActorAllyList.Concat(main.m_cActorEnemyList).SelectMany(w => w).Where(a => a != null))
             {
@@ -133,7 +140,7 @@ public static partial class Program
                 break;
             }
         }
-        if (EngineLoop.LastException != null) Console.WriteLine("[host] {0} stops at: {1}", what, EngineLoop.LastException.GetType().Name + " " + EngineLoop.LastException.StackTrace.Split('\n')[0].Trim());
+        if (EngineLoop.LastException != null) Console.WriteLine("[host] {0} stops at: {1}", what, EngineLoop.LastException.GetType().Name + " " + EngineLoop.LastException.StackTrace.Split('\n').Select(l => l.Trim()).First(l => !l.StartsWith("at System")));
         bool ok = EngineLoop.LastException == null;
         EngineLoop.LastException = null;
         return ok;
@@ -193,6 +200,8 @@ public static partial class Program
     /// <summary>The in-game prefabs the battle loads: the image fonts (an NGUI UIFont each) and the damage number.</summary>
     static void RegisterBattlePrefabs()
     {
+        // The story battle's scene (its mode's scene name), built as the in-game scene.
+        EngineLoop.RegisterScene(7, StringEnum.GetStringValue(eGAMEMODE.BATTLE_STORY), BuildInGame);
         foreach (string font in new[] { "Cap_Font_UI", "Result_Font_UI_2", "Hit_Font_UI", "BonusGold_Font_UI", "BonusExp_Font_UI", "BonusSpExp_Font_UI", "ResultTotalExp_Font_UI", "ResultHp_Font_UI", "ResultMp_Font_UI", "CurrencyNum_Font_UI" })
             EngineLoop.RegisterResource(font, () => Prefab<UIFont>(font));
         EngineLoop.RegisterResource("DmgNum", () =>

@@ -731,6 +731,11 @@ INSERT INTO monster (monster_id, name, bIsBoss, characType, lv, basemoney, score
 UPDATE item_equip SET option_type_1 = 78, option_value_1 = 150, option_type_2 = 79, option_value_2 = 150, option_type_3 = 16, option_value_3 = 100,
 	option_type_4 = 15, option_value_4 = 150 WHERE UID = 110000001;
 UPDATE item_costume SET option_type_1 = 13, option_value_1 = 980 WHERE UID = 120000001;
+-- The week raid's and the story battle's monsters (the id's first digit is the appear mode: 2 raid, 4 story): Monday's
+-- easy raid (102) plays stage 10201, chapter 2 stage 1 (a raid's monster is a boss); the story battle takes every story monster.
+INSERT INTO monster (monster_id, name, bIsBoss, characType, lv, basemoney, score, maxhp, atk, def, meleeatk, critical, movespeed, rewardtable, description) VALUES
+	(20210111, 'MONSTER_STONE_GIANT', 1, 1, 5, 50, 100, 1500, 40, 20, 40, 10, 80, 2, 'MONSTER_STONE_GIANT_DESC'),
+	(40110111, 'MONSTER_SLIME', 0, 1, 1, 5, 10, 120, 12, 3, 12, 5, 120, 1, 'MONSTER_SLIME_DESC');
 
 --------------------------------------------------------------------------------------------------
 -- Data tests (tests/Game.Tests/DataTests.cs): a slime under an id MonsterManager can read (eight digit
