@@ -155,6 +155,15 @@ public class PacketInGame : PacketBase
 			m_dicSendValues.Add("admissionType", int.Parse(arglistStageLoading[3].ToString()));
 			break;
 
+		// A week raid's start: the raid's weekday, its difficulty, and how it is paid.
+		case ResultCommand.WEEK_RAID_DATA_LOADING:
+			SetDelayTime(1.0f);
+			object[] arglistRaidLoading = (object[]) _arglist[1];
+			m_dicSendValues.Add("weekDay", int.Parse(arglistRaidLoading[0].ToString()));
+			m_dicSendValues.Add("difficulty", int.Parse(arglistRaidLoading[1].ToString()));
+			m_dicSendValues.Add("admissionType", int.Parse(arglistRaidLoading[2].ToString()));
+			break;
+
 		// A normal stage's end: the heroes who played, success, the stage, the chapter's last stage, the gold picked
 		// up, the seconds played and the items gained.
 		case ProtocolRequestPacketType.PLAY_NORMAL_RES:
@@ -315,6 +324,7 @@ public class PacketInGame : PacketBase
 					case "stageEndWin":
 					case "useCharacter":
 					case ResultCommand.STAGE_DATA_LOADING:
+					case ResultCommand.WEEK_RAID_DATA_LOADING:
 					case ProtocolRequestPacketType.PLAY_NORMAL_RES:
 						switch(currentKey)
 						{

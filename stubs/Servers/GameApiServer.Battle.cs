@@ -1,5 +1,5 @@
-// Stand-in for the game's API server (the other part of GameApiServer): the battle's requests, a stage's start and a
-// normal stage's clear, answered from the signed-in account.
+// Stand-in for the game's API server (the other part of GameApiServer): the battle's requests, a stage's and a week
+// raid's start and a normal stage's clear, answered from the signed-in account.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,8 +15,10 @@ namespace Servers
 
         static partial void AddBattleRoutes(Dictionary<string, Func<Account, Dictionary<string, object>, Dictionary<string, object>>> r)
         {
-            // A stage's start (PacketInGame STAGE_DATA_LOADING) spends the stage's action points, as the in-game entry does.
+            // A stage's and a week raid's start (PacketInGame STAGE_DATA_LOADING, WEEK_RAID_DATA_LOADING) spend the entry's
+            // action points, as the in-game entry does.
             r["STAGE_DATA_LOADING"] = r["useCharacter"];
+            r["WEEK_RAID_DATA_LOADING"] = r["useCharacter"];
 
             // A normal stage's clear (PacketInGame game/ingame/clear): the gold picked up, the clear's exp for the account and
             // the heroes who played, and the rank by the seconds it took.
