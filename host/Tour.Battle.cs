@@ -103,7 +103,7 @@ public static partial class Program
         EngineLoop.LastException = null;
         if (UserInfo.getInstance().m_cAccountInfo.action != action)
             Console.WriteLine("[host] the start spent action points: {0} -> {1}", action, UserInfo.getInstance().m_cAccountInfo.action);
-        return PlayBattle(mode == null || mode == eGAMEMODE.NORMAL ? GlobalVariables.g_eGameMode + " stage " + uid : mode.ToString());
+        return PlayBattle(mode == null || mode == eGAMEMODE.NORMAL ? eGAMEMODE.NORMAL + " stage " + uid : mode.ToString());
     }
 
     /// <summary>

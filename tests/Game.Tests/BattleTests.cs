@@ -358,6 +358,8 @@ namespace Game.Tests
             if (chat != null) UnityEngine.Object.DestroyImmediate(chat.gameObject);
             Program.StopServers();
             GameApiServer.Reset();
+            // The battles leave the lobby set to reopen their screens; a fresh start opens the lobby as at first.
+            GlobalVariables.g_eOpenUIType = eUI_InstanceType.EUI_NONE;
         }
 
         [Fact]
