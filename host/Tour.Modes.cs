@@ -10,8 +10,11 @@ public static partial class Program
     static bool TourModes()
     {
         EngineLoop.RegisterResource("UIGuild_Main", BuildGuildPrefab);
+        EngineLoop.RegisterResource("UIOption_Pop", BuildOptionPrefab);
+        EngineLoop.RegisterResource("UIPopup_Common", () => PanelPrefab<UIPopup_Common>(c => c.m_cUIPopup_Searching));
+        EngineLoop.RegisterResource("UIPopup_Searching", () => PanelPrefab<UIPopup_Searching>(c => c));
         UIMainLobby lobby = UI_Manager.Instance.GetUI_Script<UIMainLobby>(eUI_InstanceType.EUI_MAIN_LOBBY);
-        return Job("guild", () => Guild(lobby));
+        return Job("guild", () => Guild(lobby)) & Job("options", Options);
     }
 
     /// <summary>Runs one job; true when it threw nothing and no frame swallowed an exception.</summary>
@@ -29,6 +32,14 @@ public static partial class Program
     {
         UIPopup_Default popup = UnityEngine.Object.FindObjectsOfType<UIPopup_Default>().FirstOrDefault(p => p.gameObject.activeInHierarchy);
         return popup == null ? "no popup" : string.Format("popup \"{0}\" \"{1}\"", popup.m_lblTitle.text, popup.m_lblMessage.text);
+    }
+
+    /// <summary>A screen prefab (the component rule's) whose given part keeps its UIPanel beside it, as the searching popup reads its panel in Awake.</summary>
+    static UnityEngine.Object PanelPrefab<T>(Func<T, Component> part) where T : Component
+    {
+        GameObject prefab = (GameObject)BuildComponentPrefab(typeof(T).Name);
+        part(prefab.GetComponent<T>()).gameObject.AddComponent<UIPanel>();
+        return prefab;
     }
 
     // ---- guild ----------------------------------------------------------------------------------------------------
@@ -76,5 +87,40 @@ public static partial class Program
         Console.WriteLine("[host] guild: created \"{0}\" -> {1}; gold {2} -> {3}, the account's guild {4}", GameApiServer.Families(server).GuildName, Shown(), gold, account.gold, server.GuildSeq);
         UI_Manager.Instance.ClosePopup();
         return account.gold == gold - GameApiServer.GuildCost && server.GuildSeq != 0;
+    }
+
+    // ---- options --------------------------------------------------------------------------------------------------
+    /// <summary>The option popup: one toggle button a setting (eButtonEvent 1..4), each with its "Icon_TOGGLE" sprite, the icon the popup shows.</summary>
+    static UnityEngine.Object BuildOptionPrefab()
+    {
+        GameObject prefab = EngineLoop.MakeAsset("UIOption_Pop");
+        UIOption_Pop option = prefab.AddComponent<UIOption_Pop>();
+        option.m_sprNotiIcon = new UISprite[(int)UIOption_Pop.eButtonEvent.INGAME_MONSTER_SKILL_BUBBLE];
+        foreach (UIOption_Pop.eButtonEvent e in Enum.GetValues(typeof(UIOption_Pop.eButtonEvent)))
+        {
+            UIOneButtonInstance button = AssetChild(prefab, "Btn_" + e).AddComponent<UIOneButtonInstance>();
+            button.m_nBtnIndex = (int)e;
+            button.m_gObjEventTarget = prefab;
+            button.m_strEvent = "OnOff";
+            option.m_sprNotiIcon[(int)e - 1] = AssetChild(button.gameObject, "Icon_TOGGLE").AddComponent<UISprite>();
+        }
+        Wire(option, 2, true);
+        return prefab;
+    }
+
+    static bool Options()
+    {
+        bool before = GlobalVariables.INGAME_SKILL_COOL_BAR;
+        UI_Manager.Instance.OpenConfig(false);
+        UIOption_Pop option = UI_Manager.Instance.GetUI_Script<UIPopup_Common>(eUI_InstanceType.EUI_POPUP_COMMON).m_cUIPopup_Option;
+        GameObject button = option.transform.Find("Btn_" + UIOption_Pop.eButtonEvent.INGAME_SKILL_COOL_BAR).gameObject;
+        button.SendMessage("OnClick");
+        UI_Manager.Instance.ClosePopup();
+        UI_Manager.Instance.OpenConfig(false);
+        string icon = option.m_sprNotiIcon[(int)UIOption_Pop.eButtonEvent.INGAME_SKILL_COOL_BAR - 1].spriteName;
+        Console.WriteLine("[host] options: skill cool bar {0} -> {1}, saved {2}, the reopened popup shows {3}", before, GlobalVariables.INGAME_SKILL_COOL_BAR,
+            PlayerPrefs.GetInt(UIOption_Pop.eButtonEvent.INGAME_SKILL_COOL_BAR.ToString(), -1), icon);
+        UI_Manager.Instance.ClosePopup();
+        return GlobalVariables.INGAME_SKILL_COOL_BAR != before && icon == (before ? "Option_BTN_01" : "Option_BTN_02");
     }
 }
