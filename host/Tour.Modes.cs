@@ -11,15 +11,21 @@ public static partial class Program
     {
         EngineLoop.RegisterResource("UIGuild_Main", BuildGuildPrefab);
         EngineLoop.RegisterResource("UIOption_Pop", BuildOptionPrefab);
+        EngineLoop.RegisterResource("UIArena", BuildArenaPrefab);
+        EngineLoop.RegisterResource("UITeamManage", BuildTeamManagePrefab);
         EngineLoop.RegisterResource("UIPopup_Common", () => PanelPrefab<UIPopup_Common>(c => c.m_cUIPopup_Searching));
         EngineLoop.RegisterResource("UIPopup_Searching", () => PanelPrefab<UIPopup_Searching>(c => c));
         UIMainLobby lobby = UI_Manager.Instance.GetUI_Script<UIMainLobby>(eUI_InstanceType.EUI_MAIN_LOBBY);
-        return Job("guild", () => Guild(lobby)) & Job("options", Options);
+        // The top bar's goods entries (the modes' team screen shows their costs) with their widgets.
+        foreach (UITopBarCostInfo cost in UI_Manager.Instance.cTopBar.m_arrCostInfo) Wire(cost, 1);
+        return Job("guild", () => Guild(lobby)) & Job("options", Options) & Job("friends", Friends) & Job("arena", () => Arena(lobby));
     }
 
-    /// <summary>Runs one job; true when it threw nothing and no frame swallowed an exception.</summary>
+    /// <summary>Runs one job from the lobby; true when it threw nothing and no frame swallowed an exception.</summary>
     static bool Job(string what, Func<bool> job)
     {
+        UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_MAIN_LOBBY, false);
+        EngineLoop.RunFrames(30);
         EngineLoop.LastException = null;
         bool done = job() && EngineLoop.LastException == null;
         if (EngineLoop.LastException != null) Console.WriteLine("[host] modes {0}: {1}", what, EngineLoop.LastException);
@@ -28,9 +34,14 @@ public static partial class Program
     }
 
     /// <summary>The shown popup's title and message, as the popup's labels hold them.</summary>
+    static UIPopup_Default ShownPopup()
+    {
+        return UnityEngine.Object.FindObjectsOfType<UIPopup_Default>().FirstOrDefault(p => p.gameObject.activeInHierarchy);
+    }
+
     static string Shown()
     {
-        UIPopup_Default popup = UnityEngine.Object.FindObjectsOfType<UIPopup_Default>().FirstOrDefault(p => p.gameObject.activeInHierarchy);
+        UIPopup_Default popup = ShownPopup();
         return popup == null ? "no popup" : string.Format("popup \"{0}\" \"{1}\"", popup.m_lblTitle.text, popup.m_lblMessage.text);
     }
 
@@ -122,5 +133,98 @@ public static partial class Program
             PlayerPrefs.GetInt(UIOption_Pop.eButtonEvent.INGAME_SKILL_COOL_BAR.ToString(), -1), icon);
         UI_Manager.Instance.ClosePopup();
         return GlobalVariables.INGAME_SKILL_COOL_BAR != before && icon == (before ? "Option_BTN_01" : "Option_BTN_02");
+    }
+
+    /// <summary>A list's template object with the component its users GetComponent, inspector fields filled; kept hidden as a template is.</summary>
+    static T Template<T>(GameObject go) where T : Component
+    {
+        T c = go.AddComponent<T>();
+        Wire(c, 2, true, true);
+        go.SetActive(false);
+        return c;
+    }
+
+    /// <summary>The team screen every mode starts its battle from: the cost label's UILabel, the menus' tween, the hero option slot template, the four formation slots.</summary>
+    static UnityEngine.Object BuildTeamManagePrefab()
+    {
+        GameObject prefab = (GameObject)BuildComponentPrefab("UITeamManage");
+        UITeamManage team = prefab.GetComponent<UITeamManage>();
+        team.m_clblCostValue.gameObject.AddComponent<UILabel>();
+        team.m_cTeamSelectMenus.m_twOnOff = team.m_cTeamSelectMenus.gameObject.AddComponent<TweenScale>();
+        Template<UIFormationHeroOptionSlot>(team.m_cHeroOptions.m_gObjOriSlot);
+        team.m_cFormationSlotList = Enumerable.Range(0, team.m_cFormationSlotList.Length).Select(i =>
+        {
+            UIFormation_Slot slot = AssetChild(team.m_gObjFormationSlotRoot, "Formation_Slot_" + i).AddComponent<UIFormation_Slot>();
+            Wire(slot, 2, true, true);
+            return slot;
+        }).ToArray();
+        return prefab;
+    }
+
+    /// <summary>The team screen's battle button; true when the in-game scene loads in the mode asked.</summary>
+    static bool Start(UITeamManage team, eGAMEMODE mode, string what)
+    {
+        team.OnBattle(team.gameObject);
+        // A team smaller than the classes owned asks first: go on.
+        UIPopup_Default ask = ShownPopup();
+        if (ask != null) ask.OnClickButton(1);
+        return Loads(mode, what);
+    }
+
+    /// <summary>
+    /// True when the screen's start asks for the in-game scene in the mode and it loads. What the lobby's
+    /// teardown and the battle then throw is theirs: this job's exceptions are those before the request.
+    /// </summary>
+    static bool Loads(eGAMEMODE mode, string what)
+    {
+        EngineLoop.RunUntil(() => GlobalVariables.g_eGameMode == mode, 600);
+        Exception mine = EngineLoop.LastException;
+        bool loaded = EngineLoop.RunUntil(() => Application.loadedLevelName == Common.Define.INGAME_SCENE_NAME, 600);
+        Console.WriteLine("[host] {0}: battle -> scene {1}, mode {2}", what, Application.loadedLevelName, GlobalVariables.g_eGameMode);
+        EngineLoop.LastException = mine;
+        return loaded && GlobalVariables.g_eGameMode == mode;
+    }
+
+    // ---- friends --------------------------------------------------------------------------------------------------
+    static bool Friends()
+    {
+        UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_FRIENDS);
+        Console.WriteLine("[host] friends: the screen is " + UI_Manager.Instance.UI_CurInstanceType);
+        return UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_FRIENDS;
+    }
+
+    // ---- arena ----------------------------------------------------------------------------------------------------
+    /// <summary>The arena: the ranking rows wrapped in the scroll view's panel, the ranking slot, my hero slot and opponent slot templates with their components.</summary>
+    static UnityEngine.Object BuildArenaPrefab()
+    {
+        GameObject prefab = (GameObject)BuildComponentPrefab("UIArena");
+        UIArena arena = prefab.GetComponent<UIArena>();
+        Template<ArenaRankingSlot>(arena.m_gObjrankSlotDummty);
+        // The ranking rows wrap under the scrolled panel.
+        arena.m_cUIScrollView.gameObject.AddComponent<UIPanel>();
+        arena.m_cUIWrapContent.transform.parent = arena.m_cUIScrollView.transform;
+        Template<ArenaHeroSlot>(arena.m_cUIArenaBattleReady.m_gObjMyHeroSlot);
+        Template<ArenaOtherHeroSlot>(arena.m_cUIArenaBattleReady.m_gObjOtherHeroSlot);
+        return prefab;
+    }
+
+    static bool Arena(UIMainLobby lobby)
+    {
+        GameApiServer.SignUp("arena-rival");
+        lobby.MenuEvent(UIMainLobby.eLobbyMenuType.ARENA_FREE);
+        lobby.modeSelect.OpenUIArenaRankingMatch();
+        EngineLoop.RunUntil(() => UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_ARENA, 60);
+        UIArena arena = UI_Manager.Instance.GetUI_Script<UIArena>(eUI_InstanceType.EUI_ARENA);
+        EngineLoop.RunFrames(30);
+        Console.WriteLine("[host] arena: the screen is {0}; the ranking lists {1}", UI_Manager.Instance.UI_CurInstanceType,
+            string.Join(", ", arena.GetComponentsInChildren<ArenaRankingSlot>(true).Where(x => x.m_lblName.text.Length > 0).Select(x => x.m_lblRank.text + " " + x.m_lblName.text + " " + x.m_lblScore.text).Distinct()));
+        arena.SendMessage("OnBattleReady");
+        EngineLoop.RunFrames(30);
+        ArenaOtherHeroSlot rival = arena.GetComponentsInChildren<ArenaOtherHeroSlot>(true).First(x => x.m_lbUserName.text.Length > 0);
+        Console.WriteLine("[host] arena: battle ready, opponent " + rival.m_lbUserName.text);
+        rival.SendMessage("Challenge");
+        EngineLoop.RunFrames(5);
+        Console.WriteLine("[host] arena: challenge -> the screen is " + UI_Manager.Instance.UI_CurInstanceType);
+        return Start(UI_Manager.Instance.GetUI_Script<UITeamManage>(eUI_InstanceType.EUI_TEAM_MANAGE), eGAMEMODE.PVP, "arena");
     }
 }

@@ -628,7 +628,7 @@ CREATE TABLE table_unlock_info ("index" INTEGER PRIMARY KEY, need_level INTEGER 
 INSERT INTO table_unlock_info ("index", need_level, need_clear_chapter, need_clear_stage) VALUES (1, 1, 0, 0), (2, 5, 1, 10102), (3, 10, 2, 10201);
 -- The lobby's menus (UIMainLobby.eLobbyMenuType): guild, arena, ranked arena, week raid by difficulty, ordeal sea, world boss, infinity tower, defence.
 INSERT INTO table_unlock_info ("index", need_level, need_clear_chapter, need_clear_stage) VALUES
-	(4, 1, 0, 0), (5, 1, 0, 0), (6, 5, 0, 0), (9, 1, 0, 0), (10, 10, 0, 0), (11, 20, 0, 0), (12, 30, 0, 0), (17, 1, 0, 0), (18, 1, 0, 0), (21, 1, 0, 0), (22, 1, 0, 0);
+	(4, 1, 0, 0), (5, 1, 0, 0), (6, 1, 0, 0), (9, 1, 0, 0), (10, 10, 0, 0), (11, 20, 0, 0), (12, 30, 0, 0), (17, 1, 0, 0), (18, 1, 0, 0), (21, 1, 0, 0), (22, 1, 0, 0);
 
 -- CostManager: cost_etc (general costs by UID: 1 a new guild) and cost_ordeal_sea (1 a sail point); Cost_Type is COMMONTYPE.eCOSTTYPE.
 CREATE TABLE cost_etc (UID INTEGER PRIMARY KEY, Cost_Type INTEGER DEFAULT 0, Cost INTEGER DEFAULT 0);

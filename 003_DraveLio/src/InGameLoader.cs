@@ -46,7 +46,7 @@ public static class InGameLoader
     /// </summary>
     public static string                PATH_IFF_BELT_ALLY = ObjectConstValues.OBJECTRESOURCE_PATH + MultiTypeBaseListManager<ResourceManager>.getInstance().getValue( ( int )ResourceManager.Column.ResourcePath, ObjectConstValues.IFF_BELT_ALLY );
 
-    public static bool[]                AUTO_OPEN_UI = new bool[10];
+    public static bool[]                AUTO_OPEN_UI = new bool[(int)eUI_InstanceType.EUI_MAX];
     public static string[]              STR_ACTIVE_CONTROL_LIST = new string[] {
                                             NGUIManager.STR_OBJ_NAME_STICK,
                                             Define.OBJ_NAME_SkillBtnPanel_UI,

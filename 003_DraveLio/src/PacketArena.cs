@@ -259,6 +259,11 @@ public class PacketArena : PacketBase
 						RecvArenaReward(Enumer);
 					}
 					break;
+
+				// The join checks and matchings carry no reply data of their own: their callers go on.
+				default:
+					StartCoroutine(StartSuccessFunc());
+					break;
 			}
 		}
 

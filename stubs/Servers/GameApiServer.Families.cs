@@ -116,7 +116,7 @@ namespace Servers
             return new Dictionary<string, object>
             {
                 { "__seq", a.UserSeq }, { "db", a.GameDb }, { "nn", a.NickName }, { "lev", a.Level }, { "exp", a.Exp },
-                { "gold", a.Gold }, { "cash", a.Cash }, { "ap", a.Action }, { "maxAP", a.ActionMax }, { "gSeq", a.GuildSeq },
+                { "gold", a.Gold }, { "cash", a.Cash }, { "ap", a.Action }, { "maxAP", a.ActionMax }, { "gSeq", a.GuildSeq }, { "rce", a.RepresentChar },
             };
         }
 

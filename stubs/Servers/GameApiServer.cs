@@ -178,7 +178,8 @@ namespace Servers
                 { "RESPONE_KEY_ERROR_CODE", 0 }, { "RESPONE_KEY_ERROR_DESC", "SUCCESS" },
                 { "RESPONE_PARAM_ENTRY", a.ArenaEntry }, { "RESPONE_PARAM_MY_RANK", 0 }, { "RESPONE_PARAM_SCORE", a.ArenaScore },
                 { "RESPONE_PARAM_SUCCESSIVE_CNT", 0 }, { "RESPONE_PARAM_RATE_WIN", 0 }, { "RESPONE_PARAM_RATE_LOSE", 0 },
-                { "RESPONE_PARAM_ENTER_POSSIBLE_COUNT", a.ArenaEntry },
+                // the handler keeps it as the ranked joins made of the day's baseArenaCount (5)
+                { "RESPONE_PARAM_ENTER_POSSIBLE_COUNT", 5 - a.ArenaEntry },
             };
             r["game/arena/open"] = arena;
             r["REQ_ARENA_INFO"] = arena;
