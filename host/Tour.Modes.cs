@@ -13,21 +13,30 @@ public static partial class Program
         EngineLoop.RegisterResource("UIOption_Pop", BuildOptionPrefab);
         EngineLoop.RegisterResource("UIArena", BuildArenaPrefab);
         EngineLoop.RegisterResource("UITeamManage", BuildTeamManagePrefab);
+        EngineLoop.RegisterResource("UI_WORLD_BOSS_WORLDMAP", BuildWorldBossMapPrefab);
         EngineLoop.RegisterResource("UIPopup_Common", () => PanelPrefab<UIPopup_Common>(c => c.m_cUIPopup_Searching));
         EngineLoop.RegisterResource("UIPopup_Searching", () => PanelPrefab<UIPopup_Searching>(c => c));
-        UIMainLobby lobby = UI_Manager.Instance.GetUI_Script<UIMainLobby>(eUI_InstanceType.EUI_MAIN_LOBBY);
-        // The top bar's goods entries (the modes' team screen shows their costs) with their widgets.
-        foreach (UITopBarCostInfo cost in UI_Manager.Instance.cTopBar.m_arrCostInfo) Wire(cost, 1);
-        return Job("guild", () => Guild(lobby)) & Job("options", Options) & Job("friends", Friends) & Job("arena", () => Arena(lobby));
+        return Job("guild", Guild) & Job("options", l => Options()) & Job("friends", l => Friends()) & Job("arena", Arena) & Job("world boss", WorldBoss);
     }
 
-    /// <summary>Runs one job from the lobby; true when it threw nothing and no frame swallowed an exception.</summary>
-    static bool Job(string what, Func<bool> job)
+    /// <summary>
+    /// Runs one job from the lobby (back from a battle as its end does: the lobby scene loaded again);
+    /// true when it threw nothing and no frame swallowed an exception.
+    /// </summary>
+    static bool Job(string what, Func<UIMainLobby, bool> job)
     {
+        if (Application.loadedLevelName != DefineBase.EXLOAD_MAIN)
+        {
+            SingletonTemplate<SceneManager>.Instance.LoadLevel(DefineBase.EXLOAD_MAIN);
+            EngineLoop.RunUntil(() => Application.loadedLevelName == DefineBase.EXLOAD_MAIN && UI_Manager.Instance != null && UI_Manager.Instance.GetUI_Instance(eUI_InstanceType.EUI_MAIN_LOBBY) != null, 600);
+        }
         UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_MAIN_LOBBY, false);
+        // The top bar's widgets and its goods entries (the modes' screens switch them and show their costs).
+        Wire(UI_Manager.Instance.cTopBar, 1);
+        foreach (UITopBarCostInfo cost in UI_Manager.Instance.cTopBar.m_arrCostInfo) Wire(cost, 1);
         EngineLoop.RunFrames(30);
         EngineLoop.LastException = null;
-        bool done = job() && EngineLoop.LastException == null;
+        bool done = job(UI_Manager.Instance.GetUI_Script<UIMainLobby>(eUI_InstanceType.EUI_MAIN_LOBBY)) && EngineLoop.LastException == null;
         if (EngineLoop.LastException != null) Console.WriteLine("[host] modes {0}: {1}", what, EngineLoop.LastException);
         Console.WriteLine("[host] modes {0}: {1}", what, done ? "done" : "FAILED");
         return done;
@@ -226,5 +235,78 @@ public static partial class Program
         EngineLoop.RunFrames(5);
         Console.WriteLine("[host] arena: challenge -> the screen is " + UI_Manager.Instance.UI_CurInstanceType);
         return Start(UI_Manager.Instance.GetUI_Script<UITeamManage>(eUI_InstanceType.EUI_TEAM_MANAGE), eGAMEMODE.PVP, "arena");
+    }
+
+    /// <summary>The lobby's challenge popup (its DEFENCE_MODE building) with one button per challenge content.</summary>
+    static UIPopup_Challenge Challenge(UIMainLobby lobby)
+    {
+        lobby.MenuEvent(UIMainLobby.eLobbyMenuType.DEFENCE_MODE);
+        return UI_Manager.Instance.GetUI_Script<UIPopup_Common>(eUI_InstanceType.EUI_POPUP_COMMON).m_cPopup_ChallengeMode;
+    }
+
+    // ---- world boss -----------------------------------------------------------------------------------------------
+    /// <summary>The world boss room server stand-in the game's TCPInstance is pointed at (started once).</summary>
+    static RoomServer s_room;
+
+    /// <summary>The world boss map: its boss slot template with the name label.</summary>
+    static UnityEngine.Object BuildWorldBossMapPrefab()
+    {
+        GameObject prefab = (GameObject)BuildComponentPrefab("UIWorldBossWorldMap");
+        UIWorldBossWorldMap map = prefab.GetComponent<UIWorldBossWorldMap>();
+        AssetChild(map.m_gObjOriBossSlot, "Name").AddComponent<UILabel>();
+        map.m_gObjOriBossSlot.SetActive(false);
+        return prefab;
+    }
+
+    /// <summary>A second player, a plain client of the room server: joins the room and readies.</summary>
+    static System.Net.Sockets.TcpClient JoinAndReady(long sequence, int roomNo)
+    {
+        System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient("127.0.0.1", TCPInstance.USHORT_TCP_PORT);
+        foreach (var request in new[] { Tuple.Create(RoomServer.REQ_ROOM_JOIN, new WireWriter().Int(1, sequence).Int(2, 1).Int(3, 8).Int(4, roomNo)), Tuple.Create(RoomServer.REQ_ROOM_READY, new WireWriter().Int(1, 1)) })
+        {
+            byte[] body = request.Item2.ToArray();
+            // The frame: length, protocol, body type (protobuf), body.
+            byte[] frame = BitConverter.GetBytes((uint)body.Length).Concat(BitConverter.GetBytes(request.Item1)).Concat(new byte[] { 1 }).Concat(body).ToArray();
+            client.GetStream().Write(frame, 0, frame.Length);
+        }
+        return client;
+    }
+
+    static bool WorldBoss(UIMainLobby lobby)
+    {
+        if (s_room == null)
+        {
+            s_room = new RoomServer();
+            TCPInstance.STR_TCP_IP = "127.0.0.1";
+            TCPInstance.USHORT_TCP_PORT = (ushort)s_room.Start();
+        }
+        Challenge(lobby).SendMessage("OnWorldBoss");
+        UIWorldBossWorldMap map = UI_Manager.Instance.GetUI_Script<UIWorldBossWorldMap>(eUI_InstanceType.EUI_WORLD_BOSS_WORLDMAP);
+        GameObject[] bosses = map.GetComponentsInChildren<UILabel>().Select(l => l.transform.parent.gameObject).ToArray();
+        Console.WriteLine("[host] world boss: the map ({0}) shows {1}", UI_Manager.Instance.UI_CurInstanceType, string.Join(", ", bosses.Select(b => b.name + " " + b.GetComponentInChildren<UILabel>().text)));
+        map.SendMessage("OnSelectBoss", bosses[0]);
+        UIWorldBossJoinInfo join = UI_Manager.Instance.GetUI_Script<UIWorldBossJoinInfo>(eUI_InstanceType.EUI_WORLD_BOSS_JOIN_INFO);
+        Console.WriteLine("[host] world boss: picked {0} (element {1}) -> {2}", GlobalVariables.g_cWorldBossInfo.m_strName, GlobalVariables.g_cWorldBossInfo.m_eAttr, UI_Manager.Instance.UI_CurInstanceType);
+
+        join.OnEnterRoom(join.gameObject);
+        EngineLoop.RunUntil(() => ShownPopup() != null && ShownPopup().m_lblTitle.text.Length > 0, 300);
+        Console.WriteLine("[host] world boss: enter a room when none is open -> " + Shown());
+        UI_Manager.Instance.ClosePopup();
+
+        join.OnCreateRoom(join.gameObject);
+        EngineLoop.RunUntil(() => UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_WORLD_BOSS_ROOM, 300);
+        TCPInstance tcp = TCPInstance.Instance;
+        Console.WriteLine("[host] world boss: create -> {0}, room {1}, owner {2}", UI_Manager.Instance.UI_CurInstanceType, tcp.m_cRoomState.m_nRoomNo, tcp.m_cRoomState.m_bIsRoomOwner);
+
+        const long Second = 900001;
+        s_room.Players[Second] = new RoomServer.RoomPlayer { Nickname = "Second", RepresentChar = 1, Chars = { new System.Collections.Generic.KeyValuePair<int, int>(1, 1) } };
+        using (System.Net.Sockets.TcpClient second = JoinAndReady(Second, tcp.m_cRoomState.m_nRoomNo))
+        {
+            EngineLoop.RunUntil(() => tcp.m_dicUserReady.ContainsKey(Second) && tcp.m_dicUserReady[Second], 300);
+            Console.WriteLine("[host] world boss: a second player joins and readies -> members {0}, ready {1}", s_room.RoomOf(Second).Members.Count, tcp.m_dicUserReady.ContainsKey(Second) && tcp.m_dicUserReady[Second]);
+            UIWorldBossRoom room = UI_Manager.Instance.GetUI_Script<UIWorldBossRoom>(eUI_InstanceType.EUI_WORLD_BOSS_ROOM);
+            room.OnStart(room.gameObject);
+            return Loads(eGAMEMODE.WORLD_BOSS, "world boss");
+        }
     }
 }
