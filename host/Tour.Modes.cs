@@ -14,9 +14,13 @@ public static partial class Program
         EngineLoop.RegisterResource("UIArena", BuildArenaPrefab);
         EngineLoop.RegisterResource("UITeamManage", BuildTeamManagePrefab);
         EngineLoop.RegisterResource("UI_WORLD_BOSS_WORLDMAP", BuildWorldBossMapPrefab);
+        EngineLoop.RegisterResource("UI_DEFENCE_MODE", () => BuildComponentPrefab("UIDefenceMode"));
+        EngineLoop.RegisterResource("UI_RAID", () => BuildComponentPrefab("UIRaid"));
         EngineLoop.RegisterResource("UIPopup_Common", () => PanelPrefab<UIPopup_Common>(c => c.m_cUIPopup_Searching));
         EngineLoop.RegisterResource("UIPopup_Searching", () => PanelPrefab<UIPopup_Searching>(c => c));
-        return Job("guild", Guild) & Job("options", l => Options()) & Job("friends", l => Friends()) & Job("arena", Arena) & Job("world boss", WorldBoss);
+        // The arena's match runs last: the in-game scene it loads is not left again here.
+        return Job("guild", Guild) & Job("options", l => Options()) & Job("friends", l => Friends()) & Job("week raid", Raid)
+            & Job("infinity tower", Tower) & Job("ordeal sea", Sea) & Job("world boss", WorldBoss) & Job("defence", Defence) & Job("arena", Arena);
     }
 
     /// <summary>
@@ -29,6 +33,9 @@ public static partial class Program
         {
             SingletonTemplate<SceneManager>.Instance.LoadLevel(DefineBase.EXLOAD_MAIN);
             EngineLoop.RunUntil(() => Application.loadedLevelName == DefineBase.EXLOAD_MAIN && UI_Manager.Instance != null && UI_Manager.Instance.GetUI_Instance(eUI_InstanceType.EUI_MAIN_LOBBY) != null, 600);
+            EngineLoop.RunFrames(30);
+            // The battle was left unfinished (the battles are not this tour's): its state ends with it.
+            GlobalVariables.g_eInGameState = eINGAMESTATS.NONE;
         }
         UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_MAIN_LOBBY, false);
         // The top bar's widgets and its goods entries (the modes' screens switch them and show their costs).
@@ -153,7 +160,7 @@ public static partial class Program
         return c;
     }
 
-    /// <summary>The team screen every mode starts its battle from: the cost label's UILabel, the menus' tween, the hero option slot template, the four formation slots.</summary>
+    /// <summary>The team screen every mode starts its battle from: the cost label's UILabel, the menus' tween, the hero option slot template, the four formation slots (named with their number, their effect's tween beside it).</summary>
     static UnityEngine.Object BuildTeamManagePrefab()
     {
         GameObject prefab = (GameObject)BuildComponentPrefab("UITeamManage");
@@ -165,6 +172,7 @@ public static partial class Program
         {
             UIFormation_Slot slot = AssetChild(team.m_gObjFormationSlotRoot, "Formation_Slot_" + i).AddComponent<UIFormation_Slot>();
             Wire(slot, 2, true, true);
+            slot.m_sprEffect.gameObject.AddComponent<TweenScale>();
             return slot;
         }).ToArray();
         return prefab;
@@ -308,5 +316,42 @@ public static partial class Program
             room.OnStart(room.gameObject);
             return Loads(eGAMEMODE.WORLD_BOSS, "world boss");
         }
+    }
+
+    // ---- defence, infinity tower, ordeal sea, week raid ------------------------------------------------------------
+    static bool Defence(UIMainLobby lobby)
+    {
+        int joins = GameApiServer.Families(GameApiServer.Find(GlobalVariables.g_strAccountID)).DefenceJoins;
+        Challenge(lobby).SendMessage("OnDefenceMode");
+        UIDefenceMode defence = UI_Manager.Instance.GetUI_Script<UIDefenceMode>(eUI_InstanceType.EUI_DEFENCE_MODE);
+        Console.WriteLine("[host] defence: the screen is " + UI_Manager.Instance.UI_CurInstanceType);
+        defence.SendMessage("OnJoin", defence.gameObject);
+        EngineLoop.RunUntil(() => UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_TEAM_MANAGE, 60);
+        UITeamManage team = UI_Manager.Instance.GetUI_Script<UITeamManage>(eUI_InstanceType.EUI_TEAM_MANAGE);
+        Console.WriteLine("[host] defence: join -> {0} ({1}), joins left {2} -> {3}", UI_Manager.Instance.UI_CurInstanceType, team.m_eTeamManageType,
+            joins, GameApiServer.Families(GameApiServer.Find(GlobalVariables.g_strAccountID)).DefenceJoins);
+        return Start(team, eGAMEMODE.DEFENCE, "defence");
+    }
+
+    static bool Tower(UIMainLobby lobby)
+    {
+        Challenge(lobby).SendMessage("OnInfinityTower");
+        Console.WriteLine("[host] infinity tower: the screen is {0}, floors {1}", UI_Manager.Instance.UI_CurInstanceType,
+            ManagerBase<InfinityTowerManager>.getInstance().getItemsAll<int, InfinityTowerStageInfo>(0).Count);
+        return UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_INFINITY_TOWER;
+    }
+
+    static bool Sea(UIMainLobby lobby)
+    {
+        Challenge(lobby).SendMessage("OnOrdealSea");
+        Console.WriteLine("[host] ordeal sea: the screen is " + UI_Manager.Instance.UI_CurInstanceType);
+        return UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_ORDEAL_SEA;
+    }
+
+    static bool Raid(UIMainLobby lobby)
+    {
+        lobby.MenuEvent(UIMainLobby.eLobbyMenuType.DAILY_DUNGEON_EASY);
+        Console.WriteLine("[host] week raid: the screen is " + UI_Manager.Instance.UI_CurInstanceType);
+        return UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_RAID;
     }
 }
