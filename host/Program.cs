@@ -451,26 +451,27 @@ public static partial class Program
     public const int WIRED_ELEMENTS = 3;
 
     /// <summary>
-    /// Fills the component's unset inspector fields to the depth (at depth 0 the leaves: objects and the engine's and
-    /// NGUI's components): GameObject, Transform and component fields, and (arrays or lists of those) WIRED_ELEMENTS
-    /// children each; [HideInInspector] fields too when hidden is set.
+    /// Fills the component's (or a record's, its objects under holder) unset inspector fields to the depth (at depth 0
+    /// the leaves: objects and the engine's and NGUI's components): GameObject, Transform, component and record fields,
+    /// and (arrays or lists of those) WIRED_ELEMENTS children each; [HideInInspector] fields too when hidden is set.
     /// </summary>
-    static void Wire(Component c, int depth, bool asset = false, bool hidden = false)
+    static void Wire(object c, int depth, bool asset = false, bool hidden = false, GameObject holder = null)
     {
         if (depth < 0) return;
-        for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+        holder = holder ?? ((Component)c).gameObject;
+        for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
                 if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || (!hidden && f.IsDefined(typeof(HideInInspector))) || f.IsInitOnly) continue;
                 object value = f.GetValue(c);
-                if (value is UnityEngine.Object && (UnityEngine.Object)value) continue;
+                if (value is UnityEngine.Object ? (UnityEngine.Object)value : value != null && !(value is System.Collections.ICollection)) continue;
                 Type ft = f.FieldType;
                 Type element = ft.IsArray ? ft.GetElementType()
                     : ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) ? ft.GetGenericArguments()[0] : null;
                 if (element != null)
                 {
                     if (value != null && ((System.Collections.ICollection)value).Count > 0) continue;
-                    object[] items = Enumerable.Range(0, WIRED_ELEMENTS).Select(i => Filled(c, element, f.Name + i, depth, asset, hidden)).ToArray();
+                    object[] items = Enumerable.Range(0, WIRED_ELEMENTS).Select(i => Filled(holder, element, f.Name + i, depth, asset, hidden)).ToArray();
                     if (items[0] == null) continue;
                     System.Collections.IList list = ft.IsArray ? Array.CreateInstance(element, items.Length) : (System.Collections.IList)Activator.CreateInstance(ft);
                     for (int i = 0; i < items.Length; i++)
@@ -479,7 +480,7 @@ public static partial class Program
                 }
                 else
                 {
-                    object filled = Filled(c, ft, f.Name, depth, asset, hidden);
+                    object filled = Filled(holder, ft, f.Name, depth, asset, hidden);
                     if (filled != null) f.SetValue(c, filled);
                 }
             }
@@ -488,19 +489,28 @@ public static partial class Program
     /// <summary>The component a game component finds on its own object (GetComponent as it wakes): a wired object holding the one holds the other.</summary>
     static readonly Dictionary<Type, Type> s_companions = new Dictionary<Type, Type> { { typeof(UIDynamicWidget), typeof(UILabel) }, { typeof(UIItemSlot), typeof(BoxCollider) } };
 
-    /// <summary>A child of the component's object named after the field, as the field's type asks, or the enclosing object of that type (null: not a type Wire fills).</summary>
-    static object Filled(Component c, Type type, string name, int depth, bool asset, bool hidden)
+    /// <summary>A child of the holder named after the field, as the field's type asks, or the enclosing object of that type (null: not a type Wire fills).</summary>
+    static object Filled(GameObject holder, Type type, string name, int depth, bool asset, bool hidden)
     {
-        if (type != typeof(GameObject) && !(typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)) return null;
+        // A [Serializable] class of the game holding objects (a prefab's nested record): an instance, its objects under a child.
+        bool record = type.IsSerializable && !typeof(UnityEngine.Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null
+            && type.GetFields().Any(f => f.FieldType == typeof(GameObject) || f.FieldType == typeof(GameObject[]));
+        if (type != typeof(GameObject) && !record && !(typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)) return null;
         // Past the depth only the leaves (objects, the engine's and NGUI's components); a field of the game's type an
         // enclosing object holds points back to it (a prefab's back-reference to its owner).
         bool game = type.Assembly == typeof(UIBaseInstance).Assembly;
         if (depth == 0 && game) return null;
-        for (Transform t = c.transform.parent; t != null && game; t = t.parent)
+        for (Transform t = holder.transform.parent; t != null && game && !record; t = t.parent)
             if (t.gameObject.GetComponent(type) != null) return t.gameObject.GetComponent(type);
-        GameObject go = asset ? AssetChild(c.gameObject, name) : Child(c.gameObject, name);
+        GameObject go = asset ? AssetChild(holder, name) : Child(holder, name);
         if (type == typeof(GameObject)) return go;
         if (type == typeof(Transform)) return go.transform;
+        if (record)
+        {
+            object instance = Activator.CreateInstance(type);
+            Wire(instance, depth - 1, asset, hidden, go);
+            return instance;
+        }
         Component sub = go.AddComponent(type);
         Type companion;
         if (s_companions.TryGetValue(type, out companion)) go.AddComponent(companion);

@@ -37,6 +37,19 @@ public static partial class Program
             }
             return prefab;
         });
+        // The adventure screen loads its world map (UI_Worldmap) itself: a chapter list and view position per chapter
+        // of a map (6), each chapter's art (World/Bg_WorldMap_ch_n) holding its stage list.
+        EngineLoop.RegisterResource("UIDungeon_WorldMap", () => ComponentPrefab<UIDungeon_WorldMap>(p => { }, false));
+        EngineLoop.RegisterResource("UI_Worldmap", () => ComponentPrefab<UIWorldMap>(p =>
+        {
+            p.m_cChapterList = new UIChapterStageList[6];
+            p.CHAPTER_VIEWPOS = new Vector3[6];
+        }));
+        for (int n = 1; n <= 12; n++)
+        {
+            string chapter = "Bg_WorldMap_ch_" + n;
+            EngineLoop.RegisterResource("World/" + chapter, () => Prefab<UIChapterStageList>(chapter));
+        }
         // The option popup's icons, one a eButtonEvent value.
         EngineLoop.RegisterResource("UIOption_Pop", () => ComponentPrefab<UIOption_Pop>(p => p.m_sprNotiIcon = Enumerable.Range(0, 4).Select(i => Sub<UISprite>(p, "m_sprNotiIcon" + i)).ToArray()));
     }

@@ -274,8 +274,8 @@ CREATE TABLE Chapter (
 	LIST_16 INTEGER DEFAULT 0, LIST_17 INTEGER DEFAULT 0, LIST_18 INTEGER DEFAULT 0
 );
 INSERT INTO Chapter (UID, NAME, ATTR, LEVEL, LVOFDIFFICULTY, WORLDMAP_TYPE, BGM, LIST_1, LIST_2) VALUES
-	(1, 'CHAPTER_1', 0, 1, 1, 0, 'bgm_field', 10101, 10102),
-	(2, 'CHAPTER_2', 2, 5, 1, 0, 'bgm_cave',  10201, 0);
+	(1, 'CHAPTER_1', 0, 1, 1, 1, 'bgm_field', 10101, 10102),
+	(2, 'CHAPTER_2', 2, 5, 1, 1, 'bgm_cave',  10201, 0);
 
 --------------------------------------------------------------------------------------------------
 -- MonsterManager: monster (key monster_id). name is a key of the monster strings slot (12).
