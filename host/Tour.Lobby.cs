@@ -166,8 +166,8 @@ public static partial class Program
             }
         }
         catch (Exception e) { EngineLoop.LastException = e.InnerException ?? e; }
-        // The popup screen stays up, empty, once its popup is closed (as in the game).
-        bool back = UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_MAIN_LOBBY && Shown().Except(before).All(c => c is UIPopup_Common);
+        // The popup screens stay up, empty, once their popup is closed (as in the game).
+        bool back = UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_MAIN_LOBBY && Shown().Except(before).All(c => c is UIPopup_Common || c is UIPopup_Local);
         Console.WriteLine("[host] press {0}: opened {1}; {2}", what, opened.Length == 0 ? "nothing" : string.Join(", ", opened.Select(c => c.GetType().Name).Distinct()), back ? "closed, back in the lobby" : "NOT back in the lobby");
         error = error ?? EngineLoop.LastException;
         if (error != null) Console.WriteLine("[host]   exception: " + error);

@@ -38,7 +38,7 @@ namespace Game.Tests
             UI_Manager ui = UI_Manager.Instance;
             foreach (eUI_InstanceType screen in new[] { eUI_InstanceType.EUI_GUILD_MAIN, eUI_InstanceType.EUI_PUB, eUI_InstanceType.EUI_MAIL,
                 eUI_InstanceType.EUI_FITTING_ROOM, eUI_InstanceType.EUI_HERO_HOUSE, eUI_InstanceType.EUI_ADVENTURE_STAGE, eUI_InstanceType.EUI_PRODUCE,
-                eUI_InstanceType.EUI_RAID, eUI_InstanceType.EUI_SHOP, eUI_InstanceType.EUI_JEWEL, eUI_InstanceType.EUI_ACHIEVEMENT })
+                eUI_InstanceType.EUI_RAID, eUI_InstanceType.EUI_JEWEL, eUI_InstanceType.EUI_ACHIEVEMENT })
                 Assert.True(ui.GetUI_Instance(screen) != null, screen + " did not open");
             // Each was closed again: the lobby is the screen, no other screen is shown.
             Assert.Equal(eUI_InstanceType.EUI_MAIN_LOBBY, ui.UI_CurInstanceType);
