@@ -73,6 +73,10 @@ namespace Game.Tests
             // The lobby signs the account in to the chat stand-in.
             Assert.True(EngineLoop.RunUntil(() => ChatNetworkInstance.Instance.IS_SIGNIN_SERVER, MaxFrames));
             Assert.NotNull(Program.Chat.User(GlobalVariables.g_strAccountID));
+            // The channel's tip names itself with the shipped string table's text.
+            string tip = MultiTypeBaseListManager<StringsManager>.getInstance().getServerFailStrings("Tips");
+            Assert.NotNull(tip);
+            Assert.True(EngineLoop.RunUntil(() => ChatManager.Instance.m_listContent.Any(m => m.Contains(tip)), MaxFrames));
         }
 
         [Fact]
@@ -119,6 +123,8 @@ namespace Game.Tests
             UIPopup_Emergency popup = ShownEmergencyPopup();
             string expected = MultiTypeBaseListManager<StringsManager>.getInstance().getStrings(string.Format(DefineBase.GameStr.FAIL_SESSION, GameApiServer.MaintenanceCode));
             Assert.Equal(expected, popup.m_lblMainMessage.text);
+            // Its texts come from the start's own string table (localize_common), loaded before the session.
+            Assert.Equal("The server is under maintenance.", expected);
             Assert.True(Requested(DefineBase.SENDTYPE_LOGIN));
             Assert.False(Requested(DefineBase.SENDTYPE_REQ_ACCOUNT_INFO));
             Assert.Equal("03_Login", Application.loadedLevelName);
