@@ -15,9 +15,8 @@ public static partial class Program
         EngineLoop.RegisterResource("UITeamManage", BuildTeamManagePrefab);
         EngineLoop.RegisterResource("UI_WORLD_BOSS_WORLDMAP", BuildWorldBossMapPrefab);
         EngineLoop.RegisterResource("UI_DEFENCE_MODE", () => BuildComponentPrefab("UIDefenceMode"));
-        EngineLoop.RegisterResource("UI_RAID", () => BuildComponentPrefab("UIRaid"));
-        EngineLoop.RegisterResource("UIPopup_Common", () => PanelPrefab<UIPopup_Common>(c => c.m_cUIPopup_Searching));
-        EngineLoop.RegisterResource("UIPopup_Searching", () => PanelPrefab<UIPopup_Searching>(c => c));
+        // The searching popup (matching, room search) reads its own panel in Awake.
+        EngineLoop.RegisterResource("UIPopup_Searching", () => ComponentPrefab<UIPopup_Searching>(p => p.gameObject.AddComponent<UIPanel>()));
         // The arena's match runs last: the in-game scene it loads is not left again here.
         return Job("guild", Guild) & Job("options", l => Options()) & Job("friends", l => Friends()) & Job("week raid", Raid)
             & Job("infinity tower", Tower) & Job("ordeal sea", Sea) & Job("world boss", WorldBoss) & Job("defence", Defence) & Job("arena", Arena);
@@ -55,18 +54,10 @@ public static partial class Program
         return UnityEngine.Object.FindObjectsOfType<UIPopup_Default>().FirstOrDefault(p => p.gameObject.activeInHierarchy);
     }
 
-    static string Shown()
+    static string PopupShown()
     {
         UIPopup_Default popup = ShownPopup();
         return popup == null ? "no popup" : string.Format("popup \"{0}\" \"{1}\"", popup.m_lblTitle.text, popup.m_lblMessage.text);
-    }
-
-    /// <summary>A screen prefab (the component rule's) whose given part keeps its UIPanel beside it, as the searching popup reads its panel in Awake.</summary>
-    static UnityEngine.Object PanelPrefab<T>(Func<T, Component> part) where T : Component
-    {
-        GameObject prefab = (GameObject)BuildComponentPrefab(typeof(T).Name);
-        part(prefab.GetComponent<T>()).gameObject.AddComponent<UIPanel>();
-        return prefab;
     }
 
     // ---- guild ----------------------------------------------------------------------------------------------------
@@ -94,12 +85,12 @@ public static partial class Program
         int gold = account.gold;
 
         create.SendMessage("OnCreateGuild", create.gameObject);
-        Console.WriteLine("[host] guild: create with no name -> " + Shown());
+        Console.WriteLine("[host] guild: create with no name -> " + PopupShown());
         UI_Manager.Instance.ClosePopup();
 
         account.gold = 10;
         create.SendMessage("OnCreateGuild", create.gameObject);
-        Console.WriteLine("[host] guild: create with 10 gold -> " + Shown());
+        Console.WriteLine("[host] guild: create with 10 gold -> " + PopupShown());
         UI_Manager.Instance.ClosePopup();
         account.gold = gold;
 
@@ -111,7 +102,7 @@ public static partial class Program
         EngineLoop.RunUntil(() => account.gold != gold, 60);
         EngineLoop.RunFrames(2);
         GameApiServer.Account server = GameApiServer.Find(GlobalVariables.g_strAccountID);
-        Console.WriteLine("[host] guild: created \"{0}\" -> {1}; gold {2} -> {3}, the account's guild {4}", GameApiServer.Families(server).GuildName, Shown(), gold, account.gold, server.GuildSeq);
+        Console.WriteLine("[host] guild: created \"{0}\" -> {1}; gold {2} -> {3}, the account's guild {4}", GameApiServer.Families(server).GuildName, PopupShown(), gold, account.gold, server.GuildSeq);
         UI_Manager.Instance.ClosePopup();
         return account.gold == gold - GameApiServer.GuildCost && server.GuildSeq != 0;
     }
@@ -298,7 +289,7 @@ public static partial class Program
 
         join.OnEnterRoom(join.gameObject);
         EngineLoop.RunUntil(() => ShownPopup() != null && ShownPopup().m_lblTitle.text.Length > 0, 300);
-        Console.WriteLine("[host] world boss: enter a room when none is open -> " + Shown());
+        Console.WriteLine("[host] world boss: enter a room when none is open -> " + PopupShown());
         UI_Manager.Instance.ClosePopup();
 
         join.OnCreateRoom(join.gameObject);
