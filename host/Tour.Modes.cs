@@ -15,6 +15,14 @@ public static partial class Program
         EngineLoop.RegisterResource("UITeamManage", BuildTeamManagePrefab);
         EngineLoop.RegisterResource("UI_WORLD_BOSS_WORLDMAP", BuildWorldBossMapPrefab);
         EngineLoop.RegisterResource("UI_DEFENCE_MODE", () => BuildComponentPrefab("UIDefenceMode"));
+        // The ordeal sea's world (its map wired in): each map block shows its sea on its own renderer; the port template.
+        EngineLoop.RegisterResource("UIOrdealSeaWorldUI", () =>
+        {
+            GameObject prefab = (GameObject)BuildComponentPrefab("UIOrdealSeaWorldUI");
+            foreach (OrdealSeaMapBlock block in prefab.GetComponentsInChildren<OrdealSeaMapBlock>(true)) block.gameObject.AddComponent<MeshRenderer>();
+            Template<UIOrdealSeaStageSlot>(prefab.GetComponent<UIOrdealSeaWorldUI>().m_cOrdealSeaWorldMap.m_gObjOriStageSlot);
+            return prefab;
+        });
         // The searching popup (matching, room search) reads its own panel in Awake.
         EngineLoop.RegisterResource("UIPopup_Searching", () => ComponentPrefab<UIPopup_Searching>(p => p.gameObject.AddComponent<UIPanel>()));
         // The arena's match runs last: the in-game scene it loads is not left again here.
@@ -327,6 +335,8 @@ public static partial class Program
     static bool Tower(UIMainLobby lobby)
     {
         Challenge(lobby).SendMessage("OnInfinityTower");
+        EngineLoop.RunUntil(() => UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_INFINITY_TOWER, 60);
+        EngineLoop.RunFrames(10);
         Console.WriteLine("[host] infinity tower: the screen is {0}, floors {1}", UI_Manager.Instance.UI_CurInstanceType,
             ManagerBase<InfinityTowerManager>.getInstance().getItemsAll<int, InfinityTowerStageInfo>(0).Count);
         return UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_INFINITY_TOWER;
@@ -336,7 +346,17 @@ public static partial class Program
     {
         Challenge(lobby).SendMessage("OnOrdealSea");
         Console.WriteLine("[host] ordeal sea: the screen is " + UI_Manager.Instance.UI_CurInstanceType);
-        return UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_ORDEAL_SEA;
+        UIOrdealSea sea = UI_Manager.Instance.GetUI_Script<UIOrdealSea>(eUI_InstanceType.EUI_ORDEAL_SEA);
+        sea.SendMessage("OnSail", sea.gameObject);
+        EngineLoop.RunUntil(() => UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_ORDEAL_SEA_WORLD, 60);
+        EngineLoop.RunFrames(60);
+        UIOrdealSeaStageSlot[] stages = UI_Manager.Instance.GetUI_Script<UIOrdealSeaWorldUI>(eUI_InstanceType.EUI_ORDEAL_SEA_WORLD).GetComponentsInChildren<UIOrdealSeaStageSlot>();
+        Console.WriteLine("[host] ordeal sea: sail -> {0}, ship {1}, stage {2}, ports {3}", UI_Manager.Instance.UI_CurInstanceType, UserInfo.getInstance().m_cOrdealShip.m_nShipId,
+            UserInfo.getInstance().m_cCurrentOrdealStage.stage, string.Join(", ", stages.Select(x => x.name + " " + x.StageState)));
+        stages.First().SendMessage("OnClick");
+        UITeamManage team = UI_Manager.Instance.GetUI_Script<UITeamManage>(eUI_InstanceType.EUI_TEAM_MANAGE);
+        Console.WriteLine("[host] ordeal sea: the current port -> {0} ({1})", UI_Manager.Instance.UI_CurInstanceType, team.m_eTeamManageType);
+        return Start(team, eGAMEMODE.ORDEAL_SEA, "ordeal sea");
     }
 
     static bool Raid(UIMainLobby lobby)

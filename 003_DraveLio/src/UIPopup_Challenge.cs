@@ -28,7 +28,12 @@ public class UIPopup_Challenge : UIPopupBase
 	}
 
 	void OnDefenceMode()	{ OpenContent(UIMainLobby.eLobbyMenuType.DEFENCE_MODE,		eUI_InstanceType.EUI_DEFENCE_MODE); }
-	void OnInfinityTower()	{ OpenContent(UIMainLobby.eLobbyMenuType.INFINITY_TOWER,	eUI_InstanceType.EUI_INFINITY_TOWER); }
+	void OnInfinityTower()
+	{
+		// The tower screen shows the player's and the guild's floors: their info is asked first.
+		SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate("v1/infinitytower/info", _args => OpenContent(UIMainLobby.eLobbyMenuType.INFINITY_TOWER, eUI_InstanceType.EUI_INFINITY_TOWER));
+		SingletonTemplate<NetworkInstance>.Instance.sendPacket("v1/infinitytower/info");
+	}
 	void OnOrdealSea()		{ OpenContent(UIMainLobby.eLobbyMenuType.ORDEAL_SEA,		eUI_InstanceType.EUI_ORDEAL_SEA); }
 	void OnWorldBoss()		{ OpenContent(UIMainLobby.eLobbyMenuType.WORLD_BOSS,		eUI_InstanceType.EUI_WORLD_BOSS_WORLDMAP); }
 

@@ -1,4 +1,4 @@
-// Stand-in for the game's API server, this area's requests: the arena's ranking and opponent lists and a ranked match's start.
+// Stand-in for the game's API server, this area's requests: the arena's ranking and opponent lists and a ranked match's start, the ordeal sea's ship and stage.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,6 +26,14 @@ namespace Servers
             // a ranked match starts while entries are left (its end spends the entry)
             r["SrReqArenaRankBattle"] = (a, q) => a.ArenaEntry <= 0 ? new Dictionary<string, object> { { "RESPONE_KEY_ERROR_CODE", NotEnoughCode } }
                 : new Dictionary<string, object> { { "RESPONE_KEY_ERROR_CODE", 0 }, { "RESPONE_KEY_ERROR_DESC", "SUCCESS" }, { "RESPONE_PARAM_ACCOUNT", ShortAccount(a) } };
+
+            // ordeal sea (PacketOrdealSea): the account's ship (the first, with its sail points) and its stage, the sea's first until one is cleared
+            r["OPEN_ORDEAL_DATA"] = (a, q) => new Dictionary<string, object>
+            {
+                { "RESPONE_CODE", 0 },
+                { "ORDEAL_SHIP", new Dictionary<string, object> { { "userSeq", a.UserSeq }, { "gameDb", a.GameDb }, { "shipId", 1 }, { "sailPoint", Families(a).SailPoints }, { "remainSailSec", 0 } } },
+                { "DATA", new Dictionary<string, object> { { "userSeq", a.UserSeq }, { "gameDb", a.GameDb }, { "stage", 1 }, { "status", 0 }, { "maxStage", 1 } } },
+            };
         }
 
         static int Score(Account a) { return a.ArenaScore < 0 ? ArenaStartScore : a.ArenaScore; }
