@@ -254,6 +254,7 @@ public static partial class Program
     // ---- world boss -----------------------------------------------------------------------------------------------
     /// <summary>The world boss room server stand-in the game's TCPInstance is pointed at (started once).</summary>
     static RoomServer s_room;
+    static int s_port;
 
     /// <summary>The world boss map: its boss slot template with the name label.</summary>
     static UnityEngine.Object BuildWorldBossMapPrefab()
@@ -284,9 +285,10 @@ public static partial class Program
         if (s_room == null)
         {
             s_room = new RoomServer();
-            TCPInstance.STR_TCP_IP = "127.0.0.1";
-            TCPInstance.USHORT_TCP_PORT = (ushort)s_room.Start();
+            s_port = s_room.Start();
         }
+        TCPInstance.STR_TCP_IP = "127.0.0.1";
+        TCPInstance.USHORT_TCP_PORT = (ushort)s_port;
         Challenge(lobby).SendMessage("OnWorldBoss");
         UIWorldBossWorldMap map = UI_Manager.Instance.GetUI_Script<UIWorldBossWorldMap>(eUI_InstanceType.EUI_WORLD_BOSS_WORLDMAP);
         GameObject[] bosses = map.GetComponentsInChildren<UILabel>().Select(l => l.transform.parent.gameObject).ToArray();

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.IO;
 using System.Runtime.CompilerServices;
+using Servers;
 using UnityEngine;
 using Xunit;
 
@@ -60,6 +62,19 @@ namespace Game.Tests
 
             Assert.Equal(3, again.Count);
             Assert.Same(first[2][0], Assert.Single(again[2]));
+        }
+
+        [Fact]
+        public void LobbyLocks_ComeFromTheUnlockTableReadWhole_ALevelBelowItsRowClosesTheMenu()
+        {
+            UserInfo.getInstance().m_cAccountInfo.level = 1;
+
+            Assert.Equal(COMMONTYPE.eBuildingState.OPEN, Common.Util.LobbyBuildingState(UIMainLobby.eLobbyMenuType.GUILD));
+            Assert.Equal(COMMONTYPE.eBuildingState.CLOSE, Common.Util.LobbyBuildingState(UIMainLobby.eLobbyMenuType.DAILY_DUNGEON_NORMAL));
+            // A menu without a row is open.
+            Assert.Equal(COMMONTYPE.eBuildingState.OPEN, Common.Util.LobbyBuildingState(UIMainLobby.eLobbyMenuType.POLISHING));
+            // The arena's mode popup looks its row up by key: the cache answers it (the key's own query does not parse).
+            Assert.Equal(1, ManagerBase<MainRobbyUnlockManager>.getInstance().getItem<MainRobbyUnlockInfo>((int)UIMainLobby.eLobbyMenuType.ARENA_RANK).m_nNeedLevel);
         }
 
         // ---- world boss ------------------------------------------------------------------------------------------
@@ -315,6 +330,39 @@ namespace Game.Tests
             // The clear handler reads the chosen raid alone; a raid that does not exist is null.
             Assert.Equal(COMMONTYPE.eDifficultyOfRaid.NORMAL, mgr.getItem<WeekRaidInfo>(0, 202).GetDifficulty());
             Assert.Null(mgr.getItem<WeekRaidInfo>(0, 302));
+        }
+    }
+
+    /// <summary>The modes' screens (issue 21) as the host's tour plays them from the lobby.</summary>
+    public class ModeTourTests : IDisposable
+    {
+        public ModeTourTests()
+        {
+            GameWorld.Start();
+            GameApiServer.Reset();
+            Program.SetUp(GameWorld.DataDir, Path.Combine(EngineLoop.DataFolder, "device"));
+        }
+
+        public void Dispose()
+        {
+            ChatNetworkInstance chat = UnityEngine.Object.FindObjectOfType<ChatNetworkInstance>();
+            if (chat != null) UnityEngine.Object.DestroyImmediate(chat.gameObject);
+            Program.StopServers();
+            GameApiServer.Reset();
+        }
+
+        [Fact]
+        public void ModesTour_CreatesAGuildForItsGold_AfterRefusingNoName()
+        {
+            Assert.True(Program.Drive());
+            Program.RunTour("modes");
+
+            GameApiServer.Account me = GameApiServer.Find(GlobalVariables.g_strAccountID);
+            Assert.Equal("TourGuild", GameApiServer.Families(me).GuildName);
+            Assert.NotEqual(0, me.GuildSeq);
+            // One guild's gold (cost_etc 1) was spent: the refused tries sent nothing.
+            Assert.Equal(1000 - GameApiServer.GuildCost, me.Gold);
+            Assert.Single(GameApiServer.Log, l => l.StartsWith("GCGuildCreate"));
         }
     }
 }
