@@ -316,7 +316,7 @@ public static partial class Program
         GameObject uiRoot = new GameObject(Define.UI_ROOT);
         GameObject manager = Inactive("UI_Manager");
         manager.transform.parent = uiRoot.transform;
-        Wire(manager.AddComponent<UI_Manager>(), 2);
+        Wire(manager.AddComponent<UI_Manager>(), 3);
         manager.SetActive(true);
     }
 
@@ -330,6 +330,7 @@ public static partial class Program
         AssetChild(lobby.m_gObjHeroIcon, "Texture_SelectCheck").AddComponent<UISprite>();
         Wire(lobby, 2, true);
         AssetChild(lobby.m_cAttendanceUI.gameObject, "texBlock").AddComponent<UITexture>();
+        BuildAttendanceParts(lobby.m_cAttendanceUI);
         // The event shop's three menu buttons, each with its icon and label.
         lobby.m_cEventShopMenus.m_cEventMenuBtnList.Clear();
         for (int i = 0; i < 3; i++)

@@ -375,6 +375,10 @@ INSERT INTO ShopIap (ProductIndex, ProductName, ShopKey, ProvideType, ShowOnOff,
 	(1, 'SHOP_GEM_SMALL',  'test.gems.100',  0, 1, 0, 'Icon_Gem_Small'),
 	(2, 'SHOP_GEM_LARGE',  'test.gems.500',  0, 1, 1, 'Icon_Gem_Large'),
 	(3, 'SHOP_GEM_HIDDEN', 'test.gems.1000', 0, 0, 0, 'Icon_Gem_Large');
+-- SkuDummyListManager: content_item_sku, the store prices IAPInstance falls back to when the store answers no list.
+CREATE TABLE content_item_sku (item_id TEXT PRIMARY KEY, amount TEXT DEFAULT '', currency_symbol TEXT DEFAULT '', currency_cd TEXT DEFAULT '');
+INSERT INTO content_item_sku (item_id, amount, currency_symbol, currency_cd) VALUES
+	('test.gems.100', '0.99', '$', 'USD'), ('test.gems.500', '4.99', '$', 'USD'), ('test.gems.1000', '9.99', '$', 'USD');
 
 CREATE TABLE ShopGold (
 	ProductIndex INTEGER PRIMARY KEY, ProductName TEXT DEFAULT '', Count INTEGER DEFAULT 0, NeedCash REAL DEFAULT 0,
@@ -400,7 +404,8 @@ CREATE TABLE ShopSummon (
 INSERT INTO ShopSummon (ProductIndex, ProductName, SummonCategoryCode, TargetUID, Count, NeedCostType, Cost, FreeDuration, ShowOnOff, ProductEffList, ItemIconResName) VALUES
 	(1, 'SHOP_SUMMON_ONE', 1, 0, 1,  4, 30,  86400, 1, 0, 'Icon_Summon'),
 	(2, 'SHOP_SUMMON_TEN', 1, 0, 10, 4, 270, 0,     1, 1, 'Icon_Summon'),
-	(3, 'SHOP_SUMMON_SOUL_ARMOR', 2, 200000001, 1, 4, 100, 0, 2, 0, 'Icon_Summon');
+	(3, 'SHOP_SUMMON_SOUL_ARMOR', 2, 200000001, 1, 4, 100, 0, 2, 0, 'Icon_Summon'),
+	(4, 'SHOP_SUMMON_GOLD', 1, 0, 1, 5, 600, 0, 1, 0, 'Icon_Summon');
 
 CREATE TABLE ShopGuildItem (
 	ProductIndex INTEGER PRIMARY KEY, ProductName TEXT DEFAULT '', EventGoodsType INTEGER DEFAULT 0, TargetUID INTEGER DEFAULT 0,

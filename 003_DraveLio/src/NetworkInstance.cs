@@ -104,8 +104,6 @@ public class NetworkInstance : SingletonTemplate<NetworkInstance>
         listUrl = new List<string>() { "game/mail/request/list", "game/mail/request/order/list", "game/mail/request/upgrade", "game/mail/request/new/list", "game/mail/request/new/upgrade" };
         // The request names the handler itself serves.
         listUrl.AddRange(new string[] { ETCData.ReplaceXorString.c4d5095e2ff3f55c09cf831911e641ca0, ETCData.ReplaceXorString.ccfc610fee7ec5c18c809333cf5365c8b, ETCData.ReplaceXorString.c59b8cc5ed71de47a178cf98899bef4f7, ETCData.ReplaceXorString.c0f377aa4e1e8a97cd1ac8ba22e0928ce, ETCData.ReplaceXorString.cf6a3970a3bd576e72a91071a1c26676e });
-        // The request keys other screens send for this handler, by their constants.
-        listUrl.AddRange(new string[] { Protocol.ePacketIndex.C2G_MAIL_LIST, Protocol.ePacketIndex.C2G_MAIL_RECV, PacketProtocols.CL_REQ_RECV_MAIL });
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketMail>());
 
         listUrl = new List<string>() { "game/achievement/change", "game/achievement/reward", "game/achievement/recent/change", "game/achievement/guide/event/change", "game/achievement/complete/event/change", "achievement/counting/completedgroup/list" };
@@ -142,11 +140,11 @@ public class NetworkInstance : SingletonTemplate<NetworkInstance>
 
         listUrl = new List<string>() { "game/shop/change", "game/shop/look", "game/shop/buy", "game/shop/equipment/list", "game/shop/precious/list", "game/shop/bundle/list", "game/shop/bundle/buy", "game/shop/limit/equipment/list", "game/shop/limit/equipment/buy", "game/shop/buy/stamina", "game/shop/limit/equipment/retimestart", "game/shop/relic/list", "game/shop/buy/relic" };
         // The request keys the screens send for this handler.
-        listUrl.AddRange(new string[] { "BUY_COSTUME", "NT_1104", "NT_1107", "NT_1114", "NT_1115", "NT_1118", "NT_1121", "NT_1163" });
+        listUrl.AddRange(new string[] { "BUY_COSTUME", "NT_1107", "NT_1114", "NT_1115", "NT_1118", "NT_1121" });
         // The request names the handler itself serves.
         listUrl.AddRange(new string[] { AppConfig.PROTOCOL_SHOP_I_ACCESS, AppConfig.PROTOCOL_SHOP_I_BUY_PRODUCT, AppConfig.PROTOCOL_SHOP_I_SUMMON_HERO, AppConfig.PROTOCOL_SHOP_I_GACHA, AppConfig.PROTOCOL_SHOP_I_GACHA_10, AppConfig.PROTOCOL_SHOP_I_CASH_EXCHANGE_GOLD, AppConfig.PROTOCOL_SHOP_I_CASH_EXCHANGE_BATTLEPOINT, AppConfig.PROTOCOL_SHOP_I_SUMMON_HERO_10, AppConfig.PROTOCOL_SHOP_I_SOUL_POINT, AppConfig.PROTOCOL_SHOP_I_SOUL_POINT_10, AppConfig.PROTOCOL_SHOP_I_SOUL_POINT_LIST, AppConfig.PROTOCOL_SHOP_I_BUY_RAID, AppConfig.PROTOCOL__SECRET_SHOP_I_ACCESS });
         // The request keys other screens send for this handler, by their constants.
-        listUrl.AddRange(new string[] { Protocol.Cmd.E_REQ_SHOP_BUY_EVENT_TYPE_LIST, Protocol.Cmd.E_REQ_SHOP_EVENT_TYPE_LIST });
+        listUrl.AddRange(new string[] { Protocol.Cmd.E_REQ_SHOP_BUY_EVENT_TYPE_LIST });
         m_dicPackets.Add(listUrl, m_gObj.AddComponent<PacketShop>());
 
         listUrl = new List<string>() { "game/rewardMission/list", "game/rewardmission/reward" };

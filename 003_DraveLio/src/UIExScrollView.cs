@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// A scroll view that builds its rows itself: Init gives the row count and a binder, and the
-/// view clones its original row under its grid as needed, reusing the rows of an earlier Init,
+/// view clones its original row under its grid as needed, reusing the live rows of an earlier Init,
 /// and calls the binder with each row and its index.
 /// </summary>
 public class UIExScrollView : UIScrollView
@@ -21,6 +21,8 @@ public class UIExScrollView : UIScrollView
 
 	public void Init(int _nCount, Action<ExItem, int> _dgBind)
 	{
+		// Rows a screen destroyed itself (UIAchievement drops its slots before each sort) are made again.
+		m_listItem.RemoveAll(x => x.Target == null);
 		for (int i = 0; i < _nCount; ++i)
 		{
 			if (m_listItem.Count <= i)

@@ -547,8 +547,8 @@ public class UIMainLobby : UIBaseInstance
 
     private void RequestEventList(params object[] _arglist)
     {
-        SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate(Protocol.Cmd.E_REQ_SHOP_EVENT_TYPE_LIST, SetLobbyInfo);
-        SingletonTemplate<NetworkInstance>.Instance.sendPacket(Protocol.Cmd.E_REQ_SHOP_EVENT_TYPE_LIST);
+        SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate(AppConfig.PROTOCOL_SHOP_I_SOUL_POINT_LIST, SetLobbyInfo);
+        SingletonTemplate<NetworkInstance>.Instance.sendPacket(AppConfig.PROTOCOL_SHOP_I_SOUL_POINT_LIST);
     }
 
     private string GetNickNameWithoutSymbol(string _strNick, char _chSymbol)

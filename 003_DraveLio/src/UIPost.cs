@@ -1,5 +1,4 @@
 using UnityEngine;
-using static Protocol;
 using System.Collections.Generic;
 using Common;
 
@@ -271,10 +270,10 @@ public class UIPost : UIBaseInstance
 
 	public void RequestPostList()
 	{
-		SingletonTemplate<NetworkInstance>.Instance.setFailDelegate(ePacketIndex.C2G_MAIL_LIST, ReceiveFailPostList);
-		SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate(ePacketIndex.C2G_MAIL_LIST, ReceiveSuccessPostList);
+		SingletonTemplate<NetworkInstance>.Instance.setFailDelegate(ETCData.ReplaceXorString.cf6a3970a3bd576e72a91071a1c26676e, ReceiveFailPostList);
+		SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate(ETCData.ReplaceXorString.cf6a3970a3bd576e72a91071a1c26676e, ReceiveSuccessPostList);
 		// The last known sequence is sent with the request, which is 0 after clearValues.
-		SingletonTemplate<NetworkInstance>.Instance.sendPacket(Protocol.ePacketIndex.C2G_MAIL_LIST, m_lLastMailSeq);
+		SingletonTemplate<NetworkInstance>.Instance.sendPacket(ETCData.ReplaceXorString.cf6a3970a3bd576e72a91071a1c26676e, m_lLastMailSeq);
 	}
 
     public void ReceiveSuccessPostList(params object[] _arglist)
@@ -423,9 +422,9 @@ public class UIPost : UIBaseInstance
         // The packet carries the server reward type, not the client tab value.
         int eType = (int)GetServerTypeFromClient(m_eCurrentType);
 		Debug.Log( "[게시물] SetPacket : ePostType :"+eType.ToString());
-		SingletonTemplate<NetworkInstance>.Instance.setFailDelegate(ePacketIndex.C2G_MAIL_RECV, FailReceiveAll);
-		SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate(ePacketIndex.C2G_MAIL_RECV, SuccessReceiveAll);
-        SingletonTemplate<NetworkInstance>.Instance.sendPacket(Protocol.ePacketIndex.C2G_MAIL_RECV, eType);
+		SingletonTemplate<NetworkInstance>.Instance.setFailDelegate(ETCData.ReplaceXorString.ccfc610fee7ec5c18c809333cf5365c8b, FailReceiveAll);
+		SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate(ETCData.ReplaceXorString.ccfc610fee7ec5c18c809333cf5365c8b, SuccessReceiveAll);
+        SingletonTemplate<NetworkInstance>.Instance.sendPacket(ETCData.ReplaceXorString.ccfc610fee7ec5c18c809333cf5365c8b, eType);
     }
 
     public void SuccessReceiveAll(params object[] _arglist)

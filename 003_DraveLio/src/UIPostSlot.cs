@@ -338,11 +338,11 @@ public class UIPostSlot : MonoBehaviour
             }
         }
 
-        // Both callbacks are registered before sending, so the reply to CL_REQ_RECV_MAIL reaches
+        // Both callbacks are registered before sending, so the reply to the receive request reaches
         // this slot's handlers.
-        SingletonTemplate<NetworkInstance>.Instance.setFailDelegate(PacketProtocols.CL_REQ_RECV_MAIL, FailReceiveMail);
-        SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate(PacketProtocols.CL_REQ_RECV_MAIL, SuccessReceiveMail);
-        SingletonTemplate<NetworkInstance>.Instance.sendPacket(PacketProtocols.CL_REQ_RECV_MAIL, m_cPostData); 
+        SingletonTemplate<NetworkInstance>.Instance.setFailDelegate(ETCData.ReplaceXorString.c4d5095e2ff3f55c09cf831911e641ca0, FailReceiveMail);
+        SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate(ETCData.ReplaceXorString.c4d5095e2ff3f55c09cf831911e641ca0, SuccessReceiveMail);
+        SingletonTemplate<NetworkInstance>.Instance.sendPacket(ETCData.ReplaceXorString.c4d5095e2ff3f55c09cf831911e641ca0, m_cPostData); 
     }
 
     private void SuccessReceiveMail(params object[] _arglist)

@@ -760,14 +760,14 @@ public class UIProductSlot_Large : UIProduct_SlotBase
 						}
 						else
 						{
-							SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate("NT_1104", EndBuy	);
-							SingletonTemplate<NetworkInstance>.Instance.sendPacket("NT_1104",m_cShopData.m_nUID);
+							SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate(AppConfig.PROTOCOL_SHOP_I_GACHA, EndBuy	);
+							SingletonTemplate<NetworkInstance>.Instance.sendPacket(AppConfig.PROTOCOL_SHOP_I_GACHA,m_cShopData.m_nUID);
 						}
 					}
 					else //일반 타입 구매시.
 					{
-						SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate("NT_1104", EndBuy	);
-						SingletonTemplate<NetworkInstance>.Instance.sendPacket("NT_1104",m_cShopData.m_nUID);
+						SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate(AppConfig.PROTOCOL_SHOP_I_GACHA, EndBuy	);
+						SingletonTemplate<NetworkInstance>.Instance.sendPacket(AppConfig.PROTOCOL_SHOP_I_GACHA,m_cShopData.m_nUID);
 					}
 				//-----------------
 				break;
@@ -912,9 +912,9 @@ public class UIProductSlot_Large : UIProduct_SlotBase
 					if(cShopEventLimit == null)
 						return;
 
-					SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate("NT_1163"			, EndBuy	);
+					SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate(AppConfig.PROTOCOL__SECRET_SHOP_I_ACCESS			, EndBuy	);
 					// Event-limit purchases send the sequence and target UID, not m_nUID.
-					SingletonTemplate<NetworkInstance>.Instance.sendPacket("NT_1163"					, cShopEventLimit.m_nSequence, cShopEventLimit.m_nTargetUID);
+					SingletonTemplate<NetworkInstance>.Instance.sendPacket(AppConfig.PROTOCOL__SECRET_SHOP_I_ACCESS					, cShopEventLimit.m_nSequence, cShopEventLimit.m_nTargetUID);
 					break;
 			}
 		}

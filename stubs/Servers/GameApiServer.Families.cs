@@ -117,6 +117,7 @@ namespace Servers
             {
                 { "__seq", a.UserSeq }, { "db", a.GameDb }, { "nn", a.NickName }, { "lev", a.Level }, { "exp", a.Exp },
                 { "gold", a.Gold }, { "cash", a.Cash }, { "ap", a.Action }, { "maxAP", a.ActionMax }, { "gSeq", a.GuildSeq },
+                { "bp", a.Battle }, { "dp", a.Dungeon }, { "rce", a.RepresentChar }, { "ssln", a.InvenSlot }, { "sssn", a.SoulSlot },
             };
         }
 

@@ -96,6 +96,9 @@ namespace DraveLio.IAP {
 
 		public void skuList(SkuData skuData, OnCallback listener) {
 			this.callback = listener;
+
+			IAPResult result = new IAPResult(ResultCode.NO_SUPPORTED_API, "IAP does not supported on this operation system.");
+			callback.onResponse(CallbackType.SKULIST, result.toJSONString());
 		}	// end of skuList
 
 		public void antiFraud(TransactionData transactionData, OnCallback listener) {
