@@ -9,6 +9,99 @@ public static partial class Program
     static bool TourShop()
     {
         EngineLoop.LastException = null;
+        RegisterShopPrefabs();
+        UIMainLobby lobby = UI_Manager.Instance.GetUI_Script<UIMainLobby>(eUI_InstanceType.EUI_MAIN_LOBBY);
+        GameApiServer.Account account = GameApiServer.Find(GlobalVariables.g_strAccountID);
+        AccountDetail mine = UserInfo.getInstance().m_cAccountInfo;
+
+        // shop: a gold summon bought, then again without the gold for it; a cash product the store does not sell
+        lobby.MenuEvent(UIMainLobby.eLobbyMenuType.SHOP);
+        UIShop shop = UI_Manager.Instance.GetUI_Script<UIShop>(eUI_InstanceType.EUI_SHOP);
+        shop.SetCategory(UIShop.eShopCategoryType.ESCT_SUMMON);
+        UIProductSlot_Large summon = shop.m_cProductSlot_List.OfType<UIProductSlot_Large>().First(s => s.m_cShopData.m_eCostType == COMMONTYPE.eCOSTTYPE.GOLD);
+        for (int i = 0; i < 2; i++)
+            Buy("shop", summon, account);
+        shop.SetCategory(UIShop.eShopCategoryType.ESCT_CASH);
+        Buy("shop", shop.m_cProductSlot_List.OfType<UIProductSlot_Large>().First(), account);
+
+        // event shop, from the lobby's menu button; the button names the shop's type after the screen opened
+        // (UI_Manager opens at once), so the type shows from the second press
+        UIOneButtonInstance limit = lobby.m_cEventShopMenus.m_cEventMenuBtnList.First(b => b.m_nBtnIndex == (int)UIShop.eShopType.EST_EVENT_LIMIT);
+        for (int i = 0; i < 2; i++)
+        {
+            UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_MAIN_LOBBY, false);
+            lobby.m_cEventShopMenus.SendMessage("OnEventMenuBtn", limit.gameObject);
+        }
+        UIProductSlot_Large sale = UI_Manager.Instance.GetUI_Script<UIEventShop>(eUI_InstanceType.EUI_EVENT_SHOP).m_cProductSlot_List.OfType<UIProductSlot_Large>().First();
+        Buy("event shop", sale, account);
+        Console.WriteLine("[host] event shop: {0} marked bought {1}", sale.m_cShopData.m_strName, sale.m_gObjBtnBuy_Complete.activeSelf);
+
+        // attendance: the server counted today at sign-in and mailed its reward; the lobby shows it once
+        UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_MAIN_LOBBY, false);
+        for (int i = 0; i < 2; i++)
+        {
+            lobby.CheckShowAttendancePopup();
+            EngineLoop.RunFrames(5);
+            Console.WriteLine("[host] attendance: day {0}, reward to show {1}, calendar shown {2}, new mails {3}", account.LoginDays, UserInfo.getInstance().IsRewardAttendance(), lobby.m_cAttendanceUI.gameObject.activeInHierarchy, account.NewMailCount);
+            lobby.m_cAttendanceUI.SendMessage("OnClose", lobby.m_cAttendanceUI.gameObject);
+        }
+
+        // mail: the box lists the attendance reward; its slot's receive button claims it
+        lobby.MenuEvent(UIMainLobby.eLobbyMenuType.POST);
+        EngineLoop.RunFrames(5);
+        UIPost post = UI_Manager.Instance.GetUI_Script<UIPost>(eUI_InstanceType.EUI_MAIL);
+        UIPostSlot mail = post.GetComponentsInChildren<UIPostSlot>().First();
+        int gold = account.Gold;
+        mail.SendMessage("OnRecv", mail.gameObject);
+        EngineLoop.RunFrames(60);
+        Console.WriteLine("[host] mail: claimed {0} x{1}: gold on the server {2} -> {3}, mails listed {4}", (COMMONTYPE.eREWARDTYPE)mail.m_cPostData.attachedType, mail.m_cPostData.count, gold, account.Gold, post.GetComponentsInChildren<UIPostSlot>().Length);
+        UI_Manager.Instance.ClosePopup();
+
+        // achievements: the daily summon (done by the summon above) claimed from its slot, then pressed again
+        UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_MAIN_LOBBY, false);
+        ManagerBase<AchievementManager>.getInstance().GotoAchievement();
+        UIAchievement achievements = UI_Manager.Instance.GetUI_Script<UIAchievement>(eUI_InstanceType.EUI_ACHIEVEMENT);
+        achievements.m_cAchievementTab.SendMessage("OnChangeTab", achievements.m_cAchievementTab.m_TabList[(int)eACHIEVEMENT_TYPE.DAILY_MISSION - 1].gameObject);
+        int done = achievements.GetComponentsInChildren<AchievementListSlot>().First(x => x.m_Data.m_bIsRewardEnable).m_Data.m_nUID;
+        for (int i = 0; i < 2; i++)
+        {
+            // the list is rebuilt after a claim, so the slot is looked up each time
+            AchievementListSlot slot = achievements.GetComponentsInChildren<AchievementListSlot>().First(x => x.m_Data.m_nUID == done);
+            gold = account.Gold;
+            slot.SendMessage("OnReward", slot.gameObject);
+            EngineLoop.RunFrames(60);   // the reward popup plays to its end
+            Console.WriteLine("[host] achievements: reward of {0}: gold on the server {1} -> {2}, claimed {3}", slot.m_Data.m_strName, gold, account.Gold, slot.m_Data.m_bIsCompleted);
+            UI_Manager.Instance.ClosePopup();
+        }
+
+        // collections: the hero book
+        UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_COLLECTIONS, false);
+        UICollections collections = UI_Manager.Instance.GetUI_Script<UICollections>(eUI_InstanceType.EUI_COLLECTIONS);
+        collections.GetCollectionItems(CatalogueInfo.eTYPE.HEROES);
+        Console.WriteLine("[host] collections: heroes shown {0}", collections.m_cMenuType[0].GetComponentsInChildren<UIItemSlot>().Length);
+        Console.WriteLine("[host] shop tour: gold {0} on the server, {1} in the game; cash {2}, {3}; items on the server {4}", account.Gold, mine.gold, account.Cash, mine.cash, account.Items.Count);
+        if (EngineLoop.LastException != null) Console.WriteLine("[host] shop tour: " + EngineLoop.LastException);
+        return EngineLoop.LastException == null;
+    }
+
+    /// <summary>Presses a product's buy button and its prompt's confirm (right) button; prints what changed and the popup shown.</summary>
+    static void Buy(string screen, UIProductSlot_Large product, GameApiServer.Account account)
+    {
+        AccountDetail mine = UserInfo.getInstance().m_cAccountInfo;
+        int gold = mine.gold, cash = mine.cash, items = account.Items.Count;
+        product.SendMessage("OnBuy", product.m_gObjBtnBuy);
+        UIPopup_Searching prompt = UI_Manager.Instance.GetUI_Script<UIPopup_Common>(eUI_InstanceType.EUI_POPUP_COMMON).m_cUIPopup_Searching;
+        if (prompt != null && prompt.gameObject.activeInHierarchy) prompt.SendMessage("RightButtonClick", prompt.gameObject);
+        EngineLoop.RunFrames(10);
+        Console.WriteLine("[host] {0}: buy {1} ({2} {3}): gold {4} -> {5}, cash {6} -> {7}, items on the server {8} -> {9}, shown {10}", screen, product.m_cShopData.m_strName,
+            product.m_cShopData.getCost(), product.m_cShopData.m_eCostType, gold, mine.gold, cash, mine.cash, items, account.Items.Count,
+            UI_Manager.Instance.IsOpenPopup() ? UI_Manager.Instance.m_StackUIPopupBase.Peek().GetType().Name : "no popup");
+        UI_Manager.Instance.ClosePopup();
+    }
+
+    /// <summary>The prefabs of these screens whose parts lie deeper than the Resources rule fills.</summary>
+    static void RegisterShopPrefabs()
+    {
         foreach (string screen in new[] { "UIShop", "UIEventShop" })
             EngineLoop.RegisterResource(screen, () => DeeperPrefab(screen));
         // the purchase prompt keeps its panel's depth
@@ -18,120 +111,15 @@ public static partial class Program
             prefab.GetComponent<UIPopup_Common>().m_cUIPopup_Searching.gameObject.AddComponent<UIPanel>();
             return prefab;
         });
-        EngineLoop.RegisterResource("UIPost", BuildPostPrefab);
-        EngineLoop.RegisterResource("UIAchievement", BuildAchievementPrefab);
-        EngineLoop.RegisterResource("UICollections", BuildCollectionsPrefab);
         EngineLoop.RegisterResource("UIPopup_Searching", () =>
         {
             GameObject prefab = (GameObject)BuildComponentPrefab("UIPopup_Searching");
             prefab.AddComponent<UIPanel>();
             return prefab;
         });
-        UIMainLobby lobby = UI_Manager.Instance.GetUI_Script<UIMainLobby>(eUI_InstanceType.EUI_MAIN_LOBBY);
-        GameApiServer.Account account = GameApiServer.Find(GlobalVariables.g_strAccountID);
-
-        Console.WriteLine("[host] shop: open");
-        lobby.MenuEvent(UIMainLobby.eLobbyMenuType.SHOP);
-        EngineLoop.RunFrames(5);
-        UIShop shop = UI_Manager.Instance.GetUI_Script<UIShop>(eUI_InstanceType.EUI_SHOP);
-        shop.SetCategory(UIShop.eShopCategoryType.ESCT_SUMMON);
-        UIProductSlot_Large gold = shop.m_cProductSlot_List.OfType<UIProductSlot_Large>().First(s => s.m_cShopData.m_eCostType == COMMONTYPE.eCOSTTYPE.GOLD);
-        for (int i = 0; i < 2; i++)
-        {
-            int before = UserInfo.getInstance().m_cAccountInfo.gold, items = account.Items.Count;
-            Console.WriteLine("[host] shop: buy {0} for {1} gold (gold {2})", gold.m_cShopData.m_strName, gold.m_cShopData.getCost(), before);
-            gold.SendMessage("OnBuy", gold.m_gObjBtnBuy);
-            PressPopupConfirm();
-            EngineLoop.RunFrames(10);
-            Console.WriteLine("[host] shop: gold {0} -> {1}, items on the server {2} -> {3}, shown: {4}", before, UserInfo.getInstance().m_cAccountInfo.gold, items, account.Items.Count, UI_Manager.Instance.m_StackUIPopupBase.Peek().GetType().Name);
-            UI_Manager.Instance.ClosePopup();
-        }
-
-        // a cash product: the store sells nothing here, so the purchase stays unpaid
-        shop.SetCategory(UIShop.eShopCategoryType.ESCT_CASH);
-        UIProductSlot_Large gems = shop.m_cProductSlot_List.OfType<UIProductSlot_Large>().First();
-        int cash = UserInfo.getInstance().m_cAccountInfo.cash, serverItems = account.Items.Count;
-        Console.WriteLine("[host] shop: buy {0} for {1} (store price)", gems.m_cShopData.m_strName, gems.m_cShopData.getCost());
-        gems.SendMessage("OnBuy", gems.m_gObjBtnBuy);
-        PressPopupConfirm();
-        EngineLoop.RunFrames(10);
-        Console.WriteLine("[host] shop: cash {0} -> {1}, items on the server {2} -> {3}", cash, UserInfo.getInstance().m_cAccountInfo.cash, serverItems, account.Items.Count);
-
-        // back in the lobby, the limited event shop from its menu button
-        UIOneButtonInstance eventButton = lobby.m_cEventShopMenus.m_cEventMenuBtnList.First(b => b.m_nBtnIndex == (int)UIShop.eShopType.EST_EVENT_LIMIT);
-        Console.WriteLine("[host] event shop: open");
-        // the button names the shop's type after the screen first opened (UI_Manager opens at once), so it is pressed again from the lobby
-        for (int i = 0; i < 2; i++)
-        {
-            UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_MAIN_LOBBY, false);
-            lobby.m_cEventShopMenus.SendMessage("OnEventMenuBtn", eventButton.gameObject);
-        }
-        UIEventShop eventShop = UI_Manager.Instance.GetUI_Script<UIEventShop>(eUI_InstanceType.EUI_EVENT_SHOP);
-        UIProductSlot_Large sale = eventShop.m_cProductSlot_List.OfType<UIProductSlot_Large>().First();
-        int goldBefore = UserInfo.getInstance().m_cAccountInfo.gold;
-        serverItems = account.Items.Count;
-        Console.WriteLine("[host] event shop: buy {0} for {1} gold", sale.m_cShopData.m_strName, sale.m_cShopData.getCost());
-        sale.SendMessage("OnBuy", sale.m_gObjBtnBuy);
-        PressPopupConfirm();
-        EngineLoop.RunFrames(10);
-        Console.WriteLine("[host] event shop: gold {0} -> {1}, items on the server {2} -> {3}, bought mark {4}", goldBefore, UserInfo.getInstance().m_cAccountInfo.gold, serverItems, account.Items.Count, sale.m_gObjBtnBuy_Complete.activeSelf);
-
-        // attendance: the server counted today at sign-in and sent its reward by mail; the lobby shows it once
-        Console.WriteLine("[host] attendance: day {0} counted at sign-in, reward mails in the box {1}", account.LoginDays, account.NewMailCount);
-        UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_MAIN_LOBBY, false);
-        lobby.CheckShowAttendancePopup();
-        EngineLoop.RunFrames(5);
-        Console.WriteLine("[host] attendance: shown {0}, today's reward waiting {1}", lobby.m_cAttendanceUI.gameObject.activeInHierarchy, UserInfo.getInstance().IsRewardAttendance());
-        lobby.m_cAttendanceUI.SendMessage("OnClose", lobby.m_cAttendanceUI.gameObject);
-        lobby.CheckShowAttendancePopup();
-        EngineLoop.RunFrames(5);
-        Console.WriteLine("[host] attendance: asked again: today's reward waiting {0}, day {1}, reward mails {2}", UserInfo.getInstance().IsRewardAttendance(), account.LoginDays, account.NewMailCount);
-
-        // mail: the box lists the reward mail; its slot's receive button claims it
-        lobby.MenuEvent(UIMainLobby.eLobbyMenuType.POST);
-        EngineLoop.RunFrames(5);
-        UIPost post = UI_Manager.Instance.GetUI_Script<UIPost>(eUI_InstanceType.EUI_MAIL);
-        UIPostSlot[] slots = post.GetComponentsInChildren<UIPostSlot>();
-        Console.WriteLine("[host] mail: {0} mail(s) listed", slots.Length);
-        goldBefore = account.Gold;
-        slots[0].SendMessage("OnRecv", slots[0].gameObject);
-        EngineLoop.RunFrames(5);
-        Console.WriteLine("[host] mail: claimed mail {0} ({1} x{2}): gold on the server {3} -> {4}, mails listed {5}", slots[0].m_cPostData.mailSequence, (COMMONTYPE.eREWARDTYPE)slots[0].m_cPostData.attachedType, slots[0].m_cPostData.count, goldBefore, account.Gold, post.GetComponentsInChildren<UIPostSlot>().Length);
-        UI_Manager.Instance.ClosePopup();
-
-        // achievements: the daily login is done; its slot's reward button claims it, a second press is refused by the screen
-        UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_MAIN_LOBBY, false);
-        ManagerBase<AchievementManager>.getInstance().GotoAchievement();
-        UIAchievement achievements = UI_Manager.Instance.GetUI_Script<UIAchievement>(eUI_InstanceType.EUI_ACHIEVEMENT);
-        UIImageTabButtonInstance daily = achievements.m_cAchievementTab.m_TabList[(int)eACHIEVEMENT_TYPE.DAILY_MISSION - 1];
-        achievements.m_cAchievementTab.SendMessage("OnChangeTab", daily.gameObject);
-        int done = achievements.GetComponentsInChildren<AchievementListSlot>().First(x => x.m_Data.m_bIsRewardEnable).m_Data.m_nUID;
-        for (int i = 0; i < 2; i++)
-        {
-            goldBefore = account.Gold;
-            // the list is rebuilt after a claim, so the slot is looked up again
-            AchievementListSlot login = achievements.GetComponentsInChildren<AchievementListSlot>().First(x => x.m_Data.m_nUID == done);
-            login.SendMessage("OnReward", login.gameObject);
-            EngineLoop.RunFrames(5);
-            Console.WriteLine("[host] achievements: reward of {0}: gold on the server {1} -> {2}, claimed {3}", login.m_Data.m_strName, goldBefore, account.Gold, login.m_Data.m_bIsCompleted);
-            UI_Manager.Instance.ClosePopup();
-        }
-
-        // collections: the screen's hero book
-        UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_COLLECTIONS, false);
-        UICollections collections = UI_Manager.Instance.GetUI_Script<UICollections>(eUI_InstanceType.EUI_COLLECTIONS);
-        collections.GetCollectionItems(CatalogueInfo.eTYPE.HEROES);
-        Console.WriteLine("[host] collections: heroes shown {0}", collections.m_cMenuType[0].GetComponentsInChildren<UIItemSlot>().Length);
-        Console.WriteLine("[host] last exception: " + EngineLoop.LastException);
-        return EngineLoop.LastException == null;
-    }
-
-    /// <summary>Presses the confirm (right) button of the common popup on top, if one is shown.</summary>
-    static void PressPopupConfirm()
-    {
-        UIPopup_Searching popup = UI_Manager.Instance.GetUI_Script<UIPopup_Common>(eUI_InstanceType.EUI_POPUP_COMMON).m_cUIPopup_Searching;
-        Console.WriteLine("[host] popup " + (popup != null) + " " + (popup != null && popup.gameObject.activeInHierarchy));
-        if (popup != null && popup.gameObject.activeInHierarchy) popup.SendMessage("RightButtonClick", popup.gameObject);
+        EngineLoop.RegisterResource("UIPost", BuildPostPrefab);
+        EngineLoop.RegisterResource("UIAchievement", BuildAchievementPrefab);
+        EngineLoop.RegisterResource("UICollections", BuildCollectionsPrefab);
     }
 
     /// <summary>The mail box: its scroll view builds rows from a mail slot, one tab a mail kind (ePostType from 1) with its new mark.</summary>

@@ -452,7 +452,8 @@ INSERT INTO Achievement (Achieve_ID, Achieve_Category, Limit_Account_Level, Pre_
 	(3, 1, 1, 0, 0, 'ACHIEVE_DAILY_ALL', 'ACHIEVE_DAILY_ALL_DESC', 'ACHIEVEMENT_COUNT', 1, 2, 7, 0, 1, 1, 'Icon_Achieve'),
 	(4, 2, 1, 0, 0, 'ACHIEVE_CHALLENGE_LEVEL', 'ACHIEVE_CHALLENGE_LEVEL_DESC', 'ACCOUNT', 1, 5, 2, 0, 50, 1, 'Icon_Achieve'),
 	(5, 3, 1, 0, 6, 'ACHIEVE_CHAPTER_1', 'ACHIEVE_CHAPTER_1_DESC', 'CLEAR_NORM_CHAPTER', 1, 1, 1, 0, 1000, 1, 'Icon_Achieve'),
-	(6, 3, 5, 5, 0, 'ACHIEVE_CHAPTER_2', 'ACHIEVE_CHAPTER_2_DESC', 'CLEAR_NORM_CHAPTER', 1, 2, 2, 0, 100, 1, 'Icon_Achieve');
+	(6, 3, 5, 5, 0, 'ACHIEVE_CHAPTER_2', 'ACHIEVE_CHAPTER_2_DESC', 'CLEAR_NORM_CHAPTER', 1, 2, 2, 0, 100, 1, 'Icon_Achieve'),
+	(7, 1, 1, 0, 0, 'ACHIEVE_DAILY_GACHA', 'ACHIEVE_DAILY_GACHA_DESC', 'COUNT_GACHABOX', 0, 1, 1, 0, 100, 1, 'Icon_Achieve');
 
 --------------------------------------------------------------------------------------------------
 -- ArenaRewardDataManager: ranking_reward (key UID). Slot n is TYPEn (eREWARDTYPE), CODEn, COUNTn.

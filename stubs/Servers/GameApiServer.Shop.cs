@@ -14,8 +14,8 @@ namespace Servers
         public static readonly Dictionary<int, int[]> EventSales = new Dictionary<int, int[]> { { 1, new[] { 120000001, 5, 100 } } };
         /// <summary>Event sale items each account bought: "sequence:item".</summary>
         static readonly Dictionary<Account, HashSet<string>> s_eventBought = new Dictionary<Account, HashSet<string>>();
-        /// <summary>Achievement rewards (the Achievement table's): achievement id -> (eREWARDTYPE, code, count).</summary>
-        public static readonly Dictionary<long, int[]> AchievementRewards = new Dictionary<long, int[]> { { 1, new[] { 1, 0, 100 } } };
+        /// <summary>Achievements (the Achievement table's): achievement id -> (condition count, eREWARDTYPE, code, count).</summary>
+        public static readonly Dictionary<long, int[]> AchievementGoals = new Dictionary<long, int[]> { { 1, new[] { 1, 1, 0, 100 } }, { 7, new[] { 1, 1, 0, 100 } } };
         /// <summary>Each account's reward mails (gold, cash, ... in the Mail keys) by mail sequence.</summary>
         static readonly Dictionary<Account, SortedDictionary<long, Dictionary<string, object>>> s_rewardMails = new Dictionary<Account, SortedDictionary<long, Dictionary<string, object>>>();
 
@@ -68,16 +68,32 @@ namespace Servers
                 return new Dictionary<string, object> { { "KEY_RESULT_CODE", 0 }, { "KEY_ACCOUNT", ShortAccount(a) }, { "KEY_N_COMMODITY_LIST", new List<object> { item } } };
             };
 
-            // achievements (PacketAchievement): a completed achievement (status 1) pays its reward once (status 2)
+            // achievements (PacketAchievement): progress counted up to the goal (status 1), whose reward is paid once (status 2)
+            r["game/achievement/increase"] = (a, q) =>
+            {
+                List<object> changed = new List<object>();
+                foreach (Dictionary<string, object> update in (q.ContainsKey("data") ? q["data"] as List<object> : null) ?? new List<object>())
+                {
+                    long id = Number(update, "achieveId");
+                    Dictionary<string, object> achievement = a.Achievements.FirstOrDefault(x => Convert.ToInt64(x["achieveId"]) == id);
+                    if (achievement == null) a.Achievements.Add(achievement = new Dictionary<string, object> { { "achieveId", id }, { "myConditionCount", 0 }, { "status", 0 } });
+                    int count = Convert.ToInt32(achievement["myConditionCount"]) + (int)Number(update, "increaseCount");
+                    achievement["myConditionCount"] = count;
+                    if (AchievementGoals.ContainsKey(id) && count >= AchievementGoals[id][0] && Convert.ToInt32(achievement["status"]) == 0) achievement["status"] = 1;
+                    achievement["lastUpdate"] = NowMillis();
+                    changed.Add(achievement);
+                }
+                return Ok("error", new Dictionary<string, object> { { "data", changed } });
+            };
             r["game/achievement/reward/receive"] = (a, q) =>
             {
                 Dictionary<string, object> achievement = a.Achievements.FirstOrDefault(x => Convert.ToInt64(x["achieveId"]) == Number(q, "type"));
-                int[] reward;
-                if (achievement == null || !AchievementRewards.TryGetValue(Number(q, "type"), out reward)) return new Dictionary<string, object> { { "error", NotFoundCode } };
+                int[] goal;
+                if (achievement == null || !AchievementGoals.TryGetValue(Number(q, "type"), out goal)) return new Dictionary<string, object> { { "error", NotFoundCode } };
                 if (Convert.ToInt32(achievement["status"]) != 1) return new Dictionary<string, object> { { "error", TakenCode } };
                 achievement["status"] = 2;
-                if (reward[0] == 1) a.Gold += reward[2];
-                return new Dictionary<string, object> { { "error", 0 }, { "KEY_REWARD_CODE", reward[0] }, { "KEY_MATCH_COUNT", reward[1] }, { "KEY_POINT", reward[2] }, { "KEY_LOOT", new List<object>() } };
+                if (goal[1] == 1) a.Gold += goal[3];
+                return new Dictionary<string, object> { { "error", 0 }, { "KEY_REWARD_CODE", goal[1] }, { "KEY_MATCH_COUNT", goal[2] }, { "KEY_POINT", goal[3] }, { "KEY_LOOT", new List<object>() } };
             };
 
             // mail (PacketMail): the reward mails after the sequence the box last saw

@@ -120,11 +120,11 @@ namespace Servers
         {
             Account a = new Account { PlayerId = playerId, UserSeq = 100000 + Accounts.Count + 1 };
             a.NickName = "Player" + a.UserSeq;
-            // A new account owns the first hero (the knight) with a sword and a helm, and the first achievement (the daily login) done.
+            // A new account owns the first hero (the knight) with a sword and a helm, and the first achievement open.
             a.Heroes.Add(new Dictionary<string, object> { { "userSeq", a.UserSeq }, { "gameDb", a.GameDb }, { "code", 1 }, { "level", 1 }, { "exp", 0 }, { "costumeCode", 0 }, { "attribute", "" }, { "jewel", "" }, { "skillEquip", "" } });
             a.Items.Add(Item(a, 1, 110000001, 101, 1));
             a.Items.Add(Item(a, 2, 120000001, 101, 1));
-            a.Achievements.Add(new Dictionary<string, object> { { "achieveId", 1 }, { "myConditionCount", 1 }, { "status", 1 }, { "lastUpdate", NowMillis() } });
+            a.Achievements.Add(new Dictionary<string, object> { { "achieveId", 1 }, { "myConditionCount", 0 }, { "status", 0 }, { "lastUpdate", NowMillis() } });
             return a;
         }
 

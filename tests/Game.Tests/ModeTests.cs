@@ -24,6 +24,8 @@ namespace Game.Tests
             ManagerBase<OrdealSeaTableManager>.getInstance().clearValues();
             ManagerBase<InfinityTowerManager>.getInstance().clearValues();
             ManagerBase<WeekRaidManager>.getInstance().clearValues();
+            // No resource rows: a test that started the game before has loaded them.
+            MultiTypeBaseListManager<ResourceManager>.getInstance().clearValues();
 
             AccountDetail me = new AccountDetail();
             me.userSeq = MY_SEQ;

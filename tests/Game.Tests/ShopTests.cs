@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using DraveLio.IAP;
+using Servers;
 using UnityEngine;
 using Xunit;
 
@@ -222,6 +225,47 @@ namespace Game.Tests
             Assert.Equal(50, UserInfo.getInstance().m_cAccountInfo.cash);
             Assert.Equal(0, UserInfo.getInstance().recentlyData.charging);
             Assert.Empty(ManagerBase<ShopDataManager>.getInstance().m_dicBoughtCashPackageList);
+        }
+    }
+
+    /// <summary>
+    /// The host's tour "shop" from the lobby: a gold summon and an event sale bought, a cash product left unpaid, the
+    /// attendance reward mailed and claimed from the mail box, the daily summon's achievement reward claimed once.
+    /// </summary>
+    public class ShopTourTests : IDisposable
+    {
+        public ShopTourTests()
+        {
+            GameWorld.Start();
+            GameApiServer.Reset();
+            Program.SetUp(GameWorld.DataDir, Path.Combine(EngineLoop.DataFolder, "device"));
+        }
+
+        public void Dispose()
+        {
+            ChatNetworkInstance chat = UnityEngine.Object.FindObjectOfType<ChatNetworkInstance>();
+            if (chat != null) UnityEngine.Object.DestroyImmediate(chat.gameObject);
+            Program.StopServers();
+            GameApiServer.Reset();
+        }
+
+        [Fact]
+        public void TourShop_BuysWithGold_LeavesCashUnpaid_ClaimsEachRewardOnce()
+        {
+            Assert.True(Program.Drive());
+            GameApiServer.Account account = GameApiServer.Find(GlobalVariables.g_strAccountID);
+            int gold = account.Gold, cash = account.Cash;
+
+            Assert.True(Program.RunTour("shop"));
+
+            // 600 for the summon and 100 for the sale; 100 from the attendance mail and 100 from the daily summon's achievement, once each
+            Assert.Equal(gold - 600 - 100 + 100 + 100, account.Gold);
+            Assert.Equal(gold - 600 - 100 + 100 + 100, UserInfo.getInstance().m_cAccountInfo.gold);
+            Assert.Equal(cash, account.Cash);
+            Assert.Equal(new long[] { 120000002, 120000001 }, account.Items.Skip(2).Select(x => Convert.ToInt64(x["code"])));
+            Assert.Equal(1, account.LoginDays);
+            // the daily summon (achievement 7) was counted by the summon and its reward paid once
+            Assert.Equal(2, Convert.ToInt32(account.Achievements.Single(x => Convert.ToInt64(x["achieveId"]) == 7)["status"]));
         }
     }
 }
