@@ -43,7 +43,7 @@ public static partial class Program
             lobby.CheckShowAttendancePopup();
             EngineLoop.RunFrames(5);
             Console.WriteLine("[host] attendance: day {0}, reward to show {1}, calendar shown {2}, new mails {3}", account.LoginDays, UserInfo.getInstance().IsRewardAttendance(), lobby.m_cAttendanceUI.gameObject.activeInHierarchy, account.NewMailCount);
-            lobby.m_cAttendanceUI.SendMessage("OnClose", lobby.m_cAttendanceUI.gameObject);
+            if (lobby.m_cAttendanceUI.gameObject.activeInHierarchy) lobby.m_cAttendanceUI.SendMessage("OnClose", lobby.m_cAttendanceUI.gameObject);
         }
 
         // mail: the box lists the attendance reward; its slot's receive button claims it
@@ -99,118 +99,80 @@ public static partial class Program
         UI_Manager.Instance.ClosePopup();
     }
 
-    /// <summary>The prefabs of these screens whose parts lie deeper than the Resources rule fills.</summary>
+    /// <summary>The prefabs of these screens whose parts the component rule does not make.</summary>
     static void RegisterShopPrefabs()
     {
-        foreach (string screen in new[] { "UIShop", "UIEventShop" })
-            EngineLoop.RegisterResource(screen, () => DeeperPrefab(screen));
         // the purchase prompt keeps its panel's depth
-        EngineLoop.RegisterResource("UIPopup_Common", () =>
-        {
-            GameObject prefab = (GameObject)BuildComponentPrefab("UIPopup_Common");
-            prefab.GetComponent<UIPopup_Common>().m_cUIPopup_Searching.gameObject.AddComponent<UIPanel>();
-            return prefab;
-        });
-        EngineLoop.RegisterResource("UIPopup_Searching", () =>
-        {
-            GameObject prefab = (GameObject)BuildComponentPrefab("UIPopup_Searching");
-            prefab.AddComponent<UIPanel>();
-            return prefab;
-        });
+        EngineLoop.RegisterResource("UIPopup_Searching", () => ComponentPrefab<UIPopup_Searching>(p => p.gameObject.AddComponent<UIPanel>()));
         EngineLoop.RegisterResource("UIPost", BuildPostPrefab);
         EngineLoop.RegisterResource("UIAchievement", BuildAchievementPrefab);
         EngineLoop.RegisterResource("UICollections", BuildCollectionsPrefab);
     }
 
-    /// <summary>The mail box: its scroll view builds rows from a mail slot, one tab a mail kind (ePostType from 1) with its new mark.</summary>
+    /// <summary>The mail box: its rows cloned from a mail slot, a tab a mail kind (ePostType from 1) with its new mark.</summary>
     static UnityEngine.Object BuildPostPrefab()
     {
-        GameObject prefab = EngineLoop.MakeAsset("UIPost");
-        UIPost post = prefab.AddComponent<UIPost>();
-        UIExScrollView scroll = AssetChild(prefab, "ScrollView").AddComponent<UIExScrollView>();
-        post.m_cScrollView = scroll;
-        scroll.m_gObjOriItem = AssetChild(scroll.gameObject, "PostSlot");
-        scroll.m_gObjOriItem.SetActive(false);
-        Wire(scroll.m_gObjOriItem.AddComponent<UIPostSlot>(), 2, true, true);
-        Wire(scroll, 1, true);
-        post.m_cTabButtons = AssetChild(prefab, "Tabs").AddComponent<UIPostTab>();
-        post.m_cTabButtons.m_cRoot = post;
-        post.m_cTabButtons.m_lTabs = Enumerable.Range(1, (int)ePostType.MAX - 1).Select(i =>
+        return ComponentPrefab<UIPost>(p =>
         {
-            GameObject tab = AssetChild(post.m_cTabButtons.gameObject, "Tab" + i);
-            AssetChild(AssetChild(tab, "NewMark"), "New_Xqty").AddComponent<UILabel>();
-            UIImageTabButtonInstance button = tab.AddComponent<UIImageTabButtonInstance>();
-            button.m_nBtnIdx = i;
-            return button;
-        }).ToArray();
-        Wire(post, 3, true, true);
-        return prefab;
+            p.m_cScrollView = Rows<UIPostSlot>(p);
+            p.m_cTabButtons = AssetChild(p.gameObject, "m_cTabButtons").AddComponent<UIPostTab>();
+            p.m_cTabButtons.m_lTabs = Tabs(p.m_cTabButtons, (int)ePostType.MAX - 1, "NewMark", "New_Xqty");
+            p.m_cTabButtons.m_cRoot = p;
+        });
     }
 
-    /// <summary>The achievements: the scroll view builds rows from a list slot; a tab a kind (eACHIEVEMENT_TYPE from 1) with its new mark.</summary>
+    /// <summary>The achievements: rows cloned from a list slot, a tab a kind (eACHIEVEMENT_TYPE from 1) with its new mark.</summary>
     static UnityEngine.Object BuildAchievementPrefab()
     {
-        GameObject prefab = EngineLoop.MakeAsset("UIAchievement");
-        UIAchievement achievement = prefab.AddComponent<UIAchievement>();
-        UIExScrollView scroll = AssetChild(prefab, "ScrollView").AddComponent<UIExScrollView>();
-        achievement.m_cScrollView = scroll;
-        scroll.m_gObjOriItem = AssetChild(scroll.gameObject, "AchievementSlot");
-        scroll.m_gObjOriItem.SetActive(false);
-        Wire(scroll.m_gObjOriItem.AddComponent<AchievementListSlot>(), 2, true, true);
-        Wire(scroll, 1, true);
-        achievement.m_cAchievementTab = AssetChild(prefab, "Tabs").AddComponent<UIAchievementTab>();
-        achievement.m_cAchievementTab.m_UIAchievement = achievement;
-        achievement.m_cAchievementTab.m_TabList = Enumerable.Range(1, 3).Select(i =>
+        return ComponentPrefab<UIAchievement>(p =>
         {
-            GameObject tab = AssetChild(achievement.m_cAchievementTab.gameObject, "Tab" + i);
-            AssetChild(AssetChild(tab, "Image_New"), "Label").AddComponent<UILabel>();
-            UIImageTabButtonInstance button = tab.AddComponent<UIImageTabButtonInstance>();
-            button.m_nBtnIdx = i;
-            return button;
-        }).ToArray();
-        Wire(achievement, 3, true, true);
-        return prefab;
+            p.m_cScrollView = Rows<AchievementListSlot>(p);
+            p.m_cAchievementTab = AssetChild(p.gameObject, "m_cAchievementTab").AddComponent<UIAchievementTab>();
+            p.m_cAchievementTab.m_TabList = Tabs(p.m_cAchievementTab, 3, "Image_New", "Label");
+            p.m_cAchievementTab.m_UIAchievement = p;
+        });
     }
 
-    /// <summary>The collections: one menu a UICollections.eCOLLECTION_MENU_TYPE, each cloning an item slot.</summary>
+    /// <summary>The collections: one menu a UICollections.eCOLLECTION_MENU_TYPE, each cloning a hidden item slot.</summary>
     static UnityEngine.Object BuildCollectionsPrefab()
     {
-        GameObject prefab = EngineLoop.MakeAsset("UICollections");
-        UICollections collections = prefab.AddComponent<UICollections>();
-        collections.m_cMenuType = new[] { typeof(UICollection_Heroes), typeof(UICollection_ForgottenRuinsList), typeof(UICollection_Avatars), typeof(UICollection_NormalItems) }
-            .Select(t => (UICollectionBase)AssetChild(prefab, t.Name).AddComponent(t)).ToArray();
-        foreach (UICollectionBase menu in collections.m_cMenuType)
-        {
-            menu.m_gObjOriSlot = AssetChild(menu.gameObject, "Slot");
-            menu.m_gObjOriSlot.SetActive(false);
-            menu.m_gObjOriSlot.AddComponent<UIItemSlot>();
-        }
-        Wire(collections, 3, true, true);
-        Deepen(prefab);
-        return prefab;
+        return ComponentPrefab<UICollections>(p => p.m_cMenuType = new[] { typeof(UICollection_Heroes), typeof(UICollection_ForgottenRuinsList), typeof(UICollection_Avatars), typeof(UICollection_NormalItems) }
+            .Select(t =>
+            {
+                UICollectionBase menu = (UICollectionBase)AssetChild(p.gameObject, t.Name).AddComponent(t);
+                menu.m_gObjOriSlot = AssetChild(menu.gameObject, "m_gObjOriSlot");
+                menu.m_gObjOriSlot.SetActive(false);
+                menu.m_gObjOriSlot.AddComponent<BoxCollider>();
+                Wire(menu.m_gObjOriSlot.AddComponent<UIItemSlot>(), 2, true, true);
+                Wire(menu, 2, true, true);
+                return menu;
+            }).ToArray());
     }
 
-    /// <summary>A screen prefab from its component (the Resources rule), its parts' own parts filled deeper.</summary>
-    static UnityEngine.Object DeeperPrefab(string name)
+    /// <summary>A scroll view whose rows are clones of a hidden row holding the component.</summary>
+    static UIExScrollView Rows<T>(Component screen) where T : Component
     {
-        GameObject prefab = (GameObject)BuildComponentPrefab(name);
-        Deepen(prefab);
-        return prefab;
+        UIExScrollView scroll = AssetChild(screen.gameObject, "m_cScrollView").AddComponent<UIExScrollView>();
+        scroll.m_gObjOriItem = AssetChild(scroll.gameObject, typeof(T).Name);
+        scroll.m_gObjOriItem.SetActive(false);
+        Wire(scroll.m_gObjOriItem.AddComponent<T>(), 2, true, true);
+        Wire(scroll, 1, true);
+        return scroll;
     }
 
-    /// <summary>Fills the inspector fields of every part under the object two levels deeper; an item slot gets its touch collider.</summary>
-    static void Deepen(GameObject root)
+    /// <summary>Tab buttons numbered from 1 (the index the screen reads), each with its new mark and count label.</summary>
+    static UIImageTabButtonInstance[] Tabs(Component strip, int count, string mark, string label)
     {
-        foreach (MonoBehaviour c in root.GetComponentsInChildren<MonoBehaviour>(true))
-            Wire(c, 2, true, true);
-        foreach (UIItemSlot slot in root.GetComponentsInChildren<UIItemSlot>(true))
-            slot.gameObject.AddComponent<BoxCollider>();
+        UIImageTabButtonInstance[] tabs = Enumerable.Range(1, count).Select(i => AssetChild(strip.gameObject, "Tab" + i).AddComponent<UIImageTabButtonInstance>()).ToArray();
+        for (int i = 0; i < count; i++) tabs[i].m_nBtnIdx = i + 1;
+        NewMarks(tabs, mark, label);
+        return tabs;
     }
 
-    /// <summary>The lobby's attendance calendar: the day slot it clones, and its parts filled deeper.</summary>
+    /// <summary>The lobby's attendance calendar: the day slot it clones, and its parts.</summary>
     static void BuildAttendanceParts(UIAttendance attendance)
     {
-        attendance.m_gObjOriAttendanceSlot.AddComponent<UIAttendanceRewardSlot>();
-        Deepen(attendance.gameObject);
+        Wire(attendance.m_gObjOriAttendanceSlot.AddComponent<UIAttendanceRewardSlot>(), 2, true, true);
+        Wire(attendance, COMPONENT_PREFAB_DEPTH, true, true);
     }
 }
