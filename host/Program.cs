@@ -316,7 +316,7 @@ public static partial class Program
         GameObject uiRoot = new GameObject(Define.UI_ROOT);
         GameObject manager = Inactive("UI_Manager");
         manager.transform.parent = uiRoot.transform;
-        Wire(manager.AddComponent<UI_Manager>(), 3);
+        Wire(manager.AddComponent<UI_Manager>(), 2);
         manager.SetActive(true);
     }
 
