@@ -166,6 +166,7 @@ public static partial class Program
         EngineLoop.RegisterResource("Prefabs/UI/title/PF_UIClauseInfo", BuildClausePrefab);
         EngineLoop.RegisterResource("UIMainLobby", BuildLobbyPrefab);
         RegisterLobbyPrefabs();
+        RegisterShopPrefabs();
         EngineLoop.RegisterResource("Prefabs/Audio/AudioManager", BuildAudioPrefab);
         EngineLoop.RegisterResource("UIPopup_Local", BuildPopupLocalPrefab);
         foreach (string hero in new[] { "Knight", "Rogue", "Archer", "Wizard", "Priest" })

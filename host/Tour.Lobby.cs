@@ -15,17 +15,6 @@ public static partial class Program
             EngineLoop.RegisterResource(screen[0], () => BuildComponentPrefab(screen[1]));
         // The popup screen loads its popups itself (LoadPopup), so its hidden popup fields start empty.
         EngineLoop.RegisterResource("UIPopup_Common", () => ComponentPrefab<UIPopup_Common>(p => { }, false));
-        EngineLoop.RegisterResource("UIPost", () => ComponentPrefab<UIPost>(p =>
-        {
-            p.m_cScrollView = Sub<UIExScrollView>(p, "m_cScrollView");
-            p.m_cTabButtons = Sub<UIPostTab>(p, "m_cTabButtons");
-            NewMarks(p.m_cTabButtons.m_lTabs, "NewMark", "New_Xqty");
-        }));
-        EngineLoop.RegisterResource("UIAchievement", () => ComponentPrefab<UIAchievement>(p =>
-        {
-            p.m_cAchievementTab = Sub<UIAchievementTab>(p, "m_cAchievementTab");
-            NewMarks(p.m_cAchievementTab.m_TabList, "Image_New", "Label");
-        }));
         // The jewel screen's slots: each slot's delta label carries its compare tweens.
         EngineLoop.RegisterResource("UIJewelManage", () =>
         {

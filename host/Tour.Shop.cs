@@ -9,7 +9,6 @@ public static partial class Program
     static bool TourShop()
     {
         EngineLoop.LastException = null;
-        RegisterShopPrefabs();
         UIMainLobby lobby = UI_Manager.Instance.GetUI_Script<UIMainLobby>(eUI_InstanceType.EUI_MAIN_LOBBY);
         GameApiServer.Account account = GameApiServer.Find(GlobalVariables.g_strAccountID);
         AccountDetail mine = UserInfo.getInstance().m_cAccountInfo;
@@ -99,7 +98,7 @@ public static partial class Program
         UI_Manager.Instance.ClosePopup();
     }
 
-    /// <summary>The prefabs of these screens whose parts the component rule does not make.</summary>
+    /// <summary>The prefabs of these screens whose parts the component rule does not make (registered at the start).</summary>
     static void RegisterShopPrefabs()
     {
         // the purchase prompt keeps its panel's depth
