@@ -1,5 +1,5 @@
-// Stand-in for the game's API server: the shop area's requests (gold summon, the limited event shop's list and buy)
-// the mail box's reward mails (list, receive one, receive all of a kind) and the achievements' rewards.
+// Stand-in for the game's API server: the shop area's requests (gold summon, the limited event shop's list and buy),
+// the mail box's reward mails (list, receive one, receive all of a kind) and the achievements' progress and rewards.
 using System;
 using System.Collections.Generic;
 using System.Linq;
