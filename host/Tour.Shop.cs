@@ -19,9 +19,9 @@ public static partial class Program
         shop.SetCategory(UIShop.eShopCategoryType.ESCT_SUMMON);
         UIProductSlot_Large summon = shop.m_cProductSlot_List.OfType<UIProductSlot_Large>().First(s => s.m_cShopData.m_eCostType == COMMONTYPE.eCOSTTYPE.GOLD);
         for (int i = 0; i < 2; i++)
-            Buy("shop", summon, account);
+            Buy("shop", summon, AppConfig.PROTOCOL_SHOP_I_GACHA, account);
         shop.SetCategory(UIShop.eShopCategoryType.ESCT_CASH);
-        Buy("shop", shop.m_cProductSlot_List.OfType<UIProductSlot_Large>().First(), account);
+        Buy("shop", shop.m_cProductSlot_List.OfType<UIProductSlot_Large>().First(), "REGIST_IN_APP_PURCHASE", account);
 
         // event shop, from the lobby's menu button; the button names the shop's type after the screen opened
         // (UI_Manager opens at once), so the type shows from the second press
@@ -32,7 +32,7 @@ public static partial class Program
             lobby.m_cEventShopMenus.SendMessage("OnEventMenuBtn", limit.gameObject);
         }
         UIProductSlot_Large sale = UI_Manager.Instance.GetUI_Script<UIEventShop>(eUI_InstanceType.EUI_EVENT_SHOP).m_cProductSlot_List.OfType<UIProductSlot_Large>().First();
-        Buy("event shop", sale, account);
+        Buy("event shop", sale, AppConfig.PROTOCOL__SECRET_SHOP_I_ACCESS, account);
         Console.WriteLine("[host] event shop: {0} marked bought {1}", sale.m_cShopData.m_strName, sale.m_gObjBtnBuy_Complete.activeSelf);
 
         // attendance: the server counted today at sign-in and mailed its reward; the lobby shows it once
@@ -47,12 +47,12 @@ public static partial class Program
 
         // mail: the box lists the attendance reward; its slot's receive button claims it
         lobby.MenuEvent(UIMainLobby.eLobbyMenuType.POST);
-        EngineLoop.RunFrames(5);
+        Answered(ETCData.ReplaceXorString.cf6a3970a3bd576e72a91071a1c26676e);
         UIPost post = UI_Manager.Instance.GetUI_Script<UIPost>(eUI_InstanceType.EUI_MAIL);
         UIPostSlot mail = post.GetComponentsInChildren<UIPostSlot>().First();
         int gold = account.Gold;
         mail.SendMessage("OnRecv", mail.gameObject);
-        EngineLoop.RunFrames(60);
+        Answered(ETCData.ReplaceXorString.c4d5095e2ff3f55c09cf831911e641ca0);
         Console.WriteLine("[host] mail: claimed {0} x{1}: gold on the server {2} -> {3}, mails listed {4}", (COMMONTYPE.eREWARDTYPE)mail.m_cPostData.attachedType, mail.m_cPostData.count, gold, account.Gold, post.GetComponentsInChildren<UIPostSlot>().Length);
         UI_Manager.Instance.ClosePopup();
 
@@ -68,7 +68,7 @@ public static partial class Program
             AchievementListSlot slot = achievements.GetComponentsInChildren<AchievementListSlot>().First(x => x.m_Data.m_nUID == done);
             gold = account.Gold;
             slot.SendMessage("OnReward", slot.gameObject);
-            EngineLoop.RunFrames(60);   // the reward popup plays to its end
+            Answered(Achieve.PACKET_ACHIEVE_REWARD);
             Console.WriteLine("[host] achievements: reward of {0}: gold on the server {1} -> {2}, claimed {3}", slot.m_Data.m_strName, gold, account.Gold, slot.m_Data.m_bIsCompleted);
             UI_Manager.Instance.ClosePopup();
         }
@@ -84,18 +84,26 @@ public static partial class Program
     }
 
     /// <summary>Presses a product's buy button and its prompt's confirm (right) button; prints what changed and the popup shown.</summary>
-    static void Buy(string screen, UIProductSlot_Large product, GameApiServer.Account account)
+    static void Buy(string screen, UIProductSlot_Large product, string request, GameApiServer.Account account)
     {
         AccountDetail mine = UserInfo.getInstance().m_cAccountInfo;
         int gold = mine.gold, cash = mine.cash, items = account.Items.Count;
         product.SendMessage("OnBuy", product.m_gObjBtnBuy);
         UIPopup_Searching prompt = UI_Manager.Instance.GetUI_Script<UIPopup_Common>(eUI_InstanceType.EUI_POPUP_COMMON).m_cUIPopup_Searching;
         if (prompt != null && prompt.gameObject.activeInHierarchy) prompt.SendMessage("RightButtonClick", prompt.gameObject);
-        EngineLoop.RunFrames(10);
+        Answered(request);
         Console.WriteLine("[host] {0}: buy {1} ({2} {3}): gold {4} -> {5}, cash {6} -> {7}, items on the server {8} -> {9}, shown {10}", screen, product.m_cShopData.m_strName,
             product.m_cShopData.getCost(), product.m_cShopData.m_eCostType, gold, mine.gold, cash, mine.cash, items, account.Items.Count,
             UI_Manager.Instance.IsOpenPopup() ? UI_Manager.Instance.m_StackUIPopupBase.Peek().GetType().Name : "no popup");
         UI_Manager.Instance.ClosePopup();
+    }
+
+    /// <summary>Steps frames until the game API has answered the request (if the screen sent it) and the popups it opened have played.</summary>
+    static void Answered(string request)
+    {
+        EngineLoop.RunFrames(2);
+        EngineLoop.RunUntil(() => !NetManager.Instance.IsRequestPacket(Settings.GAME_SERVER_URL + request), 600);
+        EngineLoop.RunFrames(60);
     }
 
     /// <summary>The prefabs of these screens whose parts the component rule does not make (registered at the start).</summary>
