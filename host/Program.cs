@@ -166,6 +166,7 @@ public static partial class Program
         EngineLoop.RegisterResource("Prefabs/UI/title/PF_UIClauseInfo", BuildClausePrefab);
         EngineLoop.RegisterResource("UIMainLobby", BuildLobbyPrefab);
         RegisterLobbyPrefabs();
+        RegisterShopPrefabs();
         EngineLoop.RegisterResource("Prefabs/Audio/AudioManager", BuildAudioPrefab);
         EngineLoop.RegisterResource("UIPopup_Local", BuildPopupLocalPrefab);
         foreach (string hero in new[] { "Knight", "Rogue", "Archer", "Wizard", "Priest" })
@@ -330,6 +331,7 @@ public static partial class Program
         AssetChild(lobby.m_gObjHeroIcon, "Texture_SelectCheck").AddComponent<UISprite>();
         Wire(lobby, 2, true);
         AssetChild(lobby.m_cAttendanceUI.gameObject, "texBlock").AddComponent<UITexture>();
+        BuildAttendanceParts(lobby.m_cAttendanceUI);
         // The event shop's three menu buttons, each with its icon and label.
         lobby.m_cEventShopMenus.m_cEventMenuBtnList.Clear();
         for (int i = 0; i < 3; i++)

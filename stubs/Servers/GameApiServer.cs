@@ -221,14 +221,14 @@ namespace Servers
         /// <summary>The first attendance read of a day counts the day and gives its reward by mail.</summary>
         static Dictionary<string, object> Attendance(Account a)
         {
-            string today = DateTime.UtcNow.ToString("yyyy-MM-dd");
+            string today = DateTime.UtcNow.ToString("yyyyMMdd");
             List<object> rewardMails = new List<object>();
             if (a.LastAttendanceDate != today)
             {
                 a.LastAttendanceDate = today;
                 a.LoginDays++;
                 a.NewMailCount++;
-                rewardMails.Add(new Dictionary<string, object> { { "sequence", a.LoginDays }, { "type", 1 }, { "code", 0 }, { "count", 100 } });
+                rewardMails.Add(RewardMail(a, 1, 100 * a.LoginDays));
             }
             List<object> table = new List<object>();
             for (int day = 1; day <= 7; day++)
