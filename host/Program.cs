@@ -481,10 +481,13 @@ public static partial class Program
             }
     }
 
-    /// <summary>A child of the component's object named after the field, as the field's type asks (null: not a type Wire fills).</summary>
+    /// <summary>A child of the component's object named after the field, as the field's type asks, or the enclosing object of that type (null: not a type Wire fills).</summary>
     static object Filled(Component c, Type type, string name, int depth, bool asset, bool hidden)
     {
         if (type != typeof(GameObject) && type != typeof(Transform) && !(typeof(MonoBehaviour).IsAssignableFrom(type) && !type.IsAbstract)) return null;
+        // A field of a type an enclosing object holds points back to it (a prefab's back-reference to its owner).
+        for (Transform t = c.transform.parent; t != null && typeof(MonoBehaviour).IsAssignableFrom(type); t = t.parent)
+            if (t.gameObject.GetComponent(type) != null) return t.gameObject.GetComponent(type);
         GameObject go = asset ? AssetChild(c.gameObject, name) : Child(c.gameObject, name);
         if (type == typeof(GameObject)) return go;
         if (type == typeof(Transform)) return go.transform;

@@ -60,13 +60,13 @@ public class UITopBar : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Opens the hero screen at the bag.
+		/// Opens the hero screen at the bag (its load steps, which run over the next frames, show the tab).
 		/// </summary>
 		public void OpenInventory()
 		{
 			UIHeroManage cHeroManage = UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_HERO_MANAGE) as UIHeroManage;
 			if (cHeroManage != null)
-				cHeroManage.ChangeTab(UIHeroManage.eHeroManageTabState.EHMTS_BAG, true);
+				cHeroManage.m_eInitHeroManageTabState = UIHeroManage.eHeroManageTabState.EHMTS_BAG;
 		}
 	}
 
