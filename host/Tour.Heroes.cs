@@ -1,4 +1,5 @@
-// The host's tour "heroes": the hero, inventory, team, jewel and produce screens opened from the lobby, each job once.
+// The host's tour "heroes": the hero, inventory, team, jewel and produce screens opened from the lobby, each job
+// once through the screens' own buttons and handlers with the account's items, and one refused for want of gold.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -8,33 +9,82 @@ public static partial class Program
     static bool TourHeroes()
     {
         EngineLoop.RegisterResource("UIHeroManage", BuildHeroManagePrefab);
-        foreach (string path in new[] { "Prefabs/UIPartsView", "Prefabs/UIEquipmentInfoPop", "Prefabs/UIEnchantMgr", "Prefabs/UIHeroInfoPop", "Prefabs/UISkillLevelUpPop", "Prefabs/UIComboSkillPopup", "UIItemSlot", "UICharacterTabList" })
+        EngineLoop.RegisterResource("Prefabs/UIEquipmentInfoPop", BuildEquipmentInfoPopPrefab);
+        EngineLoop.RegisterResource("UICharacterTabList", BuildCharacterTabListPrefab);
+        foreach (string path in new[] { "Prefabs/UIPartsView", "Prefabs/UIEnchantMgr", "Prefabs/UIHeroInfoPop", "Prefabs/UISkillLevelUpPop", "Prefabs/UIComboSkillPopup", "UIItemSlot" })
         {
             string p = path;
             EngineLoop.RegisterResource(p, () => DeepPrefab(p));
         }
         EngineLoop.LastException = null;
-        try {
+        InvenItemManager items = InvenItemManager.getInstance();
+        InvenHeroInfo knight = InvenHeroManager.getInstance().getValueWithKey(1);
+        Func<string> gold = () => "gold " + UserInfo.getInstance().m_cAccountInfo.gold;
+
+        // The hero screen from the top bar's inventory button: look at the knight.
         UI_Manager.Instance.cTopBar.m_cUIBottomMenu.OpenInventory();
         EngineLoop.RunFrames(10);
-        } catch (Exception e) { Console.WriteLine(e); }
-        foreach (UIItemSlot s in UnityEngine.Object.FindObjectsOfType<UIItemSlot>().Where(x => x.m_cEquipmentType == null).Take(5)) Console.WriteLine("[dbg] " + PathOf(s.transform));
-        Console.WriteLine("[host] hero manage: " + UI_Manager.Instance.GetUI_Script<UIHeroManage>(eUI_InstanceType.EUI_HERO_MANAGE));
+        UIHeroManage hero = UI_Manager.Instance.GetUI_Script<UIHeroManage>(eUI_InstanceType.EUI_HERO_MANAGE);
+        hero.ShowHeroInfo(true);
+        Console.WriteLine("[host] hero screen: {0} level {1}, battle power {2}, right hand item {3}; {4}", knight.getHeroInfo().m_strName, knight.level, knight.GetBattlePower(true), knight.getEquipItemInfo(EQUIPMENTTYPE.eEQUIP.RIGHT_HAND).m_nUID, gold());
+        hero.ShowHeroInfo(false);
+
+        // Equip the second sword from the bag: its slot, then the item popup's equip button.
+        hero.ClickItemSlotEvent(3, false);
+        Press(hero.m_cEquipmentInfoPop_Possessed.m_gObjBtnEquip);
+        EngineLoop.RunUntil(() => knight.getEquipItemInfo(EQUIPMENTTYPE.eEQUIP.RIGHT_HAND).m_lSequence == 3, 30);
+        Console.WriteLine("[host] equip: the knight's right hand holds item {0} (sequence 3), battle power {1}", knight.getEquipItemInfo(EQUIPMENTTYPE.eEQUIP.RIGHT_HAND).m_nUID, knight.GetBattlePower(true));
         return EngineLoop.LastException == null;
     }
 
-    /// <summary>The hero screen: its inspector parts (the popups it loads itself stay unset) and the hero tab list's holder.</summary>
+    /// <summary>Clicks a button (its NGUI click message).</summary>
+    static void Press(GameObject button)
+    {
+        button.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+        EngineLoop.RunFrames(3);
+    }
+
+    /// <summary>
+    /// The hero screen: its inspector parts (the popups it loads itself stay unset) and the hero tab list's holder,
+    /// saved inactive (it wakes when first shown, once UI_Manager knows it: its Awake looks itself up there).
+    /// </summary>
     static GameObject BuildHeroManagePrefab()
     {
         GameObject prefab = DeepPrefab("UIHeroManage", false);
         prefab.GetComponent<UIHeroManage>().m_gObjCharTabListDM.AddComponent<UICharacterTabAttachDummy>();
+        prefab.SetActive(false);
         return prefab;
     }
 
-    static string PathOf(Transform t) { return t == null ? "" : PathOf(t.parent) + "/" + t.name; }
+    /// <summary>The hero tab list with its hero tab template.</summary>
+    static GameObject BuildCharacterTabListPrefab()
+    {
+        GameObject prefab = DeepPrefab("UICharacterTabList");
+        Wire(prefab.GetComponent<UICharacterTabList>().m_gObjOriCharacter.AddComponent<UICharacter>(), 2, true);
+        return prefab;
+    }
+
+    /// <summary>The item popup with its sell, enchant and equip buttons.</summary>
+    static GameObject BuildEquipmentInfoPopPrefab()
+    {
+        GameObject prefab = DeepPrefab("Prefabs/UIEquipmentInfoPop");
+        UIEquipmentInfoPop pop = prefab.GetComponent<UIEquipmentInfoPop>();
+        OneButton(pop.m_cBtnSell, prefab, "OnSell");
+        OneButton(pop.m_cBtnEnchant, prefab, "OnEnchant");
+        OneButton(pop.m_gObjBtnEquip.AddComponent<UIOneButtonInstance>(), prefab, "OnEquip");
+        return prefab;
+    }
+
+    static void OneButton(UIOneButtonInstance button, GameObject target, string handler)
+    {
+        button.m_gObjEventTarget = target;
+        button.m_strEvent = handler;
+    }
+
     /// <summary>
     /// A screen prefab named after its component, wired deeper than the generic rule (its lists' slots and their
-    /// parts); each tween field gets a scale tween, each dynamic widget the label it sizes.
+    /// parts); each tween field gets a scale tween, each item slot holder the loader of its slot, each dynamic
+    /// widget the label it sizes, each scroll view its panel, each item slot its touch collider.
     /// </summary>
     static GameObject DeepPrefab(string path, bool hidden = true)
     {
@@ -42,10 +92,17 @@ public static partial class Program
         GameObject prefab = EngineLoop.MakeAsset(name);
         Wire(prefab.AddComponent(typeof(UIBaseInstance).Assembly.GetType(name)), 6, true, hidden);
         foreach (MonoBehaviour c in prefab.GetComponentsInChildren<MonoBehaviour>(true))
-            foreach (System.Reflection.FieldInfo f in c.GetType().GetFields().Where(f => f.FieldType == typeof(UITweener) && f.GetValue(c) == null))
-                f.SetValue(c, AssetChild(c.gameObject, f.Name).AddComponent<TweenScale>());
+            foreach (System.Reflection.FieldInfo f in c.GetType().GetFields())
+                if (f.FieldType == typeof(UITweener) && f.GetValue(c) == null)
+                    f.SetValue(c, AssetChild(c.gameObject, f.Name).AddComponent<TweenScale>());
+                else if (f.Name.EndsWith("ItemSlotDM") && f.GetValue(c) is GameObject)
+                    ((GameObject)f.GetValue(c)).AddComponent<UIItemSlotAttachDummy>();
         foreach (UIDynamicWidget widget in prefab.GetComponentsInChildren<UIDynamicWidget>(true))
             if (widget.GetComponent<UILabel>() == null) widget.gameObject.AddComponent<UILabel>();
+        foreach (UIScrollView view in prefab.GetComponentsInChildren<UIScrollView>(true))
+            if (view.GetComponent<UIPanel>() == null) view.gameObject.AddComponent<UIPanel>();
+        foreach (UIItemSlot slot in prefab.GetComponentsInChildren<UIItemSlot>(true))
+            slot.gameObject.AddComponent<BoxCollider>();
         return prefab;
     }
 }

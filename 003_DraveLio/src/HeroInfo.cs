@@ -263,8 +263,13 @@ public class HeroInfo : CharacterBase
                 TORRALOR.TorraLorFloat svConstitution = new TORRALOR.TorraLorFloat();
                 svConstitution.set(getBasicStat(ITEMTYPE.eOPTION.CONSTITUTION));
 
-                fAdditionalEx = ManagerBase<StatusManager>.getInstance().getAddValueByStatus( m_eClassType, _eType, 
-                    new TORRALOR.TorraLorFloat[] { svStrength, svDexterity, svIntelligence, svConstitution } );
+                // StatusManager reads the four at their option indices (strength at PHYSICAL_POWER_MAX, and so on).
+                TORRALOR.TorraLorFloat[] arrStats = new TORRALOR.TorraLorFloat[(int)ITEMTYPE.eOPTION.MAX];
+                arrStats[(int)ITEMTYPE.eOPTION.PHYSICAL_POWER_MAX] = svStrength;
+                arrStats[(int)ITEMTYPE.eOPTION.MAGIC_POWER_MAX] = svDexterity;
+                arrStats[(int)ITEMTYPE.eOPTION.PHYSICAL_DEFENSE] = svIntelligence;
+                arrStats[(int)ITEMTYPE.eOPTION.MAGIC_DEFENSE] = svConstitution;
+                fAdditionalEx = ManagerBase<StatusManager>.getInstance().getAddValueByStatus( m_eClassType, _eType, arrStats );
             }
 
             // The base value from m_arrStats plus the class bonus, before level scaling.

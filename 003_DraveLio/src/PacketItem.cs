@@ -102,6 +102,11 @@ public class PacketItem : PacketBase
                 }
                 break;
 
+            // 아이템 판매: the list of sold entries ("seq", "count")
+            case PacketSpec.eRECV_ITEM_SELL_V110:
+                m_dicSendValues.Add("a10", ((object[])_arglist[1])[0]);
+                break;
+
             // 장비 장착
             case C2S_ITEM_EQUIP_ON_REQ:
                 {
@@ -862,6 +867,7 @@ public class PacketItem : PacketBase
                             }
                             break;
 
+                        case PacketSpec.eRECV_ITEM_SELL_V110:
                         case C2S_ITEM_SUPER_ENCHANT_REQ:
                             {
                                 if (strKey == A2C_USER_GOLD)

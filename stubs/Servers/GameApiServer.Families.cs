@@ -249,7 +249,8 @@ namespace Servers
             {
                 List<object> on = q.TryGetValue("a11", out object v1) ? v1 as List<object> ?? new List<object>() : new List<object>();
                 List<object> off = q.TryGetValue("a12", out object v2) ? v2 as List<object> ?? new List<object>() : new List<object>();
-                var changes = on.Select(x => new { Seq = Convert.ToInt64(x), Hero = Number(q, "a13") }).Concat(off.Select(x => new { Seq = Convert.ToInt64(x), Hero = 0L })).ToList();
+                // taken off first: the handler empties the old owner's slot for each item taken off
+                var changes = off.Select(x => new { Seq = Convert.ToInt64(x), Hero = 0L }).Concat(on.Select(x => new { Seq = Convert.ToInt64(x), Hero = Number(q, "a13") })).ToList();
                 if (changes.Any(c => !a.Items.Any(x => Convert.ToInt64(x["sequence"]) == c.Seq))) return new Dictionary<string, object> { { "A2C_COMMON_RESULT_VALUE", NotFoundCode } };
                 foreach (var c in changes) a.Items.First(x => Convert.ToInt64(x["sequence"]) == c.Seq)["characterCode"] = c.Hero;
                 return new Dictionary<string, object> { { "A2C_COMMON_RESULT_VALUE", 0 }, { "a10", changes.Select(c => (object)new Dictionary<string, object> { { "sequence", c.Seq }, { "characterCode", c.Hero } }).ToList() } };
