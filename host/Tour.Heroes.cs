@@ -11,7 +11,9 @@ public static partial class Program
         EngineLoop.RegisterResource("UIHeroManage", BuildHeroManagePrefab);
         EngineLoop.RegisterResource("Prefabs/UIEquipmentInfoPop", BuildEquipmentInfoPopPrefab);
         EngineLoop.RegisterResource("UICharacterTabList", BuildCharacterTabListPrefab);
-        foreach (string path in new[] { "Prefabs/UIPartsView", "Prefabs/UIEnchantMgr", "Prefabs/UIHeroInfoPop", "Prefabs/UISkillLevelUpPop", "Prefabs/UIComboSkillPopup", "UIItemSlot" })
+        EngineLoop.RegisterResource("UIPopup_Common", BuildPopupCommonPrefab);
+        EngineLoop.RegisterResource("Prefabs/UIEnchantMgr", BuildEnchantMgrPrefab);
+        foreach (string path in new[] { "Prefabs/UIPartsView", "Prefabs/UIHeroInfoPop", "Prefabs/UISkillLevelUpPop", "Prefabs/UIComboSkillPopup", "UIItemSlot", "UIPopup_ItemSell" })
         {
             string p = path;
             EngineLoop.RegisterResource(p, () => DeepPrefab(p));
@@ -34,9 +36,31 @@ public static partial class Program
         Press(hero.m_cEquipmentInfoPop_Possessed.m_gObjBtnEquip);
         EngineLoop.RunUntil(() => knight.getEquipItemInfo(EQUIPMENTTYPE.eEQUIP.RIGHT_HAND).m_lSequence == 3, 30);
         Console.WriteLine("[host] equip: the knight's right hand holds item {0} (sequence 3), battle power {1}", knight.getEquipItemInfo(EQUIPMENTTYPE.eEQUIP.RIGHT_HAND).m_nUID, knight.GetBattlePower(true));
+
+        // Enchant the worn sword with the bow: the sword's popup, its enchant button, the bow's slot, the enchant button.
+        InvenItemInfo sword = items.getValueWithKey(3);
+        hero.ClickItemSlotEvent(3, true);
+        Press(hero.m_cEquipmentInfoPop_Equip.m_cBtnEnchant.gameObject);
+        hero.ClickItemSlotEvent(4, false);
+        Press(hero.m_cEnchantMgr.m_cEnchant_Equipment.m_cOneBtnInstEnchant.gameObject);
+        EngineLoop.RunUntil(() => sword.cItem.enchantExp > 0, 300);
+        Console.WriteLine("[host] enchant: item {0} enchant exp {1}, the bow used up ({2}); {3}", sword.m_nUID, sword.cItem.enchantExp, items.getValueWithKey(4) == null ? "gone" : "still there", gold());
+        EngineLoop.RunUntil(() => !hero.m_cEnchantMgr.m_bProgressing, 300);
+        Press(hero.m_cEnchantMgr.m_cEnchant_Process.m_cEnchant_Result.transform.Find("BtnOk").gameObject);
+        hero.OpenPreUI();
+        EngineLoop.RunFrames(3);
+
+        // Sell the first sword, now in the bag: its popup's sell button, then the sell popup's sell button.
+        hero.ClickItemSlotEvent(1, false);
+        Press(hero.m_cEquipmentInfoPop_Possessed.m_cBtnSell.gameObject);
+        UIPopup_ItemSell sell = UI_Manager.Instance.GetUI_Script<UIPopup_Common>(eUI_InstanceType.EUI_POPUP_COMMON).m_cPopup_ItemSell;
+        sell.gameObject.SendMessage("OnSell", sell.gameObject);
+        EngineLoop.RunUntil(() => items.getValueWithKey(1) == null, 30);
+        Console.WriteLine("[host] sell: item 110000001 (sequence 1) {0}; {1}", items.getValueWithKey(1) == null ? "sold" : "still there", gold());
         return EngineLoop.LastException == null;
     }
 
+    static string PathOf(Transform t) { return t == null ? "" : PathOf(t.parent) + "/" + t.name; }
     /// <summary>Clicks a button (its NGUI click message).</summary>
     static void Press(GameObject button)
     {
@@ -64,6 +88,14 @@ public static partial class Program
         return prefab;
     }
 
+    /// <summary>The common popups, the searching popup with the panel it reads its depth from.</summary>
+    static GameObject BuildPopupCommonPrefab()
+    {
+        GameObject prefab = (GameObject)BuildComponentPrefab("UIPopup_Common");
+        prefab.GetComponent<UIPopup_Common>().m_cUIPopup_Searching.gameObject.AddComponent<UIPanel>();
+        return prefab;
+    }
+
     /// <summary>The item popup with its sell, enchant and equip buttons.</summary>
     static GameObject BuildEquipmentInfoPopPrefab()
     {
@@ -72,6 +104,17 @@ public static partial class Program
         OneButton(pop.m_cBtnSell, prefab, "OnSell");
         OneButton(pop.m_cBtnEnchant, prefab, "OnEnchant");
         OneButton(pop.m_gObjBtnEquip.AddComponent<UIOneButtonInstance>(), prefab, "OnEquip");
+        return prefab;
+    }
+
+    /// <summary>The enchant screen with its enchant button and its result's OK button.</summary>
+    static GameObject BuildEnchantMgrPrefab()
+    {
+        GameObject prefab = DeepPrefab("Prefabs/UIEnchantMgr");
+        UIEnchant_Equipment equipment = prefab.GetComponent<UIEnchantMgr>().m_cEnchant_Equipment;
+        OneButton(equipment.m_cOneBtnInstEnchant, equipment.gameObject, "OnEnchantEquipment");
+        UIEnchant_Result result = prefab.GetComponent<UIEnchantMgr>().m_cEnchant_Process.m_cEnchant_Result;
+        OneButton(AssetChild(result.gameObject, "BtnOk").AddComponent<UIOneButtonInstance>(), result.gameObject, "OnEnchantOk");
         return prefab;
     }
 
