@@ -12,6 +12,7 @@ public static partial class Program
         EngineLoop.RegisterResource("Prefabs/UIEquipmentInfoPop", BuildEquipmentInfoPopPrefab);
         EngineLoop.RegisterResource("UICharacterTabList", BuildCharacterTabListPrefab);
         EngineLoop.RegisterResource("UIPopup_Common", BuildPopupCommonPrefab);
+        EngineLoop.RegisterResource("UIProduce", BuildProducePrefab);
         EngineLoop.RegisterResource("Prefabs/UIEnchantMgr", BuildEnchantMgrPrefab);
         foreach (string path in new[] { "Prefabs/UIPartsView", "Prefabs/UIHeroInfoPop", "Prefabs/UISkillLevelUpPop", "Prefabs/UIComboSkillPopup", "UIItemSlot", "UIPopup_ItemSell" })
         {
@@ -37,14 +38,14 @@ public static partial class Program
         EngineLoop.RunUntil(() => knight.getEquipItemInfo(EQUIPMENTTYPE.eEQUIP.RIGHT_HAND).m_lSequence == 3, 30);
         Console.WriteLine("[host] equip: the knight's right hand holds item {0} (sequence 3), battle power {1}", knight.getEquipItemInfo(EQUIPMENTTYPE.eEQUIP.RIGHT_HAND).m_nUID, knight.GetBattlePower(true));
 
-        // Enchant the worn sword with the bow: the sword's popup, its enchant button, the bow's slot, the enchant button.
-        InvenItemInfo sword = items.getValueWithKey(3);
-        hero.ClickItemSlotEvent(3, true);
+        // Enchant the worn helm with the bow: the helm's popup, its enchant button, the bow's slot, the enchant button.
+        InvenItemInfo helm = items.getValueWithKey(2);
+        hero.ClickItemSlotEvent(2, true);
         Press(hero.m_cEquipmentInfoPop_Equip.m_cBtnEnchant.gameObject);
         hero.ClickItemSlotEvent(4, false);
         Press(hero.m_cEnchantMgr.m_cEnchant_Equipment.m_cOneBtnInstEnchant.gameObject);
-        EngineLoop.RunUntil(() => sword.cItem.enchantExp > 0, 300);
-        Console.WriteLine("[host] enchant: item {0} enchant exp {1}, the bow used up ({2}); {3}", sword.m_nUID, sword.cItem.enchantExp, items.getValueWithKey(4) == null ? "gone" : "still there", gold());
+        EngineLoop.RunUntil(() => helm.cItem.enchantExp > 0, 300);
+        Console.WriteLine("[host] enchant: item {0} enchant exp {1}, the bow used up ({2}); {3}", helm.m_nUID, helm.cItem.enchantExp, items.getValueWithKey(4) == null ? "gone" : "still there", gold());
         EngineLoop.RunUntil(() => !hero.m_cEnchantMgr.m_bProgressing, 300);
         Press(hero.m_cEnchantMgr.m_cEnchant_Process.m_cEnchant_Result.transform.Find("BtnOk").gameObject);
         hero.OpenPreUI();
@@ -57,6 +58,25 @@ public static partial class Program
         sell.gameObject.SendMessage("OnSell", sell.gameObject);
         EngineLoop.RunUntil(() => items.getValueWithKey(1) == null, 30);
         Console.WriteLine("[host] sell: item 110000001 (sequence 1) {0}; {1}", items.getValueWithKey(1) == null ? "sold" : "still there", gold());
+
+        // Craft the armour's recipe from the lobby's soul craft building: the armour page, the recipe, its produce button.
+        UIMainLobby lobby = UI_Manager.Instance.GetUI_Script<UIMainLobby>(eUI_InstanceType.EUI_MAIN_LOBBY);
+        UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_MAIN_LOBBY);
+        lobby.MenuEvent(UIMainLobby.eLobbyMenuType.SOUL_CRAFT);
+        UIProduce produce = UI_Manager.Instance.GetUI_Script<UIProduceRoot>(eUI_InstanceType.EUI_PRODUCE).m_cProduce;
+        produce.OpenMainPage(UIProduce.eMainTitleItemType.ARMOR, 0);
+        produce.OnItemClicked(CraftManager.getInstance().getItem<CraftInfo>(120000002), null);
+        Press(produce.m_cBluePrintItemGroup.m_gObjButtonProduce);
+        EngineLoop.RunUntil(() => items.GetItemCountWithUID(120000002) > 0 && !produce.IsOnProgress(), 200);
+        Console.WriteLine("[host] craft: armour made {0}, iron ore left {1}, cloth rolls left {2}; {3}", items.GetItemCountWithUID(120000002), items.GetItemCountWithUID(300000001), items.GetItemCountWithUID(300000003), gold());
+        // Once more, short of gold: the recipe asks the player to go to the shop and sends nothing.
+        Func<int> crafts = () => Servers.GameApiServer.Log.Count(l => l.StartsWith(PacketBase.C2S_ITEM_COMPOSE_REQ));
+        int sent = crafts();
+        Press(produce.m_cBluePrintItemGroup.m_gObjButtonProduce);
+        UIPopup_Default notice = UnityEngine.Object.FindObjectOfType<UIPopup_Default>();
+        Console.WriteLine("[host] craft again with {0}: refused, the not-enough-gold notice {1}, {2} craft requests sent, armour {3}", gold(), notice != null ? "shown" : "not shown", crafts() - sent, items.GetItemCountWithUID(120000002));
+        notice.Cancel();
+        EngineLoop.RunFrames(3);
         return EngineLoop.LastException == null;
     }
 
@@ -118,6 +138,16 @@ public static partial class Program
         return prefab;
     }
 
+    /// <summary>The craft screen: its root, the craft body with the blueprint's produce button, saved inactive like the hero screen.</summary>
+    static GameObject BuildProducePrefab()
+    {
+        GameObject prefab = DeepPrefab("UIProduce", true, typeof(UIProduceRoot));
+        UIProduceBluePrintItemGroup blueprint = prefab.GetComponent<UIProduceRoot>().m_cProduce.m_cBluePrintItemGroup;
+        OneButton(blueprint.m_gObjButtonProduce.AddComponent<UIOneButtonInstance>(), blueprint.gameObject, "OnProduce");
+        prefab.SetActive(false);
+        return prefab;
+    }
+
     static void OneButton(UIOneButtonInstance button, GameObject target, string handler)
     {
         button.m_gObjEventTarget = target;
@@ -125,15 +155,15 @@ public static partial class Program
     }
 
     /// <summary>
-    /// A screen prefab named after its component, wired deeper than the generic rule (its lists' slots and their
+    /// A screen prefab named after its component (or holding the one given), wired deeper than the generic rule (its lists' slots and their
     /// parts); each tween field gets a scale tween, each item slot holder the loader of its slot, each dynamic
     /// widget the label it sizes, each scroll view its panel, each item slot its touch collider.
     /// </summary>
-    static GameObject DeepPrefab(string path, bool hidden = true)
+    static GameObject DeepPrefab(string path, bool hidden = true, Type type = null)
     {
         string name = path.Substring(path.LastIndexOf('/') + 1);
         GameObject prefab = EngineLoop.MakeAsset(name);
-        Wire(prefab.AddComponent(typeof(UIBaseInstance).Assembly.GetType(name)), 6, true, hidden);
+        Wire(prefab.AddComponent(type ?? typeof(UIBaseInstance).Assembly.GetType(name)), 6, true, hidden);
         foreach (MonoBehaviour c in prefab.GetComponentsInChildren<MonoBehaviour>(true))
             foreach (System.Reflection.FieldInfo f in c.GetType().GetFields())
                 if (f.FieldType == typeof(UITweener) && f.GetValue(c) == null)

@@ -162,7 +162,7 @@ public class UIProduce : MonoBehaviour
 		return m_cPerformance != null && m_cPerformance.m_bOnPerforming;
 	}
 
-	/// <summary>A tab dummy was clicked: remember its recipe and show it.</summary>
+	/// <summary>A tab dummy was clicked: remember its recipe and show it on the blueprint.</summary>
 	public void OnItemClicked(CraftInfo _cInfo, GameObject _gObj)
 	{
 		if (_cInfo == null)
@@ -170,14 +170,40 @@ public class UIProduce : MonoBehaviour
 		m_cCurrnetProduct = _cInfo;
 		m_nSelectUID = _cInfo.m_nUID;
 		RefreshBluePrint();
+		if (m_cBluePrintItemGroup != null)
+			m_cBluePrintItemGroup.SetBluePrintItemGroupInfo(_cInfo);
 	}
 
-	/// <summary>The craft button of a blueprint was touched.</summary>
+	/// <summary>
+	/// The craft button of a blueprint was touched: short of gold, the go-to-shop popup; with the
+	/// materials, the craft request (the recipe and the stacks of its materials).
+	/// </summary>
 	public void OnProudceTouched(CraftInfo _cInfo)
 	{
 		if (_cInfo == null || IsOnProgress())
 			return;
 		m_cCurrnetProduct = _cInfo;
+		if (!UserInfo.getInstance().IsEnoughCost(COMMONTYPE.eCOSTTYPE.GOLD, _cInfo.COST))
+		{
+			UI_Manager.Instance.GetOpenAskGoShopPopup(COMMONTYPE.eCOSTTYPE.GOLD, null, _cInfo.COST);
+			return;
+		}
+		if (!_cInfo.IsEnoughMaterial())
+			return;
+		List<long> listMaterial = new List<long>();
+		foreach (CraftMaterial cMaterial in _cInfo.getCraftMaterialList())
+			foreach (int nUID in cMaterial.m_MaterialUidList)
+				BaseListManager<InvenItemManager, InvenItemInfo, long>.getInstance().GetItemSequenceListWithUID(nUID, ref listMaterial);
+		SingletonTemplate<NetworkInstance>.Instance.setSuccessDelegate(PacketBase.C2S_ITEM_COMPOSE_REQ, OnProduced);
+		SingletonTemplate<NetworkInstance>.Instance.sendPacket(PacketBase.C2S_ITEM_COMPOSE_REQ, _cInfo.m_nUID, listMaterial);
+	}
+
+	/// <summary>The craft's reply (PacketItem has set the made item): the performance plays, then its result shows the item.</summary>
+	private void OnProduced(params object[] _arglist)
+	{
+		m_cPerformance.m_cResult.SetResult(m_cCurrnetProduct, m_nResultUID, m_cResultItem);
+		m_cPerformance.m_bOnPerforming = true;
+		RefreshBluePrint();
 	}
 
 	/// <summary>Craft once more from the result popup; _lSequence is the last result item.</summary>
