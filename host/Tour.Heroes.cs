@@ -13,12 +13,17 @@ public static partial class Program
         EngineLoop.RegisterResource("UICharacterTabList", BuildCharacterTabListPrefab);
         EngineLoop.RegisterResource("UIPopup_Common", BuildPopupCommonPrefab);
         EngineLoop.RegisterResource("UIProduce", BuildProducePrefab);
+        EngineLoop.RegisterResource("UITeamManage", BuildTeamManagePrefab);
+        EngineLoop.RegisterResource("Prefab/UI_Contents/TeamManage/RaidFour_Slot/UI_RaidFourDeck_Free", BuildRaidDeckPrefab);
         EngineLoop.RegisterResource("Prefabs/UIEnchantMgr", BuildEnchantMgrPrefab);
         foreach (string path in new[] { "Prefabs/UIPartsView", "Prefabs/UIHeroInfoPop", "Prefabs/UISkillLevelUpPop", "Prefabs/UIComboSkillPopup", "UIItemSlot", "UIPopup_ItemSell" })
         {
             string p = path;
             EngineLoop.RegisterResource(p, () => DeepPrefab(p));
         }
+        // The top bar's cost entries with their parts (the lobby scene wires the bar two levels deep).
+        foreach (UITopBarCostInfo cost in UI_Manager.Instance.cTopBar.m_arrCostInfo)
+            Wire(cost, 2);
         EngineLoop.LastException = null;
         InvenItemManager items = InvenItemManager.getInstance();
         InvenHeroInfo knight = InvenHeroManager.getInstance().getValueWithKey(1);
@@ -77,6 +82,20 @@ public static partial class Program
         Console.WriteLine("[host] craft again with {0}: refused, the not-enough-gold notice {1}, {2} craft requests sent, armour {3}", gold(), notice != null ? "shown" : "not shown", crafts() - sent, items.GetItemCountWithUID(120000002));
         notice.Cancel();
         EngineLoop.RunFrames(3);
+
+        // The team screen: take the first hero of the formation out of it, then put it back.
+        UserInfo user = UserInfo.getInstance();
+        Func<string> formation = () => string.Join(",", user.m_cStageFormation.lFormations) + " (stored " + string.Join(",", Servers.GameApiServer.Find(GlobalVariables.g_strAccountID).Formation) + ")";
+        Console.WriteLine("[host] team: formation " + formation());
+        UITeamManage team = (UITeamManage)UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_TEAM_MANAGE);
+        EngineLoop.RunFrames(5);
+        UIFormationHeroOptionSlot first = team.m_cHeroOptions.GetOptionSlot(user.m_cStageFormation.lFormations[0]);
+        team.OnTouchHeroOptionSlot(first);
+        EngineLoop.RunFrames(5);
+        Console.WriteLine("[host] team: hero {0} out, formation {1}", first.m_nUID, formation());
+        team.OnTouchHeroOptionSlot(first);
+        EngineLoop.RunFrames(5);
+        Console.WriteLine("[host] team: hero {0} in, formation {1}", first.m_nUID, formation());
         return EngineLoop.LastException == null;
     }
 
@@ -145,6 +164,28 @@ public static partial class Program
         UIProduceBluePrintItemGroup blueprint = prefab.GetComponent<UIProduceRoot>().m_cProduce.m_cBluePrintItemGroup;
         OneButton(blueprint.m_gObjButtonProduce.AddComponent<UIOneButtonInstance>(), blueprint.gameObject, "OnProduce");
         prefab.SetActive(false);
+        return prefab;
+    }
+
+    /// <summary>The team screen with its hero list's slot template, saved inactive like the hero screen.</summary>
+    static GameObject BuildTeamManagePrefab()
+    {
+        GameObject prefab = DeepPrefab("UITeamManage", false);
+        Wire(prefab.GetComponent<UITeamManage>().m_cHeroOptions.m_gObjOriSlot.AddComponent<UIFormationHeroOptionSlot>(), 2, true);
+        prefab.SetActive(false);
+        return prefab;
+    }
+
+    /// <summary>The team screen's raid deck: a slot (named with its number) for each of the four stage formation places, with its effect's tween.</summary>
+    static GameObject BuildRaidDeckPrefab()
+    {
+        GameObject prefab = EngineLoop.MakeAsset("UI_RaidFourDeck_Free");
+        prefab.AddComponent<UIRaidFourDeck>().m_arrFormation_SlotList = Enumerable.Range(0, 4).Select(i => AssetChild(prefab, "Formation_Slot_" + i).AddComponent<UIFormation_Slot>()).ToArray();
+        foreach (UIFormation_Slot slot in prefab.GetComponent<UIRaidFourDeck>().m_arrFormation_SlotList)
+        {
+            Wire(slot, 3, true, true);
+            slot.m_sprEffect.gameObject.AddComponent<TweenScale>();
+        }
         return prefab;
     }
 

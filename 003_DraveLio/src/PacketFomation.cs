@@ -46,9 +46,17 @@ public class PacketFomation : PacketBase
 		}
 
 		m_strPacketURL = Settings.GAME_SERVER_URL + strRequest;
-		// Only "formation/update" adds a parameter; any other path is sent with no values.
+		// "formation/update" adds the formation id and "Hero.Formation" (UserInfo's stage formation) its four
+		// slots, as the account's "formations" holds them; any other path is sent with no values.
 		switch( strRequest )
 		{
+		case "Hero.Formation":
+			{
+				object[] objAttr = (object[]) _arglist[ 1 ];
+				for( int i = 0; i < 4; i++ )
+					m_dicSendValues.Add( "f" + ( i + 1 ), objAttr[ i ] );
+			}
+			break;
 		case "formation/update":
 			{
 				if( null == _arglist[1] )

@@ -1,4 +1,5 @@
-// Stand-in for the game's API server (the hero screens' part): enchanting, selling and crafting the account's items.
+// Stand-in for the game's API server (the hero screens' part): the stage formation, and enchanting, selling and
+// crafting the account's items.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,6 +28,17 @@ namespace Servers
 
         static partial void AddHeroRoutes(Dictionary<string, Func<Account, Dictionary<string, object>, Dictionary<string, object>>> r)
         {
+            // stage formation (PacketFomation): its four slots (f1..f4) are stored, the account read hands them back
+            r["Hero.Formation"] = (a, q) =>
+            {
+                for (int i = 0; i < a.Formation.Length; i++) a.Formation[i] = (int)Number(q, "f" + (i + 1));
+                return new Dictionary<string, object>
+                {
+                    { "failcode", 0 },
+                    { "formation_list", Enumerable.Range(0, a.Formation.Length).Where(i => a.Formation[i] != 0).Select(i => (object)new Dictionary<string, object> { { "pos", i + 1 }, { "hero_identity", a.Formation[i] } }).ToList() },
+                };
+            };
+
             // enchant (PacketItem): each material (a41) costs the target's (a40) enchant gold and gives its exp to the target
             r["C2S_ITEM_ENCHANT_REQ"] = (a, q) =>
             {
