@@ -14,6 +14,7 @@ public static partial class Program
         EngineLoop.RegisterResource("UIPopup_Common", BuildPopupCommonPrefab);
         EngineLoop.RegisterResource("UIProduce", BuildProducePrefab);
         EngineLoop.RegisterResource("UITeamManage", BuildTeamManagePrefab);
+        EngineLoop.RegisterResource("UIJewelManage", BuildJewelManagePrefab);
         EngineLoop.RegisterResource("Prefab/UI_Contents/TeamManage/RaidFour_Slot/UI_RaidFourDeck_Free", BuildRaidDeckPrefab);
         EngineLoop.RegisterResource("Prefabs/UIEnchantMgr", BuildEnchantMgrPrefab);
         foreach (string path in new[] { "Prefabs/UIPartsView", "Prefabs/UIHeroInfoPop", "Prefabs/UISkillLevelUpPop", "Prefabs/UIComboSkillPopup", "UIItemSlot", "UIPopup_ItemSell" })
@@ -96,6 +97,19 @@ public static partial class Program
         team.OnTouchHeroOptionSlot(first);
         EngineLoop.RunFrames(5);
         Console.WriteLine("[host] team: hero {0} in, formation {1}", first.m_nUID, formation());
+
+        // The jewel screen from the lobby's jewel building.
+        UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_MAIN_LOBBY);
+        lobby.SendMessage("OnJewelCraft");
+        EngineLoop.RunFrames(5);
+        UIJewelManage jewel = UI_Manager.Instance.GetUI_Script<UIJewelManage>(eUI_InstanceType.EUI_JEWEL);
+        // Sell one of the two red jewels: its inventory slot, the jewel panel's sell button, the sell popup's count and sell.
+        jewel.OnSelectInventoryJewel(jewel.m_cInventory.m_lSlots.First(x => x.m_lJewelSeqID == 7).gameObject);
+        jewel.OnSell(jewel.m_cEquippedJewels.gameObject);
+        sell.gameObject.SendMessage("OnSell", sell.gameObject);
+        sell.gameObject.SendMessage("OnSell", sell.gameObject);
+        EngineLoop.RunUntil(() => items.GetItemCountWithUID(600000001) < 2, 30);
+        Console.WriteLine("[host] jewel screen: red jewels left {0}; {1}", items.GetItemCountWithUID(600000001), gold());
         return EngineLoop.LastException == null;
     }
 
@@ -186,6 +200,28 @@ public static partial class Program
             Wire(slot, 3, true, true);
             slot.m_sprEffect.gameObject.AddComponent<TweenScale>();
         }
+        return prefab;
+    }
+
+    /// <summary>
+    /// The jewel screen with its hero tab template, its upgrade button, the particles of its equip motion and the tweens its equipped
+    /// slots take from their parts, saved inactive like the hero screen.
+    /// </summary>
+    static GameObject BuildJewelManagePrefab()
+    {
+        GameObject prefab = DeepPrefab("UIJewelManage");
+        UIJewelManage jewel = prefab.GetComponent<UIJewelManage>();
+        Wire(jewel.m_cCharacterTabList.m_gObjOriCharacter.AddComponent<UICharacter>(), 2, true);
+        jewel.m_peDirection = AssetChild(prefab, "m_peDirection").AddComponent<ParticleEmitter>();
+        jewel.m_peRenderer = AssetChild(prefab, "m_peRenderer").AddComponent<ParticleRenderer>();
+        OneButton(jewel.m_cEquippedJewels.m_sprUpgrade.gameObject.AddComponent<UIOneButtonInstance>(), prefab, "OnEnchant");
+        foreach (UIEquippedJewelSlot slot in prefab.GetComponentsInChildren<UIEquippedJewelSlot>(true))
+        {
+            slot.m_lblDeltaValue.gameObject.AddComponent<TweenAlpha>();
+            slot.m_lblDeltaValue.gameObject.AddComponent<TweenPosition>();
+            slot.m_gObjArrow.AddComponent<TweenPosition>();
+        }
+        prefab.SetActive(false);
         return prefab;
     }
 

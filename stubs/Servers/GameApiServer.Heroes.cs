@@ -12,7 +12,7 @@ namespace Servers
         public static readonly Dictionary<long, int[]> ItemRules = new Dictionary<long, int[]>
         {
             { 110000001, new[] { 100, 200, 10 } }, { 110000002, new[] { 250, 500, 30 } }, { 110000003, new[] { 0, 200, 10 } },
-            { 120000001, new[] { 80, 150, 10 } }, { 300000001, new[] { 10, 0, 0 } }, { 300000002, new[] { 5, 0, 0 } }, { 300000003, new[] { 20, 0, 0 } },
+            { 120000001, new[] { 80, 150, 10 } }, { 300000001, new[] { 10, 0, 0 } }, { 300000002, new[] { 5, 0, 0 } }, { 300000003, new[] { 20, 0, 0 } }, { 600000001, new[] { 100, 0, 0 } },
         };
         /// <summary>The recipes (CRAFT_INFO): craft uid (the item it makes) -> gold, then material code and count pairs.</summary>
         public static readonly Dictionary<long, long[]> Recipes = new Dictionary<long, long[]>

@@ -124,11 +124,12 @@ namespace Servers
             a.Heroes.Add(new Dictionary<string, object> { { "userSeq", a.UserSeq }, { "gameDb", a.GameDb }, { "code", 1 }, { "level", 1 }, { "exp", 0 }, { "costumeCode", 0 }, { "attribute", "" }, { "jewel", "" }, { "skillEquip", "" } });
             a.Items.Add(Item(a, 1, 110000001, 101, 1));
             a.Items.Add(Item(a, 2, 120000001, 101, 1));
-            // Its bag holds a second sword, a bow, and the iron ore and cloth rolls of the armour's recipe.
+            // Its bag holds a second sword, a bow, the iron ore and cloth rolls of the armour's recipe, and two red jewels.
             a.Items.Add(Item(a, 3, 110000002, 1, 0));
             a.Items.Add(Item(a, 4, 110000003, 1, 0));
             a.Items.Add(Item(a, 5, 300000001, 3, 0)); a.Items[4]["count"] = 2;
             a.Items.Add(Item(a, 6, 300000003, 3, 0)); a.Items[5]["count"] = 3;
+            a.Items.Add(Item(a, 7, 600000001, 6, 0)); a.Items[6]["count"] = 2;
             a.Achievements.Add(new Dictionary<string, object> { { "achieveId", 1 }, { "myConditionCount", 0 }, { "status", 0 }, { "lastUpdate", NowMillis() } });
             return a;
         }
