@@ -113,7 +113,6 @@ public static partial class Program
         return EngineLoop.LastException == null;
     }
 
-    static string PathOf(Transform t) { return t == null ? "" : PathOf(t.parent) + "/" + t.name; }
     /// <summary>Clicks a button (its NGUI click message).</summary>
     static void Press(GameObject button)
     {
