@@ -1,0 +1,61 @@
+using System;
+using System.IO;
+using System.Linq;
+using Servers;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>
+    /// The hero screens (issue 19): the host's "heroes" tour from the lobby through the hero, produce, team and jewel
+    /// screens, and what the API stand-in then holds for the account.
+    /// </summary>
+    public class HeroesTests : IDisposable
+    {
+        public HeroesTests()
+        {
+            GameWorld.Start();
+            GameApiServer.Reset();
+            Program.SetUp(GameWorld.DataDir, Path.Combine(EngineLoop.DataFolder, "device"));
+        }
+
+        public void Dispose()
+        {
+            ChatNetworkInstance chat = UnityEngine.Object.FindObjectOfType<ChatNetworkInstance>();
+            if (chat != null) UnityEngine.Object.DestroyImmediate(chat.gameObject);
+            Program.StopServers();
+            GameApiServer.Reset();
+        }
+
+        static long Count(GameApiServer.Account _cAccount, long _nCode)
+        {
+            return _cAccount.Items.Where(x => Convert.ToInt64(x["code"]) == _nCode).Sum(x => Convert.ToInt64(x["count"]));
+        }
+
+        [Fact]
+        public void HeroesTour_EquipsEnchantsSellsCraftsAndStoresTheFormation()
+        {
+            Assert.True(Program.Drive());
+            Assert.True(Program.RunTour("heroes"));
+
+            GameApiServer.Account a = GameApiServer.Find(GlobalVariables.g_strAccountID);
+            // 1000 - 150 (helm enchant, one material) + 100 (first sword) - 900 (armour) + 100 (a red jewel)
+            Assert.Equal(150, a.Gold);
+            Assert.Equal(150, UserInfo.getInstance().m_cAccountInfo.gold);
+            Assert.Equal(1L, Convert.ToInt64(a.Items.Single(x => Convert.ToInt64(x["sequence"]) == 3)["characterCode"]));
+            Assert.Equal(10, Convert.ToInt32(a.Items.Single(x => Convert.ToInt64(x["sequence"]) == 2)["enchantExp"]));
+            Assert.Equal(0, Count(a, 110000001) + Count(a, 110000003) + Count(a, 300000001) + Count(a, 300000003));
+            Assert.Equal(1, Count(a, 120000002));
+            Assert.Equal(1, Count(a, 600000001));
+            Assert.Equal(new[] { 1, 0, 0, 0 }, a.Formation);
+
+            // The team screen's change is stored at once: the knight out again.
+            UITeamManage cTeam = (UITeamManage)UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_TEAM_MANAGE);
+            cTeam.OnTouchHeroOptionSlot(cTeam.m_cHeroOptions.GetOptionSlot(1));
+            EngineLoop.RunFrames(5);
+            Assert.Equal(new[] { 0, 0, 0, 0 }, a.Formation);
+            Assert.Equal(1, GameApiServer.Log.Count(l => l.StartsWith(PacketBase.C2S_ITEM_COMPOSE_REQ)));
+        }
+    }
+}
