@@ -6,22 +6,26 @@ using UnityEngine;
 
 public static partial class Program
 {
-    static bool TourHeroes()
+    /// <summary>The hero screens' prefabs (registered at start: the lobby loads some of these screens before a tour runs).</summary>
+    static void RegisterHeroPrefabs()
     {
         EngineLoop.RegisterResource("UIHeroManage", BuildHeroManagePrefab);
         EngineLoop.RegisterResource("Prefabs/UIEquipmentInfoPop", BuildEquipmentInfoPopPrefab);
+        EngineLoop.RegisterResource("Prefabs/UIEnchantMgr", BuildEnchantMgrPrefab);
         EngineLoop.RegisterResource("UICharacterTabList", BuildCharacterTabListPrefab);
-        EngineLoop.RegisterResource("UIPopup_Common", BuildPopupCommonPrefab);
         EngineLoop.RegisterResource("UIProduce", BuildProducePrefab);
         EngineLoop.RegisterResource("UITeamManage", BuildTeamManagePrefab);
-        EngineLoop.RegisterResource("UIJewelManage", BuildJewelManagePrefab);
         EngineLoop.RegisterResource("Prefab/UI_Contents/TeamManage/RaidFour_Slot/UI_RaidFourDeck_Free", BuildRaidDeckPrefab);
-        EngineLoop.RegisterResource("Prefabs/UIEnchantMgr", BuildEnchantMgrPrefab);
+        EngineLoop.RegisterResource("UIJewelManage", BuildJewelManagePrefab);
         foreach (string path in new[] { "Prefabs/UIPartsView", "Prefabs/UIHeroInfoPop", "Prefabs/UISkillLevelUpPop", "Prefabs/UIComboSkillPopup", "UIItemSlot", "UIPopup_ItemSell" })
         {
             string p = path;
             EngineLoop.RegisterResource(p, () => DeepPrefab(p));
         }
+    }
+
+    static bool TourHeroes()
+    {
         // The top bar's cost entries with their parts (the lobby scene wires the bar two levels deep).
         foreach (UITopBarCostInfo cost in UI_Manager.Instance.cTopBar.m_arrCostInfo)
             Wire(cost, 2);
@@ -140,14 +144,6 @@ public static partial class Program
         return prefab;
     }
 
-    /// <summary>The common popups, the searching popup with the panel it reads its depth from.</summary>
-    static GameObject BuildPopupCommonPrefab()
-    {
-        GameObject prefab = (GameObject)BuildComponentPrefab("UIPopup_Common");
-        prefab.GetComponent<UIPopup_Common>().m_cUIPopup_Searching.gameObject.AddComponent<UIPanel>();
-        return prefab;
-    }
-
     /// <summary>The item popup with its sell, enchant and equip buttons.</summary>
     static GameObject BuildEquipmentInfoPopPrefab()
     {
@@ -203,16 +199,14 @@ public static partial class Program
     }
 
     /// <summary>
-    /// The jewel screen with its hero tab template, its upgrade button, the particles of its equip motion and the tweens its equipped
-    /// slots take from their parts, saved inactive like the hero screen.
+    /// The jewel screen with its hero tab template, its upgrade button and the tweens its equipped slots take from
+    /// their parts, saved inactive like the hero screen.
     /// </summary>
     static GameObject BuildJewelManagePrefab()
     {
         GameObject prefab = DeepPrefab("UIJewelManage");
         UIJewelManage jewel = prefab.GetComponent<UIJewelManage>();
         Wire(jewel.m_cCharacterTabList.m_gObjOriCharacter.AddComponent<UICharacter>(), 2, true);
-        jewel.m_peDirection = AssetChild(prefab, "m_peDirection").AddComponent<ParticleEmitter>();
-        jewel.m_peRenderer = AssetChild(prefab, "m_peRenderer").AddComponent<ParticleRenderer>();
         OneButton(jewel.m_cEquippedJewels.m_sprUpgrade.gameObject.AddComponent<UIOneButtonInstance>(), prefab, "OnEnchant");
         foreach (UIEquippedJewelSlot slot in prefab.GetComponentsInChildren<UIEquippedJewelSlot>(true))
         {
@@ -231,27 +225,24 @@ public static partial class Program
     }
 
     /// <summary>
-    /// A screen prefab named after its component (or holding the one given), wired deeper than the generic rule (its lists' slots and their
-    /// parts); each tween field gets a scale tween, each item slot holder the loader of its slot, each dynamic
-    /// widget the label it sizes, each scroll view its panel, each item slot its touch collider.
+    /// A prefab as the component rule builds it (of the component named by the path, or the one given), with what
+    /// the rule leaves out: each tween field gets a scale tween, each item slot holder the loader of its slot, each
+    /// scroll view its panel, an item slot at the root its touch collider.
     /// </summary>
     static GameObject DeepPrefab(string path, bool hidden = true, Type type = null)
     {
         string name = path.Substring(path.LastIndexOf('/') + 1);
         GameObject prefab = EngineLoop.MakeAsset(name);
-        Wire(prefab.AddComponent(type ?? typeof(UIBaseInstance).Assembly.GetType(name)), 6, true, hidden);
+        Wire(prefab.AddComponent(type ?? typeof(UIBaseInstance).Assembly.GetType(name)), COMPONENT_PREFAB_DEPTH, true, hidden);
         foreach (MonoBehaviour c in prefab.GetComponentsInChildren<MonoBehaviour>(true))
             foreach (System.Reflection.FieldInfo f in c.GetType().GetFields())
                 if (f.FieldType == typeof(UITweener) && f.GetValue(c) == null)
                     f.SetValue(c, AssetChild(c.gameObject, f.Name).AddComponent<TweenScale>());
                 else if (f.Name.EndsWith("ItemSlotDM") && f.GetValue(c) is GameObject)
                     ((GameObject)f.GetValue(c)).AddComponent<UIItemSlotAttachDummy>();
-        foreach (UIDynamicWidget widget in prefab.GetComponentsInChildren<UIDynamicWidget>(true))
-            if (widget.GetComponent<UILabel>() == null) widget.gameObject.AddComponent<UILabel>();
         foreach (UIScrollView view in prefab.GetComponentsInChildren<UIScrollView>(true))
             if (view.GetComponent<UIPanel>() == null) view.gameObject.AddComponent<UIPanel>();
-        foreach (UIItemSlot slot in prefab.GetComponentsInChildren<UIItemSlot>(true))
-            slot.gameObject.AddComponent<BoxCollider>();
+        if (prefab.GetComponent<UIItemSlot>() != null) prefab.AddComponent<BoxCollider>();
         return prefab;
     }
 }
