@@ -26,9 +26,6 @@ public static partial class Program
 
     static bool TourHeroes()
     {
-        // The top bar's cost entries with their parts (the lobby scene wires the bar two levels deep).
-        foreach (UITopBarCostInfo cost in UI_Manager.Instance.cTopBar.m_arrCostInfo)
-            Wire(cost, 2);
         EngineLoop.LastException = null;
         InvenItemManager items = InvenItemManager.getInstance();
         InvenHeroInfo knight = InvenHeroManager.getInstance().getValueWithKey(1);
