@@ -167,6 +167,7 @@ public static partial class Program
         EngineLoop.RegisterResource("UIMainLobby", BuildLobbyPrefab);
         RegisterLobbyPrefabs();
         RegisterShopPrefabs();
+        RegisterHeroPrefabs();
         EngineLoop.RegisterResource("Prefabs/Audio/AudioManager", BuildAudioPrefab);
         EngineLoop.RegisterResource("UIPopup_Local", BuildPopupLocalPrefab);
         foreach (string hero in new[] { "Knight", "Rogue", "Archer", "Wizard", "Priest" })
