@@ -12,8 +12,8 @@ public static partial class Program
         EngineLoop.RegisterResource("UIGuild_Main", BuildGuildPrefab);
         EngineLoop.RegisterResource("UIOption_Pop", BuildOptionPrefab);
         EngineLoop.RegisterResource("UIArena", BuildArenaPrefab);
-        EngineLoop.RegisterResource("UITeamManage", BuildTeamManagePrefab);
         EngineLoop.RegisterResource("UI_WORLD_BOSS_WORLDMAP", BuildWorldBossMapPrefab);
+        EngineLoop.RegisterResource("UITeamManage", BuildModesTeamPrefab);
         EngineLoop.RegisterResource("UI_DEFENCE_MODE", () => BuildComponentPrefab("UIDefenceMode"));
         // The ordeal sea's world (its map wired in): each map block shows its sea on its own renderer; the port template.
         EngineLoop.RegisterResource("UIOrdealSeaWorldUI", () =>
@@ -45,9 +45,6 @@ public static partial class Program
             GlobalVariables.g_eInGameState = eINGAMESTATS.NONE;
         }
         UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_MAIN_LOBBY, false);
-        // The top bar's widgets and its goods entries (the modes' screens switch them and show their costs).
-        Wire(UI_Manager.Instance.cTopBar, 1);
-        foreach (UITopBarCostInfo cost in UI_Manager.Instance.cTopBar.m_arrCostInfo) Wire(cost, 1);
         EngineLoop.RunFrames(30);
         EngineLoop.LastException = null;
         bool done = job(UI_Manager.Instance.GetUI_Script<UIMainLobby>(eUI_InstanceType.EUI_MAIN_LOBBY)) && EngineLoop.LastException == null;
@@ -159,18 +156,18 @@ public static partial class Program
         return c;
     }
 
-    /// <summary>The team screen every mode starts its battle from: the cost label's UILabel, the menus' tween, the hero option slot template, the four formation slots (named with their number, their effect's tween beside it).</summary>
-    static UnityEngine.Object BuildTeamManagePrefab()
+    /// <summary>The team screen (the heroes' builder) with the four formation slots the modes other than the raid fill (named with their number, their effect's tween beside it), the cost and join count labels in their groups.</summary>
+    static GameObject BuildModesTeamPrefab()
     {
-        GameObject prefab = (GameObject)BuildComponentPrefab("UITeamManage");
+        GameObject prefab = BuildTeamManagePrefab();
         UITeamManage team = prefab.GetComponent<UITeamManage>();
-        team.m_clblCostValue.gameObject.AddComponent<UILabel>();
-        team.m_cTeamSelectMenus.m_twOnOff = team.m_cTeamSelectMenus.gameObject.AddComponent<TweenScale>();
-        Template<UIFormationHeroOptionSlot>(team.m_cHeroOptions.m_gObjOriSlot);
+        // The cost and join count labels each sit in their own group, which the modes show or hide.
+        team.m_clblCostValue.transform.parent = AssetChild(prefab, "CostGroup").transform;
+        team.m_lblJoinCount.transform.parent = AssetChild(prefab, "JoinCountGroup").transform;
         team.m_cFormationSlotList = Enumerable.Range(0, team.m_cFormationSlotList.Length).Select(i =>
         {
             UIFormation_Slot slot = AssetChild(team.m_gObjFormationSlotRoot, "Formation_Slot_" + i).AddComponent<UIFormation_Slot>();
-            Wire(slot, 2, true, true);
+            Wire(slot, 3, true, true);
             slot.m_sprEffect.gameObject.AddComponent<TweenScale>();
             return slot;
         }).ToArray();
