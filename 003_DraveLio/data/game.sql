@@ -632,8 +632,9 @@ INSERT INTO HEAD_GEAR ("Index", ITEM_UID, LIMIT_CLASS, ENABEL, COST_TYPE, COST, 
 	(1, 1100000001, 1, 1, 4, 300, 1, 20260101, 20261231, 'Icon_Costume_1');
 
 CREATE TABLE table_unlock_info ("index" INTEGER PRIMARY KEY, need_level INTEGER DEFAULT 0, need_clear_chapter INTEGER DEFAULT 0, need_clear_stage INTEGER DEFAULT 0);
-INSERT INTO table_unlock_info ("index", need_level, need_clear_chapter, need_clear_stage) VALUES (1, 1, 0, 0), (2, 5, 1, 10102), (3, 10, 2, 10201);
--- The lobby's menus (UIMainLobby.eLobbyMenuType): guild, arena, ranked arena, week raid by difficulty, ordeal sea, world boss, infinity tower, defence.
+-- The lobby's menus by UIMainLobby.eLobbyMenuType (Util.LobbyBuildingState): adventure, soul craft and shop, guild,
+-- arena, ranked arena, week raid by difficulty, ordeal sea, world boss, infinity tower, defence; a new account is level 1.
+INSERT INTO table_unlock_info ("index", need_level, need_clear_chapter, need_clear_stage) VALUES (1, 1, 0, 0), (2, 1, 0, 0), (3, 1, 0, 0);
 INSERT INTO table_unlock_info ("index", need_level, need_clear_chapter, need_clear_stage) VALUES
 	(4, 1, 0, 0), (5, 1, 0, 0), (6, 1, 0, 0), (9, 1, 0, 0), (10, 10, 0, 0), (11, 20, 0, 0), (12, 30, 0, 0), (17, 1, 0, 0), (18, 1, 0, 0), (21, 1, 0, 0), (22, 1, 0, 0);
 
