@@ -53,12 +53,13 @@ public static partial class Program
         return done;
     }
 
-    /// <summary>The shown popup's title and message, as the popup's labels hold them.</summary>
+    /// <summary>The default popup shown now, if any.</summary>
     static UIPopup_Default ShownPopup()
     {
         return UnityEngine.Object.FindObjectsOfType<UIPopup_Default>().FirstOrDefault(p => p.gameObject.activeInHierarchy);
     }
 
+    /// <summary>The shown popup's title and message, as the popup's labels hold them.</summary>
     static string PopupShown()
     {
         UIPopup_Default popup = ShownPopup();
@@ -93,6 +94,7 @@ public static partial class Program
         Console.WriteLine("[host] guild: create with no name -> " + PopupShown());
         UI_Manager.Instance.ClosePopup();
 
+        // A poorer player: the account as the client holds it with 10 gold.
         account.gold = 10;
         create.SendMessage("OnCreateGuild", create.gameObject);
         Console.WriteLine("[host] guild: create with 10 gold -> " + PopupShown());
@@ -336,8 +338,8 @@ public static partial class Program
         Challenge(lobby).SendMessage("OnInfinityTower");
         EngineLoop.RunUntil(() => UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_INFINITY_TOWER, 60);
         EngineLoop.RunFrames(10);
-        Console.WriteLine("[host] infinity tower: the screen is {0}, floors {1}", UI_Manager.Instance.UI_CurInstanceType,
-            ManagerBase<InfinityTowerManager>.getInstance().getItemsAll<int, InfinityTowerStageInfo>(0).Count);
+        Console.WriteLine("[host] infinity tower: the screen is {0}, the player on floor {1}; floors {2} (the stage table's name is a hidden string)", UI_Manager.Instance.UI_CurInstanceType,
+            ManagerBase<InfinityTowerManager>.getInstance().m_cInfinityData.stage, ManagerBase<InfinityTowerManager>.getInstance().getItemsAll<int, InfinityTowerStageInfo>(0).Count);
         return UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_INFINITY_TOWER;
     }
 
@@ -361,7 +363,7 @@ public static partial class Program
     static bool Raid(UIMainLobby lobby)
     {
         lobby.MenuEvent(UIMainLobby.eLobbyMenuType.DAILY_DUNGEON_EASY);
-        Console.WriteLine("[host] week raid: the screen is " + UI_Manager.Instance.UI_CurInstanceType);
+        Console.WriteLine("[host] week raid: the screen is {0} (its day panel holds no day pick: the start is not reached)", UI_Manager.Instance.UI_CurInstanceType);
         return UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_RAID;
     }
 }
