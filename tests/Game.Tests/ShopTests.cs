@@ -254,7 +254,7 @@ namespace Game.Tests
         {
             Assert.True(Program.Drive());
             GameApiServer.Account account = GameApiServer.Find(GlobalVariables.g_strAccountID);
-            int gold = account.Gold, cash = account.Cash;
+            int gold = account.Gold, cash = account.Cash, items = account.Items.Count;
 
             Assert.True(Program.RunTour("shop"));
 
@@ -262,7 +262,7 @@ namespace Game.Tests
             Assert.Equal(gold - 600 - 100 + 100 + 100, account.Gold);
             Assert.Equal(gold - 600 - 100 + 100 + 100, UserInfo.getInstance().m_cAccountInfo.gold);
             Assert.Equal(cash, account.Cash);
-            Assert.Equal(new long[] { 120000002, 120000001 }, account.Items.Skip(2).Select(x => Convert.ToInt64(x["code"])));
+            Assert.Equal(new long[] { 120000002, 120000001 }, account.Items.Skip(items).Select(x => Convert.ToInt64(x["code"])));
             Assert.Equal(1, account.LoginDays);
             // the daily summon (achievement 7) was counted by the summon and its reward paid once
             Assert.Equal(2, Convert.ToInt32(account.Achievements.Single(x => Convert.ToInt64(x["achieveId"]) == 7)["status"]));
