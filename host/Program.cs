@@ -168,6 +168,7 @@ public static partial class Program
         RegisterLobbyPrefabs();
         RegisterShopPrefabs();
         RegisterHeroPrefabs();
+        RegisterModePrefabs();
         EngineLoop.RegisterResource("Prefabs/Audio/AudioManager", BuildAudioPrefab);
         EngineLoop.RegisterResource("UIPopup_Local", BuildPopupLocalPrefab);
         foreach (string hero in new[] { "Knight", "Rogue", "Archer", "Wizard", "Priest" })

@@ -7,7 +7,8 @@ using UnityEngine;
 
 public static partial class Program
 {
-    static bool TourModes()
+    /// <summary>The mode screens' prefabs (registered at start: the lobby tour opens some of these screens too).</summary>
+    static void RegisterModePrefabs()
     {
         EngineLoop.RegisterResource("UIGuild_Main", BuildGuildPrefab);
         EngineLoop.RegisterResource("UIOption_Pop", BuildOptionPrefab);
@@ -25,6 +26,10 @@ public static partial class Program
         });
         // The searching popup (matching, room search) reads its own panel in Awake.
         EngineLoop.RegisterResource("UIPopup_Searching", () => ComponentPrefab<UIPopup_Searching>(p => p.gameObject.AddComponent<UIPanel>()));
+    }
+
+    static bool TourModes()
+    {
         // The arena's match runs last: the in-game scene it loads is not left again here.
         return Job("guild", Guild) & Job("options", l => Options()) & Job("friends", l => Friends()) & Job("week raid", Raid)
             & Job("infinity tower", Tower) & Job("ordeal sea", Sea) & Job("world boss", WorldBoss) & Job("defence", Defence) & Job("arena", Arena);
