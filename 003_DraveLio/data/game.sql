@@ -634,15 +634,12 @@ INSERT INTO HEAD_GEAR ("Index", ITEM_UID, LIMIT_CLASS, ENABEL, COST_TYPE, COST, 
 CREATE TABLE table_unlock_info ("index" INTEGER PRIMARY KEY, need_level INTEGER DEFAULT 0, need_clear_chapter INTEGER DEFAULT 0, need_clear_stage INTEGER DEFAULT 0);
 -- The lobby's menus by UIMainLobby.eLobbyMenuType (Util.LobbyBuildingState): adventure, soul craft and shop, guild,
 -- arena, ranked arena, week raid by difficulty, ordeal sea, world boss, infinity tower, defence; a new account is level 1.
-INSERT INTO table_unlock_info ("index", need_level, need_clear_chapter, need_clear_stage) VALUES (1, 1, 0, 0), (2, 1, 0, 0), (3, 1, 0, 0);
-INSERT INTO table_unlock_info ("index", need_level, need_clear_chapter, need_clear_stage) VALUES
+INSERT INTO table_unlock_info ("index", need_level, need_clear_chapter, need_clear_stage) VALUES (1, 1, 0, 0), (2, 1, 0, 0), (3, 1, 0, 0),
 	(4, 1, 0, 0), (5, 1, 0, 0), (6, 1, 0, 0), (9, 1, 0, 0), (10, 10, 0, 0), (11, 20, 0, 0), (12, 30, 0, 0), (17, 1, 0, 0), (18, 1, 0, 0), (21, 1, 0, 0), (22, 1, 0, 0);
 
--- CostManager: cost_etc (general costs by UID: 1 a new guild) and cost_ordeal_sea (1 a sail point); Cost_Type is COMMONTYPE.eCOSTTYPE.
+-- CostManager: cost_etc (general costs by UID: 1 a new guild; Cost_Type is COMMONTYPE.eCOSTTYPE, 5 gold).
 CREATE TABLE cost_etc (UID INTEGER PRIMARY KEY, Cost_Type INTEGER DEFAULT 0, Cost INTEGER DEFAULT 0);
 INSERT INTO cost_etc (UID, Cost_Type, Cost) VALUES (1, 5, 100);
-CREATE TABLE cost_ordeal_sea (UID INTEGER PRIMARY KEY, Cost_Type INTEGER DEFAULT 0, Cost INTEGER DEFAULT 0);
-INSERT INTO cost_ordeal_sea (UID, Cost_Type, Cost) VALUES (1, 4, 5);
 
 -- GuildManager: Guild_Mark (key UID; CHAR_MARK names the resource of the mark).
 CREATE TABLE Guild_Mark (UID INTEGER PRIMARY KEY, CHAR_MARK TEXT DEFAULT '');
