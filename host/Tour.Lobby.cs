@@ -15,17 +15,6 @@ public static partial class Program
             EngineLoop.RegisterResource(screen[0], () => BuildComponentPrefab(screen[1]));
         // The popup screen loads its popups itself (LoadPopup), so its hidden popup fields start empty.
         EngineLoop.RegisterResource("UIPopup_Common", () => ComponentPrefab<UIPopup_Common>(p => { }, false));
-        EngineLoop.RegisterResource("UIPost", () => ComponentPrefab<UIPost>(p =>
-        {
-            p.m_cScrollView = Sub<UIExScrollView>(p, "m_cScrollView");
-            p.m_cTabButtons = Sub<UIPostTab>(p, "m_cTabButtons");
-            NewMarks(p.m_cTabButtons.m_lTabs, "NewMark", "New_Xqty");
-        }));
-        EngineLoop.RegisterResource("UIAchievement", () => ComponentPrefab<UIAchievement>(p =>
-        {
-            p.m_cAchievementTab = Sub<UIAchievementTab>(p, "m_cAchievementTab");
-            NewMarks(p.m_cAchievementTab.m_TabList, "Image_New", "Label");
-        }));
         // The jewel screen's slots: each slot's delta label carries its compare tweens.
         EngineLoop.RegisterResource("UIJewelManage", () =>
         {
@@ -37,6 +26,19 @@ public static partial class Program
             }
             return prefab;
         });
+        // The adventure screen loads its world map (UI_Worldmap) itself: a chapter list and view position per chapter
+        // of a map (6), each chapter's art (World/Bg_WorldMap_ch_n) holding its stage list.
+        EngineLoop.RegisterResource("UIDungeon_WorldMap", () => ComponentPrefab<UIDungeon_WorldMap>(p => { }, false));
+        EngineLoop.RegisterResource("UI_Worldmap", () => ComponentPrefab<UIWorldMap>(p =>
+        {
+            p.m_cChapterList = new UIChapterStageList[6];
+            p.CHAPTER_VIEWPOS = new Vector3[6];
+        }));
+        for (int n = 1; n <= 12; n++)
+        {
+            string chapter = "Bg_WorldMap_ch_" + n;
+            EngineLoop.RegisterResource("World/" + chapter, () => Prefab<UIChapterStageList>(chapter));
+        }
         // The option popup's icons, one a eButtonEvent value.
         EngineLoop.RegisterResource("UIOption_Pop", () => ComponentPrefab<UIOption_Pop>(p => p.m_sprNotiIcon = Enumerable.Range(0, 4).Select(i => Sub<UISprite>(p, "m_sprNotiIcon" + i)).ToArray()));
     }
@@ -153,8 +155,8 @@ public static partial class Program
             }
         }
         catch (Exception e) { EngineLoop.LastException = e.InnerException ?? e; }
-        // The popup screen stays up, empty, once its popup is closed (as in the game).
-        bool back = UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_MAIN_LOBBY && Shown().Except(before).All(c => c is UIPopup_Common);
+        // The popup screens stay up, empty, once their popup is closed (as in the game).
+        bool back = UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_MAIN_LOBBY && Shown().Except(before).All(c => c is UIPopup_Common || c is UIPopup_Local);
         Console.WriteLine("[host] press {0}: opened {1}; {2}", what, opened.Length == 0 ? "nothing" : string.Join(", ", opened.Select(c => c.GetType().Name).Distinct()), back ? "closed, back in the lobby" : "NOT back in the lobby");
         error = error ?? EngineLoop.LastException;
         if (error != null) Console.WriteLine("[host]   exception: " + error);

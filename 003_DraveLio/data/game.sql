@@ -380,6 +380,10 @@ INSERT INTO ShopIap (ProductIndex, ProductName, ShopKey, ProvideType, ShowOnOff,
 	(1, 'SHOP_GEM_SMALL',  'test.gems.100',  0, 1, 0, 'Icon_Gem_Small'),
 	(2, 'SHOP_GEM_LARGE',  'test.gems.500',  0, 1, 1, 'Icon_Gem_Large'),
 	(3, 'SHOP_GEM_HIDDEN', 'test.gems.1000', 0, 0, 0, 'Icon_Gem_Large');
+-- SkuDummyListManager: content_item_sku, the store prices IAPInstance falls back to when the store answers no list.
+CREATE TABLE content_item_sku (item_id TEXT PRIMARY KEY, amount TEXT DEFAULT '', currency_symbol TEXT DEFAULT '', currency_cd TEXT DEFAULT '');
+INSERT INTO content_item_sku (item_id, amount, currency_symbol, currency_cd) VALUES
+	('test.gems.100', '0.99', '$', 'USD'), ('test.gems.500', '4.99', '$', 'USD'), ('test.gems.1000', '9.99', '$', 'USD');
 
 CREATE TABLE ShopGold (
 	ProductIndex INTEGER PRIMARY KEY, ProductName TEXT DEFAULT '', Count INTEGER DEFAULT 0, NeedCash REAL DEFAULT 0,
@@ -405,7 +409,8 @@ CREATE TABLE ShopSummon (
 INSERT INTO ShopSummon (ProductIndex, ProductName, SummonCategoryCode, TargetUID, Count, NeedCostType, Cost, FreeDuration, ShowOnOff, ProductEffList, ItemIconResName) VALUES
 	(1, 'SHOP_SUMMON_ONE', 1, 0, 1,  4, 30,  86400, 1, 0, 'Icon_Summon'),
 	(2, 'SHOP_SUMMON_TEN', 1, 0, 10, 4, 270, 0,     1, 1, 'Icon_Summon'),
-	(3, 'SHOP_SUMMON_SOUL_ARMOR', 2, 200000001, 1, 4, 100, 0, 2, 0, 'Icon_Summon');
+	(3, 'SHOP_SUMMON_SOUL_ARMOR', 2, 200000001, 1, 4, 100, 0, 2, 0, 'Icon_Summon'),
+	(4, 'SHOP_SUMMON_GOLD', 1, 0, 1, 5, 600, 0, 1, 0, 'Icon_Summon');
 
 CREATE TABLE ShopGuildItem (
 	ProductIndex INTEGER PRIMARY KEY, ProductName TEXT DEFAULT '', EventGoodsType INTEGER DEFAULT 0, TargetUID INTEGER DEFAULT 0,
@@ -452,7 +457,8 @@ INSERT INTO Achievement (Achieve_ID, Achieve_Category, Limit_Account_Level, Pre_
 	(3, 1, 1, 0, 0, 'ACHIEVE_DAILY_ALL', 'ACHIEVE_DAILY_ALL_DESC', 'ACHIEVEMENT_COUNT', 1, 2, 7, 0, 1, 1, 'Icon_Achieve'),
 	(4, 2, 1, 0, 0, 'ACHIEVE_CHALLENGE_LEVEL', 'ACHIEVE_CHALLENGE_LEVEL_DESC', 'ACCOUNT', 1, 5, 2, 0, 50, 1, 'Icon_Achieve'),
 	(5, 3, 1, 0, 6, 'ACHIEVE_CHAPTER_1', 'ACHIEVE_CHAPTER_1_DESC', 'CLEAR_NORM_CHAPTER', 1, 1, 1, 0, 1000, 1, 'Icon_Achieve'),
-	(6, 3, 5, 5, 0, 'ACHIEVE_CHAPTER_2', 'ACHIEVE_CHAPTER_2_DESC', 'CLEAR_NORM_CHAPTER', 1, 2, 2, 0, 100, 1, 'Icon_Achieve');
+	(6, 3, 5, 5, 0, 'ACHIEVE_CHAPTER_2', 'ACHIEVE_CHAPTER_2_DESC', 'CLEAR_NORM_CHAPTER', 1, 2, 2, 0, 100, 1, 'Icon_Achieve'),
+	(7, 1, 1, 0, 0, 'ACHIEVE_DAILY_GACHA', 'ACHIEVE_DAILY_GACHA_DESC', 'COUNT_GACHABOX', 0, 1, 1, 0, 100, 1, 'Icon_Achieve');
 
 --------------------------------------------------------------------------------------------------
 -- ArenaRewardDataManager: ranking_reward (key UID). Slot n is TYPEn (eREWARDTYPE), CODEn, COUNTn.
@@ -607,12 +613,13 @@ CREATE TABLE CRAFT_INFO (
 	MATERIAL5 TEXT DEFAULT '', MATERIAL5_NUM INTEGER DEFAULT 0,
 	VALUE_NUM1 INTEGER DEFAULT 0, VALUE_NUM2 INTEGER DEFAULT 0, VALUE_NUM3 INTEGER DEFAULT 0, VALUE_NUM4 INTEGER DEFAULT 0, VALUE_NUM5 INTEGER DEFAULT 0
 );
--- CRAFT_TYPE is CRAFT.eCRAFTTYPE (1 weapon, 2 armour, 3 avatar); CATEGORY the EQUIPMENTTYPE.eDETAIL / class.
+-- CRAFT_TYPE is CRAFT.eCRAFTTYPE (1 weapon, 2 armour, 3 avatar); CATEGORY the EQUIPMENTTYPE.eDETAIL / class;
+-- CHAPTER / STAGE the stage whose clear opens the recipe (0: open from the start).
 INSERT INTO CRAFT_INFO (CRAFT_UID, NAME_ID, CRAFT_TYPE, CATEGORY, MIN_GRADE, LIMIT_CLASS, CHAPTER, STAGE, COST, MAX_UID,
 	MATERIAL1, MATERIAL1_NUM, MATERIAL2, MATERIAL2_NUM, VALUE_NUM1, VALUE_NUM2, VALUE_NUM3) VALUES
 	(110000001, 'ITEM_SWORD_1', 1, 1, 1, 0, 1, 1, 500, 110000002, '300000001', 3, '300000002', 2, 70, 25, 5),
 	(110000003, 'ITEM_BOW_1', 1, 8, 1, 0, 1, 2, 500, 110000003, '300000002', 4, '', 0, 80, 20, 0),
-	(120000002, 'ITEM_ARMOR_1', 2, 10, 2, 0, 2, 1, 900, 120000002, '300000001', 2, '300000003', 3, 60, 30, 10),
+	(120000002, 'ITEM_ARMOR_1', 2, 10, 2, 0, 0, 0, 900, 120000002, '300000001', 2, '300000003', 3, 60, 30, 10),
 	(200000001, 'ITEM_SOUL_ARMOR_1', 3, 1, 3, 1, 2, 1, 2000, 200000001, '700000001', 10, '300000003', 5, 100, 0, 0);
 
 --------------------------------------------------------------------------------------------------
@@ -630,7 +637,18 @@ INSERT INTO HEAD_GEAR ("Index", ITEM_UID, LIMIT_CLASS, ENABEL, COST_TYPE, COST, 
 	(1, 1100000001, 1, 1, 4, 300, 1, 20260101, 20261231, 'Icon_Costume_1');
 
 CREATE TABLE table_unlock_info ("index" INTEGER PRIMARY KEY, need_level INTEGER DEFAULT 0, need_clear_chapter INTEGER DEFAULT 0, need_clear_stage INTEGER DEFAULT 0);
-INSERT INTO table_unlock_info ("index", need_level, need_clear_chapter, need_clear_stage) VALUES (1, 1, 0, 0), (2, 5, 1, 10102), (3, 10, 2, 10201);
+-- The lobby's menus by UIMainLobby.eLobbyMenuType (Util.LobbyBuildingState): adventure, soul craft and shop, guild,
+-- arena, ranked arena, week raid by difficulty, ordeal sea, world boss, infinity tower, defence; a new account is level 1.
+INSERT INTO table_unlock_info ("index", need_level, need_clear_chapter, need_clear_stage) VALUES (1, 1, 0, 0), (2, 1, 0, 0), (3, 1, 0, 0),
+	(4, 1, 0, 0), (5, 1, 0, 0), (6, 1, 0, 0), (9, 1, 0, 0), (10, 10, 0, 0), (11, 20, 0, 0), (12, 30, 0, 0), (17, 1, 0, 0), (18, 1, 0, 0), (21, 1, 0, 0), (22, 1, 0, 0);
+
+-- CostManager: cost_etc (general costs by UID: 1 a new guild; Cost_Type is COMMONTYPE.eCOSTTYPE, 5 gold).
+CREATE TABLE cost_etc (UID INTEGER PRIMARY KEY, Cost_Type INTEGER DEFAULT 0, Cost INTEGER DEFAULT 0);
+INSERT INTO cost_etc (UID, Cost_Type, Cost) VALUES (1, 5, 100);
+
+-- GuildManager: Guild_Mark (key UID; CHAR_MARK names the resource of the mark).
+CREATE TABLE Guild_Mark (UID INTEGER PRIMARY KEY, CHAR_MARK TEXT DEFAULT '');
+INSERT INTO Guild_Mark (UID, CHAR_MARK) VALUES (1, 'GUILD_MARK_1'), (2, 'GUILD_MARK_2');
 
 -- JewelSlotManager: Jewel_Slot (key UID).
 CREATE TABLE Jewel_Slot (UID INTEGER PRIMARY KEY, Jewel_Contract_Item INTEGER DEFAULT 0, Need_UserLev INTEGER DEFAULT 0);
