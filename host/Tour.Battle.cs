@@ -96,22 +96,18 @@ public static partial class Program
             // (The login loads the story battle with two tasks.)
             SceneManager.Instance.LoadLevelInGame(mode.Value, mode == eGAMEMODE.BATTLE_STORY ? 2 : 1);
         }
-        int action = UserInfo.getInstance().m_cAccountInfo.action;
-        string scene = StringEnum.GetStringValue(GlobalVariables.g_eGameMode);
-        EngineLoop.RunUntil(() => Application.loadedLevelName == scene, 300);
-        if (EngineLoop.LastException != null) Console.WriteLine("[host] the lobby's teardown threw: " + EngineLoop.LastException.Message);
-        EngineLoop.LastException = null;
-        if (UserInfo.getInstance().m_cAccountInfo.action != action)
-            Console.WriteLine("[host] the start spent action points: {0} -> {1}", action, UserInfo.getInstance().m_cAccountInfo.action);
         return PlayBattle(mode == null || mode == eGAMEMODE.NORMAL ? eGAMEMODE.NORMAL + " stage " + uid : mode.ToString());
     }
 
     /// <summary>
-    /// Steps the in-game scene the tour loaded until its battle ends (or 3000 frames pass), the game's auto play
-    /// fighting; prints the actors it spawned, the hits (health changes) and the end.
+    /// Steps the in-game scene the tour is loading until its battle ends (or 3000 frames pass), the game's auto play
+    /// fighting; prints the actors it spawned, the hits (health changes) and the end, or the lobby when the load
+    /// went back there.
     /// </summary>
     static bool PlayBattle(string what)
     {
+        InGameMainBase before = InGameLoader.m_cInGameMain;
+        int action = UserInfo.getInstance().m_cAccountInfo.action;
         Dictionary<ObjectActor, float> health = new Dictionary<ObjectActor, float>();
         int hits = 0;
         for (int frame = 0; frame < 3000; frame++)
@@ -119,15 +115,30 @@ public static partial class Program
             EngineLoop.Step();
             InGameMainBase main = InGameLoader.m_cInGameMain;
             if (frame == 2999) Console.WriteLine("[host] {0}: no end in 3000 frames, in-game state {1}", what, GlobalVariables.g_eInGameState);
-            if (Application.loadedLevelName == SceneInfo.IN_GAME_MAIN) { Console.WriteLine("[host] frame {0}: back in {1}", frame, Application.loadedLevelName); BattleEnds.Add(what + ": back in " + Application.loadedLevelName); break; }
+            if (main == before)
+            {
+                // Not in the battle (yet): a load that went back to the lobby ends here.
+                if (frame > 0 && SceneManager.Instance.IsDone && Application.loadedLevelName == SceneInfo.IN_GAME_MAIN) { Console.WriteLine("[host] frame {0}: back in {1}", frame, Application.loadedLevelName); BattleEnds.Add(what + ": back in " + Application.loadedLevelName); break; }
+                continue;
+            }
+            if (health.Count == 0 && EngineLoop.LastException != null)
+            {
+                Console.WriteLine("[host] the lobby's teardown threw: " + EngineLoop.LastException.Message);
+                EngineLoop.LastException = null;
+            }
+            if (health.Count == 0 && UserInfo.getInstance().m_cAccountInfo.action != action)
+            {
+                Console.WriteLine("[host] the start spent action points: {0} -> {1}", action, UserInfo.getInstance().m_cAccountInfo.action);
+                action = UserInfo.getInstance().m_cAccountInfo.action;
+            }
             if (main == null || main.m_cActorAllyList == null || main.m_cActorEnemyList == null) continue;
             foreach (ObjectActor actor in main.m_cActorAllyList.Concat(main.m_cActorEnemyList).SelectMany(w => w).Where(a => a != null))
             {
-                float before;
-                if (!health.TryGetValue(actor, out before))
+                float hp;
+                if (!health.TryGetValue(actor, out hp))
                     Console.WriteLine("[host] frame {0}: spawned {1} {2} (uid {3}, level {4}), hp {5}/{6}", frame, actor.m_bIsAlly ? "hero" : "monster", actor.m_cCharInfo.m_strName, actor.m_cCharInfo.m_nUID, actor.m_cCharInfo.m_nLevel, actor.healthPoint, actor.fullHealthPoint);
-                else if (actor.healthPoint < before && ++hits <= 12)
-                    Console.WriteLine("[host] frame {0}: {1} {2} hit: hp {3} -> {4}", frame, actor.m_bIsAlly ? "hero" : "monster", actor.m_cCharInfo.m_strName, before, actor.healthPoint);
+                else if (actor.healthPoint < hp && ++hits <= 12)
+                    Console.WriteLine("[host] frame {0}: {1} {2} hit: hp {3} -> {4}", frame, actor.m_bIsAlly ? "hero" : "monster", actor.m_cCharInfo.m_strName, hp, actor.healthPoint);
                 health[actor] = actor.healthPoint;
             }
             if (main.m_bIsGameOver)
@@ -244,6 +255,9 @@ public static partial class Program
             int chapters = UIWorldMapEnableController.NUM_OF_CHAPTER_PER_MAP;
             map.CHAPTER_VIEWPOS = new Vector3[chapters];
             map.m_camTransform.gameObject.AddComponent<Camera>();   // the world map's zoom camera
+            // The chapters come from their own prefabs as the map loads them (not from the map's own fields).
+            foreach (UIChapterStageList wired in map.m_cChapterList) UnityEngine.Object.DestroyImmediate(wired.gameObject);
+            map.m_cChapterList = new UIChapterStageList[chapters];
             // Each world's map parts, a part per chapter.
             map.m_cMapController.m_cWorldMapObjectArr = Enumerable.Range(1, 2).Select(w =>
             {
