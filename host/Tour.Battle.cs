@@ -123,7 +123,7 @@ public static partial class Program
             }
             if (health.Count == 0 && EngineLoop.LastException != null)
             {
-                Console.WriteLine("[host] the lobby's teardown threw: " + EngineLoop.LastException.Message);
+                Console.WriteLine("[host] on the way in, a frame threw: " + EngineLoop.LastException.Message);
                 EngineLoop.LastException = null;
             }
             if (health.Count == 0 && UserInfo.getInstance().m_cAccountInfo.action != action)
@@ -258,6 +258,7 @@ public static partial class Program
             // The chapters come from their own prefabs as the map loads them (not from the map's own fields).
             foreach (UIChapterStageList wired in map.m_cChapterList) UnityEngine.Object.DestroyImmediate(wired.gameObject);
             map.m_cChapterList = new UIChapterStageList[chapters];
+            AssetChild(prefab, "ImgSplash").AddComponent<UIPanel>();   // the panel a stage's standing hero is drawn in
             // Each world's map parts, a part per chapter.
             map.m_cMapController.m_cWorldMapObjectArr = Enumerable.Range(1, 2).Select(w =>
             {
