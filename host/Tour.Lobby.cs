@@ -147,7 +147,7 @@ public static partial class Program
     /// </summary>
     static bool LobbyPress(string what, Action press)
     {
-        Component[] before = Shown(), opened = new Component[0];
+        Component[] before = ShownScreens(), opened = new Component[0];
         EngineLoop.LastException = null;
         try { press(); }
         catch (Exception e) { EngineLoop.LastException = e.InnerException ?? e; }
@@ -156,7 +156,7 @@ public static partial class Program
         {
             EngineLoop.RunFrames(10);
             error = error ?? EngineLoop.LastException;
-            opened = Shown().Except(before).ToArray();
+            opened = ShownScreens().Except(before).ToArray();
             foreach (UIPopupBase popup in opened.OfType<UIPopupBase>().Reverse()) popup.ClosePopup();
             // The back key until the lobby is the screen again (a screen's first back may close its own inner popup).
             for (int i = 0; i < 3 && UI_Manager.Instance.UI_CurInstanceType != eUI_InstanceType.EUI_MAIN_LOBBY; i++)
@@ -167,7 +167,7 @@ public static partial class Program
         }
         catch (Exception e) { EngineLoop.LastException = e.InnerException ?? e; }
         // The popup screens stay up, empty, once their popup is closed (as in the game).
-        bool back = UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_MAIN_LOBBY && Shown().Except(before).All(c => c is UIPopup_Common || c is UIPopup_Local);
+        bool back = UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_MAIN_LOBBY && ShownScreens().Except(before).All(c => c is UIPopup_Common || c is UIPopup_Local);
         Console.WriteLine("[host] press {0}: opened {1}; {2}", what, opened.Length == 0 ? "nothing" : string.Join(", ", opened.Select(c => c.GetType().Name).Distinct()), back ? "closed, back in the lobby" : "NOT back in the lobby");
         error = error ?? EngineLoop.LastException;
         if (error != null) Console.WriteLine("[host]   exception: " + error);
@@ -175,7 +175,7 @@ public static partial class Program
     }
 
     /// <summary>The screens and popups shown now (a popup opened over the lobby is on UI_Manager's popup stack).</summary>
-    static Component[] Shown()
+    static Component[] ShownScreens()
     {
         return UnityEngine.Object.FindObjectsOfType<UIBaseInstance>().Cast<Component>()
             .Concat(UI_Manager.Instance.m_StackUIPopupBase.Where(p => p.gameObject.activeInHierarchy)).Distinct().ToArray();
