@@ -11,21 +11,10 @@ public static partial class Program
         EngineLoop.RegisterResource("Contents_Main_Lobby", BuildLobbyWorldWithSlots);
         EngineLoop.RegisterResource("Prefab_Common/MisteryCircle", BuildMisteryCirclePrefab);
         // Screens whose prefab name (UI_Manager's default, the instance type's) is not their script's name.
-        foreach (string[] screen in new[] { new[] { "UI_RAID", "UIRaid" }, new[] { "UI_PUB", "UIPub" }, new[] { "UI_FITTING_ROOM", "UIFitting" }, new[] { "UI_HERO_HOUSE", "UIHeroHouse" }, new[] { "UI_NPC_TALK", "UINpcTalk" }, new[] { "UIProduce", "UIProduceRoot" } })
+        foreach (string[] screen in new[] { new[] { "UI_RAID", "UIRaid" }, new[] { "UI_PUB", "UIPub" }, new[] { "UI_FITTING_ROOM", "UIFitting" }, new[] { "UI_HERO_HOUSE", "UIHeroHouse" }, new[] { "UI_NPC_TALK", "UINpcTalk" } })
             EngineLoop.RegisterResource(screen[0], () => BuildComponentPrefab(screen[1]));
         // The popup screen loads its popups itself (LoadPopup), so its hidden popup fields start empty.
         EngineLoop.RegisterResource("UIPopup_Common", () => ComponentPrefab<UIPopup_Common>(p => { }, false));
-        // The jewel screen's slots: each slot's delta label carries its compare tweens.
-        EngineLoop.RegisterResource("UIJewelManage", () =>
-        {
-            GameObject prefab = (GameObject)BuildComponentPrefab("UIJewelManage");
-            foreach (UIEquippedJewelSlot slot in prefab.GetComponentsInChildren<UIEquippedJewelSlot>(true))
-            {
-                slot.m_lblDeltaValue.gameObject.AddComponent<TweenAlpha>();
-                slot.m_lblDeltaValue.gameObject.AddComponent<TweenPosition>();
-            }
-            return prefab;
-        });
         // The adventure screen loads its world map (UI_Worldmap) itself: a chapter list and view position per chapter
         // of a map (6), each chapter's art (World/Bg_WorldMap_ch_n) holding its stage list.
         EngineLoop.RegisterResource("UIDungeon_WorldMap", () => ComponentPrefab<UIDungeon_WorldMap>(p => { }, false));
@@ -39,8 +28,6 @@ public static partial class Program
             string chapter = "Bg_WorldMap_ch_" + n;
             EngineLoop.RegisterResource("World/" + chapter, () => Prefab<UIChapterStageList>(chapter));
         }
-        // The option popup's icons, one a eButtonEvent value.
-        EngineLoop.RegisterResource("UIOption_Pop", () => ComponentPrefab<UIOption_Pop>(p => p.m_sprNotiIcon = Enumerable.Range(0, 4).Select(i => Sub<UISprite>(p, "m_sprNotiIcon" + i)).ToArray()));
     }
 
     /// <summary>The lobby world's building name plates, one a building file name in its order, each with its menu.</summary>
@@ -94,14 +81,6 @@ public static partial class Program
     static void NewMarks(Component[] tabs, string mark, string label)
     {
         foreach (Component tab in tabs) AssetChild(AssetChild(tab.gameObject, mark), label).AddComponent<UILabel>();
-    }
-
-    /// <summary>A child named after the field, holding the component (a subclass the code casts the field to), wired.</summary>
-    static S Sub<S>(Component c, string field) where S : Component
-    {
-        S sub = AssetChild(c.gameObject, field).AddComponent<S>();
-        Wire(sub, 2, true, true);
-        return sub;
     }
 
     static bool TourLobby()
