@@ -5,7 +5,8 @@ using UnityEngine;
 
 public static partial class Program
 {
-    /// <summary>The lobby's own prefabs: the world with its building name plates and the mystery circle; the screens whose prefab is not named after their script.</summary>
+    /// <summary>The lobby's prefabs: the world with its building name plates and the mystery circle; the screens it opens whose
+    /// prefab is not named after their script, the popup screen and the adventure world map.</summary>
     static void RegisterLobbyPrefabs()
     {
         EngineLoop.RegisterResource("Contents_Main_Lobby", BuildLobbyWorldWithSlots);
