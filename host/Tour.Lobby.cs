@@ -5,27 +5,17 @@ using UnityEngine;
 
 public static partial class Program
 {
-    /// <summary>The lobby's own prefabs: the world with its building name plates and the mystery circle; the screens whose prefab is not named after their script.</summary>
+    /// <summary>The lobby's prefabs: the world with its building name plates and the mystery circle; the screens it opens whose
+    /// prefab is not named after their script, the popup screen and the adventure world map.</summary>
     static void RegisterLobbyPrefabs()
     {
         EngineLoop.RegisterResource("Contents_Main_Lobby", BuildLobbyWorldWithSlots);
         EngineLoop.RegisterResource("Prefab_Common/MisteryCircle", BuildMisteryCirclePrefab);
         // Screens whose prefab name (UI_Manager's default, the instance type's) is not their script's name.
-        foreach (string[] screen in new[] { new[] { "UI_RAID", "UIRaid" }, new[] { "UI_PUB", "UIPub" }, new[] { "UI_FITTING_ROOM", "UIFitting" }, new[] { "UI_HERO_HOUSE", "UIHeroHouse" }, new[] { "UI_NPC_TALK", "UINpcTalk" }, new[] { "UIProduce", "UIProduceRoot" } })
+        foreach (string[] screen in new[] { new[] { "UI_RAID", "UIRaid" }, new[] { "UI_PUB", "UIPub" }, new[] { "UI_FITTING_ROOM", "UIFitting" }, new[] { "UI_HERO_HOUSE", "UIHeroHouse" }, new[] { "UI_NPC_TALK", "UINpcTalk" } })
             EngineLoop.RegisterResource(screen[0], () => BuildComponentPrefab(screen[1]));
         // The popup screen loads its popups itself (LoadPopup), so its hidden popup fields start empty.
         EngineLoop.RegisterResource("UIPopup_Common", () => ComponentPrefab<UIPopup_Common>(p => { }, false));
-        // The jewel screen's slots: each slot's delta label carries its compare tweens.
-        EngineLoop.RegisterResource("UIJewelManage", () =>
-        {
-            GameObject prefab = (GameObject)BuildComponentPrefab("UIJewelManage");
-            foreach (UIEquippedJewelSlot slot in prefab.GetComponentsInChildren<UIEquippedJewelSlot>(true))
-            {
-                slot.m_lblDeltaValue.gameObject.AddComponent<TweenAlpha>();
-                slot.m_lblDeltaValue.gameObject.AddComponent<TweenPosition>();
-            }
-            return prefab;
-        });
         // The adventure screen loads its world map (UI_Worldmap) itself: a chapter list and view position per chapter
         // of a map (6), each chapter's art (World/Bg_WorldMap_ch_n) holding its stage list.
         EngineLoop.RegisterResource("UIDungeon_WorldMap", () => ComponentPrefab<UIDungeon_WorldMap>(p => { }, false));
@@ -39,8 +29,6 @@ public static partial class Program
             string chapter = "Bg_WorldMap_ch_" + n;
             EngineLoop.RegisterResource("World/" + chapter, () => Prefab<UIChapterStageList>(chapter));
         }
-        // The option popup's icons, one a eButtonEvent value.
-        EngineLoop.RegisterResource("UIOption_Pop", () => ComponentPrefab<UIOption_Pop>(p => p.m_sprNotiIcon = Enumerable.Range(0, 4).Select(i => Sub<UISprite>(p, "m_sprNotiIcon" + i)).ToArray()));
     }
 
     /// <summary>The lobby world's building name plates, one a building file name in its order, each with its menu.</summary>
@@ -96,14 +84,6 @@ public static partial class Program
         foreach (Component tab in tabs) AssetChild(AssetChild(tab.gameObject, mark), label).AddComponent<UILabel>();
     }
 
-    /// <summary>A child named after the field, holding the component (a subclass the code casts the field to), wired.</summary>
-    static S Sub<S>(Component c, string field) where S : Component
-    {
-        S sub = AssetChild(c.gameObject, field).AddComponent<S>();
-        Wire(sub, 2, true, true);
-        return sub;
-    }
-
     static bool TourLobby()
     {
         UIMainLobbyWorld world = UIMainLobbyWorld.getInstance();
@@ -136,7 +116,7 @@ public static partial class Program
     /// </summary>
     static bool LobbyPress(string what, Action press)
     {
-        Component[] before = Shown(), opened = new Component[0];
+        Component[] before = ShownScreens(), opened = new Component[0];
         EngineLoop.LastException = null;
         try { press(); }
         catch (Exception e) { EngineLoop.LastException = e.InnerException ?? e; }
@@ -145,7 +125,7 @@ public static partial class Program
         {
             EngineLoop.RunFrames(10);
             error = error ?? EngineLoop.LastException;
-            opened = Shown().Except(before).ToArray();
+            opened = ShownScreens().Except(before).ToArray();
             foreach (UIPopupBase popup in opened.OfType<UIPopupBase>().Reverse()) popup.ClosePopup();
             // The back key until the lobby is the screen again (a screen's first back may close its own inner popup).
             for (int i = 0; i < 3 && UI_Manager.Instance.UI_CurInstanceType != eUI_InstanceType.EUI_MAIN_LOBBY; i++)
@@ -156,7 +136,7 @@ public static partial class Program
         }
         catch (Exception e) { EngineLoop.LastException = e.InnerException ?? e; }
         // The popup screens stay up, empty, once their popup is closed (as in the game).
-        bool back = UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_MAIN_LOBBY && Shown().Except(before).All(c => c is UIPopup_Common || c is UIPopup_Local);
+        bool back = UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_MAIN_LOBBY && ShownScreens().Except(before).All(c => c is UIPopup_Common || c is UIPopup_Local);
         Console.WriteLine("[host] press {0}: opened {1}; {2}", what, opened.Length == 0 ? "nothing" : string.Join(", ", opened.Select(c => c.GetType().Name).Distinct()), back ? "closed, back in the lobby" : "NOT back in the lobby");
         error = error ?? EngineLoop.LastException;
         if (error != null) Console.WriteLine("[host]   exception: " + error);
@@ -164,7 +144,7 @@ public static partial class Program
     }
 
     /// <summary>The screens and popups shown now (a popup opened over the lobby is on UI_Manager's popup stack).</summary>
-    static Component[] Shown()
+    static Component[] ShownScreens()
     {
         return UnityEngine.Object.FindObjectsOfType<UIBaseInstance>().Cast<Component>()
             .Concat(UI_Manager.Instance.m_StackUIPopupBase.Where(p => p.gameObject.activeInHierarchy)).Distinct().ToArray();
