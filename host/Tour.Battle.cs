@@ -246,20 +246,15 @@ public static partial class Program
             Wire(AssetChild(prefab, "Item").AddComponent<InGameDropItemMoving>(), 2, true);
             return prefab;
         });
-        // The adventure world map (its chapters' camera positions) and its chapters (World/Bg_WorldMap_ch_N): a chapter's
-        // stage slots, each with its stage button.
-        EngineLoop.RegisterResource("UIDungeon_WorldMap", () =>
+        // The adventure's world map (the lobby's builder for it, with the map's zoom camera, each world's map parts a part per
+        // chapter, and the panel a stage's standing hero is drawn in) and its chapters (World/Bg_WorldMap_ch_N): a
+        // chapter's stage slots, each with its stage button.
+        EngineLoop.RegisterResource("UI_Worldmap", () =>
         {
-            GameObject prefab = (GameObject)BuildComponentPrefab("UIDungeon_WorldMap");
-            UIWorldMap map = prefab.GetComponent<UIDungeon_WorldMap>().m_cWorldmap;
             int chapters = UIWorldMapEnableController.NUM_OF_CHAPTER_PER_MAP;
-            map.CHAPTER_VIEWPOS = new Vector3[chapters];
-            map.m_camTransform.gameObject.AddComponent<Camera>();   // the world map's zoom camera
-            // The chapters come from their own prefabs as the map loads them (not from the map's own fields).
-            foreach (UIChapterStageList wired in map.m_cChapterList) UnityEngine.Object.DestroyImmediate(wired.gameObject);
-            map.m_cChapterList = new UIChapterStageList[chapters];
-            AssetChild(prefab, "ImgSplash").AddComponent<UIPanel>();   // the panel a stage's standing hero is drawn in
-            // Each world's map parts, a part per chapter.
+            GameObject prefab = ComponentPrefab<UIWorldMap>(p => { p.m_cChapterList = new UIChapterStageList[chapters]; p.CHAPTER_VIEWPOS = new Vector3[chapters]; });
+            UIWorldMap map = prefab.GetComponent<UIWorldMap>();
+            map.m_camTransform.gameObject.AddComponent<Camera>();
             map.m_cMapController.m_cWorldMapObjectArr = Enumerable.Range(1, 2).Select(w =>
             {
                 GameObject root = AssetChild(map.m_cMapController.gameObject, "World" + w);
@@ -270,9 +265,10 @@ public static partial class Program
                     m_sprCurrentAreaArr = parts("CurrentArea").Select(go => go.AddComponent<UISprite>()).ToArray(),
                 };
             }).ToArray();
+            AssetChild(prefab, "ImgSplash").AddComponent<UIPanel>();
             return prefab;
         });
-        // (chapters) (World/Bg_WorldMap_ch_N): a chapter's stage slots, each with its stage button.
+        // The chapters, in place of the lobby's bare ones.
         for (int n = 1; n <= 6; n++)
         {
             string name = "Bg_WorldMap_ch_" + n;
