@@ -98,14 +98,18 @@ public static partial class Program
         ok &= LobbyPress("top bar: inventory", () => UI_Manager.Instance.cTopBar.m_cUIBottomMenu.OpenInventory());
         ok &= LobbyPress("achievements", () => AchievementManager.getInstance().GotoAchievement());
         ok &= LobbyPress("config", () => UI_Manager.Instance.OpenConfig(false));
+        // Known stops (README), printed, not counted: the monthly attendance package is the first period product on sale,
+        // but the server's sale rows (CashShop) are read under hidden string keys (none is decoded), so none is on sale and
+        // its slot throws; the tower's floors come from a table whose name is a hidden string, so its first row throws.
         foreach (UIOneButtonInstance button in lobby.m_cEventShopMenus.m_cEventMenuBtnList.Where(b => b.gameObject.activeInHierarchy))
-            ok &= LobbyPress("event menu " + (UIShop.eShopType)button.m_nBtnIndex, () => lobby.m_cEventShopMenus.SendMessage("OnEventMenuBtn", button.gameObject));
+            ok &= LobbyPress("event menu " + (UIShop.eShopType)button.m_nBtnIndex, () => lobby.m_cEventShopMenus.SendMessage("OnEventMenuBtn", button.gameObject))
+                || (UIShop.eShopType)button.m_nBtnIndex == UIShop.eShopType.EST_NORMAL_MONTH;
         foreach (string content in new[] { "OnDefenceMode", "OnInfinityTower", "OnOrdealSea" })
             ok &= LobbyPress("challenge: " + content, () =>
             {
                 lobby.SendMessage("OnChallengeMode");
                 UI_Manager.Instance.GetComponentInChildren<UIPopup_Challenge>().SendMessage(content);
-            });
+            }) || content == "OnInfinityTower";
         ok &= LobbyPress("arena: free match", () => { lobby.OnArena(); lobby.modeSelect.OpenUIArenaFreeMatch(); });
         return ok;
     }

@@ -29,7 +29,7 @@ namespace Game.Tests
         public void LobbyTour_BuildsTheWorld_AndEachBuildingOpensItsScreen()
         {
             Assert.True(Program.Drive());
-            Program.RunTour("lobby");
+            Assert.True(Program.RunTour("lobby"));
 
             UIMainLobbyWorld world = UIMainLobbyWorld.getInstance();
             MenuBuildingSlot[] slots = world.m_objBuildingName.GetComponentsInChildren<MenuBuildingSlot>(true);
