@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A dropped coin or item: it jumps out of the dead enemy (spread sideways by m_nIndex), lies a
-/// moment, then flies to the gold icon and removes its drop object.
+/// moment, then flies to the gold icon and removes itself (the object the battle registered and waits for).
 /// </summary>
 public class InGameDropItemMoving : MonoBehaviour
 {
@@ -58,7 +58,7 @@ public class InGameDropItemMoving : MonoBehaviour
 		transform.position = Vector3.Lerp(m_vLandPos, vGoal, fFly);
 		if (fFly >= 1f)
 		{
-			Destroy(transform.root.gameObject);
+			Destroy(gameObject);
 		}
 	}
 }
