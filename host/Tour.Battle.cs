@@ -13,6 +13,8 @@ public static partial class Program
     {
         BattleEnds.Clear();
         RegisterBattlePrefabs();
+        // From the lobby (a tour before this one may have left the game in a battle: modes ends in the arena's).
+        ToLobby();
         EngineLoop.LastException = null;
         // The lobby's adventure menu opens the world map at the open chapter, with its stages.
         Console.WriteLine("[host] lobby: adventure");
@@ -196,6 +198,9 @@ public static partial class Program
         // The team skill direction is the team skill UI's (its attach dummy adds it), not the scene's.
         UnityEngine.Object.DestroyImmediate(main.m_cTeamSkillDirection.gameObject);
         main.m_cTeamSkillDirection = null;
+        // The world boss's own actor is one the battle spawns, not the scene's.
+        InGameMainWorldBoss boss = main as InGameMainWorldBoss;
+        if (boss != null) { UnityEngine.Object.DestroyImmediate(boss.m_cMyActor.gameObject); boss.m_cMyActor = null; }
         new GameObject("Object_Root");
         GameObject ui = Inactive("InGameUIManager");
         ui.AddComponent<InGameUIManager>();

@@ -44,6 +44,18 @@ public static partial class Program
     /// </summary>
     static bool Job(string what, Func<UIMainLobby, bool> job)
     {
+        ToLobby();
+        EngineLoop.RunFrames(30);
+        EngineLoop.LastException = null;
+        bool done = job(UI_Manager.Instance.GetUI_Script<UIMainLobby>(eUI_InstanceType.EUI_MAIN_LOBBY)) && EngineLoop.LastException == null;
+        if (EngineLoop.LastException != null) Console.WriteLine("[host] modes {0}: {1}", what, EngineLoop.LastException);
+        Console.WriteLine("[host] modes {0}: {1}", what, done ? "done" : "FAILED");
+        return done;
+    }
+
+    /// <summary>The lobby (back from a battle as its end does: the lobby scene loaded again), its main view open.</summary>
+    static void ToLobby()
+    {
         if (Application.loadedLevelName != DefineBase.EXLOAD_MAIN)
         {
             SingletonTemplate<SceneManager>.Instance.LoadLevel(DefineBase.EXLOAD_MAIN);
@@ -53,12 +65,6 @@ public static partial class Program
             GlobalVariables.g_eInGameState = eINGAMESTATS.NONE;
         }
         UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_MAIN_LOBBY, false);
-        EngineLoop.RunFrames(30);
-        EngineLoop.LastException = null;
-        bool done = job(UI_Manager.Instance.GetUI_Script<UIMainLobby>(eUI_InstanceType.EUI_MAIN_LOBBY)) && EngineLoop.LastException == null;
-        if (EngineLoop.LastException != null) Console.WriteLine("[host] modes {0}: {1}", what, EngineLoop.LastException);
-        Console.WriteLine("[host] modes {0}: {1}", what, done ? "done" : "FAILED");
-        return done;
     }
 
     /// <summary>The default popup shown now, if any.</summary>

@@ -61,8 +61,11 @@ public static partial class Program
         ManagerBase<AchievementManager>.getInstance().GotoAchievement();
         UIAchievement achievements = UI_Manager.Instance.GetUI_Script<UIAchievement>(eUI_InstanceType.EUI_ACHIEVEMENT);
         achievements.m_cAchievementTab.SendMessage("OnChangeTab", achievements.m_cAchievementTab.m_TabList[(int)eACHIEVEMENT_TYPE.DAILY_MISSION - 1].gameObject);
-        int done = achievements.GetComponentsInChildren<AchievementListSlot>().First(x => x.m_Data.m_bIsRewardEnable).m_Data.m_nUID;
-        for (int i = 0; i < 2; i++)
+        // (an account that could not pay for the summon, its gold spent by a tour before this one, has none to claim)
+        AchievementListSlot ready = achievements.GetComponentsInChildren<AchievementListSlot>().FirstOrDefault(x => x.m_Data.m_bIsRewardEnable);
+        if (ready == null) Console.WriteLine("[host] achievements: no reward to claim (no summon bought)");
+        int done = ready == null ? 0 : ready.m_Data.m_nUID;
+        for (int i = 0; done != 0 && i < 2; i++)
         {
             // the list is rebuilt after a claim, so the slot is looked up each time
             AchievementListSlot slot = achievements.GetComponentsInChildren<AchievementListSlot>().First(x => x.m_Data.m_nUID == done);

@@ -357,7 +357,7 @@ namespace Game.Tests
         public void ModesTour_CreatesAGuildForItsGold_AfterRefusingNoName()
         {
             Assert.True(Program.Drive());
-            Program.RunTour("modes");
+            Assert.True(Program.RunTour("modes"));
 
             GameApiServer.Account me = GameApiServer.Find(GlobalVariables.g_strAccountID);
             Assert.Equal("TourGuild", GameApiServer.Families(me).GuildName);
