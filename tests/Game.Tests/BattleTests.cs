@@ -343,25 +343,8 @@ namespace Game.Tests
     /// the way the stage screen loads it, fought by the game's auto play to its end; then an unknown stage, which the
     /// loader sends back to the lobby.
     /// </summary>
-    public class BattleTourTests : IDisposable
+    public class BattleTourTests : HostRun
     {
-        public BattleTourTests()
-        {
-            GameWorld.Start();
-            GameApiServer.Reset();
-            Program.SetUp(GameWorld.DataDir, Path.Combine(EngineLoop.DataFolder, "device"));
-        }
-
-        public void Dispose()
-        {
-            ChatNetworkInstance chat = UnityEngine.Object.FindObjectOfType<ChatNetworkInstance>();
-            if (chat != null) UnityEngine.Object.DestroyImmediate(chat.gameObject);
-            Program.StopServers();
-            GameApiServer.Reset();
-            // The battles leave the lobby set to reopen their screens; a fresh start opens the lobby as at first.
-            GlobalVariables.g_eOpenUIType = eUI_InstanceType.EUI_NONE;
-        }
-
         [Fact]
         public void TourBattle_NormalStageEnds_UnknownStageReturnsToLobby()
         {

@@ -75,4 +75,33 @@ namespace Game.Tests
                 File.Copy(file, file.Replace(from, to), true);
         }
     }
+
+    /// <summary>
+    /// A test of the game as the host runs it: the game's world, the host's device, servers and scenes laid afresh
+    /// (Program.SetUp), then Program.Drive to the lobby and the host's tours; the chat, servers and the screen the
+    /// lobby reopens are dropped after.
+    /// </summary>
+    public abstract class HostRun : IDisposable
+    {
+        protected HostRun()
+        {
+            GameWorld.Start();
+            GameApiServer.Reset();
+            CdnServer.ServerStatus = 0;
+            CdnServer.UpdateStatus = 0;
+            Program.SetUp(GameWorld.DataDir, Path.Combine(EngineLoop.DataFolder, "device"));
+        }
+
+        public void Dispose()
+        {
+            ChatNetworkInstance chat = UnityEngine.Object.FindObjectOfType<ChatNetworkInstance>();
+            if (chat != null) UnityEngine.Object.DestroyImmediate(chat.gameObject);   // its OnDestroy stops the chat's connector
+            Program.StopServers();
+            GameApiServer.Reset();
+            CdnServer.ServerStatus = 0;
+            CdnServer.UpdateStatus = 0;
+            // The battles leave the lobby set to reopen their screens; a fresh start opens the lobby as at first.
+            GlobalVariables.g_eOpenUIType = eUI_InstanceType.EUI_NONE;
+        }
+    }
 }

@@ -11,23 +11,8 @@ namespace Game.Tests
     /// The hero screens (issue 19): the host's "heroes" tour from the lobby through the hero, produce, team and jewel
     /// screens, and what the API stand-in then holds for the account.
     /// </summary>
-    public class HeroesTests : IDisposable
+    public class HeroesTests : HostRun
     {
-        public HeroesTests()
-        {
-            GameWorld.Start();
-            GameApiServer.Reset();
-            Program.SetUp(GameWorld.DataDir, Path.Combine(EngineLoop.DataFolder, "device"));
-        }
-
-        public void Dispose()
-        {
-            ChatNetworkInstance chat = UnityEngine.Object.FindObjectOfType<ChatNetworkInstance>();
-            if (chat != null) UnityEngine.Object.DestroyImmediate(chat.gameObject);
-            Program.StopServers();
-            GameApiServer.Reset();
-        }
-
         static long Count(GameApiServer.Account _cAccount, long _nCode)
         {
             return _cAccount.Items.Where(x => Convert.ToInt64(x["code"]) == _nCode).Sum(x => Convert.ToInt64(x["count"]));

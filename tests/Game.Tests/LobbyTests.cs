@@ -8,23 +8,8 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The lobby (issue 18): its world's buildings, each opening its screen through the game's own handler and closing again.</summary>
-    public class LobbyTests : IDisposable
+    public class LobbyTests : HostRun
     {
-        public LobbyTests()
-        {
-            GameWorld.Start();
-            GameApiServer.Reset();
-            Program.SetUp(GameWorld.DataDir, Path.Combine(EngineLoop.DataFolder, "device"));
-        }
-
-        public void Dispose()
-        {
-            ChatNetworkInstance chat = UnityEngine.Object.FindObjectOfType<ChatNetworkInstance>();
-            if (chat != null) UnityEngine.Object.DestroyImmediate(chat.gameObject);   // its OnDestroy stops the chat's connector
-            Program.StopServers();
-            GameApiServer.Reset();
-        }
-
         [Fact]
         public void LobbyTour_BuildsTheWorld_AndEachBuildingOpensItsScreen()
         {

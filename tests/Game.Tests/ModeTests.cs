@@ -336,23 +336,8 @@ namespace Game.Tests
     }
 
     /// <summary>The modes' screens (issue 21) as the host's tour plays them from the lobby.</summary>
-    public class ModeTourTests : IDisposable
+    public class ModeTourTests : HostRun
     {
-        public ModeTourTests()
-        {
-            GameWorld.Start();
-            GameApiServer.Reset();
-            Program.SetUp(GameWorld.DataDir, Path.Combine(EngineLoop.DataFolder, "device"));
-        }
-
-        public void Dispose()
-        {
-            ChatNetworkInstance chat = UnityEngine.Object.FindObjectOfType<ChatNetworkInstance>();
-            if (chat != null) UnityEngine.Object.DestroyImmediate(chat.gameObject);
-            Program.StopServers();
-            GameApiServer.Reset();
-        }
-
         [Fact]
         public void ModesTour_CreatesAGuildForItsGold_AfterRefusingNoName()
         {

@@ -232,23 +232,8 @@ namespace Game.Tests
     /// The host's tour "shop" from the lobby: a gold summon and an event sale bought, a cash product left unpaid, the
     /// attendance reward mailed and claimed from the mail box, the daily summon's achievement reward claimed once.
     /// </summary>
-    public class ShopTourTests : IDisposable
+    public class ShopTourTests : HostRun
     {
-        public ShopTourTests()
-        {
-            GameWorld.Start();
-            GameApiServer.Reset();
-            Program.SetUp(GameWorld.DataDir, Path.Combine(EngineLoop.DataFolder, "device"));
-        }
-
-        public void Dispose()
-        {
-            ChatNetworkInstance chat = UnityEngine.Object.FindObjectOfType<ChatNetworkInstance>();
-            if (chat != null) UnityEngine.Object.DestroyImmediate(chat.gameObject);
-            Program.StopServers();
-            GameApiServer.Reset();
-        }
-
         [Fact]
         public void TourShop_BuysWithGold_LeavesCashUnpaid_ClaimsEachRewardOnce()
         {

@@ -12,28 +12,9 @@ namespace Game.Tests
     /// to the lobby and its chat sign-in, on the host's scenes and the CDN, game API and chat stand-ins; then the ways
     /// the start stops.
     /// </summary>
-    public class StartTests : IDisposable
+    public class StartTests : HostRun
     {
         const int MaxFrames = 30 * 60;
-
-        public StartTests()
-        {
-            GameWorld.Start();
-            GameApiServer.Reset();
-            CdnServer.ServerStatus = 0;
-            CdnServer.UpdateStatus = 0;
-            Program.SetUp(GameWorld.DataDir, Path.Combine(EngineLoop.DataFolder, "device"));
-        }
-
-        public void Dispose()
-        {
-            ChatNetworkInstance chat = UnityEngine.Object.FindObjectOfType<ChatNetworkInstance>();
-            if (chat != null) UnityEngine.Object.DestroyImmediate(chat.gameObject);   // its OnDestroy stops the chat's connector
-            Program.StopServers();
-            GameApiServer.Reset();
-            CdnServer.ServerStatus = 0;
-            CdnServer.UpdateStatus = 0;
-        }
 
         /// <summary>Loads IntroScene and steps frames, pressing what a player presses, until the condition holds.</summary>
         static bool RunStart(Func<bool> until)
