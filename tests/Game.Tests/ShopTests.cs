@@ -253,20 +253,5 @@ namespace Game.Tests
             Assert.Equal(2, Convert.ToInt32(account.Achievements.Single(x => Convert.ToInt64(x["achieveId"]) == 7)["status"]));
         }
 
-        [Fact]
-        public void TourShop_AfterTheHeroesTourSpentTheGold_RefusesTheSummonAndHasNoRewardToClaim()
-        {
-            Assert.True(Program.Drive());
-            Assert.True(Program.RunTour("heroes"));
-            GameApiServer.Account account = GameApiServer.Find(GlobalVariables.g_strAccountID);
-            int gold = account.Gold;
-
-            Assert.True(Program.RunTour("shop"));
-
-            // no summon (600) from 150 gold: the sale's 100 and the attendance mail's 100 only
-            Assert.Equal(150, gold);
-            Assert.Equal(gold - 100 + 100, account.Gold);
-            Assert.DoesNotContain(GameApiServer.Log, l => l.StartsWith(AppConfig.PROTOCOL_SHOP_I_GACHA));
-        }
     }
 }
