@@ -252,6 +252,5 @@ namespace Game.Tests
             // the daily summon (achievement 7) was counted by the summon and its reward paid once
             Assert.Equal(2, Convert.ToInt32(account.Achievements.Single(x => Convert.ToInt64(x["achieveId"]) == 7)["status"]));
         }
-
     }
 }
