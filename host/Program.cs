@@ -169,6 +169,7 @@ public static partial class Program
         RegisterShopPrefabs();
         RegisterHeroPrefabs();
         RegisterModePrefabs();
+        RegisterBattlePrefabs();
         EngineLoop.RegisterResource("Prefabs/Audio/AudioManager", BuildAudioPrefab);
         EngineLoop.RegisterResource("UIPopup_Local", BuildPopupLocalPrefab);
         foreach (string hero in new[] { "Knight", "Rogue", "Archer", "Wizard", "Priest" })

@@ -12,7 +12,6 @@ public static partial class Program
     static bool TourBattle()
     {
         BattleEnds.Clear();
-        RegisterBattlePrefabs();
         // From the lobby (a tour before this one may have left the game in a battle: modes ends in the arena's).
         ToLobby();
         EngineLoop.LastException = null;

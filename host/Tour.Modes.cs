@@ -209,7 +209,9 @@ public static partial class Program
         EngineLoop.RunUntil(() => GlobalVariables.g_eGameMode == mode, 600);
         Exception mine = EngineLoop.LastException;
         bool loaded = EngineLoop.RunUntil(() => Application.loadedLevelName == Common.Define.INGAME_SCENE_NAME, 600);
-        Console.WriteLine("[host] {0}: battle -> scene {1}, mode {2}", what, Application.loadedLevelName, GlobalVariables.g_eGameMode);
+        // The battle's start steps run (the battle itself is the battle tour's).
+        EngineLoop.RunUntil(() => GlobalVariables.g_eInGameState == eINGAMESTATS.PLAY, 300);
+        Console.WriteLine("[host] {0}: battle -> scene {1}, mode {2}, state {3}", what, Application.loadedLevelName, GlobalVariables.g_eGameMode, GlobalVariables.g_eInGameState);
         EngineLoop.LastException = mine;
         return loaded && GlobalVariables.g_eGameMode == mode;
     }
