@@ -8,10 +8,13 @@ public static partial class Program
 {
     /// <summary>How each battle the tour loaded ended: "what: won|lost after N hits" or "what: back in SCENE".</summary>
     public static readonly List<string> BattleEnds = new List<string>();
+    /// <summary>Each monster the battles spawned: "what: uid hp full health".</summary>
+    public static readonly List<string> BattleMonsters = new List<string>();
 
     static bool TourBattle()
     {
         BattleEnds.Clear();
+        BattleMonsters.Clear();
         // From the lobby (a tour before this one may have left the game in a battle: modes ends in the arena's).
         ToLobby();
         EngineLoop.LastException = null;
@@ -136,6 +139,7 @@ public static partial class Program
             foreach (ObjectActor actor in main.m_cActorAllyList.Concat(main.m_cActorEnemyList).SelectMany(w => w).Where(a => a != null))
             {
                 float hp;
+                if (!health.ContainsKey(actor) && !actor.m_bIsAlly) BattleMonsters.Add(string.Format("{0}: {1} hp {2}", what, actor.m_cCharInfo.m_nUID, actor.fullHealthPoint));
                 if (!health.TryGetValue(actor, out hp))
                     Console.WriteLine("[host] frame {0}: spawned {1} {2} (uid {3}, level {4}), hp {5}/{6}", frame, actor.m_bIsAlly ? "hero" : "monster", actor.m_cCharInfo.m_strName, actor.m_cCharInfo.m_nUID, actor.m_cCharInfo.m_nLevel, actor.healthPoint, actor.fullHealthPoint);
                 else if (actor.healthPoint < hp && ++hits <= 12)

@@ -525,6 +525,7 @@ INSERT INTO DT_WorldBossRewardPatternGroupInfo (UID, PATTERN_UID1, PATTERN_UID2)
 -- OrdealSeaTableManager: ORDEALASEA_EVENT_ELEMENT, ORDEALASEA_MAP_ELEMENT, ORDEALASEA_SHIP_ELEMENT,
 -- ORDEALASEA_STAGE_ELEMENT, ORDEALASEA_REWARD_ELEMENT (keys Ordealasea_*_ID).
 -- Stage types in the table count from 1. Reward rows are keyed by their lowest stage.
+-- Ordealasea_Monster_Level is per mille of the monsters' stats (AbillityInfo.EnchantMonster: 1000 keeps them).
 --------------------------------------------------------------------------------------------------
 CREATE TABLE ORDEALASEA_EVENT_ELEMENT (
 	Ordealasea_Event_ID INTEGER PRIMARY KEY, Event_Type INTEGER DEFAULT 0, Event_RewardType INTEGER DEFAULT 0,
@@ -560,10 +561,10 @@ CREATE TABLE ORDEALASEA_STAGE_ELEMENT (
 INSERT INTO ORDEALASEA_STAGE_ELEMENT (Ordealasea_Stage_ID, Ordealasea_Stage_Type, Ordealasea_Stage_Point, Ordealasea_Stage_Element,
 	Ordealasea_Monster_ID1, Ordealasea_Monster_ID2, Ordealasea_Monster_Level, Ordealasea_NextStageID1, Ordealasea_NextStageID2,
 	Ordealasea_Reward_ID, Ordealasea_BgImageRes, Ordealasea_BGMRes) VALUES
-	(1, 1, 1, 2, 10110112, 10110211, 5, 2, 3, 1, 'Bg_Sea_1', 'bgm_sea'),
-	(2, 2, 2, 4, 10110211, 0,        8, 4, 0, 1, 'Bg_Sea_1', 'bgm_sea'),
-	(3, 1, 2, 3, 10110112, 10110112, 8, 4, 0, 1, 'Bg_Sea_2', 'bgm_sea'),
-	(4, 3, 3, 6, 10110221, 0,        12, 0, 0, 4, 'Bg_Sea_2', 'bgm_boss');
+	(1, 1, 1, 2, 10110112, 10110211, 1000, 2, 3, 1, 'Bg_Sea_1', 'bgm_sea'),
+	(2, 2, 2, 4, 10110211, 0,        1600, 4, 0, 1, 'Bg_Sea_1', 'bgm_sea'),
+	(3, 1, 2, 3, 10110112, 10110112, 1600, 4, 0, 1, 'Bg_Sea_2', 'bgm_sea'),
+	(4, 3, 3, 6, 10110221, 0,        2400, 0, 0, 4, 'Bg_Sea_2', 'bgm_boss');
 
 CREATE TABLE ORDEALASEA_REWARD_ELEMENT (
 	Ordealasea_Reward_ID INTEGER PRIMARY KEY, Max_Stage INTEGER DEFAULT 0, Reward_Type_1 INTEGER DEFAULT 0, Reward_Code_1 INTEGER DEFAULT 0,

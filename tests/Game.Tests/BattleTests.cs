@@ -355,6 +355,10 @@ namespace Game.Tests
             // hero's health); the unknown stage took the loader's failure path back to the lobby.
             Assert.Matches(@"^NORMAL stage 10101: (won|lost) after [1-9]\d* hits$", Program.BattleEnds[0]);
             Assert.Equal("NORMAL stage 99999: back in " + SceneInfo.IN_GAME_MAIN, Program.BattleEnds[1]);
+            // The ordeal sea's stage 1 (monster level 1000 per mille) spawns the slime and the goblin at the monster
+            // table's health and plays to its end.
+            Assert.Equal(new[] { "ORDEAL_SEA: 10110112 hp 120", "ORDEAL_SEA: 10110211 hp 200" }, Program.BattleMonsters.Where(m => m.StartsWith("ORDEAL_SEA")));
+            Assert.Matches(@"^ORDEAL_SEA: (won|lost) after [1-9]\d* hits$", Program.BattleEnds.Single(e => e.StartsWith("ORDEAL_SEA")));
 
             // A won stage's clear (the tour stops before it, at the result screen's hidden prefab): the stand-in pays the
             // gold picked up and the clear's exp, and the handler hands EndGame its values in order.

@@ -165,7 +165,7 @@ namespace Game.Tests
             Assert.Equal(1, first.m_shRewardUID);
             OrdealStageInfo last = mgr.getItem<OrdealStageInfo>((int)OrdealSeaTableManager.eORDEAL_SEA_TABLE_GROUP.OST_STAGE, 4);
             Assert.Equal(eOrdealStageType.SprcialMonster, last.m_eStageType);
-            Assert.Equal(12, last.m_nMonsterLevel);
+            Assert.Equal(2400, last.m_nMonsterLevel);
 
             OrdealShipInfo raft = mgr.getItem<OrdealShipInfo>((int)OrdealSeaTableManager.eORDEAL_SEA_TABLE_GROUP.OST_SHIP, 1);
             Assert.Equal(5, raft.m_shMaxSailPoint);
