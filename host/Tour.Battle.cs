@@ -52,6 +52,17 @@ public static partial class Program
         // (where it stops is printed; see README).
         foreach (eGAMEMODE mode in new[] { eGAMEMODE.WORLD_BOSS, eGAMEMODE.ORDEAL_SEA, eGAMEMODE.INFINITY_TOWER, eGAMEMODE.WEEK_RAID, eGAMEMODE.DEFENCE, eGAMEMODE.BATTLE_STORY })
         {
+            if (mode == eGAMEMODE.WEEK_RAID)
+            {
+                // The week raid starts from its screen's presses (today's day, its easy raid, join) and the team's battle.
+                Console.WriteLine("[host] {0}", mode);
+                ToLobby();
+                EngineLoop.LastException = null;   // the battle before it stops in its own update (printed above)
+                UITeamManage team = RaidTeam(UI_Manager.Instance.GetUI_Script<UIMainLobby>(eUI_InstanceType.EUI_MAIN_LOBBY));
+                team.OnBattle(team.gameObject);
+                PlayBattle(mode.ToString());
+                continue;
+            }
             if (Application.loadedLevelName != SceneInfo.IN_GAME_MAIN)
             {
                 SceneManager.Instance.LoadLevel(SceneInfo.IN_GAME_MAIN);
@@ -64,15 +75,6 @@ public static partial class Program
                     GlobalVariables.g_eArenaMode = UIArena.eMode.NONE;
                     GlobalVariables.g_cOrdealSeaStageInfo = OrdealSeaTableManager.getInstance().getItem<OrdealStageInfo>((int)OrdealSeaTableManager.eORDEAL_SEA_TABLE_GROUP.OST_STAGE, 1);
                     UserInfo.getInstance().m_cCurrentOrdealStage = new OrdealStage { stage = 1 };
-                    break;
-                case eGAMEMODE.WEEK_RAID:
-                    // The week raid's day screen: Monday's easy raid (102).
-                    UserInfo.getInstance().m_nActiveWeekDay = 2;
-                    GlobalVariables.g_nWeekRaidTargetUID = 102;
-                    GlobalVariables.g_nRaidDayOfWeek = 2;
-                    GlobalVariables.g_eRaidStageLevel = (COMMONTYPE.eDifficultyOfRaid)(102 / 100);
-                    GlobalVariables.g_eArenaMode = UIArena.eMode.NONE;
-                    GlobalVariables.g_bCurrentStageIsBoss = true;
                     break;
             }
             PlayStage(10101, mode);

@@ -12,7 +12,7 @@ public static partial class Program
         EngineLoop.RegisterResource("Contents_Main_Lobby", BuildLobbyWorldWithSlots);
         EngineLoop.RegisterResource("Prefab_Common/MisteryCircle", BuildMisteryCirclePrefab);
         // Screens whose prefab name (UI_Manager's default, the instance type's) is not their script's name.
-        foreach (string[] screen in new[] { new[] { "UI_RAID", "UIRaid" }, new[] { "UI_PUB", "UIPub" }, new[] { "UI_FITTING_ROOM", "UIFitting" }, new[] { "UI_HERO_HOUSE", "UIHeroHouse" }, new[] { "UI_NPC_TALK", "UINpcTalk" } })
+        foreach (string[] screen in new[] { new[] { "UI_PUB", "UIPub" }, new[] { "UI_FITTING_ROOM", "UIFitting" }, new[] { "UI_HERO_HOUSE", "UIHeroHouse" }, new[] { "UI_NPC_TALK", "UINpcTalk" } })
             EngineLoop.RegisterResource(screen[0], () => BuildComponentPrefab(screen[1]));
         // The popup screen loads its popups itself (LoadPopup), so its hidden popup fields start empty.
         EngineLoop.RegisterResource("UIPopup_Common", () => ComponentPrefab<UIPopup_Common>(p => { }, false));

@@ -16,6 +16,7 @@ public static partial class Program
         EngineLoop.RegisterResource("UI_WORLD_BOSS_WORLDMAP", BuildWorldBossMapPrefab);
         EngineLoop.RegisterResource("UITeamManage", BuildModesTeamPrefab);
         EngineLoop.RegisterResource("UI_DEFENCE_MODE", () => BuildComponentPrefab("UIDefenceMode"));
+        EngineLoop.RegisterResource("UI_RAID", BuildRaidPrefab);
         // The ordeal sea's world (its map wired in): each map block shows its sea on its own renderer; the port template.
         EngineLoop.RegisterResource("UIOrdealSeaWorldUI", () =>
         {
@@ -376,10 +377,74 @@ public static partial class Program
         return Start(team, eGAMEMODE.ORDEAL_SEA, "ordeal sea");
     }
 
+    /// <summary>
+    /// The raid screen: its week raid panel with a day slot per weekday (named with its eDayOfWeek number, a button
+    /// sending the panel its press) and the detail panel, whose difficulty button template sits in its grid (the panel
+    /// clones the others beside it) and whose join button sends its join.
+    /// </summary>
+    static GameObject BuildRaidPrefab()
+    {
+        GameObject prefab = EngineLoop.MakeAsset("UI_RAID");
+        UIWeekRaid raid = prefab.AddComponent<UIRaid>().m_cWeekRaid = AssetChild(prefab, "m_cWeekRaid").AddComponent<UIWeekRaid>();
+        UISelectDay days = raid.m_cSelectDay = AssetChild(raid.gameObject, "m_cSelectDay").AddComponent<UISelectDay>();
+        days.m_arrDaySlotList = Enumerable.Range(1, 7).Select(d =>
+        {
+            UISelectDaySlot slot = AssetChild(days.gameObject, "Day_" + d).AddComponent<UISelectDaySlot>();
+            OneButton(slot.gameObject.AddComponent<UIOneButtonInstance>(), raid.gameObject, "OnSelectDay");
+            return slot;
+        }).ToArray();
+        UIDetailDayInfo detail = raid.m_cDetailDayInfo = AssetChild(raid.gameObject, "m_cDetailDayInfo").AddComponent<UIDetailDayInfo>();
+        detail.m_cGrid_Difficulty = AssetChild(detail.gameObject, "m_cGrid_Difficulty").AddComponent<UIGrid>();
+        UIDifficultyBtnSlot difficulty = Template<UIDifficultyBtnSlot>(AssetChild(detail.m_cGrid_Difficulty.gameObject, "DifficultySlot#1"));
+        difficulty.gameObject.SetActive(true);
+        OneButton(difficulty.gameObject.AddComponent<UIOneButtonInstance>(), detail.gameObject, "OnSelectDifficulty");
+        detail.m_DifficultyBtnSlotList = new System.Collections.Generic.List<UIDifficultyBtnSlot> { difficulty };
+        Wire(detail, 4, true, true);
+        OneButton(detail.m_gObjBtnJoinEnable.AddComponent<UIOneButtonInstance>(), detail.gameObject, "OnJoin");
+        foreach (UIScrollView view in prefab.GetComponentsInChildren<UIScrollView>(true)) view.gameObject.AddComponent<UIPanel>();
+        return prefab;
+    }
+
+    /// <summary>
+    /// The week raid from the lobby's raid building, as a player starts it: the raid screen, today's day (the server's
+    /// active weekday: Monday, the day the data's raids are on), its easy raid and join; the team screen the join opens.
+    /// </summary>
+    static UITeamManage RaidTeam(UIMainLobby lobby)
+    {
+        int monday = (int)COMMONTYPE.eDayOfWeek.MONDAY;
+        GameApiServer.Families(GameApiServer.Find(GlobalVariables.g_strAccountID)).ActiveWeekDay = monday;
+        lobby.MenuEvent(UIMainLobby.eLobbyMenuType.DAILY_DUNGEON_EASY);
+        UIWeekRaid raid = UI_Manager.Instance.GetUI_Script<UIRaid>(eUI_InstanceType.EUI_RAID).m_cWeekRaid;
+        // Until the server's answer flags its day (an earlier opening flagged the day it answered then).
+        EngineLoop.RunUntil(() => raid.m_cSelectDay.m_arrDaySlotList.Any(s => s.TODAYSLOT && raid.m_cSelectDay.GetWeekDay(s) == monday), 300);
+        UISelectDaySlot today = raid.m_cSelectDay.m_arrDaySlotList.First(s => s.TODAYSLOT);
+        Console.WriteLine("[host] week raid: the screen is {0}, the server's weekday {1}: today's slot {2}", UI_Manager.Instance.UI_CurInstanceType, UserInfo.getInstance().m_nActiveWeekDay, today.name);
+
+        // A harmless mistake first: join before a day is pressed (no stage shown): the join returns, the screen stays.
+        UIDetailDayInfo detail = raid.m_cDetailDayInfo;
+        detail.m_gObjBtnJoinEnable.SendMessage("OnClick");
+        Console.WriteLine("[host] week raid: join before a day is pressed -> " + UI_Manager.Instance.UI_CurInstanceType);
+
+        today.SendMessage("OnClick");
+        UIDifficultyBtnSlot[] shown = detail.m_DifficultyBtnSlotList.Where(s => s.gameObject.activeSelf).ToArray();
+        Console.WriteLine("[host] week raid: {0} pressed -> weekday {1}, raids {2}; stage {3}", today.name, detail.m_nTargetWeekDay,
+            string.Join(", ", shown.Select(s => s.m_cWeekRaidInfo.m_nUID + " " + s.m_eDifficulty + (s.m_bIsLockable ? " (locked)" : ""))), detail.m_cStageInfo.m_nUID);
+        // The easy raid's handler (its button, shown first, is the selected one, which ignores clicks).
+        detail.SendMessage("OnSelectDifficulty", shown[0].gameObject);
+        Console.WriteLine("[host] week raid: difficulty {0} -> raid {1}, join {2}", shown[0].m_eDifficulty, detail.m_nWeekRaidUID, detail.m_gObjBtnJoinEnable.activeSelf ? "enabled" : "disabled");
+        detail.m_gObjBtnJoinEnable.SendMessage("OnClick");
+        UITeamManage team = UI_Manager.Instance.GetUI_Script<UITeamManage>(eUI_InstanceType.EUI_TEAM_MANAGE);
+        Console.WriteLine("[host] week raid: join -> {0} ({1}), raid {2}, weekday {3}, level {4}", UI_Manager.Instance.UI_CurInstanceType, team.m_eTeamManageType,
+            GlobalVariables.g_nWeekRaidTargetUID, GlobalVariables.g_nRaidDayOfWeek, GlobalVariables.g_eRaidStageLevel);
+        return team;
+    }
+
     static bool Raid(UIMainLobby lobby)
     {
-        lobby.MenuEvent(UIMainLobby.eLobbyMenuType.DAILY_DUNGEON_EASY);
-        Console.WriteLine("[host] week raid: the screen is {0} (its day panel holds no day pick: the start is not reached)", UI_Manager.Instance.UI_CurInstanceType);
-        return UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_RAID;
+        GameApiServer.Account account = GameApiServer.Find(GlobalVariables.g_strAccountID);
+        int action = account.Action;
+        bool loaded = Start(RaidTeam(lobby), eGAMEMODE.WEEK_RAID, "week raid");
+        Console.WriteLine("[host] week raid: the start spent action points: {0} -> {1} (the client's {2})", action, account.Action, UserInfo.getInstance().m_cAccountInfo.action);
+        return loaded && account.Action < action;
     }
 }

@@ -754,6 +754,8 @@ UPDATE item_costume SET option_type_1 = 13, option_value_1 = 980 WHERE UID = 120
 INSERT INTO monster (monster_id, name, bIsBoss, characType, lv, basemoney, score, maxhp, atk, def, meleeatk, critical, movespeed, rewardtable, description) VALUES
 	(20210111, 'MONSTER_STONE_GIANT', 1, 1, 5, 50, 100, 1500, 40, 20, 40, 10, 80, 2, 'MONSTER_STONE_GIANT_DESC'),
 	(40110111, 'MONSTER_SLIME', 0, 1, 1, 5, 10, 120, 12, 3, 12, 5, 120, 1, 'MONSTER_SLIME_DESC');
+-- The raid's stage names that boss (BOSS): the week raid's day panel shows its skills and rewards.
+UPDATE Stage SET BOSS = 20210111 WHERE UID = 10201;
 
 --------------------------------------------------------------------------------------------------
 -- Data tests (tests/Game.Tests/DataTests.cs): a slime under an id MonsterManager can read (eight digit

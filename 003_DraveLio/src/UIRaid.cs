@@ -4,4 +4,11 @@ using UnityEngine;
 public class UIRaid : UIBaseInstance
 {
 	public UIWeekRaid m_cWeekRaid = null;
+
+	// The screen shows its week raid panel.
+	public override void Open()
+	{
+		base.Open();
+		m_cWeekRaid.Open();
+	}
 }

@@ -21,8 +21,8 @@ namespace Servers
             public readonly HashSet<string> Friends = new HashSet<string>();
             /// <summary>Hero house trainings: room -> (character, start in millis).</summary>
             public readonly Dictionary<int, long[]> Trainings = new Dictionary<int, long[]>();
-            /// <summary>The weekday whose dungeon is open.</summary>
-            public int ActiveWeekDay = (int)DateTime.UtcNow.DayOfWeek;
+            /// <summary>The weekday whose dungeon is open, in the game's numbering (COMMONTYPE.eDayOfWeek, SUNDAY = 1).</summary>
+            public int ActiveWeekDay = (int)DateTime.UtcNow.DayOfWeek + 1;
             /// <summary>Defence joins left today, and whether a defence run is under way.</summary>
             public int DefenceJoins = 3;
             public bool DefenceRunning;

@@ -355,6 +355,8 @@ namespace Game.Tests
             // hero's health); the unknown stage took the loader's failure path back to the lobby.
             Assert.Matches(@"^NORMAL stage 10101: (won|lost) after [1-9]\d* hits$", Program.BattleEnds[0]);
             Assert.Equal("NORMAL stage 99999: back in " + SceneInfo.IN_GAME_MAIN, Program.BattleEnds[1]);
+            // The week raid, started from its screen's presses, played to its end.
+            Assert.Matches(@"^WEEK_RAID: (won|lost) after \d+ hits$", Program.BattleEnds.Single(e => e.StartsWith("WEEK_RAID")));
 
             // A won stage's clear (the tour stops before it, at the result screen's hidden prefab): the stand-in pays the
             // gold picked up and the clear's exp, and the handler hands EndGame its values in order.

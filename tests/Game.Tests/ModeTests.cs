@@ -350,6 +350,13 @@ namespace Game.Tests
             // One guild's gold (cost_etc 1) was spent: the refused tries sent nothing.
             Assert.Equal(1000 - GameApiServer.GuildCost, me.Gold);
             Assert.Single(GameApiServer.Log, l => l.StartsWith("GCGuildCreate"));
+
+            // The week raid (issue 28): the join before a day was pressed sent nothing; today's (the server's Monday) easy
+            // raid, joined from the detail panel, was started once.
+            Assert.Equal(102, GlobalVariables.g_nWeekRaidTargetUID);
+            Assert.Equal((int)COMMONTYPE.eDayOfWeek.MONDAY, GlobalVariables.g_nRaidDayOfWeek);
+            Assert.Equal(COMMONTYPE.eDifficultyOfRaid.EASY, GlobalVariables.g_eRaidStageLevel);
+            Assert.Equal(new[] { "WEEK_RAID_DATA_LOADING -> 0" }, GameApiServer.Log.Where(l => l.StartsWith("WEEK_RAID")));
         }
     }
 }
