@@ -359,6 +359,8 @@ namespace Game.Tests
             // table's health and plays to its end.
             Assert.Equal(new[] { "ORDEAL_SEA: 10110112 hp 120", "ORDEAL_SEA: 10110211 hp 200" }, Program.BattleMonsters.Where(m => m.StartsWith("ORDEAL_SEA")));
             Assert.Matches(@"^ORDEAL_SEA: (won|lost) after [1-9]\d* hits$", Program.BattleEnds.Single(e => e.StartsWith("ORDEAL_SEA")));
+            // The week raid, started from its screen's presses, played to its end.
+            Assert.Matches(@"^WEEK_RAID: (won|lost) after \d+ hits$", Program.BattleEnds.Single(e => e.StartsWith("WEEK_RAID")));
 
             // A won stage's clear (the tour stops before it, at the result screen's hidden prefab): the stand-in pays the
             // gold picked up and the clear's exp, and the handler hands EndGame its values in order.
