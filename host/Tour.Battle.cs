@@ -8,10 +8,13 @@ public static partial class Program
 {
     /// <summary>How each battle the tour loaded ended: "what: won|lost after N hits" or "what: back in SCENE".</summary>
     public static readonly List<string> BattleEnds = new List<string>();
+    /// <summary>The actors each battle spawned, with their health ("what: hero NAME (uid, level), hp H/H = E equipment + C class row").</summary>
+    public static readonly List<string> BattleSpawns = new List<string>();
 
     static bool TourBattle()
     {
         BattleEnds.Clear();
+        BattleSpawns.Clear();
         // From the lobby (a tour before this one may have left the game in a battle: modes ends in the arena's).
         ToLobby();
         EngineLoop.LastException = null;
@@ -137,7 +140,13 @@ public static partial class Program
             {
                 float hp;
                 if (!health.TryGetValue(actor, out hp))
-                    Console.WriteLine("[host] frame {0}: spawned {1} {2} (uid {3}, level {4}), hp {5}/{6}", frame, actor.m_bIsAlly ? "hero" : "monster", actor.m_cCharInfo.m_strName, actor.m_cCharInfo.m_nUID, actor.m_cCharInfo.m_nLevel, actor.healthPoint, actor.fullHealthPoint);
+                {
+                    string spawned = string.Format("{0} {1} (uid {2}, level {3}), hp {4}/{5}", actor.m_bIsAlly ? "hero" : "monster", actor.m_cCharInfo.m_strName, actor.m_cCharInfo.m_nUID, actor.m_cCharInfo.m_nLevel, actor.healthPoint, actor.fullHealthPoint);
+                    // A hero's health: its own and its equipment's, plus what its class's row (tbl_character_*) adds.
+                    if (actor.m_bIsAlly && actor.m_cInvenHeroInfo != null) { float equipped = actor.m_cInvenHeroInfo.getFinalStat(ITEMTYPE.eOPTION.HEALTH_POINT); spawned += string.Format(" = {0} equipment + {1} class row", equipped, actor.fullHealthPoint - equipped); }
+                    BattleSpawns.Add(what + ": " + spawned);
+                    Console.WriteLine("[host] frame {0}: spawned {1}", frame, spawned);
+                }
                 else if (actor.healthPoint < hp && ++hits <= 12)
                     Console.WriteLine("[host] frame {0}: {1} {2} hit: hp {3} -> {4}", frame, actor.m_bIsAlly ? "hero" : "monster", actor.m_cCharInfo.m_strName, hp, actor.healthPoint);
                 health[actor] = actor.healthPoint;

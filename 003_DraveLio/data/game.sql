@@ -744,11 +744,12 @@ INSERT INTO monster (monster_id, name, bIsBoss, characType, lv, basemoney, score
 --------------------------------------------------------------------------------------------------
 -- Battle (host tour "battle"): the first sword and helm a new account's knight wears give it its physical power
 -- (options 78, 79: PHYSICAL_POWER_MIN/MAX), its attack speed (16: a swing each 100/speed s), its move speed (15: 100 is
--- a unit a second) and more health (13: HEALTH_POINT).
+-- a unit a second), more health (13: HEALTH_POINT) and the helm's magic defense (55: MAGIC_DEFENSE, its defense_magical;
+-- the knight's class health row adds 10 health a point of it).
 --------------------------------------------------------------------------------------------------
 UPDATE item_equip SET option_type_1 = 78, option_value_1 = 150, option_type_2 = 79, option_value_2 = 150, option_type_3 = 16, option_value_3 = 100,
 	option_type_4 = 15, option_value_4 = 150 WHERE UID = 110000001;
-UPDATE item_costume SET option_type_1 = 13, option_value_1 = 980 WHERE UID = 120000001;
+UPDATE item_costume SET option_type_1 = 13, option_value_1 = 980, option_type_2 = 55, option_value_2 = 5 WHERE UID = 120000001;
 -- The week raid's and the story battle's monsters (the id's first digit is the appear mode: 2 raid, 4 story): Monday's
 -- easy raid (102) plays stage 10201, chapter 2 stage 1 (a raid's monster is a boss); the story battle takes every story monster.
 INSERT INTO monster (monster_id, name, bIsBoss, characType, lv, basemoney, score, maxhp, atk, def, meleeatk, critical, movespeed, rewardtable, description) VALUES

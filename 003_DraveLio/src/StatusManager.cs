@@ -343,6 +343,9 @@ public class StatusManager : ManagerBase<StatusManager>
 
 		// Class enum values are one above their table type, so the class value minus one selects
 		// the table.
+		// The class table is read whole into the cache once (its rows hold names, which
+		// parsingDetailAndKey turns into status indices), so getItem answers from the cache.
+		StatusManager.getInstance().getItemsAll<int, StatusInfo>( (int)_eClassType-1 );
 		StatusInfo cInfo = StatusManager.getInstance().getItem<StatusInfo>( (int)_eClassType-1, nKey );
 		if(cInfo != null)
 		{

@@ -35,6 +35,10 @@ namespace Game.Tests
             Settings.INVERSE_DMG_OBJ = false;
             SkillManager.getInstance().clearValues();
             InvenHeroManager.getInstance().clearValues();
+            // These rules count the knight's and the knight-class monster's own stats: the class's rows
+            // (tbl_character_knight, which BattleTourTests plays) are read whole into the cache and emptied.
+            StatusManager.getInstance().getItemsAll<int, StatusInfo>(StatusManager.TYPE_KNIGHT);
+            StatusManager.getInstance().getItemsAll<int, StatusInfo>(StatusManager.TYPE_KNIGHT).Clear();
             // The prefabs the battle loads: the audio manager and the damage number.
             EngineLoop.RegisterResource("Prefabs/Audio/AudioManager", () =>
             {
@@ -68,6 +72,7 @@ namespace Game.Tests
         {
             EngineLoop.FrameSeconds = m_fFrameSeconds;
             InGameLoader.m_cInGameMain = null;
+            StatusManager.getInstance().clearValues();   // the next reads the class rows anew
         }
 
         // ---- actors, built the way the in-game loaders build them ---------------------------------------------
@@ -355,6 +360,9 @@ namespace Game.Tests
             // hero's health); the unknown stage took the loader's failure path back to the lobby.
             Assert.Matches(@"^NORMAL stage 10101: (won|lost) after [1-9]\d* hits$", Program.BattleEnds[0]);
             Assert.Equal("NORMAL stage 99999: back in " + SceneInfo.IN_GAME_MAIN, Program.BattleEnds[1]);
+            // The knight's health has its class's base stats: tbl_character_knight's health row (read whole into the
+            // cache, its names turned into status indices) adds 10 a point of the helm's magic defense (5).
+            Assert.Contains("NORMAL stage 10101: hero DFH_KNIGHT (uid 1, level 0), hp 1050/1050 = 1000 equipment + 50 class row", Program.BattleSpawns);
 
             // A won stage's clear (the tour stops before it, at the result screen's hidden prefab): the stand-in pays the
             // gold picked up and the clear's exp, and the handler hands EndGame its values in order.
