@@ -178,7 +178,7 @@ public class UIMainLobby : UIBaseInstance
         Settings.FOV_ZOOM_IN_INDEX = 2;
 
         //레이드 난이도 정보
-        GlobalVariables.RAID_LEVEL_IDX = PlayerPrefs.GetInt(string.Format("RAID_LEVEL_IDX_{0}", UserInfo.getInstance().m_cAccountInfo.userSeq), GlobalVariables.RAID_LEVEL_IDX);
+        GlobalVariables.RAID_LEVEL_IDX = PlayerPrefs.GetInt(string.Format("{0}_RaidLevelIdx", UserInfo.getInstance().m_cAccountInfo.userSeq), GlobalVariables.RAID_LEVEL_IDX);
 
         base.Start();
     }
