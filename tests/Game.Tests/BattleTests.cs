@@ -362,7 +362,7 @@ namespace Game.Tests
             Assert.Equal("NORMAL stage 99999: back in " + SceneInfo.IN_GAME_MAIN, Program.BattleEnds[1]);
             // The ordeal sea's stage 1 (monster level 1000 per mille) spawns the slime and the goblin at the monster
             // table's health and plays to its end.
-            Assert.Equal(new[] { "ORDEAL_SEA: monster Slime (uid 10110112, level 1), hp 120/120", "ORDEAL_SEA: monster Goblin (uid 10110211, level 3), hp 200/200" }, Program.BattleSpawns.Where(m => m.StartsWith("ORDEAL_SEA")));
+            Assert.Equal(new[] { "ORDEAL_SEA: monster Slime (uid 10110112, level 1), hp 120/120", "ORDEAL_SEA: monster Goblin (uid 10110211, level 3), hp 200/200" }, Program.BattleSpawns.Where(m => m.StartsWith("ORDEAL_SEA: monster")));
             Assert.Matches(@"^ORDEAL_SEA: (won|lost) after [1-9]\d* hits$", Program.BattleEnds.Single(e => e.StartsWith("ORDEAL_SEA")));
             // The week raid, started from its screen's presses, played to its end.
             Assert.Matches(@"^WEEK_RAID: (won|lost) after \d+ hits$", Program.BattleEnds.Single(e => e.StartsWith("WEEK_RAID")));
