@@ -226,9 +226,10 @@ public static partial class Program
             return prefab;
         });
         EngineLoop.RegisterResource("Global_data/CHARACTER/Monster", () => BuildHeroModelPrefab("Monster"));
-        // A monster's move dust (its table's body key, blank here, under the data root) and its reverse.
-        foreach (string dust in new[] { "Global_data/", "Global_data/_reverse" })
-            EngineLoop.RegisterResource(dust, () => Prefab<ParticleEmitter>("MoveDust"));
+        // A monster's move dust (its table's body key, blank here, under the data root) and its reverse. The data root
+        // is also the world boss's model (its resource key resolves to nothing): a model that holds the dust's emitter.
+        EngineLoop.RegisterResource("Global_data/", () => { GameObject model = (GameObject)BuildHeroModelPrefab("MoveDust"); model.AddComponent<ParticleEmitter>(); return model; });
+        EngineLoop.RegisterResource("Global_data/_reverse", () => Prefab<ParticleEmitter>("MoveDust"));
         EngineLoop.RegisterResource("NGUI/UI/In_Game/UI_Heroicon_List", () =>
         {
             GameObject prefab = EngineLoop.MakeAsset("UI_Heroicon_List");

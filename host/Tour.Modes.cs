@@ -14,6 +14,8 @@ public static partial class Program
         EngineLoop.RegisterResource("UIOption_Pop", BuildOptionPrefab);
         EngineLoop.RegisterResource("UIArena", BuildArenaPrefab);
         EngineLoop.RegisterResource("UI_WORLD_BOSS_WORLDMAP", BuildWorldBossMapPrefab);
+        // The world boss battle's damage ranking: a player's hero slot.
+        EngineLoop.RegisterResource("Prefabs/InGame/WorldBossDamage/UIWorldBossDamageHeroSlot", () => ComponentPrefab<UIBasicHeroSlot>(s => { }));
         EngineLoop.RegisterResource("UITeamManage", BuildModesTeamPrefab);
         EngineLoop.RegisterResource("UI_DEFENCE_MODE", () => BuildComponentPrefab("UIDefenceMode"));
         // The ordeal sea's world (its map wired in): each map block shows its sea on its own renderer; the port template.
@@ -268,7 +270,7 @@ public static partial class Program
 
     // ---- world boss -----------------------------------------------------------------------------------------------
     /// <summary>The world boss room server stand-in the game's TCPInstance is pointed at (started once).</summary>
-    static RoomServer s_room;
+    public static RoomServer WorldBossRoom;
     static int s_port;
 
     /// <summary>The world boss map: its boss slot template with the name label.</summary>
@@ -281,26 +283,38 @@ public static partial class Program
         return prefab;
     }
 
+    /// <summary>A request of a plain client of the room server: the frame (length, protocol, body type protobuf, body).</summary>
+    static void RoomSend(System.Net.Sockets.TcpClient client, uint protocol, WireWriter body)
+    {
+        byte[] bytes = body.ToArray();
+        byte[] frame = BitConverter.GetBytes((uint)bytes.Length).Concat(BitConverter.GetBytes(protocol)).Concat(new byte[] { 1 }).Concat(bytes).ToArray();
+        client.GetStream().Write(frame, 0, frame.Length);
+    }
+
+    /// <summary>The next ack a plain client received (null when none is waiting): its protocol and body.</summary>
+    static Tuple<uint, WireReader> RoomReceive(System.Net.Sockets.TcpClient client)
+    {
+        if (client.Available == 0) return null;
+        Func<int, byte[]> read = n => { byte[] b = new byte[n]; for (int got = 0; got < n; ) got += client.GetStream().Read(b, got, n - got); return b; };
+        byte[] header = read(9);
+        return Tuple.Create(BitConverter.ToUInt32(header, 4), new WireReader(read((int)BitConverter.ToUInt32(header, 0))));
+    }
+
     /// <summary>A second player, a plain client of the room server: joins the room and readies.</summary>
     static System.Net.Sockets.TcpClient JoinAndReady(long sequence, int roomNo)
     {
         System.Net.Sockets.TcpClient client = new System.Net.Sockets.TcpClient("127.0.0.1", TCPInstance.USHORT_TCP_PORT);
-        foreach (var request in new[] { Tuple.Create(RoomServer.REQ_ROOM_JOIN, new WireWriter().Int(1, sequence).Int(2, 1).Int(3, 8).Int(4, roomNo)), Tuple.Create(RoomServer.REQ_ROOM_READY, new WireWriter().Int(1, 1)) })
-        {
-            byte[] body = request.Item2.ToArray();
-            // The frame: length, protocol, body type (protobuf), body.
-            byte[] frame = BitConverter.GetBytes((uint)body.Length).Concat(BitConverter.GetBytes(request.Item1)).Concat(new byte[] { 1 }).Concat(body).ToArray();
-            client.GetStream().Write(frame, 0, frame.Length);
-        }
+        RoomSend(client, RoomServer.REQ_ROOM_JOIN, new WireWriter().Int(1, sequence).Int(2, 1).Int(3, 8).Int(4, roomNo));
+        RoomSend(client, RoomServer.REQ_ROOM_READY, new WireWriter().Int(1, 1));
         return client;
     }
 
     static bool WorldBoss(UIMainLobby lobby)
     {
-        if (s_room == null)
+        if (WorldBossRoom == null)
         {
-            s_room = new RoomServer();
-            s_port = s_room.Start();
+            WorldBossRoom = new RoomServer();
+            s_port = WorldBossRoom.Start();
         }
         TCPInstance.STR_TCP_IP = "127.0.0.1";
         TCPInstance.USHORT_TCP_PORT = (ushort)s_port;
@@ -317,21 +331,72 @@ public static partial class Program
         Console.WriteLine("[host] world boss: enter a room when none is open -> " + PopupShown());
         UI_Manager.Instance.ClosePopup();
 
+        // The room server knows the account (its heroes and what they wear, as the game API keeps them) and the picked boss's health.
+        GameApiServer.Account me = GameApiServer.Find(GlobalVariables.g_strAccountID);
+        WorldBossRoom.Players[me.UserSeq] = new RoomServer.RoomPlayer { Nickname = me.NickName, Level = me.Level, RepresentChar = me.RepresentChar,
+            Chars = me.Heroes.Select(h => new System.Collections.Generic.KeyValuePair<int, int>(Convert.ToInt32(h["code"]), Convert.ToInt32(h["level"]))).ToList(),
+            Items = me.Items.Where(i => Convert.ToInt32(i["characterCode"]) != 0).Select(i => new RoomServer.RoomItem { Sequence = Convert.ToInt64(i["sequence"]), Code = Convert.ToInt64(i["code"]), Type = Convert.ToInt32(i["type"]), CharacterCode = Convert.ToInt32(i["characterCode"]) }).ToList() };
+        WorldBossRoom.BossHp = (long)GlobalVariables.g_cWorldBossInfo.getStatValue(ITEMTYPE.eOPTION.HEALTH_POINT);
         join.OnCreateRoom(join.gameObject);
         EngineLoop.RunUntil(() => UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_WORLD_BOSS_ROOM, 300);
         TCPInstance tcp = TCPInstance.Instance;
         Console.WriteLine("[host] world boss: create -> {0}, room {1}, owner {2}", UI_Manager.Instance.UI_CurInstanceType, tcp.m_cRoomState.m_nRoomNo, tcp.m_cRoomState.m_bIsRoomOwner);
 
         const long Second = 900001;
-        s_room.Players[Second] = new RoomServer.RoomPlayer { Nickname = "Second", RepresentChar = 1, Chars = { new System.Collections.Generic.KeyValuePair<int, int>(1, 1) } };
+        // A second player: a knight in the first sword and helm.
+        WorldBossRoom.Players[Second] = new RoomServer.RoomPlayer { Nickname = "Second", RepresentChar = 1, Chars = { new System.Collections.Generic.KeyValuePair<int, int>(1, 1) },
+            Items = WorldBossRoom.Players[me.UserSeq].Items.Select(i => new RoomServer.RoomItem { Sequence = i.Sequence, Code = i.Code, Type = i.Type, CharacterCode = 1 }).ToList() };
         using (System.Net.Sockets.TcpClient second = JoinAndReady(Second, tcp.m_cRoomState.m_nRoomNo))
         {
             EngineLoop.RunUntil(() => tcp.m_dicUserReady.ContainsKey(Second) && tcp.m_dicUserReady[Second], 300);
-            Console.WriteLine("[host] world boss: a second player joins and readies -> members {0}, ready {1}", s_room.RoomOf(Second).Members.Count, tcp.m_dicUserReady.ContainsKey(Second) && tcp.m_dicUserReady[Second]);
+            Console.WriteLine("[host] world boss: a second player joins and readies -> members {0}, ready {1}", WorldBossRoom.RoomOf(Second).Members.Count, tcp.m_dicUserReady.ContainsKey(Second) && tcp.m_dicUserReady[Second]);
             UIWorldBossRoom room = UI_Manager.Instance.GetUI_Script<UIWorldBossRoom>(eUI_InstanceType.EUI_WORLD_BOSS_ROOM);
             room.OnStart(room.gameObject);
-            return Loads(eGAMEMODE.WORLD_BOSS, "world boss");
+            return Loads(eGAMEMODE.WORLD_BOSS, "world boss") & PlayWorldBoss(second, Second);
         }
+    }
+
+    /// <summary>
+    /// The world boss battle to its end: the second player's client loads (a strong player: its power), moves once and
+    /// attacks the boss every second; prints the boss's hits with its health as the room reports it, the end and what
+    /// the room received from each player. True when the battle ended.
+    /// </summary>
+    static bool PlayWorldBoss(System.Net.Sockets.TcpClient second, long sequence)
+    {
+        InGameMainWorldBoss main = (InGameMainWorldBoss)InGameLoader.m_cInGameMain;
+        ObjectActor boss = main.NowEnemyList[0];
+        Console.WriteLine("[host] world boss: allies {0}; boss {1} hp {2}/{3}", string.Join(", ", main.NowAllyList.Select(a => a.name + " hp " + a.healthPoint)), boss.m_cCharInfo.m_strName, boss.healthPoint, boss.fullHealthPoint);
+        RoomSend(second, RoomServer.REQ_LOAD_FINISH, new WireWriter().Int(24, 50000).Int(25, 50000));
+        RoomSend(second, RoomServer.REQ_MOVE, new WireWriter().Int(1, 1100).Int(2, 1).Int(4, (int)packet.header.Status.move).Int(5, 200));
+        float hp = boss.healthPoint;
+        long reported = WorldBossRoom.BossHp;
+        int hits = 0;
+        for (int frame = 0; frame < 3000 && !main.m_bIsGameOver; frame++)
+        {
+            if (frame % 30 == 29 && reported > 0)
+                RoomSend(second, RoomServer.REQ_MOVE, new WireWriter().Int(1, 1100).Int(2, 1).Int(4, RoomServer.STATE_ATTACK).Int(5, (int)sequence).Int(7, -1));
+            EngineLoop.Step();
+            for (Tuple<uint, WireReader> ack; (ack = RoomReceive(second)) != null; )
+                if (ack.Item1 == RoomServer.ACK_ATTACK) reported = ack.Item2.Message(6).Long(9);
+                else if (ack.Item1 == RoomServer.ACK_GAME_END) Console.WriteLine("[host] frame {0}: the room ends the game", frame);
+            if (boss.healthPoint < hp)
+                Console.WriteLine("[host] frame {0}: boss hit {1}: hp {2} -> {3} (the room reports {4})", frame, ++hits, hp, boss.healthPoint, reported);
+            hp = boss.healthPoint;
+        }
+        BattleEnds.Add(string.Format("world boss: {0} after {1} hits", main.m_bIsGameOver ? (main.m_bIsWin ? "won" : "lost") : "no end", hits));
+        Console.WriteLine("[host] " + BattleEnds.Last());
+        // The win pose and the result state's finish.
+        EngineLoop.RunUntil(() => GlobalVariables.g_eInGameState == eINGAMESTATS.NONE, 1500);
+        Func<long, string> received = player =>
+        {
+            string[] log;
+            lock (WorldBossRoom.Log) log = WorldBossRoom.Log.Where(l => l.StartsWith(player + ": ")).ToArray();
+            return string.Format("load finish {0}, moves {1}, attacks {2}", log.Count(l => l.EndsWith(": " + RoomServer.REQ_LOAD_FINISH)),
+                log.Count(l => l.Contains(": " + RoomServer.REQ_MOVE + " ") && !l.EndsWith(" " + RoomServer.STATE_ATTACK)), log.Count(l => l.EndsWith(": " + RoomServer.REQ_MOVE + " " + RoomServer.STATE_ATTACK)));
+        };
+        Console.WriteLine("[host] world boss: in-game state {0}; the room received from the game {1}; from the second player {2}", GlobalVariables.g_eInGameState,
+            received(UserInfo.getInstance().m_cAccountInfo.userSeq), received(sequence));
+        return main.m_bIsGameOver;
     }
 
     // ---- defence, infinity tower, ordeal sea, week raid ------------------------------------------------------------

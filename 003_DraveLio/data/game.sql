@@ -782,3 +782,10 @@ INSERT INTO hero (hero_id, name, max_level, default_equip_item_uid, resource_cha
 	(3, 'DFH_ARCHER', 60, 110000001, 'CHARACTER/Hero_Archer', 'DFH_ARCHER_DESC'),
 	(4, 'DFH_WIZARD', 60, 110000001, 'CHARACTER/Hero_Wizard', 'DFH_WIZARD_DESC'),
 	(5, 'DFH_PRIEST', 60, 110000001, 'CHARACTER/Hero_Priest', 'DFH_PRIEST_DESC');
+
+--------------------------------------------------------------------------------------------------
+-- World boss (host tour "modes"): each hero's attack type (attack_type fills HeroInfo's m_eAttackType,
+-- 1 melee, 2 ranged, as MonsterManager gives the classes), by which the world boss makes a player's actor.
+--------------------------------------------------------------------------------------------------
+ALTER TABLE hero ADD COLUMN attack_type INTEGER DEFAULT 0;
+UPDATE hero SET attack_type = CASE WHEN hero_id IN (1, 2) THEN 1 ELSE 2 END;

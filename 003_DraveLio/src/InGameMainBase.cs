@@ -647,22 +647,24 @@ public class InGameMainBase : MonoBehaviour
 
 	/// <summary>
 	/// Lets every living actor of the current waves, of both sides, check its collision (an actor takes the hits of
-	/// the enemies it touches); _bCheckFrame is the actors' own frame check.
+	/// the enemies it touches); _bCheckFrame is the actors' own frame check. In the world boss (as its projectiles)
+	/// the world boss's check: my hero's contacts go to the room, whose replies bring the hits.
 	/// </summary>
 	protected void UpdateActorCollision(bool _bCheckFrame = true)
 	{
+		bool bWorldBoss = GlobalVariables.g_eGameMode == eGAMEMODE.WORLD_BOSS;
 		List<ObjectActor> listAlly = NowAllyList;
 		for (int i = 0; i < listAlly.Count; ++i)
 		{
 			if (listAlly[i] != null && listAlly[i].getStats != eOBJECTACTORSTATS.DEAD)
-				listAlly[i].UpdateCollision(null, _bCheckFrame);
+				if (bWorldBoss) listAlly[i].UpdateWorldBossCollision(); else listAlly[i].UpdateCollision(null, _bCheckFrame);
 		}
 
 		List<ObjectActor> listEnemy = NowEnemyList;
 		for (int i = 0; i < listEnemy.Count; ++i)
 		{
 			if (listEnemy[i] != null && listEnemy[i].getStats != eOBJECTACTORSTATS.DEAD)
-				listEnemy[i].UpdateCollision(null, _bCheckFrame);
+				if (bWorldBoss) listEnemy[i].UpdateWorldBossCollision(); else listEnemy[i].UpdateCollision(null, _bCheckFrame);
 		}
 	}
 	#endregion

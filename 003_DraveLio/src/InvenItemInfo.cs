@@ -57,7 +57,7 @@ public class InvenItemInfo : InvenItemBase
 
 	/// <summary>
 	/// The setter runs on a blank Item, so UID and sequence are set again after the fields are
-	/// filled.
+	/// filled, and the item's info (with its option totals) is looked up again.
 	/// </summary>
 	public void SetTCP_Info(ref ack_item userItem)
 	{
@@ -71,6 +71,7 @@ public class InvenItemInfo : InvenItemBase
 		// Only the last two decimal digits are kept, e.g. 1203 gives 3.
 		cItem.type = userItem.type % 100;
 		m_lSequence = userItem.sequence;
+		getItemInfo(cItem.type, true);
 		SetItemState();
 	}
 

@@ -507,9 +507,9 @@ public partial class ObjectActor : BaseObject
                     if (bCheckAttackRegionStay)
                     {
                         #region 지속
-                        // This indexer throws KeyNotFoundException unless CollisionProcess already
-                        // made an entry for this target's ActorID. Unlike there, nothing is added
-                        // here.
+                        // The target's timer entry is made on the first contact, as CollisionProcess makes it.
+                        if (!m_dicEnemyMeleeActor.ContainsKey(Target.ActorID))
+                            m_dicEnemyMeleeActor.Add(Target.ActorID, new MeleeActorCollisionTimer { m_cParentActor = this });
                         if(!m_dicEnemyMeleeActor[Target.ActorID].m_bCollisionStart)
                         {
                             // Only the locally controlled actor reports the contact to the server,
@@ -573,6 +573,8 @@ public partial class ObjectActor : BaseObject
                     if (bCheckAttackRegionStay)
                     {
                         #region 지속
+                        if (!m_dicEnemyMeleeActor.ContainsKey(Target.ActorID))
+                            m_dicEnemyMeleeActor.Add(Target.ActorID, new MeleeActorCollisionTimer { m_cParentActor = this });
                         if (!m_dicEnemyMeleeActor[Target.ActorID].m_bCollisionStart)
                         {
                             if (cWorldBoss.m_cMyActor.Equals(this))

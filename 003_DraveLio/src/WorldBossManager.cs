@@ -239,6 +239,8 @@ public class WorldBossManager : ManagerBase<WorldBossManager>
         // HP and HP_MAX are both taken from MIN_HP, so the two always start equal.
         _cInfo.setStatValue(ITEMTYPE.eOPTION.HP, ExistData(_cDataRow, "MIN_HP") ? getFloatToString(_cDataRow["MIN_HP"].ToString()) : 0f);
         _cInfo.setStatValue(ITEMTYPE.eOPTION.HP_MAX, ExistData(_cDataRow, "MIN_HP") ? getFloatToString(_cDataRow["MIN_HP"].ToString()) : 0f);
+        // The battle reads the boss's health from HEALTH_POINT, as a monster's.
+        _cInfo.setStatValue(ITEMTYPE.eOPTION.HEALTH_POINT, ExistData(_cDataRow, "MIN_HP") ? getFloatToString(_cDataRow["MIN_HP"].ToString()) : 0f);
         _cInfo.setStatValue(ITEMTYPE.eOPTION.BOD, ExistData(_cDataRow, "MiNBOD") ? getFloatToString(_cDataRow["MiNBOD"].ToString()) : 0f);
         // DEF_P and DEF_M share the MIN_DEF column; DEF_O comes from MIN_MDEF.
         _cInfo.setStatValue(ITEMTYPE.eOPTION.DEF_P, ExistData(_cDataRow, "MIN_DEF") ? getFloatToString(_cDataRow["MIN_DEF"].ToString()) : 0f);

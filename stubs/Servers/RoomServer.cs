@@ -11,7 +11,7 @@ namespace Servers
     /// <summary>
     /// The room server. Start(port) listens on 127.0.0.1 (port 0 picks a free one). Rooms are found by world-boss uid
     /// and room number; a join with room number 0 takes the first open room of that uid that has not started. The
-    /// room's owner is its creator; a room holds MaxMembers players. A player's account and heroes come from Players
+    /// room's owner is its creator; a room holds MaxMembers players. A player's account, heroes and items come from Players
     /// (a default account when absent). Attacks take their damage from the attacker's load-finish power and bring the
     /// room's boss down from BossHp; the last hit ends the game. Test knobs: CreateRoom (a room owned by a player who
     /// is not connected), DropAll (closes every connection, the listener stays).
@@ -32,13 +32,21 @@ namespace Servers
         const byte PROTO_BUF = 1, EMPTY = 2;
         public const int STATE_ATTACK = 2, ENTITY_PLAYER = 0;
 
-        /// <summary>A player's account as the room shows it; Chars are (hero code, level).</summary>
+        /// <summary>A player's account as the room shows it; Chars are (hero code, level), Items what the heroes wear.</summary>
         public sealed class RoomPlayer
         {
             public string Nickname;
             public int Level = 1;
             public int RepresentChar;
             public List<KeyValuePair<int, int>> Chars = new List<KeyValuePair<int, int>>();
+            public List<RoomItem> Items = new List<RoomItem>();
+        }
+
+        /// <summary>An item as the room shows it: its sequence, code, type and the hero (code) wearing it.</summary>
+        public sealed class RoomItem
+        {
+            public long Sequence, Code;
+            public int Type, CharacterCode;
         }
 
         public sealed class Member
@@ -71,7 +79,7 @@ namespace Servers
         public readonly Dictionary<long, RoomPlayer> Players = new Dictionary<long, RoomPlayer>();
         public int MaxMembers = 4;
         public long BossHp = 100000;
-        /// <summary>"sequence: protocol" for every request received, in order.</summary>
+        /// <summary>"sequence: protocol" for every request received, in order (a move or attack: "sequence: protocol state").</summary>
         public readonly List<string> Log = new List<string>();
 
         public RoomServer()
@@ -130,7 +138,7 @@ namespace Servers
         {
             Member me = session.State as Member;
             lock (Log)
-                Log.Add((me != null ? me.Sequence : req.Long(1)) + ": " + protocol);
+                Log.Add((me != null ? me.Sequence : req.Long(1)) + ": " + protocol + (protocol == REQ_MOVE || protocol == REQ_ATTACK ? " " + req.Int(4) : ""));
 
             if (protocol == REQ_ROOM_CREATE || protocol == REQ_ROOM_JOIN)
             {
@@ -328,7 +336,7 @@ namespace Servers
             return player;
         }
 
-        /// <summary>ack_user: accInfo{sequence, gamedb, nickname, level, representChar}, chars{code, level}.</summary>
+        /// <summary>ack_user: accInfo{sequence, gamedb, nickname, level, representChar}, chars{code, level}, items{sequence, code, type, count, characterCode}.</summary>
         WireWriter User(Member member)
         {
             RoomPlayer player = Player(member.Sequence);
@@ -337,6 +345,8 @@ namespace Servers
             WireWriter user = new WireWriter().Message(1, account);
             foreach (KeyValuePair<int, int> hero in player.Chars)
                 user.Message(2, new WireWriter().Int(1, hero.Key).Int(2, hero.Value).Bytes(4, new byte[0]));
+            foreach (RoomItem item in player.Items)
+                user.Message(3, new WireWriter().Int(1, item.Sequence).Int(2, item.Code).Int(3, item.Type).Int(4, 1).Int(5, item.CharacterCode).Bytes(7, new byte[0]));
             return user;
         }
 

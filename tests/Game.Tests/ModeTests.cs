@@ -335,7 +335,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The modes' screens (issue 21) as the host's tour plays them from the lobby.</summary>
+    /// <summary>The modes' screens (issue 21) and the world boss battle (issue 27) as the host's tour plays them from the lobby.</summary>
     public class ModeTourTests : HostRun
     {
         [Fact]
@@ -350,6 +350,12 @@ namespace Game.Tests
             // One guild's gold (cost_etc 1) was spent: the refused tries sent nothing.
             Assert.Equal(1000 - GameApiServer.GuildCost, me.Gold);
             Assert.Single(GameApiServer.Log, l => l.StartsWith("GCGuildCreate"));
+
+            // The world boss battle ends with the boss down by the room's hits; the room had the game's load finish and its hero's attacks.
+            Assert.Contains(Program.BattleEnds, e => e.StartsWith("world boss: won after"));
+            string[] room = Program.WorldBossRoom.Log.Where(l => l.StartsWith(me.UserSeq + ": ")).ToArray();
+            Assert.Contains(me.UserSeq + ": " + RoomServer.REQ_LOAD_FINISH, room);
+            Assert.Contains(me.UserSeq + ": " + RoomServer.REQ_MOVE + " " + RoomServer.STATE_ATTACK, room);
         }
     }
 }

@@ -58,10 +58,10 @@ namespace packet.header
         knockback,
         projectile,
         skill,
-        ACT_COLLISION_STAY,     // contact kept with a target
         max,
 
         hit = knockback,        // a hit is shown as the knockback
+        ACT_COLLISION_STAY = attack,    // contact kept with a target: reported as an attack on it
     };
 
 	// 메시지 번호 - Server Response 유형별 상수
