@@ -284,11 +284,10 @@ public static partial class Program
         return prefab;
     }
 
-    /// <summary>A request of a plain client of the room server: the frame (length, protocol, body type protobuf, body).</summary>
+    /// <summary>A request of a plain client of the room server, in the room's frame.</summary>
     static void RoomSend(System.Net.Sockets.TcpClient client, uint protocol, WireWriter body)
     {
-        byte[] bytes = body.ToArray();
-        byte[] frame = BitConverter.GetBytes((uint)bytes.Length).Concat(BitConverter.GetBytes(protocol)).Concat(new byte[] { 1 }).Concat(bytes).ToArray();
+        byte[] frame = RoomServer.Frame(protocol, body);
         client.GetStream().Write(frame, 0, frame.Length);
     }
 

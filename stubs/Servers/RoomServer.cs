@@ -378,8 +378,13 @@ namespace Servers
                 Send(member.Session, protocol, body);
         }
 
-        /// <summary>The frame: length, protocol, body type, body; a null body goes as EMPTY.</summary>
         public static bool Send(TcpSession session, uint protocol, WireWriter body)
+        {
+            return session.Send(Frame(protocol, body));
+        }
+
+        /// <summary>The frame: length, protocol, body type, body; a null body goes as EMPTY.</summary>
+        public static byte[] Frame(uint protocol, WireWriter body)
         {
             byte[] bytes = body == null ? new byte[0] : body.ToArray();
             byte[] frame = new byte[9 + bytes.Length];
@@ -387,7 +392,7 @@ namespace Servers
             BitConverter.GetBytes(protocol).CopyTo(frame, 4);
             frame[8] = body == null ? EMPTY : PROTO_BUF;
             bytes.CopyTo(frame, 9);
-            return session.Send(frame);
+            return frame;
         }
     }
 }
