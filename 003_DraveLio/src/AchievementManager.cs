@@ -607,7 +607,7 @@ public class AchievementManager : ManagerBase<AchievementManager>
 	public DateTime m_dtRefreshedDate;
 
 	// 업적 데이터의 변경을 감지하는 리스트.
-	private List<AchieveUpdate> m_sAchieveUpdateList = null;
+	private List<AchieveUpdate> m_sAchieveUpdateList = new List<AchieveUpdate>();
 
 	//업적 데이터를 변경할 리스트.
 	private Dictionary<string, object> m_dicSendAchieveList = null;
