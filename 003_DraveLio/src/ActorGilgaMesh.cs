@@ -241,6 +241,7 @@ public class ActorGilgaMesh : ObjectRangedActor, IAI_Process {
 		StartCoroutine(TargetDamageEffect(_cSkillInfo, _listTarget));
 		this.PlayMouseAnimation(2);
 		this.m_bIsUseSkill = true;
+		this.AttackTimer = 0.0f;
 		if (this.m_cSkillActMsg != null) {
 			UnityEngine.Object.Destroy(this.m_cSkillActMsg.gameObject);
 		}
