@@ -1575,6 +1575,9 @@ public class BattleStory
 				// Waits so the boss skill cast in the last step lands before the party falls.
 				yield return new WaitForSeconds(2.8f);
 
+				if (m_bBattleStorySkip == true)
+					yield break;
+
 				for (int i = 0; i < m_AllyActors.Count; ++i)
 				{
 					m_AllyActors[i].playAnimation(eANIMATIONCLIP.Dead);
