@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -103,8 +104,8 @@ public class BribeZa
         if(index == -1)
             return false;
 
-        // Parses with the current culture's number format.
-        resFloat = float.Parse(source.Substring(0, index));
+        // Parses with the invariant culture's number format.
+        resFloat = float.Parse(source.Substring(0, index), CultureInfo.InvariantCulture);
         source = source.Remove(0, index + 1);
         return true;
     }
@@ -115,7 +116,7 @@ public class BribeZa
         if(index == -1)
             return false;
 
-        resDouble = double.Parse(source.Substring(0, index));
+        resDouble = double.Parse(source.Substring(0, index), CultureInfo.InvariantCulture);
         source = source.Remove(0, index + 1);
         return true;
     }
