@@ -40,7 +40,7 @@ public class ChainLine : MonoBehaviour
 
 		m_vTargetPos = m_vStartPos;
 
-		// UpdateStart clears m_bEndStart, so an EndStart call made before this fires is undone.
+		// UpdateStart clears m_bEndStart; an EndStart call made before this fires starts the update itself.
 		Invoke("UpdateStart", 0.5f);
 
 		m_bCatch = false;
@@ -56,6 +56,8 @@ public class ChainLine : MonoBehaviour
 
 	public void EndStart()
 	{
+		CancelInvoke("UpdateStart");
+		UpdateStart();
 		m_bEndStart = true;
 		m_gObjChainEffect.SetActive(false);
 	}
