@@ -77,7 +77,8 @@ public static partial class ChangeItemLook
             }
         }
         GameObject gObjTool = Common.Util.LoadGameObjectNotInit(AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, obFindToolSet, strFullResName);
-        gObjTool.name = _strToolName;
+        if (gObjTool != null)
+            gObjTool.name = _strToolName;
         // Layers are reapplied after loading so the new tool renders on the hero's layer.
         Common.Util.setLayerRecursively(_gObjTarget, _gObjTarget.layer, true);
     }
@@ -101,8 +102,8 @@ public static partial class ChangeItemLook
         EquipmentInfo equipResultInfo = null;
 
         // The target is forced active while nodes are searched and models loaded. The saved state
-        // is put back on the non-archer path and after crossbow wiring. Every other archer exit
-        // leaves the target active.
+        // is put back on the non-archer path and after bow or crossbow wiring. Every other archer
+        // exit leaves the target active.
         bool bTragetActiveState = _gObjTarget.activeSelf;
         _gObjTarget.SetActive(true);
 
@@ -375,6 +376,7 @@ public static partial class ChangeItemLook
 
                     bool bRet = Common.Util.duplicateGameObject(gFindHandNodeFrom, ref gFindHandNodeArrow);
                     GameObject.DestroyImmediate(gFindHandNodeFrom);
+                    _gObjTarget.SetActive(bTragetActiveState);
                     break;
 
                 case EQUIPMENTTYPE.eDETAIL.CROSSBOW:
@@ -692,7 +694,10 @@ public static partial class ChangeItemLook
             // The item is set only when the first load failed. A successful class-default load
             // therefore returns here without bow wiring or idle animation.
             if (equipResultInfo == null)
+            {
+                _gObjTarget.SetActive(bTragetActiveState);
                 return;
+            }
 
             if (equipResultInfo.m_eDetail == EQUIPMENTTYPE.eDETAIL.NOTUSE || szResultAvatarPath.ToLower().Contains("bow"))
             {
