@@ -14,7 +14,7 @@ public class Character: StructureBase
 	public int code { set{ if(svCode == null) svCode = new TorraLorInt();  bool ok = svCode.set( value ); } get{ if(svCode == null) return 0; return svCode.get(); } }//캐릭터코드
 	public TorraLorInt svCode;
 	/// <summary>
-	/// Set never assigns this field.
+	/// Set assigns this field from the "cn" key.
 	/// </summary>
 	public string	cn  = null;	//별명
 	public int level { set{ if(svLevel == null) svLevel = new TorraLorInt();  bool ok = svLevel.set( value ); } get{ if(svLevel == null) return 0; return svLevel.get(); } }//레벨
@@ -52,6 +52,7 @@ public class Character: StructureBase
 			{
 			case "userSeq": 	userSeq = System.Int64.Parse(strValue);			break;
 			case "gameDb": 		gameDb = System.Int32.Parse(strValue);			break;
+			case "cn": 			cn = strValue;							break;
 			// These assignments go through the properties, so they reach svCode, svLevel and
 			// svExp.
 			case "code": 		code = System.Int32.Parse(strValue);	break;
