@@ -20,6 +20,8 @@ public class CharacterBase : ObjectStats
 
 	public static readonly int NUM_OF_SKILL = (int)4;
 
+	private static readonly System.Random s_oRandom = new System.Random();
+
 	// 캐릭터 설정
 	public COMMONTYPE.eCLASS m_eClassType = COMMONTYPE.eCLASS.UNKNOWN;
 	public COMMONTYPE.eATTACK m_eAttackType = COMMONTYPE.eATTACK.UNKNOWN;
@@ -292,10 +294,10 @@ public class CharacterBase : ObjectStats
 		}
 		else
 		{
-			System.Random oRandom = new System.Random();
+			System.Random oRandom = s_oRandom;
 			// The roll is a whole number from 0 to 99 and the test is >=, so a chance of exactly 0
 			// still dodges on a roll of 0 (1 in 100).
-			float UsingRand = (float)(oRandom.Next() % 100.0f);
+			float UsingRand = (float)oRandom.Next(100);
 
 			if (fEvade >= UsingRand)
 			{
@@ -320,7 +322,7 @@ public class CharacterBase : ObjectStats
 		// 크리레벨-방어레벨 치명타율
 		float fCritical = (int)((_fAttackerCritical / 10) + (m_fLvDeviation * 1f));	// Defence
 
-		System.Random oRandom = new System.Random();
+		System.Random oRandom = s_oRandom;
 		int nCritical = (int)(oRandom.Next() % 100);
 
 		if (fCritical >= nCritical)
@@ -341,7 +343,7 @@ public class CharacterBase : ObjectStats
 	/// </summary>
 	public bool IsShieldRate(float _fShieldRate)
 	{
-		System.Random oRandom = new System.Random();
+		System.Random oRandom = s_oRandom;
 
 		if (_fShieldRate >= oRandom.Next() % 1000)
 		{
@@ -437,10 +439,10 @@ public class CharacterBase : ObjectStats
 				return 0.0f;
 			}
 
-			System.Random oRandom = new System.Random();
+			System.Random oRandom = s_oRandom;
 			// Ignore-defence is per mille against a roll of 0–999. A success drops defence to 0
 			// for this hit only.
-			float UsingRand = (float)(oRandom.Next() % 1000.0f);
+			float UsingRand = (float)oRandom.Next(1000);
 
 			if (_fIgnoreDefense >= UsingRand)
 			{
@@ -489,8 +491,8 @@ public class CharacterBase : ObjectStats
 				return 0.0f;
 			}
 
-			System.Random oRandom = new System.Random();
-			float UsingRand = (float)(oRandom.Next() % 1000.0f);
+			System.Random oRandom = s_oRandom;
+			float UsingRand = (float)oRandom.Next(1000);
 
 			if (_fIgnoreDefense >= UsingRand)
 			{
@@ -590,8 +592,8 @@ public class CharacterBase : ObjectStats
 				return 0.0f;
 			}
 
-			System.Random oRandom = new System.Random();
-			float UsingRand = (float)(oRandom.Next() % 1000.0f);
+			System.Random oRandom = s_oRandom;
+			float UsingRand = (float)oRandom.Next(1000);
 
 			if (_fIgnoreDefense >= UsingRand)
 			{
@@ -642,8 +644,8 @@ public class CharacterBase : ObjectStats
 				return 0.0f;
 			}
 
-			System.Random oRandom = new System.Random();
-			float UsingRand = (float)(oRandom.Next() % 1000.0f);
+			System.Random oRandom = s_oRandom;
+			float UsingRand = (float)oRandom.Next(1000);
 
 			if (_fIgnoreMagicDefense >= UsingRand)
 			{
