@@ -158,7 +158,7 @@ public class Damage_Plane : MonoBehaviour {
 				m_mrNumber[n].transform.localPosition = new Vector3 ( -(fWidth), 0, 0);
 				
 				// Width relative to the "1" sprite.
-				float	ratio = sprite.width / m_fDefaultNumberWidth;
+				float	ratio = (sprite != null) ? sprite.width / m_fDefaultNumberWidth : 1f;
 				fAtlasWidth = m_mrNumber[0].transform.localScale.x * ratio;
 				fWidth += fAtlasWidth;
 		}
