@@ -71,6 +71,7 @@ public class DisplayChapter : MonoBehaviour {
 		m_bTitleUpdate = true;
 		m_lPerformUpdate[0] = true;
 		m_sprPerformBG.alpha = 1.0f;
+		m_lblPerformChapter.gameObject.SetActive(true);
 	}
 	private void Reset()
 	{
