@@ -196,11 +196,11 @@ public class HeroInfo : CharacterBase
                 }
 
                 // Other heroes are keyed by nickname and UID, e.g. "_name_7". The first dictionary
-                // key that contains this text is returned.
+                // key that contains this text followed by "_" or its end is returned.
                 string strKey = string.Format("_{0}_{1}", m_strUserNickName, m_nUID);
                 foreach (KeyValuePair<string, InvenHeroInfo> pair in OtherHeroManager.getInstance().m_dicPlayOtherHeroList)
                 {
-                    if (pair.Key.ToString().Contains(strKey) == true)
+                    if ((pair.Key.ToString() + "_").Contains(strKey + "_") == true)
                         return OtherHeroManager.getInstance().m_dicPlayOtherHeroList[pair.Key];
                 }
             }
