@@ -970,7 +970,7 @@ public static class InGameLoader
 
     public static void Inverse( this Transform _tm, bool _bIsInverse )
     {
-        Quaternion localRot = _tm.localRotation;
+        Vector3 localRot = _tm.localEulerAngles;
         Vector3 localScale = _tm.localScale;
         if( _bIsInverse )
         {
@@ -984,7 +984,7 @@ public static class InGameLoader
             localRot.z = 0.0f;
             localScale.y = 1.0f * Mathf.Abs( localScale.y );
         }
-        _tm.localRotation = localRot;
+        _tm.localEulerAngles = localRot;
         _tm.localScale = localScale;
     }
 
