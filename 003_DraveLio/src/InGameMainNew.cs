@@ -421,12 +421,10 @@ public class InGameMainNew : InGameMainBase
 						boheyongDistance = -5.25f + 0.75f * (3 - cPlayHero.m_nFormation); // 보험 대원용
 					}
 
-					// Here nTagPrefabNumber still holds the formation of the hero placed before
-					// this one (0 for the first), because it is reassigned at the bottom of the
-					// loop.
+					// Height and depth come from this hero's own formation.
 					cActorInfo.Position = new Vector3(boheyongDistance,
-							boheyongScale + POS_Y[nTagPrefabNumber] + gameObject.transform.localPosition.y,
-							POS_Z[nTagPrefabNumber]);
+							boheyongScale + POS_Y[cPlayHero.m_nFormation] + gameObject.transform.localPosition.y,
+							POS_Z[cPlayHero.m_nFormation]);
 
 					cActorInfo.m_bIsAlly					= true;
 
@@ -500,8 +498,7 @@ public class InGameMainNew : InGameMainBase
 
 					cObjCharacter								= null;
 					cloneHeroObject								= null;
-					// From here on the formation is the hero's icon slot index, and it is also the
-					// POS_Y/POS_Z index used for the next hero.
+					// From here on the formation is the hero's icon slot index.
 					nTagPrefabNumber							= cActorInfo.m_nFormation;
 
 					//	HeroIcon
