@@ -305,6 +305,7 @@ public class InGameMainPVP : InGameMainBase
 				cInGameCharacter.Init();
 
 				cActor = new ObjectActor();
+				cInvenHeroInfo = c;
 
 				cInGameCharacter.initCharacter(c.m_cHeroInfo.m_strHeroView, c.m_cHeroInfo.m_strModelName, ref cInvenHeroInfo,
 					ref cActor, eOBJECTACTORSTATS.WALK, true, c.m_cHeroInfo.m_strArmor);
@@ -502,6 +503,7 @@ public class InGameMainPVP : InGameMainBase
 			{	
 				cInGameCharacter.Init();
 				cActor = new ObjectActor();
+				cInvenHeroInfo = c;
 				// In FREE arena mode enemies are aligned as MONSTER; in every other mode they are
 				// aligned as ENEMY.
 				cInGameCharacter.initCharacter(c.m_cHeroInfo.m_strHeroName, c.m_cHeroInfo.m_strModelName, 
