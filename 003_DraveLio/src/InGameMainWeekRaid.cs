@@ -247,6 +247,8 @@ public class InGameMainWeekRaid : InGameMainBase
                 if (gObjectAlly == null)
                 {
                     Debug.LogError(cLoadMonsterInfo.m_strName + "의 리소스 경로가 잘못됨  " + cLoadMonsterInfo.getResPath(0));
+                    i++;
+                    continue;
                 }
 
                 float fZeroPosMaginot = 0f;
