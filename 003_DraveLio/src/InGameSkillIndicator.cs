@@ -32,6 +32,7 @@ public class InGameSkillIndicator : MonoBehaviour
         m_cPanel.alpha = 1f;
 
         m_trTarget = _trTarget;
+        gameObject.SetActive(true);
     }
 
     // Update is called once per frame
