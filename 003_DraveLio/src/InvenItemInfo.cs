@@ -56,8 +56,8 @@ public class InvenItemInfo : InvenItemBase
 	}
 
 	/// <summary>
-	/// The setter runs on a blank Item, so UID and sequence are set again after the fields are
-	/// filled, and the item's info (with its option totals) is looked up again.
+	/// The setter runs on a blank Item, so it runs again once the fields are filled (UID, weapon
+	/// polishing options, item info), and the sequence is set after it.
 	/// </summary>
 	public void SetTCP_Info(ref ack_item userItem)
 	{
@@ -70,6 +70,7 @@ public class InvenItemInfo : InvenItemBase
 		cItem.enchantExp = userItem.enchantExp;
 		// Only the last two decimal digits are kept, e.g. 1203 gives 3.
 		cItem.type = userItem.type % 100;
+		cItem = m_cItem;
 		m_lSequence = userItem.sequence;
 		getItemInfo(cItem.type, true);
 		SetItemState();
@@ -186,7 +187,7 @@ public class InvenItemInfo : InvenItemBase
 			if (cHero != null)
 				fCoolPer = SkillInfo.GetSkillCoolPer(cHero.getAbillity());
 
-			for (int j = 0; j < strListAttr.Length; ++j)
+			for (int j = 0; null != cDicSkillInfo && j < strListAttr.Length; ++j)
 			{
 				strAttr = strListAttr[j].Split(':');
 				if (null == strAttr)
