@@ -909,7 +909,7 @@ public class ItemManager : ManagerBase<ItemManager> {
                 object cCacheItem = m_delGetCachedItem(getDataTypeIdx(_nArgUIDList[i]), _nArgUIDList[i]);
 
                 if (cCacheItem != null) {
-                    dicItemInfos.Add(_nArgUIDList[i], (ItemBase)cCacheItem);
+                    dicItemInfos[_nArgUIDList[i]] = (ItemBase)cCacheItem;
                 } else {
                     lPreCachedKeys.Add(_nArgUIDList[i]);
                 }
