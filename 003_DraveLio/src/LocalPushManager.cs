@@ -195,10 +195,10 @@ public class LocalPushManager : ManagerBase<LocalPushManager>
 			if( sec > 0 )
 			{
 				// m_nNonPushTime holds the start and end hours as digits, e.g. 2208 gives 22 and
-				// 08. Fewer than four digits make Substring throw, so a start hour below 10 cannot
-				// be written.
-				int tmpStartHour = int.Parse(eLocalPushInfo.m_nNonPushTime.ToString().Substring(0,2));
-				int tmpEndHour = int.Parse(eLocalPushInfo.m_nNonPushTime.ToString().Substring(2,2));
+				// 08. Fewer than four digits are padded with leading zeros, so 800 gives 08 and
+				// 00.
+				int tmpStartHour = int.Parse(eLocalPushInfo.m_nNonPushTime.ToString("D4").Substring(0,2));
+				int tmpEndHour = int.Parse(eLocalPushInfo.m_nNonPushTime.ToString("D4").Substring(2,2));
 
 				System.DateTime pushTime = System.DateTime.Now.AddSeconds((double)sec);
 
