@@ -125,6 +125,7 @@ public class NMEditorSessionManager
         else
         {
             NMLog.Log("WPF Session is invalid !!, create session fail");
+            status = SessionStatus.NONE;
 
             if (waitForSignin)
             {
