@@ -43,7 +43,7 @@ public class NMSessionManager
 		// Flags are cleared before the callback, so the handler can start another sign-in.
 		isActionSignIn = false;
 		isProgressSignIn = false;
-		object handlerObj = BribeZaController.sHandlerMap[handlerNum];
+		object handlerObj = handlerNum > -1 ? BribeZaController.sHandlerMap[handlerNum] : null;
 		if (handlerObj != null && handlerObj is NMSession.SignInDelegate)
 		{
 			(((NMSession.SignInDelegate) handlerObj))((NMResult) result, ChannelOptionStore.ChannelOptions);
@@ -78,7 +78,7 @@ public class NMSessionManager
 		if (result.IsSuccess())
 		{
 			NMLog.Log ("== Create Session success ==");
-			if (isActionSignIn && handlerNum > -1)
+			if (isActionSignIn)
 			{
 				isProgressSignIn = false;
 				// Resumes a sign-in requested during session creation. isProgressSignIn must be
