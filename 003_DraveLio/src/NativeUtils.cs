@@ -347,15 +347,15 @@ public class NativeUtils
 	
 	public static bool fileExists(string _strPath)
 	{
-		// Tests for a directory: a path to a regular file gives false.
-		return Directory.Exists(_strPath);
+		// Tests for a regular file or a directory at the path.
+		return File.Exists(_strPath) || Directory.Exists(_strPath);
 	}
 	
 	public static bool fileRemove(string _strPath)
 	{
-		// Deletes the directory and everything under it. A missing path throws instead of
-		// returning false, so true is the only value returned.
-		Directory.Delete(_strPath, true);
+		// Deletes the file at the path. Any failure throws instead of returning false, so true
+		// is the only value returned.
+		File.Delete(_strPath);
 		return true;
 	}
 	
