@@ -101,7 +101,9 @@ public partial class ObjectActor : BaseObject
 
 						// 공유를 통한 데미지 처리인경우 _bCheckShareHP 를 false, _bDoKnockback를 false 처리하여, 
 						// 넉백처리 및 재귀 호출 처리 하지 않도록 한다.
-						bool bShareResult = cActorList[i].updateDamage(_fTotDmg, _fAttrDmg, _cAtkActor, _cProjectile, _bIsTickDmg, _cSkillInfo, _bShowDamage, false, false, false); ;
+						// 재귀 호출에서도 PVP 반감이 적용되므로 미리 보정한다.
+						float fShareScale = GlobalVariables.g_eGameMode == eGAMEMODE.PVP ? 2.0f : 1.0f;
+						bool bShareResult = cActorList[i].updateDamage(_fTotDmg * fShareScale, _fAttrDmg * fShareScale, _cAtkActor, _cProjectile, _bIsTickDmg, _cSkillInfo, _bShowDamage, false, false, false); ;
 					}
 				}
 			}
@@ -465,7 +467,7 @@ public partial class ObjectActor : BaseObject
 			if (isHorror)
 				m_vGoalPosition = m_vOriginPosition + m_vFinalPos;
 			else
-				m_vGoalPosition = m_vOriginPosition - m_vFinalPos;
+				m_vGoalPosition = m_vOriginPosition + m_vFinalPos;
 			// The state is only set when it is not already KNOCKBACK; resetting the timer restarts
 			// the world boss knockback.
 			if (getStats != eOBJECTACTORSTATS.KNOCKBACK)
