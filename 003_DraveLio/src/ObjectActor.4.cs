@@ -81,7 +81,8 @@ public partial class ObjectActor : BaseObject
 		}
 		
 		
-		playAnimation(eANIMATIONCLIP.Move);
+		if(!pos.x.Equals(_fFinalPosX) && _bMoveAni)
+			playAnimation(eANIMATIONCLIP.Move);
 		// The actor it was stopped against is dropped so the new move is not held back.
 		m_bIsTriggerStay = false;
 		m_cStayActor = null;
