@@ -77,7 +77,8 @@ public class ObjectActorTower : ObjectActor
 			// The main and the enemy tower's previous HP are captured only on the first init.
 			m_cMain = InGameLoader.m_cInGameMain as InGameMainDefense;
 
-			m_cMain.m_fEnemyTowerPrevHP = _fHP;
+			if (!_bAlly)
+				m_cMain.m_fEnemyTowerPrevHP = _fHP;
 		}
 
 		// AI 타워는 체력만, 행동 구현하지 않음
