@@ -64,7 +64,7 @@ public partial class ObjectAvatar
         m_cParentActor.m_gObjAvatar = m_gObj;
         
         AnimationEvent animEvent = new AnimationEvent();
-        animEvent.functionName = "EventEndAnimation";
+        animEvent.functionName = "animeEndEvent";
         
         if (m_gObj.animation != null)
             m_gObj.animation.Play(StringsManager.GetAnimationString(eANIMATIONCLIP.Idle_001));
@@ -81,6 +81,7 @@ public partial class ObjectAvatar
                 // knockback시간이 0.04초 과한것으로 보임
                 animEvent.time = (m_gObj.animation[strKnockBack].length - 0.04f);
                 m_gObj.animation[strKnockBack].wrapMode = WrapMode.Once;
+                m_gObj.animation[strKnockBack].clip.AddEvent(animEvent);
             }
         }
 

@@ -81,6 +81,7 @@ namespace UnityEngine
         public float length { get; set; } = 1f;
         public WrapMode wrapMode { get; set; }
         public AnimationEvent[] events { get { return m_events.ToArray(); } set { m_events.Clear(); if (value != null) m_events.AddRange(value); } }
+        public void AddEvent(AnimationEvent evt) { m_events.Add(evt); }
     }
 
     public sealed class AnimationState : TrackedReference
