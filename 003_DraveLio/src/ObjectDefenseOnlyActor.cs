@@ -309,7 +309,7 @@ public class ObjectDefenseOnlyActor : ObjectActor, ExtensionActorInterface
 				// destroyed and the step is cleared.
 				if (m_fDurationElapseTime <= 1.0f)
 				{
-					for (int i = 0; i < m_cMeshRenderers.Length; i++)
+					for (int i = 0; m_cMeshRenderers != null && i < m_cMeshRenderers.Length; i++)
 					{
 						m_cMeshRenderers[i].material.SetColor("_Color", new Color(1f, 1f, 1f, 1f - m_fDurationElapseTime));
 					}
