@@ -122,6 +122,7 @@ public class OutGameTutorial : MonoBehaviour
 			{
 				TutorialManager.Instance.DoneTutorial();
 			}
+			InvokeDoneCallback();
 		}
 	}
 
@@ -292,6 +293,7 @@ public class OutGameTutorial : MonoBehaviour
 					{
 						TutorialManager.Instance.DoneTutorial();
 					}
+					InvokeDoneCallback();
 				}
 			}
 		}
@@ -316,6 +318,7 @@ public class OutGameTutorial : MonoBehaviour
 					{
 						TutorialManager.Instance.DoneTutorial();
 					}
+					InvokeDoneCallback();
 				}
 			}
 		}
@@ -342,6 +345,7 @@ public class OutGameTutorial : MonoBehaviour
 					{
 						TutorialManager.Instance.DoneTutorial();
 					}
+					InvokeDoneCallback();
 				}
 			}
 		}
@@ -366,11 +370,20 @@ public class OutGameTutorial : MonoBehaviour
 					{
 						TutorialManager.Instance.DoneTutorial();
 					}
+					InvokeDoneCallback();
 				}
 			}
 		}
 	}
 	
+	private void InvokeDoneCallback()
+	{
+		BaseDelegate.delegateFunc func = m_func;
+		m_func = null;
+		if(null != func)
+			func();
+	}
+
 	void OnDestroy()
 	{
 		Common.Util.Del<TutorialNPC>(ref m_cNPC);
