@@ -225,11 +225,14 @@ public class PacketAccountSetValues : PacketBase
 		Debug.ColorLog(_temp, "_temp ::: ");
         if (_temp != null && _temp.Length > 0)
         {
-            // A reply that does not parse to a JSON object ends here, and neither the success
-            // callback nor the fail callback is started.
+            // A reply that does not parse to a JSON object ends here and starts the fail callback.
             m_dicObjects = MiniJSON.Json.Deserialize(_temp) as Dictionary<string, object>;
             if (m_dicObjects == null)
+            {
+                StartCoroutine(StartFailFunc());
+                m_strPacketURL = string.Empty;
                 yield break;
+            }
 
             UserInfo cUserInfo = UserInfo.getInstance();
             if (cUserInfo == null)
