@@ -36,7 +36,7 @@ public class PacketAchieveGuide : PacketBase
 		switch( strPacketType )
         {
 		case NetCmd.CMD_STR_ACHIEVE_GUIDE_LIST:
-			SendList( _arglist[1] );
+			SendList( _arglist.Length > 1 ? _arglist[1] : null );
 			break;
 		case NetCmd.CMD_STR_ACHIEVE_GUIDE_UPDATE:
 			SendUpdate( _arglist[1] );
@@ -281,6 +281,8 @@ public class PacketAchieveGuide : PacketBase
 					m_strPacketURL = string.Empty;
 					yield break;
 				}
+				StartCoroutine( StartFailFunc() );
+				m_strPacketURL = string.Empty;
 				yield break;
 			}
 		}
