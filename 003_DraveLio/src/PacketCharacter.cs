@@ -299,9 +299,10 @@ public class PacketCharacter : PacketBase
 		if( _info != null )
 		{
 			// 레벨 갱신
-			_info.level = level;
-			_info.exp = exp;
-			OtherHeroManager.getInstance().setValue( _info.code, _info );
+			InvenHeroInfo _otherInfo = _info.Clone();
+			_otherInfo.level = level;
+			_otherInfo.exp = exp;
+			OtherHeroManager.getInstance().setValue( _otherInfo.code, _otherInfo );
 		}
 		
 		return true;
