@@ -113,7 +113,11 @@ public class PacketDungeon : PacketBase
 			m_dicObjects	= Json.Deserialize(m_strResponseString)as Dictionary<string,object>;
 
 			if(m_dicObjects == null)
+			{
+				StartCoroutine( StartFailFunc() );
+				m_strPacketURL = string.Empty;
 				yield break;
+			}
 
 			int		nActiveWeekDay		= 0;
 			int		nChallengeReward	= 0;								//도전 보상 
