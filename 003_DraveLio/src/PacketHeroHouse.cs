@@ -251,7 +251,7 @@ public class PacketHeroHouse : PacketBase
 			}
 			else
 			{
-				yield break;
+				base.StartCoroutine(this.StartFailFunc(new object[0]));
 			}
 		}
 		else
