@@ -185,9 +185,9 @@ public class PacketMail : PacketBase
 					{
 					case ETCData.ReplaceXorString.c2df21b226f2dfd773541e7fd966554b5:
 						failCode = int.Parse(currentValue);
-						// A non-zero code aborts without starting either the success or the fail
-						// coroutine.
-						if( failCode != 0 )
+						// A non-zero code other than the mailbox-overflow code aborts without starting
+						// either the success or the fail coroutine.
+						if( failCode != 0 && failCode != 2506 )
 						{
 							PacketFailCode( failCode );
 							m_strPacketURL = string.Empty;
