@@ -8,7 +8,7 @@ using LitJson;
 
 /// <summary>
 /// Sends the login-phase requests and parses their replies. Every reply goes through Process, which
-/// clears m_strPacketURL on each path except an unparsable body.
+/// clears m_strPacketURL on each path.
 /// </summary>
 public class PacketSession : PacketBase
 {
@@ -275,9 +275,13 @@ public class PacketSession : PacketBase
 
 		// 받은 패킷 Object화
 		m_dicObjects = Json.Deserialize(responseText) as Dictionary<string, object>;
-		// A body that does not parse to a JSON object returns without starting the success or fail
-		// routine.
-		if( null == m_dicObjects ) yield break;
+		// A body that does not parse to a JSON object starts the fail routine.
+		if( null == m_dicObjects )
+		{
+			StartCoroutine( StartFailFunc() );
+			m_strPacketURL = string.Empty;
+			yield break;
+		}
 
 		foreach(var CurrentEntry in m_dicObjects)
 		{
