@@ -89,7 +89,7 @@ public class AccountBase : StructureBase //_카드에 쓰일 부분만
 			if(m_svExp == null)
 				m_svExp = new TorraLorLong();
 
-			m_svExp.set((int)value);
+			m_svExp.set(value);
 		}
     }
     public int gold
