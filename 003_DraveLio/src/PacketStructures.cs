@@ -151,7 +151,7 @@ public class PacketStructures
 
         foreach (var obj in objectList)
         {
-            objectStruct = obj.ToString();
+            objectStruct = obj != null ? obj.ToString() : null;
             if (objectStruct == null || objectStruct.Length <= 0)
             {
                 continue;
