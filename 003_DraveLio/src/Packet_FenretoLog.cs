@@ -61,8 +61,10 @@ public class Packet_FenretoLog : PacketBase
 				m_dicSendValues.Add(Global.strFenretoAPIKeyLogIDSmall, int.Parse(strLog_ID_SMALL));
 			// Ids are sent twice, as numbers and as enum names. An undefined value yields its
 			// digits as the name.
-			m_dicSendValues.Add(Global.strFenretoAPIKeyLogID, ((eLOG_ID)int.Parse(strLog_ID_BIG)).ToString());
-			m_dicSendValues.Add(Global.strFenretoAPIKeyDetailLogID, ((eLOG_DETAIL_ID)int.Parse(strLog_ID_SMALL)).ToString());
+			if(strLog_ID_BIG.Length > 0)
+				m_dicSendValues.Add(Global.strFenretoAPIKeyLogID, ((eLOG_ID)int.Parse(strLog_ID_BIG)).ToString());
+			if(strLog_ID_SMALL.Length > 0)
+				m_dicSendValues.Add(Global.strFenretoAPIKeyDetailLogID, ((eLOG_DETAIL_ID)int.Parse(strLog_ID_SMALL)).ToString());
 			string strJDBCJson = string.Empty;
 			CreateJDBCTypeJson(out strJDBCJson);
 			m_dicSendValues.Add(Global.strFenretoAPIKeyJDBCJson,strJDBCJson);
