@@ -75,10 +75,11 @@ public class PlayFenretoIntroMovie : MonoBehaviour
 	public void LoadClause()
 	{
 		Debug.Log("LoadClause()");
-		// With no network the consent screen is not opened, and nothing else is shown on this path
-		// either.
+		// With no network the consent screen is not opened yet; opening it is retried until the
+		// network is reachable.
 		if(Common.Util.getNetworkStats()==NetworkReachability.NotReachable){
 			Debug.Log("LoadClause():not reachability");
+			Invoke("LoadClause", TIME_WAIT_INTRO);
 			return;
 		}
 
