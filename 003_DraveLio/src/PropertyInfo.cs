@@ -21,8 +21,9 @@ public struct PropertyInfo<T>
     public PropertyInfo(T _Data, int _nProperty)
     {
         m_Data = _Data;
-        // A struct constructor must assign every field. The wrapper starts null, so m_nProperty
-        // reads 0 until set, and once created the wrapper is shared by copies of the struct.
+        // A struct constructor must assign every field. The wrapper starts null and is created by the
+        // m_nProperty setter, and once created the wrapper is shared by copies of the struct.
         m_svProperty = null;
+        m_nProperty = _nProperty;
     }   
 }
