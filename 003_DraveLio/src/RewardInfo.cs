@@ -54,7 +54,7 @@ public class RewardInfo
     {
         // 보상이 등록되어 있지 않을 경우
         if (m_sRewardList == null || m_sRewardList.Count <= 0)
-            return false;
+            return null;
 
         // 보상의 랜덤 값을 구해온다.
         float fRandomValue = RandomGenerator.GetIntValue(_cRandom) % 1000f;
@@ -76,7 +76,7 @@ public class RewardInfo
         uids = null;
 
         if (datas == null || datas.Count <= 0)
-            return false;
+            return null;
 
         ItemBase itemData = null;
 
