@@ -1014,10 +1014,10 @@ public class ShopDataManager : ManagerBase<ShopDataManager>
         UIEventShop cUI = UI_Manager.Instance.GetUI_Script<UIEventShop>(eUI_InstanceType.EUI_EVENT_SHOP);
 
         // Unlike the other popups, this passes the message key itself with the third argument set
-        // to true. Closing the popup or pressing its button refreshes the event shop.
+        // to true. Closing the popup or pressing its button refreshes the event shop when it is open.
         UIPopup_Default cUI2 = UI_Manager.Instance.GetOpenDefaultPopup(UIPopup_Common.eDetailPopupType.DPT_ONE_BTN, strMsg, true,
             string.Empty, true, true, false, "UI_Common_Popup04_IAP", true);
-        if (cUI2 != null)
+        if (cUI2 != null && cUI != null)
         {
             cUI2.SetBtnEvent(UIPopup_Common.eDetailPopupType.DPT_ONE_BTN, cUI.ShopRefresh);
             cUI2.m_dgSetClose = cUI.ShopRefresh;
