@@ -262,6 +262,7 @@ public class SkillActMsg : MonoBehaviour
         // With auto-off disabled, no step advances and the finish delegate never fires.
         if (m_bAutoOff == false)
         {
+            m_tm.localScale = m_vOriginScale;
             return;
         }
 
