@@ -253,9 +253,9 @@ public class SkillBuffDeBuffPassive : MonoBehaviour
 		
 		if(m_bIsNoneCondition == false && m_eToken != eCONDITION_TOKEN.NONE)
 		{
-			// A condition the actor is immune to is dropped at once. TerminateImmediately does not
-			// call SetConditionToken(false), so no unset branch runs.
-			if((m_cActor.InGameAblillity != null) && (m_cActor.InGameAblillity.m_bConditionImmune[(int)m_eToken]))
+			// A condition the actor is immune to is dropped at once when set. TerminateImmediately does
+			// not call SetConditionToken(false), so no unset branch runs.
+			if(_bSet && (m_cActor.InGameAblillity != null) && (m_cActor.InGameAblillity.m_bConditionImmune[(int)m_eToken]))
 			{
 				TerminateImmediately();
 				return;
@@ -1681,8 +1681,8 @@ public class SkillBuffDeBuffPassive : MonoBehaviour
 		case eCONDITION_TOKEN.DOT_HEAL:
 		{
 			// 중첩되는 상황이면
-			float fCurTotalDamage = m_cSkillInfo.m_cBuffInfo.m_fDurationTime / (int)m_cSkillInfo.m_cBuffInfo.m_fBuffTick * m_cSkillInfo.m_cBuffInfo.m_shTickValue; // 4.0 / (int 로 캐스팅) 1 * 10
-			float fWillApplieTotalDamage = _cSkillInfo.m_cBuffInfo.m_fDurationTime / (int)_cSkillInfo.m_cBuffInfo.m_fBuffTick * _cSkillInfo.m_cBuffInfo.m_shTickValue;
+			float fCurTotalDamage = m_cSkillInfo.m_cBuffInfo.m_fDurationTime / m_cSkillInfo.m_cBuffInfo.m_fBuffTick * m_cSkillInfo.m_cBuffInfo.m_shTickValue; // 4.0 / 1 * 10
+			float fWillApplieTotalDamage = _cSkillInfo.m_cBuffInfo.m_fDurationTime / _cSkillInfo.m_cBuffInfo.m_fBuffTick * _cSkillInfo.m_cBuffInfo.m_shTickValue;
 			
 			if(fCurTotalDamage > fWillApplieTotalDamage)
 			{
