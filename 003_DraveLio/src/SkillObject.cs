@@ -717,8 +717,8 @@ public class SkillObject : AIBase
     #endregion
 
     /// <summary>
-    /// Each living target becomes a centre. Actors within m_fDamageActionValue of m_vRangeOriginPos
-    /// on the chosen side replace the target list.
+    /// Each living target becomes a centre; a lasting area keeps the origin it started with. Actors
+    /// within m_fDamageActionValue of m_vRangeOriginPos on the chosen side replace the target list.
     /// </summary>
     private void SetRangeSkillTarget()
     {
@@ -732,6 +732,8 @@ public class SkillObject : AIBase
             }
 
             m_listTarget[i].m_bRangeSkillCenter = true;
+            if (m_bRangeDamage == false)
+                m_vRangeOriginPos = new Vector2(m_listTarget[i].Position.x, 0f);
 
             if (m_cSkillInfo.m_eDamageType == eSKILLDAMAGETYPE.SKILLDAMAGETYPE_RANGE_TARGET_ENEMY || m_cSkillInfo.m_eDamageType == eSKILLDAMAGETYPE.SKILLDAMAGETYPE_RANGE_TARGET_ENEMY_ALL)
             {
@@ -745,14 +747,14 @@ public class SkillObject : AIBase
 
             for (int j = 0; j < figure.Count; ++j)
             {
-                // The candidate's y is fixed at 0, while the origin keeps its target's y.
+                // The candidate's y is fixed at 0, and so is the origin's, except that a lasting
+                // area's origin keeps its first target's y.
                 Vector2 vTargetPos = new Vector2(figure[j].Position.x, 0f);
                 float fDist = Vector2.Distance(m_vRangeOriginPos, vTargetPos);
 
-                if (fDist <= m_cSkillInfo.m_fDamageActionValue)
+                if (fDist <= m_cSkillInfo.m_fDamageActionValue && tempRange.Contains(figure[j]) == false)
                 {
-                    // An actor in range of several centres is added once per centre, so the list
-                    // can hold duplicates.
+                    // An actor in range of several centres is added only once.
                     tempRange.Add(figure[j]);
                 }
             }
