@@ -403,9 +403,9 @@ public class SpecialPassive : UnityEngine.MonoBehaviour
 
         bool bCheck = true;
         List<ObjectActor> list = m_cActor.m_bIsAlly ? InGameLoader.m_cInGameMain.NowAllyList : InGameLoader.m_cInGameMain.NowEnemyList;
-        // Find returns only the first knight in the list. If that knight is dead, the condition
-        // treats the side as having no knight, even if another knight is alive.
-        ObjectActor actor = list.Find((_Actor) => _Actor.m_cCharInfo.m_eClassType.Equals(eCLASS.KNIGHT));
+        // Find returns the first living knight in the list. The side counts as having no knight
+        // only when no knight in it is alive.
+        ObjectActor actor = list.Find((_Actor) => _Actor.m_cCharInfo.m_eClassType.Equals(eCLASS.KNIGHT) && !_Actor.IsDead);
         if (actor != null)
         {
             if (actor.IsDead)
@@ -740,7 +740,7 @@ public class SpecialPassive : UnityEngine.MonoBehaviour
 
         bool bCheck = true;
         List<ObjectActor> list = m_cActor.m_bIsAlly ? InGameLoader.m_cInGameMain.NowAllyList : InGameLoader.m_cInGameMain.NowEnemyList;
-        ObjectActor actor = list.Find((_Actor) => _Actor.m_cCharInfo.m_eClassType.Equals(eCLASS.ROGUE));
+        ObjectActor actor = list.Find((_Actor) => _Actor.m_cCharInfo.m_eClassType.Equals(eCLASS.ROGUE) && !_Actor.IsDead);
         if (actor != null)
         {
             if (actor.IsDead)
