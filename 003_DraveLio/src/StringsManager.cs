@@ -193,6 +193,7 @@ public partial class StringsManager : MultiTypeBaseListManager<StringsManager>
 		if ((m_pData[_nTypeIdx] as Dictionary<string, SkillDesc>).ContainsKey(_strKey))
 			{
 				Debug.LogError("already add this _strKey" + _strKey);
+				return;
 			}
 			(m_pData[_nTypeIdx] as Dictionary<string, SkillDesc>).Add(_strKey, new SkillDesc(_nType, _strValue));
 	}
