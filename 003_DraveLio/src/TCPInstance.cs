@@ -385,11 +385,11 @@ public class TCPInstance : SingletonTemplate<TCPInstance>
                 loadInfo.knockbackdecrease = (int)info.getStatValue(ITEMTYPE.eOPTION.KNOCKBACK_DECREASE_PER);
                 loadInfo.knockbackincrease = (int)info.getStatValue(ITEMTYPE.eOPTION.KNOCKBACK_INCREASE_PER);
                 loadInfo.magicdefense = (int)info.getStatValue(ITEMTYPE.eOPTION.MAGIC_DEFENSE);
-                loadInfo.magicpower_max = (int)info.getStatValue(ITEMTYPE.eOPTION.MAGIC_POWER_MIN);
-                loadInfo.magicpower_min = (int)info.getStatValue(ITEMTYPE.eOPTION.MAGIC_POWER_MAX);
+                loadInfo.magicpower_max = (int)info.getStatValue(ITEMTYPE.eOPTION.MAGIC_POWER_MAX);
+                loadInfo.magicpower_min = (int)info.getStatValue(ITEMTYPE.eOPTION.MAGIC_POWER_MIN);
                 loadInfo.movespeed = (int)info.getStatValue(ITEMTYPE.eOPTION.MOVE_SPEED);
-                loadInfo.power_max = (int)info.getStatValue(ITEMTYPE.eOPTION.PHYSICAL_POWER_MIN);
-                loadInfo.power_min = (int)info.getStatValue(ITEMTYPE.eOPTION.PHYSICAL_POWER_MAX);
+                loadInfo.power_max = (int)info.getStatValue(ITEMTYPE.eOPTION.PHYSICAL_POWER_MAX);
+                loadInfo.power_min = (int)info.getStatValue(ITEMTYPE.eOPTION.PHYSICAL_POWER_MIN);
                 loadInfo.projectilespeed = (int)info.getStatValue(ITEMTYPE.eOPTION.PROJECTILE_MOVE_SPEED);
                 loadInfo.reflectdamage = (int)info.getStatValue(ITEMTYPE.eOPTION.REFLECT_DAMAGE_PER);
                 loadInfo.shieldrate = (int)info.getStatValue(ITEMTYPE.eOPTION.SHIELD_RATE_PER);
