@@ -824,6 +824,7 @@ public partial class TeamSkillDirectionMachine : MonoBehaviour
 
 		m_gObjTeamSkillObject = Common.Util.LoadGameObjectNotInit( AssetBundleManager.eASSETBUNDLE_KEY.E_AB_GRAPHIC_OBJECT, null, m_cSkillInfo.getResPath( 1 ), Protocol.GRAPHIC_OBJECT_NAME );
 		m_gObjTeamSkillObject.SetActive( false );
+		m_cSkillValues = m_gObjTeamSkillObject.GetComponent<TeamSkillValues>();
 
 		if( m_cSkillValues == null )
 		{
