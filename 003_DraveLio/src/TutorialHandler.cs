@@ -87,13 +87,13 @@ public class TutorialHandler : MonoBehaviour {
 			
 			bool bTriggerTutorial = false;
 			TutorialInfo.eIndex eIndex = TutorialInfo.eIndex.NONE;
-			// A first argument limits the scan to that tutorial index. Its ToString() must be an
+			// A first argument limits the scan to that tutorial index. It must convert to an
 			// integer, e.g. an enum value or the string "3". With no arguments every group is
 			// considered.
 			if (_argList != null && _argList.Length > 0)
 			{
-				// int.Parse throws on any argument whose string is not an integer.
-				eIndex = (TutorialInfo.eIndex)(int.Parse(_argList[0].ToString()));
+				// Convert.ToInt32 throws on any argument that does not convert to an integer.
+				eIndex = (TutorialInfo.eIndex)(System.Convert.ToInt32(_argList[0]));
 			}
 			
 			foreach(KeyValuePair<TutorialInfo.eIndex, TutorialInfoGroup> cKVP in m_dicData)
