@@ -11,7 +11,7 @@ public class TutorialInfoGroup{
 		
 	}
 	~TutorialInfoGroup(){
-		m_lItems.Clear();
+		if( null != m_lItems )	m_lItems.Clear();
 		m_lItems = null;
 	}
 
