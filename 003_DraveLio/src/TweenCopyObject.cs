@@ -62,7 +62,7 @@ public class TweenCopyObject : MonoBehaviour
     /// </summary>
     public UITweener GetTweener(int _nTypeIdx)
     {
-        if (0 > _nTypeIdx || m_listTweener.Count <= _nTypeIdx)
+        if (m_listTweener == null || 0 > _nTypeIdx || m_listTweener.Count <= _nTypeIdx)
             return null;
 
         return m_listTweener[_nTypeIdx];
