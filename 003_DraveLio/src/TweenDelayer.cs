@@ -114,7 +114,9 @@ public class TweenDelayer : MonoBehaviour
 		{
 			m_cTarget = GetComponent<UITweener>();
 		}
-		m_cOriginStyle = m_cTarget.style;
+		// Once means the style was already saved by an earlier call, so the saved one is kept.
+		if (UITweener.Style.Once != m_cTarget.style)
+			m_cOriginStyle = m_cTarget.style;
 		m_cTarget.style = UITweener.Style.Once;
 		m_bPlayForward = true;
 		m_bRepeat = false;
