@@ -34,7 +34,7 @@ public class UIAchievementTab : MonoBehaviour
 		// Visibility is decided once, in Awake, so the tab does not appear until this object is
 		// created again.
 		m_TabList[0].gameObject.SetActive(m_bActiveDailyMission);
-		if (m_bActiveDailyMission)
+		if (!m_bActiveDailyMission)
 		{
 			m_TabList[1].transform.localPosition = CHALLENAGE_POS_NO_DALILY;
 			m_TabList[2].transform.localPosition = ACHIVE_POS_NO_DAILY;
