@@ -617,8 +617,8 @@ public class UIArena : UIBaseInstance
 			}
 			else if(m_cArenaInfo.myRank + 1 == m_cArenaInfo.entryCount) // 자기 프로필이 최하단일 경우
 			{
-				// The player is last. With entryCount 30 and myRank 29, the offset is 20.
-				m_nOffset			= m_cArenaInfo.myRank - PRELOAD_PREFAB_COUNT;
+				// The player is last. With entryCount 30 and myRank 29, the offset is 21.
+				m_nOffset			= m_cArenaInfo.myRank - PRELOAD_PREFAB_COUNT + 1;
 				m_nNextRequestCount	= REQUEST_MAX_COUNT;
 
 				myRankTabTopRank	= m_nOffset;
