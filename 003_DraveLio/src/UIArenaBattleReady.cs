@@ -165,6 +165,9 @@ public class UIArenaBattleReady : MonoBehaviour
 		int				nIdx = 0;
 		foreach ( KeyValuePair<long, InvenHeroInfo>	item in _HeroList )
 		{
+			if( nIdx >= arrHeroSloInfos.Length )
+				break;
+
 			arrHeroSloInfos[nIdx].Init();
 			// A null entry leaves the cleared slot in place, and the next hero reuses that index.
 			if( item.Value == null)
@@ -173,6 +176,9 @@ public class UIArenaBattleReady : MonoBehaviour
 			arrHeroSloInfos[nIdx].SetData( item.Value );
 			nIdx++;
 		}
+
+		for( ; nIdx < arrHeroSloInfos.Length; nIdx++ )
+			arrHeroSloInfos[nIdx].Init();
 	}
 
 	void	SetOtherHero()
