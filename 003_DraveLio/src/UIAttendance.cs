@@ -395,6 +395,11 @@ public class UIAttendance : UIPopupBase
 			m_gObjNonPackage.SetActive(false);
 			m_gObjPackage.SetActive(true);
 			SetShopData();
+			if (m_cShopData == null)
+			{
+				ClosePopup();
+				return;
+			}
 			m_Grid.transform.localPosition = new Vector3(-197f, m_Grid.transform.localPosition.y, m_Grid.transform.localPosition.z);
 			m_Grid.cellWidth = 100f;
 			m_Grid.cellHeight = 100f;
