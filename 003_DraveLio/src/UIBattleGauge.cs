@@ -148,7 +148,7 @@ public class UIBattleGauge : MonoBehaviour {
 	//변경된 HP비율에 맞춰서 distance를 정한다.
 	private void CalcBattleBar_HP()
 	{
-		float fRatio = (float)m_sprBattleGauge.width / (float)SIZE_DEFAULT_BATTLE_BAR;
+		float fRatio = (m_fHPWidth + (float)SIZE_DEFAULT_BATTLE_BAR) / (float)SIZE_DEFAULT_BATTLE_BAR;
 
 		// Ratio is bar width over 490. A width of 343 or less (party share at most 0.35) is
 		// INFERIORITY. A width of 686 or more (share at least 0.7) is SUPERIORITY.
