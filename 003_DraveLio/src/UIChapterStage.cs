@@ -742,7 +742,7 @@ public class UIChapterStage : MonoBehaviour
                 return;
             }
 
-            string strDesc = string.Format("Alert_ClassHerosTicketConsume",
+            string strDesc = string.Format(MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("Alert_ClassHerosTicketConsume"),
                                              MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("Button_Ticket"),
                                              MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("Goods_SoulStone"));
             UIPopup_Searching scriptPopup = UI_Manager.Instance.OpenGoodsIconPopup(MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("Alert"),
