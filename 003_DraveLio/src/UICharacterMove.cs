@@ -53,12 +53,19 @@ public class UICharacterMove : MonoBehaviour
 		Vector3 vTarget = Vector3.zero;
 		if (m_MovePoints != null)
 		{
-			// Picks a random point whose position differs from _vTarget. Returns Vector3.zero when
-			// points were never built.
+			// Picks a random point whose position differs from _vTarget, or _vTarget itself when no
+			// point differs. Returns Vector3.zero when points were never built.
 			vTarget = m_MovePoints[Random.Range(0, m_MovePoints.Length)].worldPosition;
-			while (_vTarget == vTarget)
+			if (_vTarget == vTarget)
 			{
-				vTarget = m_MovePoints[Random.Range(0, m_MovePoints.Length)].worldPosition;
+				List<Vector3> cOthers = new List<Vector3>();
+				for (int i = 0; i < m_MovePoints.Length; ++i)
+				{
+					if (m_MovePoints[i].worldPosition != _vTarget)
+						cOthers.Add(m_MovePoints[i].worldPosition);
+				}
+				if (cOthers.Count > 0)
+					vTarget = cOthers[Random.Range(0, cOthers.Count)];
 			}
 		}
 		return vTarget;
