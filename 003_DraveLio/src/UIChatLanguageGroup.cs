@@ -80,6 +80,11 @@ public class UIChatLanguageGroup : MonoBehaviour {
 			{
 				COMMONTYPE.eLangCode t = m_lLanguages[i].m_eLanguage;
 				m_lLanguages[i].SetInfo(m_cBasicLanguage.m_eLanguage);
+				if (m_cBasicLanguage.m_eLanguage == COMMONTYPE.eLangCode.MAX)
+				{
+					m_lLanguages[i].gameObject.SetActive(false);
+					m_cListContainer.Reposition();
+				}
 				m_cBasicLanguage.SetInfo(t);
 				break;
 			}
