@@ -132,6 +132,7 @@ public class UIDetailDayInfo : MonoBehaviour
                         //첫번째 난이도를 적용
                         if (p_bSetFirstBtn)
                         {
+                            p_nTargetWeekRaidUID = p_cWeekRaidInfo.m_nUID;
                             m_gObjBtnJoinEnable.SetActive(!m_DifficultyBtnSlotList[ii].m_bIsLockable);
                             m_gObjBtnJoinDisable.SetActive(m_DifficultyBtnSlotList[ii].m_bIsLockable);
                         }
@@ -168,7 +169,7 @@ public class UIDetailDayInfo : MonoBehaviour
         }
 
         // Must stay after the loop, because the loop's lookups depend on the base UID. With no
-        // saved choice, the base UID is kept.
+        // saved choice, the first shown difficulty's UID is used.
         if (p_nTargetWeekRaidUID != -1)
         {
             m_nWeekRaidUID = p_nTargetWeekRaidUID;
