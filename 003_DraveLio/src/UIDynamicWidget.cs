@@ -36,7 +36,8 @@ public class UIDynamicWidget : MonoBehaviour
 			m_lblLabel = GetComponent<UILabel>();
 			// The inspector bitmap font is remembered so SetLabel can restore it after the local
 			// true-type font was used.
-			m_cOriginFont = m_lblLabel.bitmapFont;
+			if (null != m_lblLabel)
+				m_cOriginFont = m_lblLabel.bitmapFont;
 		}
 		if (null == m_sprSprite)
 		{
@@ -56,7 +57,7 @@ public class UIDynamicWidget : MonoBehaviour
 		
 		m_lblLabel.text = _strText;
 		
-		bool bIsReposition = ResetPos(m_lblLabel);
+		bool bIsReposition = false;
 
 		if(_bUseLocalFont)
 		{
@@ -66,6 +67,7 @@ public class UIDynamicWidget : MonoBehaviour
 		{
 			m_lblLabel.bitmapFont = m_cOriginFont;
 		}
+		bIsReposition = ResetPos(m_lblLabel);
 	}
 
 	public void SetLabelEffectColor(Color _colEffectColor)
@@ -165,6 +167,8 @@ public class UIDynamicWidget : MonoBehaviour
 			break;
 
 		// A center pivot uses half the width, so the same numbers give 50 or 150.
+		case UIWidget.Pivot.Top:
+		case UIWidget.Pivot.Bottom:
 		case UIWidget.Pivot.Center:
 			if (true == m_eDirection.ToString().Contains("LEFT"))
 			{
@@ -176,8 +180,7 @@ public class UIDynamicWidget : MonoBehaviour
 			}
 			break;
 		}
-		// Pivots not listed above, such as Top or Bottom, leave the value at 0, placing the target
-		// at local x 0.
+		// Top and Bottom pivots are centered horizontally, so they share the Center case above.
 		m_gObjTarget.transform.localPosition = new Vector3(fCalculatePosX, m_gObjTarget.transform.localPosition.y, m_gObjTarget.transform.localPosition.z);
 		
 		return true;
@@ -218,6 +221,8 @@ public class UIDynamicWidget : MonoBehaviour
 
 		// For example, a center pivot at y 0 with height 40 and distance 5 gives 25 when TOP, or
 		// -25 when BOTTOM.
+		case UIWidget.Pivot.Left:
+		case UIWidget.Pivot.Right:
 		case UIWidget.Pivot.Center:
 			if (true == m_eDirection.ToString().Contains("TOP"))
 			{
