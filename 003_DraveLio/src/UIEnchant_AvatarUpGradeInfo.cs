@@ -140,6 +140,7 @@ public class UIEnchant_AvatarUpGradeInfo : MonoBehaviour
 		else
 		{
 			this.m_cGetSkill[num2 - 1].transform.localPosition = new Vector3(0f, m_cGetSkill[num2 - 1].transform.localPosition.y, 0f);
+			this.m_cGetSkill[num - 1].transform.localPosition = new Vector3(0f, m_cGetSkill[num - 1].transform.localPosition.y, 0f);
 		}
 	}
 }
