@@ -108,7 +108,7 @@ public class UIEpicSword_SlotItem : MonoBehaviour
         m_gObjStateInActive.SetActive(false);
         m_sprStateInActiveMask.enabled = false;
 
-        Select = true;
+        Select = false;
 
         m_lPossessedItemSeq = -1;
         m_CraftInfo = null;
