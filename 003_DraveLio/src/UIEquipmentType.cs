@@ -212,6 +212,7 @@ public class UIEquipmentType : MonoBehaviour
 	public void SetCompareArrow( int _nTargetValue )
 	{
         m_sprCompareArrow.gameObject.SetActive(true);
+        m_sprCompareArrow.alpha = 1.0f;
 
         // The arrow points up when the compared value is below this item's score. Equal values
         // show "icon_N".
