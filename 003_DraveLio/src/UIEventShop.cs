@@ -165,7 +165,7 @@ public class UIEventShop : UIShop
 	{
 		if (0 >= _nSec)
 		{
-			return "TIME_WEEK_HOUR_MINUTE";
+			return MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("TIME_WEEK_HOUR_MINUTE");
 		}
 		// 3725 s gives 1:02:05.
 		int num = _nSec % 60;
