@@ -301,39 +301,7 @@ public class UIFailedTipWindow : MonoBehaviour
 		{
 			return;
 		}
-		// The count is raised and clamped to 0..3 before the buff values use it. The first paid
-		// retry therefore gives 50 per option, and the third or later gives 150.
-		InvenHeroManager.getInstance().m_nRetryBuffCount++;
-		InvenHeroManager.getInstance().m_nRetryBuffCount = Mathf.Clamp(InvenHeroManager.getInstance().m_nRetryBuffCount, 0, 3);
 		GlobalVariables.g_cRetryStageInfo = GlobalVariables.g_cStageInfo;
-		if (this.m_cBuffSlots[0].m_sprSelect.enabled || this.m_cBuffSlots[1].m_sprSelect.enabled)
-		{
-			if (this.m_cBuffSlots[0].m_sprSelect.enabled)
-			{
-				float num = 50f;
-				// Dictionary.Add throws if the key is already present, so this relies on
-				// SetBuffTip having cleared the buffs.
-				InvenHeroManager.getInstance().m_dicDisposableBuff.Add(ITEMTYPE.eOPTION.PHYSICAL_POWER_PER, num * (float)InvenHeroManager.getInstance().m_nRetryBuffCount);
-				InvenHeroManager.getInstance().m_dicDisposableBuff.Add(ITEMTYPE.eOPTION.MAGIC_POWER_PER, num * (float)InvenHeroManager.getInstance().m_nRetryBuffCount);
-			}
-			if (this.m_cBuffSlots[1].m_sprSelect.enabled)
-			{
-				float num2 = 50f;
-				InvenHeroManager.getInstance().m_dicDisposableBuff.Add(ITEMTYPE.eOPTION.HEALTH_POINT_PER, num2 * (float)InvenHeroManager.getInstance().m_nRetryBuffCount);
-			}
-			int nCost = this.m_nCost;
-			// With both slots selected the price doubles, e.g. 180 per slot charges 360. OnSelect
-			// checks against the same figure.
-			if (this.m_cBuffSlots[0].m_sprSelect.enabled && this.m_cBuffSlots[1].m_sprSelect.enabled)
-			{
-				nCost += nCost;
-			}
-			this.m_nCost = nCost;
-		}
-		else
-		{
-			InvenHeroManager.getInstance().ResetDisposableBuff(false);
-		}
 		GlobalVariables.g_bContinueNormalModePlay = true;
 		// On difficulties above 1, once today's join count reaches the daily limit, entry is paid
 		// in cash from Settings.GetJoinCash. Otherwise it costs the stage's ticket count in action
@@ -363,12 +331,44 @@ public class UIFailedTipWindow : MonoBehaviour
 			openDefaultPopup2.SetBtnEvent(UIPopup_Common.eDetailPopupType.DPT_ONE_BTN, new BaseDelegate.delegateFunc(this.OK), null, null, null);
 			return;
 		}
+		// The count is raised and clamped to 0..3 before the buff values use it. The first paid
+		// retry therefore gives 50 per option, and the third or later gives 150.
+		InvenHeroManager.getInstance().m_nRetryBuffCount++;
+		InvenHeroManager.getInstance().m_nRetryBuffCount = Mathf.Clamp(InvenHeroManager.getInstance().m_nRetryBuffCount, 0, 3);
+		if (this.m_cBuffSlots[0].m_sprSelect.enabled || this.m_cBuffSlots[1].m_sprSelect.enabled)
+		{
+			if (this.m_cBuffSlots[0].m_sprSelect.enabled)
+			{
+				float num = 50f;
+				// Dictionary.Add throws if the key is already present, so this relies on
+				// SetBuffTip having cleared the buffs.
+				InvenHeroManager.getInstance().m_dicDisposableBuff.Add(ITEMTYPE.eOPTION.PHYSICAL_POWER_PER, num * (float)InvenHeroManager.getInstance().m_nRetryBuffCount);
+				InvenHeroManager.getInstance().m_dicDisposableBuff.Add(ITEMTYPE.eOPTION.MAGIC_POWER_PER, num * (float)InvenHeroManager.getInstance().m_nRetryBuffCount);
+			}
+			if (this.m_cBuffSlots[1].m_sprSelect.enabled)
+			{
+				float num2 = 50f;
+				InvenHeroManager.getInstance().m_dicDisposableBuff.Add(ITEMTYPE.eOPTION.HEALTH_POINT_PER, num2 * (float)InvenHeroManager.getInstance().m_nRetryBuffCount);
+			}
+			int nCost = this.m_nCost;
+			// With both slots selected the price doubles, e.g. 180 per slot charges 360. OnSelect
+			// checks against the same figure.
+			if (this.m_cBuffSlots[0].m_sprSelect.enabled && this.m_cBuffSlots[1].m_sprSelect.enabled)
+			{
+				nCost += nCost;
+			}
+			this.m_nCost = nCost;
+		}
+		else
+		{
+			InvenHeroManager.getInstance().ResetDisposableBuff(false);
+		}
 		// Gold is charged and the stage reloaded only when there are other heroes in play or a
 		// representative character. m_nCost is zeroed after charging.
 		if (BaseListManager<OtherHeroManager, InvenHeroInfo, long>.getInstance().m_dicPlayOtherHeroList.Count > 0 || instance.m_cAccountInfo.representChar > 0L)
 		{
-			GlobalVariables.g_nCurrentStageAP = num3;
-			GlobalVariables.g_nCurrentStageCash = 0;
+			GlobalVariables.g_nCurrentStageAP = flag ? 0 : num3;
+			GlobalVariables.g_nCurrentStageCash = flag ? num3 : 0;
 			UserInfo.getInstance().m_cAccountInfo.gold -= this.m_nCost;
 			this.m_nCost = 0;
 			SingletonTemplate<GlobalGameObject>.Instance.ResetCharacter(COMMONTYPE.eCLASS.UNKNOWN);
