@@ -141,7 +141,9 @@ public class UIFormation_Slot : MonoBehaviour {
 
 
 		HeroInfo tHeroInfo = new HeroInfo();
-		tHeroInfo = ManagerBase<HeroManager>.getInstance().getItem<HeroInfo>(_nCharUID).Clone() as HeroInfo;
+		tHeroInfo = ManagerBase<HeroManager>.getInstance().getItem<HeroInfo>(_nCharUID);
+		if (tHeroInfo != null)
+			tHeroInfo = tHeroInfo.Clone() as HeroInfo;
 		if (tHeroInfo == null)
 		{
 			if (m_bIsEmpty == false)
