@@ -277,9 +277,12 @@ public class UIGachaResultItemSlot : MonoBehaviour
             this.m_bIsOpenDirectionEnd = true;
             this.m_cGachaDirection.AddOpenCount();
             
-            SingletonTemplate<ChatManager>.Instance.NotifyObtainItem(
-                m_cItemBase.m_nUID,
-                "주술지배 최상등급 획득");
+            if (m_cItemBase.m_eGrade >= COMMONTYPE.eGRADE.LEGEND)
+            {
+                SingletonTemplate<ChatManager>.Instance.NotifyObtainItem(
+                    m_cItemBase.m_nUID,
+                    "주술지배 최상등급 획득");
+            }
         }
     }
 
