@@ -323,9 +323,9 @@ public class UIGuild_Create : MonoBehaviour
 			if(_popup != null)
 			{
 				_popup.SetBtnName(UIPopup_Common.eDetailPopupType.DPT_TWO_BTN, "common_cancel", null, null, null);
-				// Cancel closes the common popup. The other button calls SendGuildCreate directly
-				// with the cut name.
-				_popup.SetBtnEvent(UIPopup_Common.eDetailPopupType.DPT_TWO_BTN, Cancel, SendGuildCreate, null, null);
+				// Cancel closes the common popup. The other button runs the remaining checks and
+				// sends with the cut name.
+				_popup.SetBtnEvent(UIPopup_Common.eDetailPopupType.DPT_TWO_BTN, Cancel, OnConfirmNameLength, null, null);
 			}
 			return false;
 		}
@@ -364,6 +364,23 @@ public class UIGuild_Create : MonoBehaviour
 		}
 		
 		m_cInput_Introduce.value = ChatManager.Instance.FilterSlangs(m_cInput_Introduce.value);
+	}
+
+	void OnConfirmNameLength(params object[] _arglist)
+	{
+		if(m_nSelectedMarkUID <= 0)
+		{
+			UIPopup_Default _popup = UI_Manager.Instance.GetOpenDefaultPopup(
+				UIPopup_Common.eDetailPopupType.DPT_ONE_BTN,
+				"guild_make_not_mark",
+				true,
+				string.Empty,
+				true);
+			return;
+		}
+
+		IsBanString_Introduce();
+		SendGuildCreate(_arglist);
 	}
 
 	public void Cancel(params object[] _arglist)
