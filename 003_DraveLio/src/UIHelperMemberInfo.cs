@@ -70,7 +70,7 @@ public class HelperMemberUIInfo
             {
                 cItemBase = ManagerBase<ItemManager>.getInstance().getEquipmentInfo( m_nRepresentAvatar );
             }
-            m_eElementType = cItemBase.m_eAttr;
+            m_eElementType = cItemBase != null ? cItemBase.m_eAttr : eELEMENTTYPE.Normal;
         }
         // 대표 장비 없을 시 노말
         else
