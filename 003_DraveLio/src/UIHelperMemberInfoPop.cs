@@ -409,22 +409,22 @@ public class UIHelperMemberInfoPop : MonoBehaviour
       
       if(m_eTargetElement != eELEMENTTYPE.UNKNOWN)
       {
-         if(_second.m_eElementType ==  m_eTargetElement)
+         if(_second.m_eElementType ==  m_eTargetElement && _first.m_eElementType != m_eTargetElement)
          {
             return 1;
          }
-         if(_first.m_eElementType == m_eTargetElement)
+         if(_first.m_eElementType == m_eTargetElement && _second.m_eElementType != m_eTargetElement)
          {
             return -1;
          }
       }
       else
       {
-         if ((int)_second.m_eElementType != 0)
+         if ((int)_second.m_eElementType != 0 && (int)_first.m_eElementType == 0)
          {
             return 1;
          }
-         if ((int)_first.m_eElementType != 0)
+         if ((int)_first.m_eElementType != 0 && (int)_second.m_eElementType == 0)
          {
             return -1;
          }
