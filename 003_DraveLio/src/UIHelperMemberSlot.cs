@@ -220,8 +220,8 @@ public class UIHelperMemberSlot : MonoBehaviour
 			if( _cSplitString2 == null ) 
 				continue;
 
-			// The dictionary indexer throws if a UID from the string has no skill entry.
-			_cSkillInfo	= _cSkillDictionary[ int.Parse(_cSplitString2[0]) ];
+			// A UID from the string with no skill entry yields null and is skipped.
+			_cSkillDictionary.TryGetValue( int.Parse(_cSplitString2[0]), out _cSkillInfo );
 			if( _cSkillInfo == null ) 
 				continue;
 
