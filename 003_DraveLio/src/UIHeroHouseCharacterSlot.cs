@@ -92,6 +92,7 @@ public class UIHeroHouseCharacterSlot : MonoBehaviour
         m_bSelected = false;
         m_bTraining = false;
         m_nCharUID = 0;
+        m_cHeroInfo = null;
     }
 
     public void SetCharacterInfo(InvenHeroInfo cInvenHeroInfo, eHeroHouseObjectType _eObjType)
