@@ -1250,7 +1250,7 @@ public class UIHeroManage : UIBaseInstance {
                 EquipmentInfo cEquipInfo = baseItem as EquipmentInfo;
                 // bEquipState stays false when the selected hero is not found, so the button shows
                 // as an inappropriate item type.
-                bEquipState = !cEquipInfo.isLimitClass( cHeroInfo.getHeroInfo().m_eClassType );
+                bEquipState = cEquipInfo != null && !cEquipInfo.isLimitClass( cHeroInfo.getHeroInfo().m_eClassType );
             }
             strMessage = bEquipState ? "This item can be equipped." : "Inappropriate item type.";
             stListBtnInfo = new EliteBtnInfo( strMessage, bEquipState, this.ForceEquipItem );
@@ -1354,7 +1354,6 @@ public class UIHeroManage : UIBaseInstance {
     }
     
     void ForceUpgradeItem( params object[] _arglist ) {
-        ShowEnchant( true, m_lForceTargetSeq, UIEnchantMgr.eEnchantProcessType.PT_ITEM_UPGRADE );
         InvenItemInfo cInvenItemInfo = BaseListManager<InvenItemManager, InvenItemInfo, long>.getInstance().getValueWithKey( m_lForceTargetSeq );
         if( cInvenItemInfo != null ) {
             if( m_eHeroManageTabState != eHeroManageTabState.EHMTS_SOUL_ARMOR ) {
@@ -1363,6 +1362,7 @@ public class UIHeroManage : UIBaseInstance {
                 }
             }
         }
+        ShowEnchant( true, m_lForceTargetSeq, UIEnchantMgr.eEnchantProcessType.PT_ITEM_UPGRADE );
     }
     
     void ForcePolishingItem( params object[] _arglist ) {
