@@ -136,7 +136,7 @@ public class UIHeroResult : MonoBehaviour
 			{
 				this.m_cExpBar.SetBarAnimationValues(this.m_nLevel, 0, (float)exp / (float)exp3, (float)exp / (float)exp3);
 			}
-			if (InGameLoader.m_cInGameMain.IsWin)
+			if (gameObject && InGameLoader.m_cInGameMain.IsWin)
 			{
 				ObjectChangeFacial objectChangeFacial = gameObject.AddComponent<ObjectChangeFacial>();
 				if (objectChangeFacial != null)
@@ -161,7 +161,7 @@ public class UIHeroResult : MonoBehaviour
 			this.m_cExpBar.SetBarAnimationValues(level, nextLevel - level, (float)exp / (float)exp3, (float)num6 / (float)exp2);
 		}
 		// A level change shows the level-up face. Otherwise a win shows the result face.
-		if (this.m_nLevel != nextLevel)
+		if (gameObject && this.m_nLevel != nextLevel)
 		{
 			ObjectChangeFacial objectChangeFacial2 = gameObject.AddComponent<ObjectChangeFacial>();
 			if (objectChangeFacial2 != null)
@@ -173,7 +173,7 @@ public class UIHeroResult : MonoBehaviour
 				});
 			}
 		}
-		else if (InGameLoader.m_cInGameMain.IsWin)
+		else if (gameObject && InGameLoader.m_cInGameMain.IsWin)
 		{
 			ObjectChangeFacial objectChangeFacial3 = gameObject.AddComponent<ObjectChangeFacial>();
 			if (objectChangeFacial3 != null)
