@@ -51,6 +51,7 @@ public class UIInGameResultArena : MonoBehaviour
 	public UILabel m_lblFreeArenaPoint;
 
 	private AudioSource m_cAudioSourceFlag = null;
+	private AudioSource m_cAudioSourceWin = null;
 	private UISprite m_sprBrightAlpha = null;
 
 	public UISprite	m_sprMyShadow;
@@ -145,10 +146,10 @@ public class UIInGameResultArena : MonoBehaviour
 
 		if( m_bIsMyWin == true )
 		{
-			AudioSource cWinSound = sAudioManager.getInstance().EffectSoundPlay( StringTable.Get( 229770 ), true );
+			m_cAudioSourceWin = sAudioManager.getInstance().EffectSoundPlay( StringTable.Get( 229770 ), true );
 		}
 
-		// This handle is kept so OnDestroy can stop it; the win sound handle is not kept.
+		// This handle is kept so OnDestroy can stop it, as is the win sound handle.
 		m_cAudioSourceFlag = sAudioManager.getInstance().EffectSoundPlay( StringTable.Get( 229793 ), true );
 
 		if (GlobalVariables.g_eArenaMode == UIArena.eMode.FREE)
@@ -404,5 +405,7 @@ public class UIInGameResultArena : MonoBehaviour
 	void OnDestroy()
 	{
 		sAudioManager.getInstance().Stop( m_cAudioSourceFlag );
+		if( m_cAudioSourceWin != null )
+			sAudioManager.getInstance().Stop( m_cAudioSourceWin );
 	}
 }
