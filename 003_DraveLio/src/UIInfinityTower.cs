@@ -120,7 +120,7 @@ public class UIInfinityTower : UIBaseInstance
 			{
 				cObj = NGUITools.AddChild(m_cWrapContent.gameObject, m_cFloorSlotList[0].gameObject);
 				// SortAlphabetically orders the rows by these names.
-				cObj.name = string.Format("Slot_0{0}",i+1);
+				cObj.name = string.Format("Slot_{0:D2}",i+1);
 				
 				cSlot = cObj.GetComponent<UIFloorSlot>();
 				m_cFloorSlotList.Add(cSlot);
@@ -276,7 +276,7 @@ public class UIInfinityTower : UIBaseInstance
 		if(_nRealIndex < m_cFloorInfoList.Count)
 		{
 			_go.gameObject.SetActive(true);
-			UIFloorSlot cFloorSlotScr = m_cFloorSlotList[_nWrapIndex].GetComponent<UIFloorSlot>();
+			UIFloorSlot cFloorSlotScr = _go.GetComponent<UIFloorSlot>();
 			
 			cFloorSlotScr.SetSlot(m_cFloorInfoList[_nRealIndex],m_SelectedFloorStageInfo.m_nUID);
 		}
