@@ -617,9 +617,11 @@ public class UIInventoryItemList : MonoBehaviour
 
         if (UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_HERO_MANAGE)
         {
-            // The selected character UID is used directly as the class value. Outside the hero
+            // The selected character's class is used. Outside the hero
             // manage screen the class stays ALL.
-            eClassType = (COMMONTYPE.eCLASS)UI_Manager.Instance.GetSelectCharUID();
+            HeroInfo cHeroInfo = HeroManager.getInstance().getItem<HeroInfo>(UI_Manager.Instance.GetSelectCharUID(), null);
+            if (cHeroInfo != null)
+                eClassType = cHeroInfo.m_eClassType;
         }
         
         var list_inUse =  new List<KeyValuePair<long, InvenItemInfo>>();
