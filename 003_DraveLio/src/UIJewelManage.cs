@@ -432,7 +432,7 @@ public class UIJewelManage : UIBaseInstance
 		m_nLockOpenPrice = cSlot.m_cSlotInfo.m_nCost;
 		m_nCurrentCashSlotIndex = cSlot.m_nIndex;
 
-		string strMsg = string.Format( "UI_EQUIP_EFFECT_OPENSLOT_2_STINGS",
+		string strMsg = string.Format( MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("UI_EQUIP_EFFECT_OPENSLOT_2_STINGS"),
 										MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("UI_EQUIP_SLOT"),
 										MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("UI_EQUIP_ISOPEN")
 										);
