@@ -515,7 +515,8 @@ public class UIMainLobbyWorld : MonoBehaviour
 			// Drag is turned off while two fingers are down, so a pinch does not also scroll.
 			m_cUIDragScrollView.enabled = false;
 
-			if((Input.GetTouch(0).phase == TouchPhase.Began && Input.GetTouch(1).phase == TouchPhase.Began) ||
+			if((Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(1).phase == TouchPhase.Moved) ||
+			   (Input.GetTouch(0).phase == TouchPhase.Began && Input.GetTouch(1).phase == TouchPhase.Began) ||
 			   (Input.GetTouch(0).phase == TouchPhase.Moved && Input.GetTouch(1).phase == TouchPhase.Began) ||
 			   (Input.GetTouch(0).phase == TouchPhase.Began && Input.GetTouch(1).phase == TouchPhase.Moved))
 			{
