@@ -151,6 +151,7 @@ public class UIPopup_Gacha_Result : UIPopupBase {
         m_lResultList.Clear();
         m_strPlace = string.Empty;
         m_eGainCostType = COMMONTYPE.eCOSTTYPE.UNKNOWN;
+        m_eGachaType = eGachaType.EGT_ONLY_ONE;
         // Re-enables the backdrop collider that OnDetailInfo turns off.
         m_colBack.enabled = true;
 
@@ -192,9 +193,18 @@ public class UIPopup_Gacha_Result : UIPopupBase {
     {
         // The list is kept by reference, not copied. The Clear calls in the SetGachaResult
         // overloads and in Remove therefore empty the caller's list too, so call this after
-        // SetGachaResult. The announcements read the list when AfterDirectionOpen runs.
+        // SetGachaResult. Single results announce the list when AfterDirectionOpen runs; group
+        // results announce it here.
         m_lResultList = _lResults;
         m_strPlace = _strPlace;
+
+        if (m_eGachaType == eGachaType.EGT_GROUP && m_eGainCostType == COMMONTYPE.eCOSTTYPE.UNKNOWN && m_lResultList != null)
+        {
+            for ( int i = 0; i < m_lResultList.Count; i++ )
+            {
+                ChatManager.Instance.NotifyObtainItem(m_lResultList[i], m_strPlace);
+            }
+        }
     }
 
     public void SetGachaResult(COMMONTYPE.eCOSTTYPE _eCostType, int _nGainValue, bool _bIsAgain = false, string _strSpriteName = "")
@@ -203,6 +213,7 @@ public class UIPopup_Gacha_Result : UIPopupBase {
         m_strPlace = string.Empty;
 
         Remove();
+        m_cItemBase = null;
 
         // Must follow Remove, which resets the cost type to UNKNOWN. It must also precede
         // SetAgainBtnEnv, which picks the button layout from it.
@@ -1280,6 +1291,8 @@ public class UIPopup_Gacha_Result : UIPopupBase {
         // Only single results can be skipped; the group direction runs to its end.
         if (m_cGachaDirection10.gameObject.activeSelf == true)
             return;
+
+        m_gObjSkipButton.SetActive(false);
 
         if (m_cAudioSource)
         {
