@@ -69,7 +69,10 @@ public class UIPopup_GuideQuestComplete : UIPopupBase
 			{
 				Debug.LogError( "!m_cGachaInfo" );
 			}
-			m_lblRewardText.text = m_cGachaInfo.m_strName;
+			else
+			{
+				m_lblRewardText.text = m_cGachaInfo.m_strName;
+			}
 		}
 		else
 		{
