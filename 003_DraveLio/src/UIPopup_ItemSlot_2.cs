@@ -171,7 +171,7 @@ public class UIPopup_ItemSlot_2 : UIPopupBase
 				strOpName = _cItemBase.getFixedOptionInfoList()[i].getOptionName();
 				// Each jewelry option becomes "name  :  value%" with the value in yellow, for
 				// example "Attack  :  5%", and lines are joined by newlines.
-				strOpValue = string.Format("{0}{1}%",
+				strOpValue = string.Format("[{0}]{1}%[-]",
 					NGUIText.EncodeColor(Color.yellow),
 					_cItemBase.getFixedOptionInfoList()[i].m_fValue);
 
