@@ -65,7 +65,7 @@ public class UIPopup_SkillSimulation : UIPopupBase
 
         EquipmentInfo cEquipmentInfo = _cItemBase as EquipmentInfo;
 
-        string strItemName  = string.Format( "{0}<{1}>", cEquipmentInfo.m_strName, "Text_2338");
+        string strItemName  = string.Format( "{0}<{1}>", cEquipmentInfo.m_strName, MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("Text_2338"));
 
         string strFullName = string.Format(MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("Popup_SkillSimulation"), cEquipmentInfo.GetGradeString(), strItemName );
 		
