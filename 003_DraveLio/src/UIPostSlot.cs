@@ -53,7 +53,7 @@ public class UIPostSlot : MonoBehaviour
 		{
 			// Only the first character is tested. A leading '#' marks a string-table key, and the
 			// key is the rest of the text after the '#'.
-			if (m_cPostData.mailTitle.IndexOf('#',0,1)==0)
+			if (m_cPostData.mailTitle.Length > 0 && m_cPostData.mailTitle.IndexOf('#',0,1)==0)
 			{
 				strMailTitle = MultiTypeBaseListManager<StringsManager>.getInstance().getStrings(m_cPostData.mailTitle.Substring(1));
 			}
@@ -64,7 +64,7 @@ public class UIPostSlot : MonoBehaviour
 		}
         if (m_cPostData.fromNickName != null)
 		{
-			if (m_cPostData.fromNickName.IndexOf('#',0,1)==0)
+			if (m_cPostData.fromNickName.Length > 0 && m_cPostData.fromNickName.IndexOf('#',0,1)==0)
 			{
 				// A keyed sender name is looked up and wrapped with "from" and a Korean suffix. A
 				// literal name is appended with no separator.
