@@ -43,7 +43,7 @@ public class UIPostTab : MonoBehaviour
             }
 
             // The counter label is looked up under NewMark, not under the tab itself.
-            cTmpTrans = cTmpTrans.FindChild("New_Xqty");
+            cTmpTrans = (null != cTmpTrans) ? cTmpTrans.FindChild("New_Xqty") : null;
             if (null != cTmpTrans)
             {
                 UILabel lblXqty = cTmpTrans.GetComponent<UILabel>();
@@ -62,7 +62,7 @@ public class UIPostTab : MonoBehaviour
                 cTmpTrans.gameObject.SetActive(0 < _nCount);
             }
 
-            cTmpTrans = cTmpTrans.FindChild("New_Xqty");
+            cTmpTrans = (null != cTmpTrans) ? cTmpTrans.FindChild("New_Xqty") : null;
             if (null != cTmpTrans)
             {
                 UILabel lblXqty = cTmpTrans.GetComponent<UILabel>();
