@@ -71,19 +71,19 @@ public class UIProduceBluePrintItemGroup : MonoBehaviour
         if( _cCraftInfo == null )
             return;
 
-        if( m_cScrollView == null )
+        if( m_cScrollView != null )
         {
             UIDragScrollView cDSV = GetComponent<UIDragScrollView>();
             if( cDSV == null )
             {
                 Debug.LogError( "DragScrollView 컴포넌트가 달려있지 않습니다." );
-                return;
             }
-            cDSV.scrollView = m_cScrollView;
+            else
+                cDSV.scrollView = m_cScrollView;
         }
 
         // ResetAll hides every material slot and clears the cost, so slots left over from a
-        // previously bound recipe never show. The early returns above leave the previous binding
+        // previously bound recipe never show. The early return above leaves the previous binding
         // and display untouched.
         ResetAll();
 		m_cCraftInfo = _cCraftInfo;
