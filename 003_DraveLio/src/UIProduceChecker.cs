@@ -333,7 +333,8 @@ public class UIProduceChecker
 
     /// <summary>
     /// With a category above zero, only the element with that category and UID decides. With zero
-    /// or below, any element of the type with its materials gives true, and _nUID is ignored.
+    /// or below, any element of the type with its materials gives true, and _nUID is ignored. An
+    /// epic sword that is owned, or has a higher one owned, never counts, as in GetValidation.
     /// </summary>
     public bool IsPossibleToCraft(CRAFT.eCRAFTTYPE _eCraftType, int _nCategoryType = -1, int _nUID = -1)
     {
@@ -351,6 +352,10 @@ public class UIProduceChecker
                 {
                     if(lElements[i].m_nUID == _nUID)
                     {
+                        if (_eCraftType == CRAFT.eCRAFTTYPE.EPICSWORD && (lElements[i].m_bHasUpperOwn || lElements[i].m_bHasAlreadyOwn))
+                        {
+                            return false;
+                        }
                         return lElements[i].m_bHasMaterial;
                     }
                 }
@@ -359,6 +364,10 @@ public class UIProduceChecker
             {
                 if(lElements[i].m_bHasMaterial)
                 {
+                    if (_eCraftType == CRAFT.eCRAFTTYPE.EPICSWORD && (lElements[i].m_bHasUpperOwn || lElements[i].m_bHasAlreadyOwn))
+                    {
+                        continue;
+                    }
                     return true;
                 }
             }
