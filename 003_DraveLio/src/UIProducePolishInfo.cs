@@ -351,7 +351,7 @@ public class UIProducePolishInfo : MonoBehaviour
 
             // This holds the equipped item's own score, not a difference. SetCompareValue receives
             // both scores.
-            int nDiffer = cBefourItem.m_nItemScore;
+            int nDiffer = cItem.getTotalItemScore();
             // The comparison is hidden when the equipped item has the same score. With no equipped
             // item it is shown against 0.
             if (nDiffer == _nItemScore)
