@@ -480,6 +480,7 @@ public class UIProduceRoot : UIBaseInstance
 		case CRAFT.eCRAFTTYPE.ARMOR:
 		case CRAFT.eCRAFTTYPE.EPICSWORD:
 		case CRAFT.eCRAFTTYPE.ACCESSORY:
+		case CRAFT.eCRAFTTYPE.AVATAR:
 			return GetTabIndex( _eCraftType, _nCategory );
 		case CRAFT.eCRAFTTYPE.JEWEL:	//(보석) 제작
 			// Jewel categories 1 to 5 map to tabs 0 to 4 (category minus one; category 3 gives tab
