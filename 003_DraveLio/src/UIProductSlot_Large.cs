@@ -92,6 +92,7 @@ public class UIProductSlot_Large : UIProduct_SlotBase
 		// Starting the cooldown end at the current server time keeps Update idle until SetData
 		// sets a later time.
 		m_dtNextFreeCoolTime = DontDestroyInstance.Instance.ServerTime;
+		m_tsLeftFreeCoolTime = TimeSpan.Zero;
 
 		m_gObjBtnBuy.SetActive(true);
 		m_gObjBtnBuy_Complete.SetActive(false);
@@ -100,9 +101,9 @@ public class UIProductSlot_Large : UIProduct_SlotBase
 
 	void Update()
 	{ 
-		// The countdown is only refreshed while the cooldown end lies ahead of server time. Once
-		// it has passed, this method changes nothing on the tile.
-		if (DateTime.Compare(m_dtNextFreeCoolTime, DontDestroyInstance.Instance.ServerTime) > 0)
+		// The countdown is refreshed while the cooldown end lies ahead of server time, and once
+		// more after it has passed so the free button comes back. Then this method idles.
+		if (DateTime.Compare(m_dtNextFreeCoolTime, DontDestroyInstance.Instance.ServerTime) > 0 || m_tsLeftFreeCoolTime.Ticks > 0)
 		{
 			m_tsLeftFreeCoolTime = m_dtNextFreeCoolTime - DontDestroyInstance.Instance.ServerTime;
 
