@@ -132,7 +132,7 @@ public class UISkillButton : MonoBehaviour
 			// Zero means not held; OnPress seeds 0.01, so any positive value is a running hold.
 			if(m_fTipElapsedTime > 0.0f)
 			{
-				m_fTipElapsedTime+= (Time.deltaTime * Time.timeScale);
+				m_fTipElapsedTime+= Time.deltaTime;
 				
 				// The tooltip shows after half a second of holding, then the timer resets so it
 				// opens once per press.
@@ -160,7 +160,7 @@ public class UISkillButton : MonoBehaviour
 			
 			if(m_sprReadyBright.enabled)
 			{
-				m_fReadyBrightElapseTime += (Time.deltaTime * Time.timeScale);
+				m_fReadyBrightElapseTime += Time.deltaTime;
 				
 				// The flash fades over one second: alpha is capped at 1 - elapsed, so 0.3 s in it
 				// is at most 0.7.
@@ -185,7 +185,7 @@ public class UISkillButton : MonoBehaviour
 			//최초 쿨타임
 			if (m_bIsCoolTime == true && m_bDead == false)	//쿨타임
 			{
-				m_fElapsedTime += (Time.deltaTime* (Time.timeScale));
+				m_fElapsedTime += Time.deltaTime;
 				
 				if (m_fCoolDownTime < m_fElapsedTime)	//쿨다운시간이 경과 시간을 넘었다.
 				{
@@ -259,7 +259,7 @@ public class UISkillButton : MonoBehaviour
 			{
 				if(m_sprReady.enabled)
 				{
-					m_fReadyElapseTime += (Time.deltaTime * Time.timeScale);
+					m_fReadyElapseTime += Time.deltaTime;
 					
 					// The ready pulse is cos(t * 0.8π): 1 at start, 0 at 0.625 s, -1 at 1.25 s,
 					// repeating every 2.5 s.
@@ -517,7 +517,7 @@ public class UISkillButton : MonoBehaviour
 		if(GlobalVariables.g_eInGameState != eINGAMESTATS.PLAY)
 			return;
 
-		if(!m_sprReady.enabled || TutorialManager.Instance.ON_TUTORIAL)
+		if(!m_sprReady.enabled || (TutorialManager.Instance != null && TutorialManager.Instance.ON_TUTORIAL))
 		{
 			m_fIndicatorTime = 0.0f;
 			return;
