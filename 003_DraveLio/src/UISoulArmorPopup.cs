@@ -295,7 +295,10 @@ public class UISoulArmorPopup : UIPopupBase
 		int nChildIndex = 0;
 		int nFixedOptionCount = _cItemBase.getFixedOptionCount();
 		
-		// Labels at or past the fixed option count are not written here, and nChildIndex always
+		for(int i = 0 ; i < m_lOptionValue.Count ; i++)
+			m_lOptionValue[i].text = string.Empty;
+
+		// Labels at or past the fixed option count stay empty, and nChildIndex always
 		// equals i.
 		for(int i = 0 ; i < m_lOptionValue.Count ; i++)
 		{
@@ -306,7 +309,7 @@ public class UISoulArmorPopup : UIPopupBase
 				if(optionInfo == null)
 				{
 					Debug.LogError("Invalid Background texture - UIEquipInfo_System.SetOptionInfo");
-					// A null option stops filling, so the remaining labels are left as they were.
+					// A null option stops filling, so the remaining labels stay empty.
 					return;
 				}
 				
