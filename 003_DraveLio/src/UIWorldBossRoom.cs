@@ -221,9 +221,9 @@ public class UIWorldBossRoom : UIBaseInstance, IWorldBossContents
 			}
 		}
 
-		// Counts only other users. For example, with m_nMaxPeople 4, four users besides this one
+		// Counts only other users. For example, with m_nMaxPeople 4, three users besides this one
 		// must be ready before the 10 second start count begins.
-		if (bAllUserStandBy && GlobalVariables.g_cWorldBossInfo.m_nMaxPeople <= nReadyCount)
+		if (bAllUserStandBy && GlobalVariables.g_cWorldBossInfo.m_nMaxPeople - 1 <= nReadyCount)
 		{
 			m_cToastMsg.StartStartCount(10);
 		}
