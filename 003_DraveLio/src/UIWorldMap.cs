@@ -405,6 +405,7 @@ public class UIWorldMap : MonoBehaviour
                 // Starting at 1 lets the first Update with any positive deltaTime pass the > 1
                 // check and finish without a fade.
                 m_fElapseTime = 1f;
+                m_bFadeInOut = true;
             }
             else
             {
@@ -564,7 +565,7 @@ public class UIWorldMap : MonoBehaviour
 				return;
 			}
 		}
-		else if (m_camMain.m_bZoomInitializePlay == true && m_bZoomStart == false)
+		if (m_camMain.m_bZoomInitializePlay == true && m_bZoomStart == false)
         {
             // Only single-finger touches count as swipes.
             if (Input.touchCount == 1)
