@@ -109,7 +109,7 @@ public class UpdateHealthPoint : MonoBehaviour
 
         m_nUseIdx = _bIsEnemy ? IDX_ENEMY_BAR : IDX_FRIEND_BAR;
 
-        m_nAnimateIdx = _bIsEnemy ? 0 : 1;
+        m_nAnimateIdx = _bIsEnemy ? m_nUseIdx : 1;
 
         if (m_nUseIdx <= -1 || m_nUseIdx >= m_sprHealthPointBar.Length)
         {
