@@ -1121,7 +1121,7 @@ public class UserInfoBase
 																} );
 
 		//. step 3. 정렬한 마지막 데이터 로 마지막 스테이지 정보 구하기.
-		Stage cLastStage = m_TryStageList[m_TryStageList.Count - 1];
+		Stage cLastStage = ( m_TryStageList.Count > 0 ) ? m_TryStageList[m_TryStageList.Count - 1] : null;
 
 		//. step 4. 마지막 스테이지의 최대 도전 챕터 스테이지 정보 구하기.
 		foreach(Stage cStage in m_TryStageList)
@@ -1143,7 +1143,7 @@ public class UserInfoBase
 		foreach(KeyValuePair<int, StageInfo> kvp in dicStageInfo)
 		{
 			StageInfo cTableInfo = kvp.Value;
-			if(cLastStage.chapter != cTableInfo.m_nChapter)
+			if(cLastStage == null || cLastStage.chapter != cTableInfo.m_nChapter)
 				continue;
 			
 			if(cLastStage.stage != cTableInfo.m_nStageCount)
