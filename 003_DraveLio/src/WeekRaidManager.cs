@@ -276,6 +276,9 @@ public class WeekRaidManager : ManagerBase<WeekRaidManager>
             case COMMONTYPE.eDayOfWeek.FRIDAY:
                 _Sprite.spriteName = WeekRaidManager.WEEKRAID_MAIN_IMG_5;
                 break;
+            case COMMONTYPE.eDayOfWeek.SATURDAY:
+                _Sprite.spriteName = WeekRaidManager.WEEKRAID_MAIN_IMG_6;
+                break;
         }
     }
 
