@@ -16,10 +16,10 @@ using System.Data;
 /// </summary>
 public class WorldBossManager : ManagerBase<WorldBossManager>
 {
-    public static int TYPE_WORLD_BOSS;
-    public static int TYPE_WORLD_BOSS_REWARD;
-    public static int TYPE_WORLD_BOSS_REWARD_PATTERN_GROUP;
-    public static int TYPE_MAX;
+    public static int TYPE_WORLD_BOSS = 0;
+    public static int TYPE_WORLD_BOSS_REWARD = 1;
+    public static int TYPE_WORLD_BOSS_REWARD_PATTERN_GROUP = 2;
+    public static int TYPE_MAX = 3;
 
 	private Dictionary<int, WorldBossInfo> m_dicWorldBossInfo; // 월드 보스 정보, the key : UID
     private Dictionary<int, WorldBossRewardInfo> m_dicWorldBossRewardInfo; // 월드 보스 보상 정보, the key : UID
