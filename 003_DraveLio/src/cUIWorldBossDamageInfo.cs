@@ -88,16 +88,18 @@ public class UIWorldBossDamageInfo : MonoBehaviour
 
 	void Update()
 	{
-		if(Input.GetKeyDown(KeyCode.S))
+#if UNITY_EDITOR
+		if(m_listTotalDamage.Count > 4 && Input.GetKeyDown(KeyCode.S))
 		{
 			m_listTotalDamage[2].m_cSlot.MoveGoalPosition(m_vRankPos[4], false, 4);
 			m_listTotalDamage[4].m_cSlot.MoveGoalPosition(m_vRankPos[2], true, 2);
 		}
-		if(Input.GetKeyDown(KeyCode.A))
+		if(m_listTotalDamage.Count > 4 && Input.GetKeyDown(KeyCode.A))
 		{
 			m_listTotalDamage[2].m_cSlot.MoveGoalPosition(m_vRankPos[2], true, 2);
 			m_listTotalDamage[4].m_cSlot.MoveGoalPosition(m_vRankPos[4], false, 4);
 		}
+#endif
 
 		if(m_tm == null) return;
 
