@@ -60,6 +60,7 @@ public class sAudioManager : MonoBehaviour
 
     AudioSource m_SourceMain = null;
     List<AudioSource> m_SourceSubs = new List<AudioSource>();
+    HashSet<AudioSource> m_PendingSubs = new HashSet<AudioSource>();
 
     AudioInfo m_crnBGMInfo;
 
@@ -145,11 +146,11 @@ public class sAudioManager : MonoBehaviour
                 }
             }
 
-            // Idle sources that kept a clip are reset here so later calls can reuse them. This
-            // call still adds a fresh source.
+            // Idle sources that kept a clip are reset here so later calls can reuse them, unless
+            // a pending playback still owns them. This call still adds a fresh source.
             for( int i=0; i<m_SourceSubs.Count; ++i )
             {
-                if (m_SourceSubs[i].isPlaying)
+                if (m_SourceSubs[i].isPlaying || m_PendingSubs.Contains(m_SourceSubs[i]))
                     continue;
 
                 Stop(m_SourceSubs[i]);
@@ -278,7 +279,7 @@ public class sAudioManager : MonoBehaviour
         // Steps of 0.3 every 0.1 s reach silence in four steps, about 0.4 s.
         if( audioSourceMain.volume == 1.0f )
         {
-            Coroutine coroutine = StartCoroutine( BGMVolumeFadeOut() );
+            Coroutine coroutine = StartCoroutine( "BGMVolumeFadeOut" );
         }
     }
 
@@ -301,7 +302,7 @@ public class sAudioManager : MonoBehaviour
     /// </summary>
     IEnumerator BGMPlayStart(bool _bLoop, bool _fFade)
     {
-        StopCoroutine("BGMFadeOut");
+        StopCoroutine("BGMVolumeFadeOut");
         while (audioSourceMain.volume > 0f)
         {
             audioSourceMain.volume -= 0.1f;
@@ -604,8 +605,8 @@ public class sAudioManager : MonoBehaviour
                                 audioClip.name == "VFX_VisualNovel_BossClear")
 							{
 								m_fBGMFadeTimer = audioClip.length;
-							    StopCoroutine("BGMVolumeFadeOut");
-							    Coroutine coroutine1 = StartCoroutine("BGMVolumeFadeOut");
+							    StopCoroutine("VolumeFadeOut");
+							    Coroutine coroutine1 = StartCoroutine("VolumeFadeOut");
 							}
                         }
                     }
@@ -766,6 +767,7 @@ public class sAudioManager : MonoBehaviour
     /// </summary>
     IEnumerator AudioDelayPlay(AudioSource _cAudioSource, float _fDelay = 0)
     {
+        m_PendingSubs.Add(_cAudioSource);
         yield return new WaitForSeconds(_fDelay);
         _cAudioSource.Play();
 
@@ -774,6 +776,7 @@ public class sAudioManager : MonoBehaviour
             yield return null;
         }
 
+        m_PendingSubs.Remove(_cAudioSource);
         Stop(_cAudioSource);
     }
 	/// <summary>
@@ -829,6 +832,7 @@ public class sAudioManager : MonoBehaviour
                         tempSource.Play();
 
                         sources[i] = tempSource;
+                        m_PendingSubs.Add(tempSource);
                     }
 					else
 					{
@@ -870,6 +874,7 @@ public class sAudioManager : MonoBehaviour
                     sources[i].pitch = 1.0f;
                     sources[i].loop = false;
                     sources[i].clip = null;
+                    m_PendingSubs.Remove(sources[i]);
                 }
             }
         }
@@ -898,6 +903,7 @@ public class sAudioManager : MonoBehaviour
 	void Stop()
 	{
 		StopAllCoroutines();
+		m_PendingSubs.Clear();
 
 		for (int i = 0; i < m_SourceSubs.Count; i++)
         {
