@@ -91,11 +91,14 @@ public class PacketAccountInfo : PacketBase
         #region 
         if (strResponse != null && strResponse.Length > 0)
         {
-            // A reply that is not a JSON object ends the coroutine without starting either the
-            // success or the failure handler.
+            // A reply that is not a JSON object starts the failure handler.
             m_dicObjects = Json.Deserialize(strResponse) as Dictionary<string, object>;
             if (m_dicObjects == null)
+            {
+                StartCoroutine(StartFailFunc());
+                m_strPacketURL = string.Empty;
                 yield break;
+            }
 
             InvenHeroManager invenHeroMgr = InvenHeroManager.getInstance();
             UserInfo userInfo = UserInfo.getInstance();
