@@ -99,8 +99,9 @@ public class PacketCharacter : PacketBase
 			// 결과값 체크
 			if( m_dicObjects == null )
 			{
-				// A reply that is not a JSON object ends here without any callback, and the URL is
-				// not cleared.
+				// A reply that is not a JSON object starts the fail callback.
+				StartCoroutine( StartFailFunc() );
+				m_strPacketURL = string.Empty;
 				yield break;
 			}
 			
