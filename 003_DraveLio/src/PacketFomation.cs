@@ -111,6 +111,7 @@ public class PacketFomation : PacketBase
 				
 				if( null == m_dicObjects )
 				{
+					StartCoroutine( StartFailFunc() );
 					yield break;
 				}
 
@@ -211,8 +212,8 @@ public class PacketFomation : PacketBase
 			}
 		}
 
-        // Reached only when the response is null or empty; a body that is not a JSON object exits
-        // earlier with neither coroutine.
+        // Reached only when the response is null or empty; a body that is not a JSON object starts
+        // the fail coroutine earlier.
         Coroutine CR_StartFail = StartCoroutine( StartFailFunc() );
 	}
 }
