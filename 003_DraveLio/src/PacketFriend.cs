@@ -188,6 +188,8 @@ public class PacketFriend : PacketBase
 
 				if( null == m_dicObjects )
 				{
+					StartCoroutine( StartFailFunc() );
+					m_strPacketURL = string.Empty;
 					yield break;
 				}
 
@@ -300,8 +302,8 @@ public class PacketFriend : PacketBase
             }
         }
 
-		// Reached only when the response is null or empty; a body that is not a JSON object exits
-		// earlier with neither callback.
+		// Reached only when the response is null or empty; a body that is not a JSON object starts
+		// the fail callback earlier.
 		Coroutine CR_StartFail = StartCoroutine( StartFailFunc() );
 		m_strPacketURL = string.Empty;
 	}
