@@ -207,9 +207,13 @@ public class PacketInGame : PacketBase
 		{
 			m_dicObjects  = Json.Deserialize(responseBody) as Dictionary<string, object>;
 
-			// When the body isn't a JSON object, neither callback runs.
+			// When the body isn't a JSON object, the fail callback runs.
 			if(m_dicObjects == null)
+			{
+				StartCoroutine(this.StartFailFunc(new object[]{}));
+				m_strPacketURL = string.Empty;
 				yield break;
+			}
 
 			// These are filled by the key handlers and forwarded in the success payload. They stay
 			// 0 when their keys are absent.
