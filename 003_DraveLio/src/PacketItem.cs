@@ -622,10 +622,11 @@ public class PacketItem : PacketBase
                 // Json 데이터 해석
                 m_dicObjects = Json.Deserialize(m_strResponseString) as Dictionary<string, object>;
 
-                // A reply that is not a JSON object leaves here without starting either coroutine,
-                // and m_strPacketURL keeps its value.
+                // A reply that is not a JSON object leaves here through the fail coroutine.
                 if (m_dicObjects == null)
                 {
+                    StartCoroutine(StartFailFunc());
+                    m_strPacketURL = string.Empty;
                     yield break;
                 }
 
