@@ -176,7 +176,11 @@ public class PacketOrdealSea : PacketBase
 			
 			// NULL
 			if( m_dicObjects == null )
+			{
+				StartCoroutine( StartFailFunc( new object[] { } ) );
+				m_strPacketURL				= string.Empty;
 				yield break;
+			}
 			
 			
 			// Cache Data
@@ -514,7 +518,7 @@ public class PacketOrdealSea : PacketBase
 		else
 		{
 			// An empty reply is reported as a failure. A reply that does not parse to an object
-			// exits earlier with no callback.
+			// exits earlier, also as a failure.
 			StartCoroutine( StartFailFunc( new object[] { } ) );
 		}
 
