@@ -125,7 +125,11 @@ public class PacketShop : PacketBase {
 		if(sResponseString != null && sResponseString.Length > 0) {
 			m_dicObjects = Json.Deserialize(sResponseString) as Dictionary<string, object>;
 			if(m_dicObjects == null)
+			{
+				StartCoroutine(StartFailFunc());
+				m_strPacketURL = string.Empty;
 				yield break;
+			}
 
 			int i									= 0;
 
