@@ -408,12 +408,12 @@ public class PacketMail : PacketBase
 			}
 			else
 			{
-				yield break;
+				StartCoroutine( StartFailFunc() );
 			}
 		}
 		else
 		{
-			// Only a null or empty response starts the fail coroutine.
+			// A null or empty response also starts the fail coroutine.
 			StartCoroutine( StartFailFunc() );
 		}
 
