@@ -203,6 +203,8 @@ public class PacketBook : PacketBase
 			}
 			else
 			{
+				StartCoroutine(StartFailFunc());
+				m_strPacketURL = string.Empty;
 				yield break;
 			}
 		}
