@@ -204,9 +204,8 @@ public class PacketDefence : PacketBase
             }
             else
             {
-                // When the reply is not a JSON object, no fail callback runs and the URL is left
-                // set.
-                yield break;
+                // A reply that is not a JSON object counts as a failure too.
+                StartCoroutine(StartFailFunc());
             }
         }
         else
