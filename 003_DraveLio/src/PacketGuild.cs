@@ -883,9 +883,8 @@ public class PacketGuild : PacketBase
 				}
 				else
 				{
-					// A reply that is not a JSON object ends without the fail callback and leaves
-					// the URL and packet name set.
-					yield break;
+					// A reply that is not a JSON object starts the fail callback.
+					StartCoroutine(StartFailFunc());
 				}
 			}
 			else
