@@ -315,6 +315,8 @@ public class PacketTutorialReward : PacketBase
 				}
 				else
 				{
+					StartCoroutine(StartFailFunc());
+					m_strPacketURL = string.Empty;
 					yield break;
 				}
 				
