@@ -199,6 +199,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void SessionStart_ReplyThatIsNotJson_TakesTheFailPath()
+        {
+            using (CaptureServer server = new CaptureServer())
+            {
+                // A proxy's error page instead of the server's JSON.
+                server.Reply = "<html><body>502 Bad Gateway</body></html>";
+                Settings.GAME_SERVER_URL = server.Url;
+
+                object[] session = StartSession("001/000/000");
+
+                Assert.Equal("fail", session[0]);
+                Assert.Single(server.Requests);
+            }
+        }
+
+        [Fact]
         public void ServerUnreachable_EmptyReplyTakesTheFailPath()
         {
             // Nothing listens there: the transport answers with an error and no body.
