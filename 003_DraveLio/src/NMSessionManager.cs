@@ -88,12 +88,12 @@ public class NMSessionManager
 		}
 		else 
 		{
-			if (isActionSignIn && handlerNum > -1)
+			if (isActionSignIn)
 			{
 				isActionSignIn = false;
 				isProgressSignIn = false;
 				NMResult convResult = new NMResult (NMErrorCodeTool.PLATFORM_NAME, 65538, "Create session falt");
-				object handlerObj = BribeZaController.sHandlerMap[handlerNum];
+				object handlerObj = handlerNum > -1 ? BribeZaController.sHandlerMap[handlerNum] : null;
 				if (handlerObj != null && handlerObj is NMSession.SignInDelegate)
 				{
 					(((NMSession.SignInDelegate) handlerObj))((NMResult) convResult, ChannelOptionStore.ChannelOptions);
