@@ -474,9 +474,9 @@ public class IAPInstance : SingletonTemplate<IAPInstance>
         UIEventShop ui = UI_Manager.Instance.GetUI_Script<UIEventShop>(eUI_InstanceType.EUI_EVENT_SHOP);
         UIPopup_Default ui_popup = UI_Manager.Instance.GetOpenDefaultPopup(UIPopup_Common.eDetailPopupType.DPT_ONE_BTN,
             "wp_event_shop_287", true);
-        if (ui_popup != null)
+        if (ui_popup != null && ui != null)
         {
-            // Both the button and closing the popup refresh the event shop.
+            // Both the button and closing the popup refresh the event shop when it is open.
             ui_popup.SetBtnEvent(UIPopup_Common.eDetailPopupType.DPT_ONE_BTN, ui.ShopRefresh);
             ui_popup.m_dgSetClose = ui.ShopRefresh;
         }
