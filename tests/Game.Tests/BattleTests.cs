@@ -341,6 +341,25 @@ namespace Game.Tests
             Assert.Equal(60f, cMonster.getInGameFinalPower());    // the table monster's 40 plus the cry's 20
             Assert.Null(EngineLoop.LastException);
         }
+
+        [Fact]
+        public void StunnedMonsterMadeImmuneToStun_IsFreedWhenTheStunEnds()
+        {
+            ObjectActor cHero = MakeHero(30, 100f);
+            ObjectActor cMonster = MakeMonster(MONSTER_STONE_GIANT);
+            // The poison arrow's 5 s debuff, carrying the stun token.
+            SkillInfo cStun = CasterSkill(cHero, SKILL_POISON_ARROW);
+            cStun.m_cBuffInfo.m_eToken = eCONDITION_TOKEN.STUN;
+            CastBuff(cHero, cStun, cMonster);
+            Assert.True(cMonster.isStun);
+
+            // Immunity to the stun comes while the monster is under it; the stun still ends after its 5 s.
+            cMonster.InGameAblillity.addOptionAbillity(ITEMTYPE.eOPTION.CONDITION_IMMUNE, (float)eCONDITION_TOKEN.STUN);
+            EngineLoop.RunFrames(4 * 6);
+            Assert.False(cMonster.SkillMgr.IsCondition(eCONDITION_TOKEN.STUN));
+            Assert.False(cMonster.isStun);
+            Assert.Null(EngineLoop.LastException);
+        }
     }
 
     /// <summary>
