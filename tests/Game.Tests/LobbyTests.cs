@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using Servers;
 using UnityEngine;
 using Xunit;
@@ -28,6 +29,24 @@ namespace Game.Tests
             // Each was closed again: the lobby is the screen, no other screen is shown.
             Assert.Equal(eUI_InstanceType.EUI_MAIN_LOBBY, ui.UI_CurInstanceType);
             Assert.True(ui.GetUI_Instance(eUI_InstanceType.EUI_MAIL).gameObject.activeSelf == false);
+        }
+
+        [Fact]
+        public async Task LobbyWalker_OnAGridOfOnePoint_StaysOnIt()
+        {
+            Grid grid = new GameObject("Grid").AddComponent<Grid>();
+            GameObject point = new GameObject("WALK#1");
+            point.transform.parent = grid.transform;
+            point.transform.position = new Vector3(2, 1, 0);
+            UICharacterMove walkers = new GameObject("CharMove").AddComponent<UICharacterMove>();
+            walkers.m_cGrid = grid;
+            walkers.SetTarget();
+
+            // A walker's next target differs from where it stands, unless no other point exists.
+            Task<Vector3> target = Task.Run(() => walkers.GetTarget(new Vector3(2, 1, 0)));
+            await Task.WhenAny(target, Task.Delay(5000));
+            Assert.True(target.IsCompleted, "the target pick never ended");
+            Assert.Equal(new Vector3(2, 1, 0), await target);
         }
     }
 }
