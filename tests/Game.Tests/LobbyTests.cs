@@ -48,5 +48,17 @@ namespace Game.Tests
             Assert.True(target.IsCompleted, "the target pick never ended");
             Assert.Equal(new Vector3(2, 1, 0), await target);
         }
+
+        [Fact]
+        public void MonthPackage_WithNoPeriodProductOnSale_ClosesWithoutThrowing()
+        {
+            Assert.True(Program.Drive());
+            UIMainLobby lobby = UI_Manager.Instance.GetUI_Script<UIMainLobby>(eUI_InstanceType.EUI_MAIN_LOBBY);
+            EngineLoop.LastException = null;
+            lobby.OpenMonthPackageUI();
+            EngineLoop.RunFrames(5);
+            Assert.Null(EngineLoop.LastException);
+            Assert.False(lobby.m_cAttendanceUI.gameObject.activeSelf);
+        }
     }
 }
