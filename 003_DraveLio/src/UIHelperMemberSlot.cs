@@ -51,13 +51,15 @@ public class UIHelperMemberSlot : MonoBehaviour
 		{
 			ItemBase _cBaseInfo			= null;
 			// The costume table is tried first; if it has no row, the same UID is looked up as an
-			// equipment item. One of the two must yield an item, as _cBaseInfo is used unchecked.
+			// equipment item. With neither, the slot is left as it is, as for a missing hero below.
 			CostumeDataInfo _cCostumeDataInfo = ManagerBase<CostumeDataManager>.getInstance().getItem<CostumeDataInfo>(_cHelperMemberUIInfo.m_nRepresentAvatar);
 			if( _cCostumeDataInfo != null){
 				_cBaseInfo 				= ManagerBase<ItemManager>.getInstance ().getItem<ItemBase>(_cCostumeDataInfo.ITEM_UID);
 			} else {
 				_cBaseInfo 				= ManagerBase<ItemManager>.getInstance().getEquipmentInfo(_cHelperMemberUIInfo.m_nRepresentAvatar);
 			}
+			if( _cBaseInfo == null )
+				return;
 			Common.Util.SetAtlasImg(ref m_sprRepresentImg, _cBaseInfo.getResPath( ObjectStats.IDX_RES_ICON_ATLAS ), _cBaseInfo.getResPath(ObjectStats.IDX_RES_ICON), false);
 
 			List<ItemOptionInfo> _lItemOptionInfo = _cBaseInfo.getFixedOptionInfoList();
@@ -360,6 +362,8 @@ public class UIHelperMemberSlot : MonoBehaviour
 			{
 				_cBaseInfo					= ManagerBase<ItemManager>.getInstance().getEquipmentInfo(_cHelperMemberUIInfo.m_nRepresentAvatar);
 			}
+			if( _cBaseInfo == null )
+				return;
 
 			Common.Util.SetAtlasImg(ref m_sprRepresentImg, _cBaseInfo.getResPath( ObjectStats.IDX_RES_ICON_ATLAS ), _cBaseInfo.getResPath(ObjectStats.IDX_RES_ICON), false);
 
