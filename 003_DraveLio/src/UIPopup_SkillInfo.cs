@@ -82,7 +82,7 @@ public class UIPopup_SkillInfo : UIPopupBase
         // name an equipment item.
         EquipmentInfo cEquipmentInfo = m_cItemBase as EquipmentInfo;
 
-        string strItemName  = string.Format( "{0}<{1}>", cEquipmentInfo.m_strName, "Text_2338");
+        string strItemName  = string.Format( "{0}<{1}>", cEquipmentInfo.m_strName, MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("Text_2338"));
 
         string strFullName = string.Format(MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("Popup_PotentialSkill"), cEquipmentInfo.GetGradeString(), strItemName );
 		
