@@ -363,5 +363,25 @@ namespace Game.Tests
             Assert.Contains(me.UserSeq + ": " + RoomServer.REQ_LOAD_FINISH, room);
             Assert.Contains(me.UserSeq + ": " + RoomServer.REQ_MOVE + " " + RoomServer.STATE_ATTACK, room);
         }
+
+        [Fact]
+        public void GuildCreate_TooLongNameConfirmed_WithNoMarkPicked_SendsNothing()
+        {
+            Assert.True(Program.Drive());
+            UI_Manager.Instance.GetUI_Script<UIMainLobby>(eUI_InstanceType.EUI_MAIN_LOBBY).MenuEvent(UIMainLobby.eLobbyMenuType.GUILD);
+            UIGuild_Create create = UI_Manager.Instance.GetUI_Script<UIGuild_Main>(eUI_InstanceType.EUI_GUILD_MAIN).GetComponentsInChildren<UIGuild_Create>(true).Single();
+            create.gameObject.SetActive(true);
+            create.Init();
+
+            // 30 letters: the length popup cuts the name to 24; its confirm button still needs a mark.
+            create.m_cInput_GuildName.value = "TourGuildWithAVeryLongName123";
+            create.SendMessage("OnCreateGuild", create.gameObject);
+            UnityEngine.Object.FindObjectsOfType<UIPopup_Default>().Single(p => p.gameObject.activeInHierarchy).OnClickButton(1);
+            EngineLoop.RunFrames(5);
+
+            Assert.Equal(24, create.m_cInput_GuildName.value.Length);
+            Assert.DoesNotContain(GameApiServer.Log, l => l.StartsWith("GCGuildCreate"));
+            Assert.Equal(1000, GameApiServer.Find(GlobalVariables.g_strAccountID).Gold);
+        }
     }
 }
