@@ -408,7 +408,7 @@ public partial class TeamSkillDirectionMachine : MonoBehaviour
 		if( m_cToolTip == null || m_bToolTipIsOn == false )
 			return;
 
-		m_fToolTipTimer += Time.deltaTime * Time.timeScale;
+		m_fToolTipTimer += Time.deltaTime;
 
 		// The tip closes after 2 seconds, or as soon as a direction starts.
 		if( m_fToolTipTimer > 2.0f || GlobalVariables.g_bSpecialDirectionTiming )
