@@ -43,7 +43,7 @@ public class UIHelperIcon : MonoBehaviour
     {
         if (m_bCallEnable)
         {
-            m_fElapsedTime += Time.deltaTime * Time.timeScale;
+            m_fElapsedTime += Time.deltaTime;
             // Wrapping keeps the curve input in 0 to 1, so the pulse repeats each second.
             if (m_fElapsedTime > 1.0f) m_fElapsedTime -= 1.0f; //animloop
 
@@ -73,7 +73,7 @@ public class UIHelperIcon : MonoBehaviour
                 continue;    
             }
 
-            m_fCallTime -= Time.deltaTime * Time.timeScale;
+            m_fCallTime -= Time.deltaTime;
             // Clamping keeps the label from going negative and lets the loop end.
             if(m_fCallTime<0f) m_fCallTime = 0.0f;
             currentSeconds = (int)m_fCallTime;
