@@ -100,7 +100,7 @@ public static partial class Program
         ok &= LobbyPress("config", () => UI_Manager.Instance.OpenConfig(false));
         // Known stops (README), printed, not counted: the monthly attendance package is the first period product on sale,
         // but the server's sale rows (CashShop) are read under hidden string keys (none is decoded), so none is on sale and
-        // its slot throws; the tower's floors come from a table whose name is a hidden string, so its first row throws.
+        // it opens nothing; the tower's floors come from a table whose name is a hidden string, so its first row throws.
         foreach (UIOneButtonInstance button in lobby.m_cEventShopMenus.m_cEventMenuBtnList.Where(b => b.gameObject.activeInHierarchy))
             ok &= LobbyPress("event menu " + (UIShop.eShopType)button.m_nBtnIndex, () => lobby.m_cEventShopMenus.SendMessage("OnEventMenuBtn", button.gameObject))
                 || (UIShop.eShopType)button.m_nBtnIndex == UIShop.eShopType.EST_NORMAL_MONTH;
