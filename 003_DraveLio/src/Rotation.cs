@@ -6,11 +6,13 @@ public class Rotation : MonoBehaviour
     public bool m_bStart = true;
     public float m_fFactor = 200f;
 
+    private static readonly System.Random s_r = new System.Random();
+
     void Awake()
     {
         // Random start angle of 0 to 99 degrees, so instances do not spin in step.
-        System.Random _r = new System.Random();
-        float fAngle = _r.Next() % 100f;
+        System.Random _r = s_r;
+        float fAngle = _r.Next(100);
 		m_tm = gameObject.transform;
 	    m_tm.Rotate(Vector3.forward, fAngle );
     }
