@@ -1,6 +1,6 @@
 namespace App.StaticHolders {
 /// <summary>
-/// A static slot with no initializer, like the holders in A.137.cs: it reads null until something
+/// A static slot with no initializer, like the holders in Stores.cs: it reads null until something
 /// assigns it, and the packet handlers read it to reset their locals.
 /// </summary>
 internal sealed class InvenHeroInfoHolder {
