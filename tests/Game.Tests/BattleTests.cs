@@ -363,7 +363,7 @@ namespace Game.Tests
     }
 
     /// <summary>
-    /// The battle (issue 22) as the host's tour plays it after the lobby: a normal stage of the shipped tables loaded
+    /// The battle as the host's tour plays it after the lobby: a normal stage of the shipped tables loaded
     /// the way the stage screen loads it, fought by the game's auto play to its end; then an unknown stage, which the
     /// loader sends back to the lobby.
     /// </summary>

@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The hero screens (issue 19): the host's "heroes" tour from the lobby through the hero, produce, team and jewel
+    /// The hero screens: the host's "heroes" tour from the lobby through the hero, produce, team and jewel
     /// screens, and what the API stand-in then holds for the account.
     /// </summary>
     public class HeroesTests : HostRun

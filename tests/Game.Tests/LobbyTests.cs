@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The lobby (issue 18): its world's buildings, each opening its screen through the game's own handler and closing again.</summary>
+    /// <summary>The lobby: its world's buildings, each opening its screen through the game's own handler and closing again.</summary>
     public class LobbyTests : HostRun
     {
         [Fact]

@@ -335,7 +335,7 @@ namespace Game.Tests
         }
     }
 
-    /// <summary>The modes' screens (issue 21) and the world boss battle (issue 27) as the host's tour plays them from the lobby.</summary>
+    /// <summary>The modes' screens and the world boss battle as the host's tour plays them from the lobby.</summary>
     public class ModeTourTests : HostRun
     {
         [Fact]
@@ -351,7 +351,7 @@ namespace Game.Tests
             Assert.Equal(1000 - GameApiServer.GuildCost, me.Gold);
             Assert.Single(GameApiServer.Log, l => l.StartsWith("GCGuildCreate"));
 
-            // The week raid (issue 28): the join before a day was pressed sent nothing; today's (the server's Monday) easy
+            // The week raid: the join before a day was pressed sent nothing; today's (the server's Monday) easy
             // raid, joined from the detail panel, was started once.
             Assert.Equal(102, GlobalVariables.g_nWeekRaidTargetUID);
             Assert.Equal((int)COMMONTYPE.eDayOfWeek.MONDAY, GlobalVariables.g_nRaidDayOfWeek);

@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The start (issue 13): from IntroScene through terms, CDN config, patch check, SDK sign-in and the login chain
+    /// The start: from IntroScene through terms, CDN config, patch check, SDK sign-in and the login chain
     /// to the lobby and its chat sign-in, on the host's scenes and the CDN, game API and chat stand-ins; then the ways
     /// the start stops.
     /// </summary>
