@@ -169,7 +169,7 @@ public class AIPatternManager : ManagerBase<AIPatternManager>
 		// Every row is keyed by its UID column. The value is boxed once and returned as the row
 		// key.
 		int			nUID	= getIntToString( key.ToString() );
-		object		Objkey	= (object)nUID;
+		object		Objkey	= nUID;
 		int			i		= 0;
 
 		// 관련 타입별로 파싱 시작

@@ -290,7 +290,7 @@ public class EventBuffManager : BaseListManager<EventBuffManager, EventBuffTable
 		case 12: bufeValue.m_nBuffAddCount -= nCount; 	break; 	
 		case 13: bufeValue.m_nBuffCost -=  nCount; 		break; 
 		}
-		bufeValue.m_nBuffPer = ( 100 <= bufeValue.m_nBuffPer ) ? (int)100 : bufeValue.m_nBuffPer;
+		bufeValue.m_nBuffPer = ( 100 <= bufeValue.m_nBuffPer ) ? 100 : bufeValue.m_nBuffPer;
 
 		// Buffs are grouped by the event's content value, so several events can build up in one
 		// list.

@@ -948,7 +948,7 @@ public class InGameMainInfinityTower : InGameMainBase
         {
             // Totals drop by the full HP of the dead actor, not by its remaining HP.
             m_fTotalFriendsHP -= _cActor.fullHealthPoint;
-            m_cHeroIconList.SetHeroHP(_cActor.m_nUIIconIndex, (float)0, (int)_cActor.fullHealthPoint);
+            m_cHeroIconList.SetHeroHP(_cActor.m_nUIIconIndex, 0f, (int)_cActor.fullHealthPoint);
         }
         else // 적
         {

@@ -131,7 +131,7 @@ public class InGameStarter : MonoBehaviour
             InGameLoader.m_cInGameMain.OnHomeBtn(_gObjsender);
         else
         {
-            InGameMain cMain = (InGameMain)InGameLoader.m_cInGameMain as InGameMain;
+            InGameMain cMain = InGameLoader.m_cInGameMain as InGameMain;
             if (cMain.m_bMustSkillTutorial)
                 return;
             else

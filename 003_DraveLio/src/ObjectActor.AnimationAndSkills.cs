@@ -435,7 +435,7 @@ public partial class ObjectActor : BaseObject
 		case eELEMENTTYPE.Dark: 
 			return m_cTotalAbilityInfo.getStatValue(ITEMTYPE.eOPTION.DARK_RESIST);
 		default:
-			return (float)0;
+			return 0f;
 		}
 	}
 	
@@ -456,7 +456,7 @@ public partial class ObjectActor : BaseObject
 		case eELEMENTTYPE.Dark: 
 			return m_cTotalAbilityInfo.getStatValue(ITEMTYPE.eOPTION.DARK_POWER);
 		default:
-			return (float)0;
+			return 0f;
 		}
 	}
 

@@ -529,7 +529,7 @@ public partial class ObjectActor : BaseObject
 					if(cActor.getStats == eOBJECTACTORSTATS.DEAD) continue;
 					if(cActor.healthPoint <= 0) continue;
 						
-					bool bie = cActor.updateDamage(cActor.fullHealthPoint, (float) 0);
+					bool bie = cActor.updateDamage(cActor.fullHealthPoint, 0f);
 				}
 			}
 			if( GlobalVariables.g_eGameMode == eGAMEMODE.NORMAL &&

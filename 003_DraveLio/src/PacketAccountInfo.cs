@@ -259,13 +259,13 @@ public class PacketAccountInfo : PacketBase
                                             {
                                                 continue;
                                             }
-                                            if ((int)Int32.Parse(strTempSplit2[0]) <= 0)
+                                            if (Int32.Parse(strTempSplit2[0]) <= 0)
                                             {
                                                 continue;
                                             }
-                                            if (skillList.Contains((int)Int32.Parse(strTempSplit2[0])) == false)
+                                            if (skillList.Contains(Int32.Parse(strTempSplit2[0])) == false)
                                             {
-                                                skillList.Add((int)Int32.Parse(strTempSplit2[0]));
+                                                skillList.Add(Int32.Parse(strTempSplit2[0]));
                                             }
                                         }
 
