@@ -285,7 +285,7 @@ public class ActorGilgaMesh : ObjectRangedActor, IAI_Process {
 		// The damage delay is waited once, and then every target gets its effect in the same
 		// frame.
 		foreach (ObjectActor cTarget in _listTarget) {
-			string strResPath = _cSkillInfo.getResPath(3);
+			string strResPath = _cSkillInfo.getResPath(SkillInfo.IDX_RES_DAMAGE_EFF);
 			if (!string.IsNullOrEmpty(strResPath)) {
 				GameObject goDamage_Eff = InGameLoader.LoadPreLoadEffect(strResPath, this.isInverse, false);
 				if (goDamage_Eff != null) {
@@ -332,7 +332,7 @@ public class ActorGilgaMesh : ObjectRangedActor, IAI_Process {
 		if (string.IsNullOrEmpty(this.m_strSkillClipName)) {
 			yield break;
 		}
-		string strEffectPath = _cSkillInfo.getResPath(2);
+		string strEffectPath = _cSkillInfo.getResPath(SkillInfo.IDX_RES_ACTIVE_EFF);
 		if (!string.IsNullOrEmpty(strEffectPath)) {
 			GameObject goActive_Eff = InGameLoader.LoadPreLoadEffect(strEffectPath, this.isInverse, false);
 			if (goActive_Eff == null) {
@@ -405,7 +405,7 @@ public class ActorGilgaMesh : ObjectRangedActor, IAI_Process {
 	private void SkillAnimation(ref SkillInfo _cSkillInfo) {
 		// Resource path 6 holds the skill clip name. An empty name, one containing "null", or the
 		// basic attack clip all fall back to the basic attack animation.
-		this.m_strSkillClipName = _cSkillInfo.getResPath(6).Trim();
+		this.m_strSkillClipName = _cSkillInfo.getResPath(SkillInfo.IDX_RES_ACTIVE_ANI).Trim();
 		Debug.Log("ClipName = " + this.m_strSkillClipName);
 		if (string.IsNullOrEmpty(this.m_strSkillClipName) || this.m_strSkillClipName.Contains("null") ||
 		   this.m_strSkillClipName.Equals(StringsManager.GetAnimationString(eANIMATIONCLIP.Attack_001))) {
@@ -448,7 +448,7 @@ public class ActorGilgaMesh : ObjectRangedActor, IAI_Process {
 	}
 
 	private void CreateGilgaMeshProjectile(int _nCount) {
-		string strArrowResourcePath = this.m_cCharInfo.getResPath(2);
+		string strArrowResourcePath = this.m_cCharInfo.getResPath(ObjectStats.IDX_RES_PROJECTILE);
 		if (!string.IsNullOrEmpty(strArrowResourcePath)) {
 			ObjectProjectile cProjectileInfo = null;
 			if (null != this.projectileNode) {
@@ -477,11 +477,11 @@ public class ActorGilgaMesh : ObjectRangedActor, IAI_Process {
 		if (this.m_cCharInfo == null) {
 			Debug.LogError("Important Error Check!! : m_cCharInfo is null");
 		}
-		if (!string.IsNullOrEmpty(this.m_cCharInfo.getResPath(5)))
+		if (!string.IsNullOrEmpty(this.m_cCharInfo.getResPath(ObjectStats.IDX_RES_ATK_EFFECT)))
 		{
 			if (this.effectBody != null)
 			{
-				string strEffResPath = m_cCharInfo.getResPath(5);
+				string strEffResPath = m_cCharInfo.getResPath(ObjectStats.IDX_RES_ATK_EFFECT);
 				GameObject goEffectPrefab = InGameLoader.LoadPreLoadEffect(strEffResPath, isInverse, false);
 				Transform  trEffect 		  = goEffectPrefab.transform;
 				Vector3 vPos = trEffect.localPosition;

@@ -265,7 +265,7 @@ public class ObjectProjectile : MonoBehaviour
 	{
 		m_cSkillInfo = _cSkillInfo;
 		m_bIsSkill = true;
-		m_strDmgPath = m_cSkillInfo.getResPath(3);
+		m_strDmgPath = m_cSkillInfo.getResPath(SkillInfo.IDX_RES_DAMAGE_EFF);
 		m_eProjType = ePROJTYPE.PROJTYPE_NORMAL;
 		m_delMoving = Normal;
 	}

@@ -356,7 +356,7 @@ public class ObjectRangedActor : ObjectActor
 			if (objectActor != null)
 			{
 				objectProjectile.init(this, ePROJTYPE.PROJTYPE_CURVE_TARGET, objectActor);
-				objectProjectile.m_strDmgPath = m_cCharInfo.getResPath(6);
+				objectProjectile.m_strDmgPath = m_cCharInfo.getResPath(ObjectStats.IDX_RES_DMG_EFFECT);
 				// The projectile takes the shooter's layer so it matches the shooter's collision
 				// and rendering.
 				Util.setLayerRecursively(prjEffect, base.gameObject.layer, _bLayer: true);
@@ -364,7 +364,7 @@ public class ObjectRangedActor : ObjectActor
 			}
 		}
 		objectProjectile.init(this, ePROJTYPE.PROJTYPE_NORMAL, null);
-		objectProjectile.m_strDmgPath = m_cCharInfo.getResPath(6);
+		objectProjectile.m_strDmgPath = m_cCharInfo.getResPath(ObjectStats.IDX_RES_DMG_EFFECT);
 		Util.setLayerRecursively(prjEffect, base.gameObject.layer, _bLayer: true);
 		return objectProjectile;
 	}

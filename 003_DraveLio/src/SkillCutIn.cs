@@ -16,7 +16,7 @@ public class SkillCutIn : MonoBehaviour
 	{
 		gameObject.SetActive(true);
 		if (m_sprPortrait != null && _cCharInfo != null)
-			Common.Util.SetAtlasImg(ref m_sprPortrait, _cCharInfo.getResPath(9), _cCharInfo.getResPath(10));
+			Common.Util.SetAtlasImg(ref m_sprPortrait, _cCharInfo.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), _cCharInfo.getResPath(ObjectStats.IDX_RES_ICON));
 		if (m_lblSkillName != null)
 			m_lblSkillName.text = _cSkillInfo != null ? _cSkillInfo.m_strName : string.Empty;
 		if (m_twSlide != null)

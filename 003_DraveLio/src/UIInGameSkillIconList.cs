@@ -18,7 +18,7 @@ public class UIInGameSkillIconList : MonoBehaviour
 		gameObject.SetActive(true);
 		if (m_sprProfile != null)
 		{
-			Common.Util.SetAtlasImg(ref m_sprProfile, _cCharInfo.getResPath(9), _cCharInfo.getResPath(10));
+			Common.Util.SetAtlasImg(ref m_sprProfile, _cCharInfo.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), _cCharInfo.getResPath(ObjectStats.IDX_RES_ICON));
 		}
 	}
 
