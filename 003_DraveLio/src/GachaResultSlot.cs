@@ -73,14 +73,14 @@ public class GachaResultSlot : MonoBehaviour
 		// Drops letters and underscores and parses what remains. "Slot_3" gives 3, which targets
 		// m_pos[2] with a delay of 3/7, about 0.43 s. Any other character makes Parse throw, and a
 		// number outside 1 to 11 is out of range.
-		int num = int.Parse(Common.Util.getRegexReplace("[A-Za-z_]", m_cachedGameObject.name, string.Empty));
-		float num2 = (float)num / 7f;
-		TweenPosition tweenPosition = TweenPosition.Begin(m_cachedGameObject, 0.5f, m_pos[num - 1]);
-		tweenPosition.delay = num2;
+		int nSlotNumber = int.Parse(Common.Util.getRegexReplace("[A-Za-z_]", m_cachedGameObject.name, string.Empty));
+		float fDelay = (float)nSlotNumber / 7f;
+		TweenPosition tweenPosition = TweenPosition.Begin(m_cachedGameObject, 0.5f, m_pos[nSlotNumber - 1]);
+		tweenPosition.delay = fDelay;
 		TweenRotation360 tweenRotation = TweenRotation360.Begin(m_cachedGameObject, 0.7f, new Vector3(0f, 720f, 0f));
-		tweenRotation.delay = num2;
+		tweenRotation.delay = fDelay;
 		TweenScale tweenScale = TweenScale.Begin(m_cachedGameObject, 0.5f, new Vector3(1f, 1f, 1f));
-		tweenScale.delay = num2;
+		tweenScale.delay = fDelay;
 	}
 
 	private void OnClick()

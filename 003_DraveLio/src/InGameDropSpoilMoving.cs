@@ -72,11 +72,11 @@ public class InGameDropSpoilMoving : MonoBehaviour
 	{
 		m_fElapseTime += 7f * Time.deltaTime;
 		Vector3 position = m_tm.position;
-		float num = Mathf.Sin(m_fElapseTime);
-		position.y = num * 2f;
+		float fSin = Mathf.Sin(m_fElapseTime);
+		position.y = fSin * 2f;
 		position.y += m_vOriginPos.y;
 		m_tm.position = position;
-		if (num < -0.2f && m_fElapseTime > 1f)
+		if (fSin < -0.2f && m_fElapseTime > 1f)
 		{
 			Object.Destroy(m_cRot);
 			// Update stays idle until NextStep installs step two after 0.5 s.

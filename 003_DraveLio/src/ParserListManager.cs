@@ -53,7 +53,7 @@ public class ParserListManager : MonoBehaviour
 	{
 		this.m_bIS_DECRYPTOR = _bIS_DECRYPTOR;
 		this.m_fProgressValue = (float)_nProgressValue;
-		int num = 0;
+		int nFileCount = 0;
 		Dictionary<DataParser, List<DataParseInfo>>.Enumerator enumerator = this.m_dicXMLParser.GetEnumerator();
 		while (enumerator.MoveNext())
 		{
@@ -61,12 +61,12 @@ public class ParserListManager : MonoBehaviour
 			List<DataParseInfo> value = current.Value;
 			if (value != null)
 			{
-				num += value.Count;
+				nFileCount += value.Count;
 			}
 		}
 		// Splits the remaining progress evenly over all files. Starting at 20 with 8 files gives
 		// 10 per file. With no files the tick is infinite.
-		this.m_fProgressTickValue = (100f - this.m_fProgressValue) / (float)num;
+		this.m_fProgressTickValue = (100f - this.m_fProgressValue) / (float)nFileCount;
 		// Outside play mode the coroutine is run to completion at once instead of being scheduled.
 		if (!Application.isPlaying)
 		{
@@ -268,14 +268,14 @@ public class ParserListManager : MonoBehaviour
 		}
 		// The localization manager is created from a prefab; if the prefab is missing, this logs
 		// and skips the instance.
-		GameObject gameObject = Resources.Load("Common/LocalizeResourceManager") as GameObject;
-		if (gameObject == null)
+		GameObject gObjPrefab = Resources.Load("Common/LocalizeResourceManager") as GameObject;
+		if (gObjPrefab == null)
 		{
 			Debug.LogError("현지화 리소스 매니저 인스턴스가 잘못되었습니다.");
 			return;
 		}
-		GameObject gameObject2 = UnityEngine.Object.Instantiate(gameObject) as GameObject;
-		if (gameObject2 == null)
+		GameObject gObjInstance = UnityEngine.Object.Instantiate(gObjPrefab) as GameObject;
+		if (gObjInstance == null)
 		{
 			return;
 		}
