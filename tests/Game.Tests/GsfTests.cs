@@ -92,6 +92,17 @@ namespace Game.Tests
             Assert.Empty(done);
         }
 
+        [Fact]
+        public void CombineMessage_RefusesLengthPastAnyBody()
+        {
+            byte[] corrupt = { 0x7F, 0xFF, 0xFF, 0xFF, 1, 2, 3 };
+            List<MessageBuffer> done = new List<MessageBuffer>();
+            MessageBuffer pending = null;
+
+            Assert.False(GSFSerializer.CombineMessage(corrupt, corrupt.Length, ref done, ref pending));
+            Assert.Empty(done);
+        }
+
         static void SetKeys()
         {
             CipherKeyList keys = new CipherKeyList();

@@ -52,7 +52,7 @@ namespace marble.gsf
                             return false;
                         }
 
-                        if (msgLength < 0)
+                        if (msgLength < 0 || maxMessageLength_ < msgLength)
                         {
                             return false;
                         }
@@ -132,6 +132,8 @@ namespace marble.gsf
 
         private static CipherKeyList cipherKeyList_;
         private static HMACInfoList hmacInfoList_;
+        // A body longer than this is refused before its buffer is made: the length comes from the peer.
+        private const int maxMessageLength_ = 1024 * 1024;
     } // public class GSFSerializer
 } // namespace marble.gsf
 
