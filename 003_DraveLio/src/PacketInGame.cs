@@ -611,11 +611,11 @@ public class PacketInGame : PacketBase
 												deadMonsterCount++;
                                                 if (actor.m_cCharInfo != null)
                                                 {
-													// Any dead actor whose m_cCharInfo is a MonsterInfo
+													// A dead actor whose m_cCharInfo is a boss MonsterInfo
 													// adds to deadBossCount. Every dead actor adds to
 													// deadMonsterCount.
 													MonsterInfo monsterInfo = actor.m_cCharInfo as MonsterInfo;
-													if(monsterInfo != null)
+													if(monsterInfo != null && monsterInfo.m_bIsBoss)
 													{
 														deadBossCount++;
 													}

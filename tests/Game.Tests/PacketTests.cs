@@ -161,6 +161,49 @@ namespace Game.Tests
             }
         }
 
+        static ObjectActor DeadMonster(bool _bIsBoss)
+        {
+            GameObject go = new GameObject(_bIsBoss ? "boss" : "slime");
+            go.AddComponent<Animation>();
+            ObjectActor cActor = go.AddComponent<ObjectMeleeActor>();
+            cActor.m_cCharInfo = new MonsterInfo { m_bIsBoss = _bIsBoss };
+            cActor.IsDead = true;
+            return cActor;
+        }
+
+        [Fact]
+        public void StageWin_CountsOnlyTheDeadBossesForTheBossKillGuide()
+        {
+            AchievementGuideManager cGuides = ManagerBase<AchievementGuideManager>.getInstance();
+            cGuides.addCacheItem(0, 9001, new AchievementGuideInfo { UID = 9001, TYPE = AchievementGuideInfo.eType.NORMAL,
+                CONTENTS_TYPE = AchievementGuideInfo.eContentsType.ADVENTURE, CONDITION_TYPE = AchievementGuideInfo.eConditionType.BOSS_MONSTER,
+                ACTION_TYPE = AchievementGuideInfo.eActionType.KILL_MONSTER_COUNT, GRADE_TYPE = AchievementGuideInfo.eGradeType.NONE,
+                PREV_ACHIEVE_UID = 0, NEXT_ACHIEVE_UID = 0 });
+            cGuides.UpdateList(new List<AchieveGuide> { new AchieveGuide { achieveId = 9001, status = AchieveGuide.eStatus.PROGRESS } });
+            InGameMainBase cMain = new GameObject(Define.InGameMain).AddComponent<InGameMainBase>();
+            cMain.m_cActorEnemyList = new List<List<ObjectActor>> { new List<ObjectActor> { DeadMonster(false), DeadMonster(false), DeadMonster(true) } };
+            InGameLoader.m_cInGameMain = cMain;
+            using (CaptureServer server = new CaptureServer())
+            {
+                server.Reply = "{\"resultCode\":0}";
+                Settings.GAME_SERVER_URL = server.Url;
+                try
+                {
+                    Assert.Equal("success", Send("stageEndWin", new List<int>(), 0, 0, 0, 0, 0, null)[0]);
+                    Assert.True(EngineLoop.RunUntil(() => { lock (server.Requests) return server.Requests.Count == 2; }, ANSWER_FRAMES));
+                }
+                finally
+                {
+                    InGameLoader.m_cInGameMain = null;
+                    cGuides.UpdateList(new List<AchieveGuide> { new AchieveGuide { achieveId = 9001, status = AchieveGuide.eStatus.ALL_COMPLETE } });
+                }
+
+                Assert.Equal("/" + NetCmd.CMD_STR_ACHIEVE_GUIDE_UPDATE, server.Requests[1][0]);
+                Dictionary<string, object> sent = (Dictionary<string, object>)MiniJSON.Json.Deserialize(AES128.AES.Decrypt(server.Requests[1][2]));
+                Assert.Equal(1L, sent[NetCmd.KEY_ACHIEVE_GUIDE_GROUPTYPE]);
+            }
+        }
+
         [Fact]
         public void SessionStart_RefusedForAnOldClient_TakesTheFailPathWithTheCode()
         {
