@@ -318,10 +318,11 @@ public class PacketAccountSetValues : PacketBase
                             cUserInfo.m_cAccountInfo.cash += int.Parse(_temp3);
                         }
                         break;
+                    case "Gold_Use.php":
                     case "Stone_Use.php":
                         if (_temp2 == "state")
                         {
-                            // Stone_Use.php applies its delta to the gold field.
+                            // Gold_Use.php and Stone_Use.php apply their delta to the gold field.
                             cUserInfo.m_cAccountInfo.gold += int.Parse(_temp3);
                         }
                         break;

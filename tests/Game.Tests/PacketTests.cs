@@ -161,6 +161,22 @@ namespace Game.Tests
             }
         }
 
+        [Fact]
+        public void GoldUse_TakesTheServersChangeIntoTheAccountsGold()
+        {
+            using (CaptureServer server = new CaptureServer())
+            {
+                server.Reply = "{\"ride\":0,\"ride_err\":\"NONE\",\"state\":-30}";
+                Settings.GAME_SERVER_URL = server.Url;
+                UserInfo.getInstance().m_cAccountInfo = new AccountDetail();
+                UserInfo.getInstance().m_cAccountInfo.gold = 100;
+
+                Assert.Equal("success", Send("Gold_Use.php", "30")[0]);
+
+                Assert.Equal(70, UserInfo.getInstance().m_cAccountInfo.gold);
+            }
+        }
+
         static ObjectActor DeadMonster(bool _bIsBoss)
         {
             GameObject go = new GameObject(_bIsBoss ? "boss" : "slime");
