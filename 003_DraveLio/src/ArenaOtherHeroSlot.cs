@@ -79,7 +79,7 @@ public class ArenaOtherHeroSlot : MonoBehaviour
 		}
 
         m_MatchingInfo.m_nBattlePower = nCalBattlePower;
-		m_lbItemScore.text = string.Format("ARENA_42", nCalBattlePower);
+		m_lbItemScore.text = string.Format(MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("ARENA_42"), nCalBattlePower);
 
 		// A positive avatar id gives an item portrait. Zero or negative falls back to the
 		// representative hero's icon.
@@ -111,8 +111,8 @@ public class ArenaOtherHeroSlot : MonoBehaviour
 			Common.Util.SetAtlasImg(ref m_sprCharIcon, itemInfo.getResPath(ObjectStats.IDX_RES_ICON_ATLAS), itemInfo.getResPath(ObjectStats.IDX_RES_ICON));
 		}
 
-		m_lbCharLv.text = string.Format("lv_num", m_MatchingInfo.m_cAccount.level);
-		m_lbBattleScore.text = string.Format("ARENA_42", _MatchingInfo.nScore);
+		m_lbCharLv.text = string.Format(MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("lv_num"), m_MatchingInfo.m_cAccount.level);
+		m_lbBattleScore.text = string.Format(MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("ARENA_42"), _MatchingInfo.nScore);
 		// Opponent rows never show an element icon.
 		m_sprCharElement.enabled = false;
 	}

@@ -67,6 +67,28 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Arena_OpponentSlot_ShowsLevelPowerAndScoreThroughTheirTexts()
+        {
+            StringsManager texts = MultiTypeBaseListManager<StringsManager>.getInstance();
+            texts.setValue(StringsManager.IDX_STRINGS, "lv_num", "Lv.{0}");
+            texts.setValue(StringsManager.IDX_STRINGS, "ARENA_42", "Power {0}");   // the keys' texts (the shipped tables have none)
+            ArenaOtherHeroSlot slot = new GameObject("OtherHeroSlot").AddComponent<ArenaOtherHeroSlot>();
+            slot.m_lbCharLv = slot.gameObject.AddComponent<UILabel>();
+            slot.m_lbUserName = new GameObject("Name").AddComponent<UILabel>();
+            slot.m_lbItemScore = new GameObject("ItemScore").AddComponent<UILabel>();
+            slot.m_lbBattleScore = new GameObject("BattleScore").AddComponent<UILabel>();
+            slot.m_sprCharIcon = new GameObject("Icon").AddComponent<UISprite>();
+            slot.m_sprCharElement = new GameObject("Element").AddComponent<UISprite>();
+            Account rival = new Account { nickName = "Rival", level = 12, representChar = 1 };
+
+            slot.SetData(null, new ArenaMatchingInfo { m_cAccount = rival, nScore = 1500 }, 0);
+
+            Assert.Equal("Lv.12", slot.m_lbCharLv.text);
+            Assert.Equal("Power 0", slot.m_lbItemScore.text);
+            Assert.Equal("Power 1500", slot.m_lbBattleScore.text);
+        }
+
+        [Fact]
         public void LobbyLocks_ComeFromTheUnlockTableReadWhole_ALevelBelowItsRowClosesTheMenu()
         {
             UserInfo.getInstance().m_cAccountInfo.level = 1;
