@@ -138,7 +138,7 @@ public class ArenaHeroSlot : MonoBehaviour
 
 		// The argument order must match the placeholders of the format text: colour, level, name,
 		// colour, max level.
-		string	tempText = string.Format("Guide_UI37",
+		string	tempText = string.Format(MultiTypeBaseListManager<StringsManager>.getInstance().getStrings("Guide_UI37"),
 			NGUIText.EncodeColor(new Color(1.0f,1.0f,0.0f)), // 노랑강조
 						tmp.m_shLevel,
 			tmp.m_strName,

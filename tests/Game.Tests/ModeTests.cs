@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.IO;
 using System.Runtime.CompilerServices;
 using Servers;
@@ -86,6 +87,43 @@ namespace Game.Tests
             Assert.Equal("Lv.12", slot.m_lbCharLv.text);
             Assert.Equal("Power 0", slot.m_lbItemScore.text);
             Assert.Equal("Power 1500", slot.m_lbBattleScore.text);
+        }
+
+        class ShownTip : GameTooltip.TooltipItem
+        {
+            public object[] Content;
+            public override void Show(object[] _arrContent, Vector3 _vPosition) { Content = _arrContent; }
+        }
+
+        [Fact]
+        public void Arena_HeroSlotSkillButton_ShowsTheSkillsLevelNameAndMaxInItsTip()
+        {
+            MultiTypeBaseListManager<StringsManager>.getInstance().setValue(StringsManager.IDX_STRINGS, "Guide_UI37", "[{0}]Lv.{1} {2}[-] [{3}]Max {4}[-]");
+            // The audio manager the press plays its sound with.
+            EngineLoop.RegisterResource("Prefabs/Audio/AudioManager", () =>
+            {
+                GameObject prefab = EngineLoop.MakeAsset("AudioManager");
+                prefab.AddComponent<sAudioManager>();
+                return prefab;
+            });
+            GameObject tips = new GameObject("Tooltips");
+            ShownTip tip = new GameObject("Tip").AddComponent<ShownTip>();
+            tip.m_eType = eTooltipType.Normal_Type2;
+            tip.transform.parent = tips.transform;
+            tips.AddComponent<GameTooltip>();
+            ArenaHeroSlot slot = new GameObject("HeroSlot").AddComponent<ArenaHeroSlot>();
+            // SetData takes the skill and its max level from the hero's worn soul item; set here directly.
+            BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+            typeof(ArenaHeroSlot).GetField("m_cSkillInfo_1", own).SetValue(slot, new SkillInfo { m_strName = "Slash", m_shLevel = 3 });
+            typeof(ArenaHeroSlot).GetField("m_nSkillMaxLevel", own).SetValue(slot, 5);
+            UIOneButtonInstance button = new GameObject("Skill1").AddComponent<UIOneButtonInstance>();
+            button.m_gObjEventTarget = slot.gameObject;
+            button.m_strEvent = "ShowSkillTip";
+            button.m_nBtnIndex = 1;
+
+            button.OnPressEvent();
+
+            Assert.Equal("[FFFF00]Lv.3 Slash[-] [00FF00]Max 5[-]", tip.Content[0]);
         }
 
         [Fact]
