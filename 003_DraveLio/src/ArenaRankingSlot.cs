@@ -291,7 +291,7 @@ public class ArenaRankingSlot : MonoBehaviour
                 GuildSlotInfo.m_strGuildIntro = cGuildObject.guildIntro;
                 GuildSlotInfo.m_strGuildNotice = cGuildObject.guildNotice;
                 GuildSlotInfo.m_bIsAutoJoinEnable = cGuildObject.autoJoinEnable;
-                GuildSlotInfo.m_bIsAutoJoinEnable = cGuildObject.publicizeEnableEnable;
+                GuildSlotInfo.m_bIsPublicizeEnable = cGuildObject.publicizeEnableEnable;
 
                 UI_Manager.Instance.OpenView(eUI_InstanceType.EUI_GUILD_MAIN);
                 UIGuild_Main cGuild_Main = UI_Manager.Instance.GetUI_Script<UIGuild_Main>(eUI_InstanceType.EUI_GUILD_MAIN);

@@ -23,6 +23,7 @@ public struct stGuildSlotInfo_Small
     public string m_strGuildNotice;
 
     public bool m_bIsAutoJoinEnable;
+    public bool m_bIsPublicizeEnable;
 
     /// <summary>
     /// This resets every field. Strings become empty rather than null, so labels can be assigned
@@ -50,5 +51,6 @@ public struct stGuildSlotInfo_Small
         m_strGuildNotice = string.Empty;
 
         m_bIsAutoJoinEnable = false;
+        m_bIsPublicizeEnable = false;
     }
 }
