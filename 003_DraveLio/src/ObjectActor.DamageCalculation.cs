@@ -603,7 +603,8 @@ public partial class ObjectActor : BaseObject
         else
             m_fFinalMagicDmg += fUniqueMagicValue;//마법절대값은 무적검사들어간 옵션값임
 
-        BarrierCheck();
+        if (_cSkillInfo.m_eDamageType != eSKILLDAMAGETYPE.SKILLDAMAGETYPE_HEAL)
+            BarrierCheck();
 
         float dmg = m_fFinalDmg + m_fFinalMagicDmg;
 
@@ -621,7 +622,7 @@ public partial class ObjectActor : BaseObject
         }
 
         // 물리, 마법 보호막 == BarrierPoint
-        if (BarrierPoint > 0)
+        if (BarrierPoint > 0 && _cSkillInfo.m_eDamageType != eSKILLDAMAGETYPE.SKILLDAMAGETYPE_HEAL)
         {
             BarrierPoint -= dmg;
             if (BarrierPoint < 0)

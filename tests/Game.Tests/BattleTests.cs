@@ -272,6 +272,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void HealSkill_OnAnAllyWithBarriers_LeavesTheBarriersAndTheHeal()
+        {
+            ObjectActor cHealer = MakeHero(30, 120f);
+            ObjectActor cAlly = MakeHero(30, 100f);
+            SkillInfo cHeal = CasterSkill(cHealer, SKILL_POISON_ARROW);
+            cHeal.m_eDamageType = eSKILLDAMAGETYPE.SKILLDAMAGETYPE_HEAL;
+            float fHeal = cAlly.UpdateSkillDamageCalculate(cHealer, cHeal);
+            Assert.True(fHeal > 0f);
+
+            cAlly.BarrierPoint = 50f;
+            cAlly.PhysicalBarrierPoint = 50f;
+            Assert.Equal(fHeal, cAlly.UpdateSkillDamageCalculate(cHealer, cHeal), 3);
+            Assert.Equal(50f, cAlly.BarrierPoint);
+            Assert.Equal(50f, cAlly.PhysicalBarrierPoint);
+            Assert.Null(EngineLoop.LastException);
+        }
+
+        [Fact]
         public void BuffCastAgain_RestartsItsTimeWithoutStacking()
         {
             ObjectActor cHero = MakeHero(30, 100f);
