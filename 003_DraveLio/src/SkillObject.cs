@@ -740,7 +740,7 @@ public class SkillObject : AIBase
                 figure = (m_listTarget[i].m_bIsAlly) ? InGameLoader.m_cInGameMain.NowEnemyList : InGameLoader.m_cInGameMain.NowAllyList;
             }
 
-            else if (m_cSkillInfo.m_eDamageType == eSKILLDAMAGETYPE.SKILLDAMAGETYPE_RANGE_TARGET_ALLY || m_cSkillInfo.m_eDamageType == eSKILLDAMAGETYPE.SKILLDAMAGETYPE_RANGE_TARGET_ALLY_ALL)
+            else if (m_cSkillInfo.m_eDamageType == eSKILLDAMAGETYPE.SKILLDAMAGETYPE_RANGE_TARGET_ALLY || m_cSkillInfo.m_eDamageType == eSKILLDAMAGETYPE.SKILLDAMAGETYPE_RANGE_TARGET_ALLY_ALL || m_cSkillInfo.m_eDamageType == eSKILLDAMAGETYPE.SKILLDAMAGETYPE_RANGE_TARGET_ALLY_HP)
             {
                 figure = (m_listTarget[i].m_bIsAlly) ? InGameLoader.m_cInGameMain.NowAllyList : InGameLoader.m_cInGameMain.NowEnemyList;
             }

@@ -290,6 +290,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RangeSkillByHealth_HitsTheCentresSideWithinItsRange()
+        {
+            ObjectActor cHero = MakeHero(30, 100f);
+            ObjectActor cFar = MakeHero(30, 100f);
+            ObjectActor cNear = MakeHero(30, 100f);
+            cFar.Position = new Vector3(0f, 0f, 0f);
+            cNear.Position = new Vector3(-4.5f, 0f, 0f);
+            ObjectActor cMonster = MakeMonster(MONSTER_STONE_GIANT);
+            SkillInfo cSkill = CasterSkill(cMonster, SKILL_POISON_ARROW);
+            cSkill.m_eDamageType = eSKILLDAMAGETYPE.SKILLDAMAGETYPE_RANGE_TARGET_ALLY_HP;
+            cSkill.m_nApplyTargetCount = 1;    // the first hero is the centre
+            cSkill.m_fDamageActionValue = 1f;
+            SkillObject cCast = cMonster.SkillMgr.m_listSkill.Last();
+
+            eINGAMESTATS eState = GlobalVariables.g_eInGameState;
+            GlobalVariables.g_eInGameState = eINGAMESTATS.PLAY;   // skills update while the battle plays
+            cCast.SetActiveSkillStart();
+            EngineLoop.RunFrames(4);
+            GlobalVariables.g_eInGameState = eState;
+
+            Assert.Null(EngineLoop.LastException);
+            Assert.True(cHero.healthPoint < 1000f);
+            Assert.Equal(cHero.healthPoint, cNear.healthPoint, 3);
+            Assert.Equal(1000f, cFar.healthPoint, 3);
+        }
+
+        [Fact]
         public void BuffCastAgain_RestartsItsTimeWithoutStacking()
         {
             ObjectActor cHero = MakeHero(30, 100f);
