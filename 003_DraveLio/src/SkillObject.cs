@@ -658,9 +658,9 @@ public class SkillObject : AIBase
 
         //atk (7), heal (8), hp atk (9), hp heal (10)
         m_bRangeDamage = false;
-        // Relies on the range damage types being contiguous in the enum, from RANGE_TARGET_ENEMY
-        // to RANGE_TARGET_ALLY_HP.
-        if (m_cSkillInfo.m_eDamageType >= eSKILLDAMAGETYPE.SKILLDAMAGETYPE_RANGE_TARGET_ENEMY && m_cSkillInfo.m_eDamageType <= eSKILLDAMAGETYPE.SKILLDAMAGETYPE_RANGE_TARGET_ALLY_HP)
+        // The range damage types run from RANGE_TARGET_ENEMY to RANGE_TARGET_ALLY_HP in the enum,
+        // but for TARGET_PROJECTILE, which lies between them.
+        if (m_cSkillInfo.m_eDamageType >= eSKILLDAMAGETYPE.SKILLDAMAGETYPE_RANGE_TARGET_ENEMY && m_cSkillInfo.m_eDamageType <= eSKILLDAMAGETYPE.SKILLDAMAGETYPE_RANGE_TARGET_ALLY_HP && m_cSkillInfo.m_eDamageType != eSKILLDAMAGETYPE.SKILLDAMAGETYPE_TARGET_PROJECTILE)
         {
             // 광역 스킬일때
             if (m_cSkillInfo.m_fDamageTick > 0.0f)

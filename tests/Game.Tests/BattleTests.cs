@@ -317,6 +317,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TargetProjectileSkill_HitsItsTargetAlone()
+        {
+            ObjectActor cHero = MakeHero(30, 100f);
+            ObjectActor cNear = MakeHero(30, 100f);
+            cNear.Position = new Vector3(-4.5f, 0f, 0f);
+            ObjectActor cMonster = MakeMonster(MONSTER_STONE_GIANT);
+            SkillInfo cSkill = CasterSkill(cMonster, SKILL_POISON_ARROW);
+            cSkill.m_eDamageType = eSKILLDAMAGETYPE.SKILLDAMAGETYPE_TARGET_PROJECTILE;
+            cSkill.m_nApplyTargetCount = 1;
+            cSkill.m_fDamageActionValue = 1f;
+
+            eINGAMESTATS eState = GlobalVariables.g_eInGameState;
+            GlobalVariables.g_eInGameState = eINGAMESTATS.PLAY;
+            cMonster.SkillMgr.m_listSkill.Last().SetActiveSkillStart();
+            EngineLoop.RunFrames(4);
+            GlobalVariables.g_eInGameState = eState;
+
+            Assert.Null(EngineLoop.LastException);
+            Assert.True(cHero.healthPoint < 1000f);
+            Assert.Equal(1000f, cNear.healthPoint, 3);
+        }
+
+        [Fact]
         public void BuffCastAgain_RestartsItsTimeWithoutStacking()
         {
             ObjectActor cHero = MakeHero(30, 100f);
