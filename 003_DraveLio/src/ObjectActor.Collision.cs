@@ -497,10 +497,10 @@ public partial class ObjectActor : BaseObject
             {//우리편이 오른쪽으로 움직인다면
                 if (isInverse != Target.isInverse)
                 {//상대편은 왼쪽에 존재
-                    MAX_MOVEABLE_X = MAX_MOVEABLE_X > Target.m_tmObjectTransform.position.x ? Target.m_tmObjectTransform.position.x : MAX_MOVEABLE_X;
-                    // This pushes the limit half an enemy radius away from zero. Example: x 3 with
-                    // radius 1 gives 3.5, and x -3 gives -3.5.
-                    MAX_MOVEABLE_X += (MAX_MOVEABLE_X < 0) ? -fEnemyRadius : fEnemyRadius;
+                    // Each enemy's x is pushed half its radius away from zero before the nearest is
+                    // taken. Example: x 3 with radius 1 gives 3.5, and x -3 gives -3.5.
+                    float fEnemyX = Target.m_tmObjectTransform.position.x + ((Target.m_tmObjectTransform.position.x < 0) ? -fEnemyRadius : fEnemyRadius);
+                    MAX_MOVEABLE_X = MAX_MOVEABLE_X > fEnemyX ? fEnemyX : MAX_MOVEABLE_X;
                 }
                 if (_projectile == null)
                 {//근거리 일 때
@@ -565,8 +565,8 @@ public partial class ObjectActor : BaseObject
             {//우리편이 왼쪽으로 움직인다면
                 if (isInverse != Target.isInverse)
                 {//상대편은 오른쪽에 존재
-                    MAX_MOVEABLE_X = MAX_MOVEABLE_X < Target.m_tmObjectTransform.position.x ? Target.m_tmObjectTransform.position.x : MAX_MOVEABLE_X;
-                    MAX_MOVEABLE_X += (MAX_MOVEABLE_X < 0) ? -fEnemyRadius : fEnemyRadius;
+                    float fEnemyX = Target.m_tmObjectTransform.position.x + ((Target.m_tmObjectTransform.position.x < 0) ? -fEnemyRadius : fEnemyRadius);
+                    MAX_MOVEABLE_X = MAX_MOVEABLE_X < fEnemyX ? fEnemyX : MAX_MOVEABLE_X;
                 }
                 if (_projectile == null)
                 {//근거리 일 때

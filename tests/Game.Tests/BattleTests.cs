@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Servers;
 using UnityEngine;
 using Xunit;
@@ -337,6 +338,29 @@ namespace Game.Tests
             Assert.Null(EngineLoop.LastException);
             Assert.True(cHero.healthPoint < 1000f);
             Assert.Equal(1000f, cNear.healthPoint, 3);
+        }
+
+        [Fact]
+        public void WorldBossActor_MovesUpToTheNearestEnemy_HoweverManyStandBehindIt()
+        {
+            ObjectActor cHero = MakeHero(30, 100f);
+            ObjectActor cNear = MakeMonster(MONSTER_STONE_GIANT);
+            ObjectActor cFar = MakeMonster(MONSTER_STONE_GIANT);
+            cNear.Position = new Vector3(1f, 0f, 0f);
+            cFar.Position = new Vector3(3f, 0f, 0f);
+            cNear.objectInverse(false);    // the enemies face left
+            cFar.objectInverse(false);
+            InGameMainWorldBoss cBossMain = new GameObject("WorldBossMain").AddComponent<InGameMainWorldBoss>();
+            cBossMain.m_cActorAllyList = m_cMain.m_cActorAllyList;
+            cBossMain.m_cActorEnemyList = m_cMain.m_cActorEnemyList;
+            InGameLoader.m_cInGameMain = cBossMain;
+
+            cHero.UpdateWorldBossCollision();
+
+            // The nearest enemy's x pushed half its radius (0.5) away from zero.
+            float fLimit = (float)typeof(ObjectActor).GetField("MAX_MOVEABLE_X", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(cHero);
+            Assert.Equal(1f + 0.25f, fLimit, 3);
+            Assert.Null(EngineLoop.LastException);
         }
 
         [Fact]
