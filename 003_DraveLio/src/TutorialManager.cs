@@ -1026,7 +1026,8 @@ public class TutorialManager : MonoBehaviour
             case TutorialInfo.eIndex.REWARD_RAID:
 
                 m_eSkipKey = TutorialInfo.eIndex.NONE;
-                for (int i = (int)TutorialInfo.eIndex.DAILY_MISSION; i <= (int)TutorialInfo.eIndex.RAID; ++i)
+                // The raid pair is not adjacent, so the step goes from the one straight to the other.
+                for (int i = (int)TutorialInfo.eIndex.RAID; i <= (int)TutorialInfo.eIndex.REWARD_RAID; i += (int)TutorialInfo.eIndex.REWARD_RAID - (int)TutorialInfo.eIndex.RAID)
                 {
                     if (m_dicData.ContainsKey((TutorialInfo.eIndex)i))
                     {
