@@ -218,18 +218,18 @@ public class InvenItemManager : BaseListManager<InvenItemManager, InvenItemInfo,
 				}
 				break;
 			}
-
-			if (nRareCount > 0)
-				ManagerBase<AchievementGuideManager>.getInstance().UpdateNormalGuide(AchievementGuideInfo.eContentsType.NONE, AchievementGuideInfo.eConditionType.SKILLARMOR, 
-																					AchievementGuideInfo.eActionType.OBTAIN_COUNT, nRareCount, AchievementGuideInfo.eGradeType.S);
-			if (nUniqueCount > 0)
-				ManagerBase<AchievementGuideManager>.getInstance().UpdateNormalGuide(AchievementGuideInfo.eContentsType.NONE, AchievementGuideInfo.eConditionType.SKILLARMOR,
-																					AchievementGuideInfo.eActionType.OBTAIN_COUNT, nUniqueCount, AchievementGuideInfo.eGradeType.SS);
-
-			if (nLegendCount > 0)
-				ManagerBase<AchievementGuideManager>.getInstance().UpdateNormalGuide(AchievementGuideInfo.eContentsType.NONE, AchievementGuideInfo.eConditionType.SKILLARMOR,
-																					AchievementGuideInfo.eActionType.OBTAIN_COUNT, nLegendCount, AchievementGuideInfo.eGradeType.SSS);
 		}
+
+		if (nRareCount > 0)
+			ManagerBase<AchievementGuideManager>.getInstance().UpdateNormalGuide(AchievementGuideInfo.eContentsType.NONE, AchievementGuideInfo.eConditionType.SKILLARMOR, 
+																				AchievementGuideInfo.eActionType.OBTAIN_COUNT, nRareCount, AchievementGuideInfo.eGradeType.S);
+		if (nUniqueCount > 0)
+			ManagerBase<AchievementGuideManager>.getInstance().UpdateNormalGuide(AchievementGuideInfo.eContentsType.NONE, AchievementGuideInfo.eConditionType.SKILLARMOR,
+																				AchievementGuideInfo.eActionType.OBTAIN_COUNT, nUniqueCount, AchievementGuideInfo.eGradeType.SS);
+
+		if (nLegendCount > 0)
+			ManagerBase<AchievementGuideManager>.getInstance().UpdateNormalGuide(AchievementGuideInfo.eContentsType.NONE, AchievementGuideInfo.eConditionType.SKILLARMOR,
+																				AchievementGuideInfo.eActionType.OBTAIN_COUNT, nLegendCount, AchievementGuideInfo.eGradeType.SSS);
 	}
 
 	// 스택형 아이템 누적 체크 함수.

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Servers;
 using UnityEngine;
 using Xunit;
 
@@ -13,6 +14,7 @@ namespace Game.Tests
         const int KNIGHT = 1;
         const int SWORD_1 = 110000001, SWORD_2 = 110000002, BOW_1 = 110000003, HELM_1 = 120000001;
         const int IRON_ORE = 300000001, WOOD_PLANK = 300000002;
+        const int SOUL_ARMOR_1 = 200000001;
 
         public ItemTests()
         {
@@ -179,6 +181,33 @@ namespace Game.Tests
             Give(MakeItem(2001, IRON_ORE, 4));
 
             Assert.Equal(new List<long> { 1002, 2001 }, listSeen);
+        }
+
+        [Fact]
+        public void ARareSoulArmourInALaterBatchCountsOnceTowardTheGuide()
+        {
+            GameWorld.ConnectToApi();
+            Assert.Equal("success", GameWorld.Send(DefineBase.SENDTYPE_LOGIN, "item-tests-player", "local", "KR", 1, "001/000/000", string.Empty)[0]);
+            AchievementGuideInfo cGuide = new AchievementGuideInfo();
+            cGuide.UID = 900;
+            cGuide.PREV_ACHIEVE_UID = 0;
+            cGuide.CONDITION_TYPE = AchievementGuideInfo.eConditionType.SKILLARMOR;
+            cGuide.ACTION_TYPE = AchievementGuideInfo.eActionType.OBTAIN_COUNT;
+            cGuide.GRADE_TYPE = AchievementGuideInfo.eGradeType.S;
+            cGuide.CURRENT_CONDITION.STATUS = AchieveGuide.eStatus.PROGRESS;
+            ManagerBase<AchievementGuideManager>.getInstance().addCacheItem(0, cGuide.UID, cGuide);
+            ManagerBase<AchievementGuideManager>.getInstance().GetCurrentGuide(AchievementGuideInfo.eType.NORMAL);
+            InvenItemManager.getInstance().m_bFirstSet = false;
+            Item cSoulArmour = MakeItem(4001, SOUL_ARMOR_1);
+            cSoulArmour.type = (int)ITEMTYPE.eBASE.AVATAR;
+            int nLog = GameApiServer.Log.Count;
+
+            // the rare soul armour, then two more items of the same batch
+            Give(cSoulArmour, MakeItem(1001, SWORD_1), MakeItem(2001, IRON_ORE, 3));
+            EngineLoop.RunFrames(60);
+
+            Assert.Single(GameApiServer.Log.GetRange(nLog, GameApiServer.Log.Count - nLog), x => x.StartsWith(NetCmd.CMD_STR_ACHIEVE_GUIDE_UPDATE));
+            cGuide.CURRENT_CONDITION.STATUS = AchieveGuide.eStatus.ALL_COMPLETE;
         }
 
         [Fact]
