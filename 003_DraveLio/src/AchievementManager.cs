@@ -1088,9 +1088,9 @@ public class AchievementManager : ManagerBase<AchievementManager>
 				if( !cAchieveData.m_bIsCompleted && cAchieveData.m_nCount != nChapterStarCount )
 				{
 					bIsExsistUpdatableStarGainAchievement = true;
-					// The chapter's total star count is queued as the increase amount. A total of
-					// 0 is dropped by AddAchieveUpdateList.
-					AddAchieveUpdateList( eACHIEVEMENT_TYPE.STAR_GAIN_ACHIEVEMENT, eAchieveKeyType.YELLOW_STAR_COUNT, i, nChapterStarCount );
+					// The stars the stored count lacks are queued as the increase amount. A stored
+					// count above the total gives a negative amount, which AddAchieveUpdateList drops.
+					AddAchieveUpdateList( eACHIEVEMENT_TYPE.STAR_GAIN_ACHIEVEMENT, eAchieveKeyType.YELLOW_STAR_COUNT, i, nChapterStarCount - cAchieveData.m_nCount );
 				} 
 				
 				cAchieveData = getCurAchievementData( eACHIEVEMENT_TYPE.STAR_GAIN_ACHIEVEMENT, eAchieveKeyType.RAINBOW_STAR_COUNT, i );
@@ -1103,7 +1103,7 @@ public class AchievementManager : ManagerBase<AchievementManager>
 				if( !cAchieveData.m_bIsCompleted && cAchieveData.m_nCount != nChapterStarCount )
 				{
 					bIsExsistUpdatableStarGainAchievement = true;
-					AddAchieveUpdateList( eACHIEVEMENT_TYPE.STAR_GAIN_ACHIEVEMENT, eAchieveKeyType.RAINBOW_STAR_COUNT, i, nChapterStarCount );
+					AddAchieveUpdateList( eACHIEVEMENT_TYPE.STAR_GAIN_ACHIEVEMENT, eAchieveKeyType.RAINBOW_STAR_COUNT, i, nChapterStarCount - cAchieveData.m_nCount );
 				}
 			}
 		}

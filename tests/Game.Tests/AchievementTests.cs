@@ -103,6 +103,42 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ChapterStarsAreSentAsTheStarsTheStoredCountLacks()
+        {
+            AchievementManager cAchieve = ManagerBase<AchievementManager>.getInstance();
+            Assert.NotNull(Data(DAILY_LOGIN));
+            AchievementData cYellow = StarGain(41, eAchieveKeyType.YELLOW_STAR_COUNT);
+            StarGain(42, eAchieveKeyType.RAINBOW_STAR_COUNT);
+            cYellow.m_nCount = 2;
+            // chapter 1: 3 + 2 yellow stars, no rainbow star
+            UserInfo.getInstance().m_nOpenChapterID = 1;
+            UserInfo.getInstance().m_TryStageList = new List<Stage> { new Stage { chapter = 1, stage = 1, difficulty = 1, rank = 3 }, new Stage { chapter = 1, stage = 2, difficulty = 1, rank = 2 } };
+            int nLog = GameApiServer.Log.Count;
+
+            cAchieve.UpdateStarGainAchievement();
+
+            Assert.True(EngineLoop.RunUntil(() => GameApiServer.Log.IndexOf(Achieve.PACKET_ACHIEVE_INCREASE + " -> 0", nLog) >= 0, ANSWER_FRAMES));
+            PacketBase cHandler = SingletonTemplate<NetworkInstance>.Instance.getPacketBase(Achieve.PACKET_ACHIEVE_INCREASE);
+            List<Dictionary<string, object>> listSent = cHandler.m_dicSendValues[Achieve.KEY_DATA] as List<Dictionary<string, object>>;
+            Assert.Single(listSent);
+            Assert.Equal(41, listSent[0][ConstString.PACKET_KEY_ACHIEVE_UID]);
+            Assert.Equal(2, listSent[0][ConstString.PACKET_KEY_ACHIEVE_CURRENT_COUNT]);
+            Assert.Equal(3, listSent[0][ConstString.PACKET_KEY_ACHIEVE_INCREASE_COUNT]);
+        }
+
+        /// <summary>A chapter 1 star achievement with a goal of 30 stars.</summary>
+        static AchievementData StarGain(int _nUID, eAchieveKeyType _eKey)
+        {
+            AchievementData cData = new AchievementData();
+            cData.m_nUID = _nUID;
+            cData.m_eType = eACHIEVEMENT_TYPE.STAR_GAIN_ACHIEVEMENT;
+            cData.m_strConditionType = ManagerBase<AchievementManager>.getInstance().getAchievementKey(cData.m_eType, _eKey, 1);
+            cData.m_nConditionCount = 30;
+            ManagerBase<AchievementManager>.getInstance().setTableData(cData.m_strConditionType, cData);
+            return cData;
+        }
+
+        [Fact]
         public void ProgressOfDoneOrWaitingAchievementsIsNotSentAndTheCallbackRunsAtOnce()
         {
             AchievementManager cAchieve = ManagerBase<AchievementManager>.getInstance();
