@@ -420,6 +420,7 @@ public class TutorialManager : MonoBehaviour
         m_bNeedHelper = false;
         m_bNeedDefenseA = m_bNeedDefenseB = false;
         m_dicData.Clear();
+        m_lGuideList.Clear();
 
         Dictionary<TutorialInfo.eIndex, TutorialInfoGroup> dicData = ManagerBase<TutorialDataManager>.getInstance().GetDictionary();
         TutorialInfo info = null;

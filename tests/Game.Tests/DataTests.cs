@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using Microsoft.Data.Sqlite;
 using UnityEngine;
 using Xunit;
 
@@ -130,6 +131,34 @@ namespace Game.Tests
             Assert.Equal(10, items[300000001].m_nSellPrice);
             // A UID no table holds gives nothing.
             Assert.Null(ItemManager.getInstance().getItem(110009999));
+        }
+
+        [Fact]
+        public void TutorialTableLoadedAgain_ListsEachGuideOnce()
+        {
+            // one guide (apply type 2), open from level 1
+            using (SqliteConnection c = new SqliteConnection("Data Source=" + Common.Util.getStreamingAssetsDataPath("BugRaid.sqlite")))
+            {
+                c.Open();
+                SqliteCommand cmd = c.CreateCommand();
+                cmd.CommandText = "CREATE TABLE Tutorial (\"Index\", \"Order\", ApplyType, Kind, Type, SkipBtn, Type1, Value1, Type2, Value2, AppCharEmotion, Target, BT_Fuc, PointValue, " +
+                    "ResultType1, Index1, ResultType2, Index2, ResultType3, Index3, Value3, ResultType4, Index4, Value4, ResultType5, Index5, Value5);" +
+                    "INSERT INTO Tutorial (\"Index\", \"Order\", ApplyType, Value1) VALUES (51, 1, 2, 1);";
+                cmd.ExecuteNonQuery();
+            }
+            SqliteConnection.ClearAllPools();
+            UserInfo.getInstance().m_cAccountInfo = new AccountDetail();
+            UserInfo.getInstance().m_cAccountInfo.level = 1;
+            GameObject root = new GameObject("TutorialManager");
+            TutorialManager tutorial = root.AddComponent<TutorialManager>();
+            tutorial.m_cHandler = root.AddComponent<TutorialHandler>();
+
+            // The login's table load reads the tutorials on each sign-in.
+            tutorial.LoadData();
+            tutorial.LoadData();
+
+            Assert.Single(tutorial.GetGuideList());
+            Object.DestroyImmediate(root);
         }
     }
 }
