@@ -56,8 +56,8 @@ public class SkillGroupInfo
     }
 
     /// <summary>
-    /// Returns the stored list itself, so a caller's changes alter this group. Returns null when
-    /// the type has no entries.
+    /// Returns a copy of the stored list, so the finalizer's clearing of this group's lists never
+    /// reaches a list a caller keeps. Returns null when the type has no entries.
     /// </summary>
     public List<int> getSkillGroup(byte _byType)
     {
@@ -67,7 +67,7 @@ public class SkillGroupInfo
         if (m_dicSkillList.ContainsKey(_byType) == false)
             return null;
 
-        return m_dicSkillList[_byType];
+        return new List<int>(m_dicSkillList[_byType]);
     }
 
     public void Copy(SkillGroupInfo _info)

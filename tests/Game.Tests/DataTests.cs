@@ -160,5 +160,24 @@ namespace Game.Tests
             Assert.Single(tutorial.GetGuideList());
             Object.DestroyImmediate(root);
         }
+
+        [Fact]
+        public void SkillListOfAGroup_KeepsItsSkillsOnceTheGroupIsCollected()
+        {
+            List<int> skills = ActiveSkillsOfGroup(1001);
+
+            // The skill tables are read anew, as on a table reload; the old group is collected.
+            SkillManager.getInstance().clearValues();
+            System.GC.Collect();
+            System.GC.WaitForPendingFinalizers();
+
+            Assert.Equal(new List<int> { 1001, 1002 }, skills);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        static List<int> ActiveSkillsOfGroup(int _nGroupUID)
+        {
+            return SkillManager.getInstance().getItem<SkillGroupInfo>((int)SkillManager.eSKILLTABLETYPE.GROUP, _nGroupUID).getSkillGroup(1);
+        }
     }
 }
