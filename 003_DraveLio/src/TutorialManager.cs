@@ -932,7 +932,7 @@ public class TutorialManager : MonoBehaviour
 
                 m_eSkipKey = TutorialInfo.eIndex.NONE;
                 //	장비 설정 순차적으로 해준다
-                for (int i = (int)TutorialInfo.eIndex.AUTO_EQUIP; i <= (int)TutorialInfo.eIndex.REWARD_AUTO_EQUIP; ++i)
+                for (int i = (int)TutorialInfo.eIndex.AUTO_EQUIP; i >= (int)TutorialInfo.eIndex.REWARD_AUTO_EQUIP; --i)
                 {
                     if (m_dicData.ContainsKey((TutorialInfo.eIndex)i))
                     {
@@ -950,7 +950,7 @@ public class TutorialManager : MonoBehaviour
             case TutorialInfo.eIndex.DEPLOY_ARCHER_B:
 
                 m_eSkipKey = TutorialInfo.eIndex.NONE;
-                for (int i = (int)TutorialInfo.eIndex.DEPLOY_ARCHER_B; i <= (int)TutorialInfo.eIndex.DEPLOY_ARCHER_A; ++i)
+                for (int i = (int)TutorialInfo.eIndex.DEPLOY_ARCHER_B; i >= (int)TutorialInfo.eIndex.DEPLOY_ARCHER_A; --i)
                 {
                     if (m_dicData.ContainsKey((TutorialInfo.eIndex)i))
                     {
@@ -970,7 +970,7 @@ public class TutorialManager : MonoBehaviour
 
                 #region 영웅의 집
                 m_eSkipKey = TutorialInfo.eIndex.NONE;
-                for (int i = (int)TutorialInfo.eIndex.HERO_HOUSE_COMPLETE; i <= (int)TutorialInfo.eIndex.REWARD_HERO_HOUSE; ++i)
+                for (int i = (int)TutorialInfo.eIndex.HERO_HOUSE_COMPLETE; i >= (int)TutorialInfo.eIndex.REWARD_HERO_HOUSE; --i)
                 {
                     if (m_dicData.ContainsKey((TutorialInfo.eIndex)i))
                     {
@@ -989,7 +989,7 @@ public class TutorialManager : MonoBehaviour
             case TutorialInfo.eIndex.EQUIP_JEWEL_B:
 
                 m_eSkipKey = TutorialInfo.eIndex.NONE;
-                for (int i = (int)TutorialInfo.eIndex.EQUIP_JEWEL_B; i <= (int)TutorialInfo.eIndex.EQUIP_JEWEL_A; ++i)
+                for (int i = (int)TutorialInfo.eIndex.EQUIP_JEWEL_B; i >= (int)TutorialInfo.eIndex.EQUIP_JEWEL_A; --i)
                 {
                     if (m_dicData.ContainsKey((TutorialInfo.eIndex)i))
                     {
@@ -1008,7 +1008,7 @@ public class TutorialManager : MonoBehaviour
             case TutorialInfo.eIndex.UPGRADE_ITEM:
 
                 m_eSkipKey = TutorialInfo.eIndex.NONE;
-                for (int i = (int)TutorialInfo.eIndex.UPGRADE_ITEM; i <= (int)TutorialInfo.eIndex.REWARD_ENCHANT_ITEM; ++i)
+                for (int i = (int)TutorialInfo.eIndex.UPGRADE_ITEM; i >= (int)TutorialInfo.eIndex.REWARD_ENCHANT_ITEM; --i)
                 {
                     if (m_dicData.ContainsKey((TutorialInfo.eIndex)i))
                     {
@@ -1048,7 +1048,7 @@ public class TutorialManager : MonoBehaviour
             case TutorialInfo.eIndex.ARENA:
 
                 m_eSkipKey = TutorialInfo.eIndex.NONE;
-                for (int i = (int)TutorialInfo.eIndex.ARENA; i <= (int)TutorialInfo.eIndex.REWARD_ARENA; ++i)
+                for (int i = (int)TutorialInfo.eIndex.ARENA; i >= (int)TutorialInfo.eIndex.REWARD_ARENA; --i)
                 {
                     if (m_dicData.ContainsKey((TutorialInfo.eIndex)i))
                     {
@@ -1068,7 +1068,7 @@ public class TutorialManager : MonoBehaviour
             case TutorialInfo.eIndex.APPLY_ATTRIBUTE_UPGRADE:
 
                 m_eSkipKey = TutorialInfo.eIndex.NONE;
-                for (int i = (int)TutorialInfo.eIndex.APPLY_ATTRIBUTE_UPGRADE; i <= (int)TutorialInfo.eIndex.REWARD_APPLY_ATTRIBUTE; ++i)
+                for (int i = (int)TutorialInfo.eIndex.APPLY_ATTRIBUTE_UPGRADE; i >= (int)TutorialInfo.eIndex.REWARD_APPLY_ATTRIBUTE; --i)
                 {
                     if (m_dicData.ContainsKey((TutorialInfo.eIndex)i))
                     {
@@ -1087,7 +1087,7 @@ public class TutorialManager : MonoBehaviour
 
                 m_eSkipKey = TutorialInfo.eIndex.NONE;
 
-                for (int i = (int)TutorialInfo.eIndex.SKILL_LEVEL; i <= (int)TutorialInfo.eIndex.REWARD_SKILL_LEVEL; ++i)
+                for (int i = (int)TutorialInfo.eIndex.SKILL_LEVEL; i >= (int)TutorialInfo.eIndex.REWARD_SKILL_LEVEL; --i)
                 {
                     if (m_dicData.ContainsKey((TutorialInfo.eIndex)i))
                     {
@@ -1104,7 +1104,7 @@ public class TutorialManager : MonoBehaviour
             case TutorialInfo.eIndex.POLISHING:
 
                 m_eSkipKey = TutorialInfo.eIndex.NONE;
-                for (int i = (int)TutorialInfo.eIndex.POLISHING; i <= (int)TutorialInfo.eIndex.REWARD_POLISHING; ++i)
+                for (int i = (int)TutorialInfo.eIndex.POLISHING; i >= (int)TutorialInfo.eIndex.REWARD_POLISHING; --i)
                 {
                     if (m_dicData.ContainsKey((TutorialInfo.eIndex)i))
                     {
@@ -1122,7 +1122,7 @@ public class TutorialManager : MonoBehaviour
             case TutorialInfo.eIndex.TRAINING:
 
                 m_eSkipKey = TutorialInfo.eIndex.NONE;
-                for (int i = (int)TutorialInfo.eIndex.TRAINING; i <= (int)TutorialInfo.eIndex.REWARD_TRAINING; ++i)
+                for (int i = (int)TutorialInfo.eIndex.TRAINING; i >= (int)TutorialInfo.eIndex.REWARD_TRAINING; --i)
                 {
                     if (m_dicData.ContainsKey((TutorialInfo.eIndex)i))
                     {
