@@ -636,7 +636,7 @@ public class InGamePreLoadingProcess:MonoBehaviour
 						{
 							cInfo = new InvenHeroInfo();
 							cInfo = BaseListManager< InvenHeroManager, InvenHeroInfo, long >.getInstance().getValueWithKey( cUserInfo.m_cAccountInfo.formation[ i ] ) as InvenHeroInfo;
-							InvenHeroInfo copyInfo = cInfo.Clone() as InvenHeroInfo;
+							InvenHeroInfo copyInfo = ( cInfo != null ) ? cInfo.Clone() as InvenHeroInfo : null;
 							if( copyInfo != null )
 							{
 								copyInfo.m_bIsEmployed = false;
@@ -666,6 +666,7 @@ public class InGamePreLoadingProcess:MonoBehaviour
 				{
 					cInfo = new InvenHeroInfo();
 					cInfo = LIST.Value;
+					bActive = false;
 					// In ranking every opponent hero is placed in enumeration order. In free mode
 					// a hero's code matched against formation1..4 gives slots 0..3.
 					if( GlobalVariables.g_eArenaMode == UIArena.eMode.RANKING )

@@ -42,5 +42,47 @@ namespace Game.Tests
             Assert.Equal(new[] { 0, 0, 0, 0 }, a.Formation);
             Assert.Equal(1, GameApiServer.Log.Count(l => l.StartsWith(PacketBase.C2S_ITEM_COMPOSE_REQ)));
         }
+
+        [Fact]
+        public void FreeArenaLineUps_SkipAHeroNoLongerHeld_AndTakeOnlyTheOpponentsFormation()
+        {
+            Assert.True(Program.Drive());
+            eGAMEMODE eMode = GlobalVariables.g_eGameMode;
+            UIArena.eMode eArenaMode = GlobalVariables.g_eArenaMode;
+            OtherHeroManager cOther = BaseListManager<OtherHeroManager, InvenHeroInfo, long>.getInstance();
+            try
+            {
+                GlobalVariables.g_eGameMode = eGAMEMODE.PVP;
+                GlobalVariables.g_eArenaMode = UIArena.eMode.FREE;
+                // My formation still lists a hero that is no longer in the inventory.
+                UserInfo.getInstance().m_cAccountInfo.formation = new[] { 999, 0, 0, 0 };
+                // The opponent holds two heroes; only the first is in its formation.
+                cOther.Clear();
+                cOther.m_dicPlayOtherHeroList.Clear();
+                Account cRival = new Account();
+                cRival.nickName = "rival";
+                cRival.formation1 = 1;
+                ArenaMatchingInfo cMatching = new ArenaMatchingInfo();
+                cMatching.m_cAccount = cRival;
+                cOther.SetMatchingInfo(cMatching);
+                cOther.setValue(1, new InvenHeroInfo { code = 1, m_strUserNickName = "rival" });
+                cOther.setValue(2, new InvenHeroInfo { code = 2, m_strUserNickName = "rival" });
+
+                InGamePreLoadingProcess cLoading = new GameObject("loading").AddComponent<InGamePreLoadingProcess>();
+                typeof(InGamePreLoadingProcess).GetMethod("SetHeroPlayList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(cLoading, null);
+
+                Assert.Empty(cLoading.m_listPlayAllyList);
+                Assert.Equal(new[] { 1 }, cLoading.m_listPlayEnemyList.Select(x => x.code));
+                Assert.Equal(0, cLoading.m_listPlayEnemyList[0].m_nFormation);
+            }
+            finally
+            {
+                GlobalVariables.g_eGameMode = eMode;
+                GlobalVariables.g_eArenaMode = eArenaMode;
+                cOther.Clear();
+                cOther.m_dicPlayOtherHeroList.Clear();
+                cOther.SetMatchingInfo(null);
+            }
+        }
     }
 }
