@@ -100,6 +100,7 @@ public static partial class ChangeItemLook
         GameObject gFindHandNodeFrom = null;
         GameObject gFindHandNodeTo = null;
         EquipmentInfo equipResultInfo = null;
+        bool bAvatarLoaded = false;
 
         // The target is forced active while nodes are searched and models loaded. The saved state
         // is put back on the non-archer path and after bow or crossbow wiring. Every other archer
@@ -172,19 +173,19 @@ public static partial class ChangeItemLook
                         // The caller's reference is rebound to the new model. Any other reference
                         // to the old object now points at a destroyed object.
                         _gObjTarget = gObject;
+                        bAvatarLoaded = true;
                     }
                 }
             }
 
-            // Cleared whether or not a reload happened, so the costume or avatar block below
-            // always runs as well. A UID-driven reload can therefore be followed at once by a
-            // second reload from the hero's costume or avatar.
+            // Cleared whether or not a reload happened, so the weapon search below starts fresh.
+            // The costume or avatar block runs only when no avatar was loaded from the UID.
             equipResultInfo = null;
         }
         
 		// A costume (costumeCode > 0) takes precedence over the equipped avatar. An equipped
 		// avatar is consulted only when no costume is set.
-		if ( equipResultInfo == null )
+		if ( equipResultInfo == null && !bAvatarLoaded )
 		{
 			InvenItemInfo	invenAvatar		= null;	
 			if ( _cInvenHeroInfo.costumeCode > 0 )

@@ -43,6 +43,38 @@ namespace Game.Tests
             Assert.Equal(1, GameApiServer.Log.Count(l => l.StartsWith(PacketBase.C2S_ITEM_COMPOSE_REQ)));
         }
 
+        /// <summary>An avatar whose model (at Test/name) holds a child of its name.</summary>
+        static EquipmentInfo Avatar(string _strName)
+        {
+            EquipmentInfo cAvatar = new EquipmentInfo();
+            cAvatar.m_eBaseType = ITEMTYPE.eBASE.AVATAR;
+            cAvatar.setResPath(0, "Test/" + _strName);
+            EngineLoop.RegisterResource("Test/" + _strName, () =>
+            {
+                GameObject gObjModel = EngineLoop.MakeAsset(_strName);
+                EngineLoop.MakeAsset(_strName).transform.parent = gObjModel.transform;
+                return gObjModel;
+            });
+            return cAvatar;
+        }
+
+        [Fact]
+        public void ChangeWeapon_WithAnAvatarsUid_ShowsThatAvatar_NotTheWornCostume()
+        {
+            ItemManager cItems = ManagerBase<ItemManager>.getInstance();
+            cItems.addCacheItem(200000901, Avatar("AskedAvatar"));
+            cItems.addCacheItem(200000902, Avatar("WornCostume"));
+            InvenHeroInfo cHero = new InvenHeroInfo { code = 1, costumeCode = 200000902 };
+            GameObject gObjModel = new GameObject("model");
+            gObjModel.transform.parent = new GameObject("stage").transform;
+
+            ChangeItemLook.changeWeapon(ref gObjModel, COMMONTYPE.eCLASS.KNIGHT, cHero, 200000901);
+
+            Assert.Equal("stage", gObjModel.transform.parent.name);
+            Assert.Equal(1, gObjModel.transform.parent.childCount);
+            Assert.NotNull(gObjModel.transform.Find("AskedAvatar"));
+        }
+
         [Fact]
         public void FreeArenaLineUps_SkipAHeroNoLongerHeld_AndTakeOnlyTheOpponentsFormation()
         {
