@@ -78,6 +78,11 @@ public class SkillNormalProcess
 		if (m_cSkillActor == null)
 			return;
 		float fDamage = m_cActor.UpdateSkillDamageCalculate(m_cSkillActor, m_cSkillInfo);
+		if (m_cSkillInfo.m_eDamageType == eSKILLDAMAGETYPE.SKILLDAMAGETYPE_HEAL)
+		{
+			m_cActor.healthPoint += Mathf.Max(0f, fDamage);
+			return;
+		}
 		m_cActor.updateDamage(Mathf.Max(0f, fDamage), 0f, m_cSkillActor, null, _bIsTick, m_cSkillInfo);
 	}
 

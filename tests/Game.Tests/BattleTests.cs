@@ -287,6 +287,15 @@ namespace Game.Tests
             Assert.Equal(fHeal, cAlly.UpdateSkillDamageCalculate(cHealer, cHeal), 3);
             Assert.Equal(50f, cAlly.BarrierPoint);
             Assert.Equal(50f, cAlly.PhysicalBarrierPoint);
+
+            // Landing through the skill's own process, the heal raises the ally's health.
+            cAlly.healthPoint -= 300f;
+            float fWounded = cAlly.healthPoint;
+            List<ObjectActor> listTarget = new List<ObjectActor> { cAlly };
+            cHeal.m_fDamageActiveDelay = 0f;
+            InGameLoader.m_cInGameMain.AddSkillComponentAll(ref cHealer, ref cHeal, ref listTarget, false);
+            cAlly.SkillMgr.m_listNormalSkill.Last().Update();
+            Assert.True(cAlly.healthPoint > fWounded);
             Assert.Null(EngineLoop.LastException);
         }
 
