@@ -290,6 +290,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void RoomHeaderPastAnyMessageEndsTheConnection()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            List<SocketError> listReport = new List<SocketError>();
+            packet.connector cConnector = new packet.connector();
+            cConnector.connect("127.0.0.1", (ushort)((IPEndPoint)listener.LocalEndpoint).Port, e => { lock (listReport) listReport.Add(e); });
+            using (TcpClient peer = listener.AcceptTcpClient())
+            {
+                byte[] header = new byte[packet.message.HEADER_SIZE];
+                BitConverter.GetBytes(uint.MaxValue).CopyTo(header, 0);
+                peer.GetStream().Write(header, 0, header.Length);
+                Assert.True(WaitFor(() => { lock (listReport) return listReport.Contains(SocketError.ConnectionReset); }));
+            }
+            cConnector.close();
+            listener.Stop();
+        }
+
+        [Fact]
         public void RoomRefusedConnectionLetsTheNextConnectTryAgain()
         {
             int port = FreePort();

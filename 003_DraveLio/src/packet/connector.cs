@@ -14,6 +14,8 @@ namespace packet
     {
         public delegate void messageHandler(uint _protocol, message _msg);
 
+        private const uint MAX_BODY_SIZE = 1024 * 1024;
+
         private readonly Dictionary<uint, messageHandler> m_dicHandlers = new Dictionary<uint, messageHandler>();
         private readonly object m_lock = new object();
         private Socket m_socket;
@@ -137,6 +139,9 @@ namespace packet
                     uint nLength = BitConverter.ToUInt32(header, 0);
                     uint nProtocol = BitConverter.ToUInt32(header, 4);
                     eMESSEGETYPE eType = (eMESSEGETYPE)header[8];
+                    // The length comes from the peer: one past any message ends the connection.
+                    if (nLength > MAX_BODY_SIZE)
+                        break;
                     byte[] body = new byte[nLength];
                     if (!ReadFully(_socket, body))
                         break;
