@@ -516,8 +516,8 @@ public class PacketAccountSetValues : PacketBase
                 case "Action_Use.php":
                 case "Reward_Goods.php":
                 case "Ruby_Use.php":
-                    // The top bar refresh is skipped when no top bar exists, and the currency
-                    // values have already been updated above.
+                    // The top bar refresh is skipped when no top bar exists. The reply's state was
+                    // applied above, except for Reward_Goods.php and Ruby_Use.php, which apply none.
                     if (UI_Manager.Instance.cTopBar != null)
                     {
                         UI_Manager.Instance.cTopBar.Refresh(UITopBar.eRefreshType.RT_ALL);
