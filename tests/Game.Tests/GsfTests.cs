@@ -82,25 +82,17 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void CombineMessage_RefusesNegativeLength()
+        public void CombineMessage_RefusesNegativeOrOversizedLength()
         {
-            byte[] corrupt = { 0xFF, 0xFF, 0xFF, 0xFE, 1, 2, 3 };
-            List<MessageBuffer> done = new List<MessageBuffer>();
-            MessageBuffer pending = null;
+            byte[][] corrupts = { new byte[] { 0xFF, 0xFF, 0xFF, 0xFE, 1, 2, 3 }, new byte[] { 0x7F, 0xFF, 0xFF, 0xFF, 1, 2, 3 } };
+            foreach (byte[] corrupt in corrupts)
+            {
+                List<MessageBuffer> done = new List<MessageBuffer>();
+                MessageBuffer pending = null;
 
-            Assert.False(GSFSerializer.CombineMessage(corrupt, corrupt.Length, ref done, ref pending));
-            Assert.Empty(done);
-        }
-
-        [Fact]
-        public void CombineMessage_RefusesLengthPastAnyBody()
-        {
-            byte[] corrupt = { 0x7F, 0xFF, 0xFF, 0xFF, 1, 2, 3 };
-            List<MessageBuffer> done = new List<MessageBuffer>();
-            MessageBuffer pending = null;
-
-            Assert.False(GSFSerializer.CombineMessage(corrupt, corrupt.Length, ref done, ref pending));
-            Assert.Empty(done);
+                Assert.False(GSFSerializer.CombineMessage(corrupt, corrupt.Length, ref done, ref pending));
+                Assert.Empty(done);
+            }
         }
 
         static void SetKeys()
