@@ -269,7 +269,10 @@ public static partial class Program
     {
         BuildLogin();
         GameObject root = Inactive("TutorialManager");
-        Wire(root.AddComponent<TutorialManager>(), 4);
+        TutorialManager manager = root.AddComponent<TutorialManager>();
+        Wire(manager, 4);
+        // A touch step's indicator sorts its own panel.
+        manager.m_cTutorial.m_cOutGameTutorial.m_cIndicator.gameObject.AddComponent<UIPanel>();
         root.SetActive(true);
     }
 

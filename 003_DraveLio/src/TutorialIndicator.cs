@@ -350,14 +350,14 @@ public class TutorialIndicator : MonoBehaviour
     }
 
     /// <summary>
-    /// Waits for the bottom menu to report its position is done, then for the step's delay. After
+    /// Waits for the bottom menu (if there is a top bar) to report its position is done, then for the step's delay. After
     /// that it polls every 0.1 s until a target object is found.
     /// </summary>
     IEnumerator PrepareToBegin()
     {
         while (true)
         {
-            if (UI_Manager.Instance.cTopBar.m_cUIBottomMenu.m_bPositionDone) break;
+            if (UI_Manager.Instance.cTopBar == null || UI_Manager.Instance.cTopBar.m_cUIBottomMenu.m_bPositionDone) break;
 
             yield return null;
         }

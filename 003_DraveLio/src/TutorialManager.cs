@@ -779,7 +779,10 @@ public class TutorialManager : MonoBehaviour
         m_cTutorial.InitTutorial(_lInfo, true, _func);
         SingletonTemplate<ChatManager>.Instance.SetChatViewEnable(false);
 
-        UI_Manager.Instance.cTopBar.m_cUIBottomMenu.MenuOnOff(false);
+        if (UI_Manager.Instance.cTopBar != null)
+        {
+            UI_Manager.Instance.cTopBar.m_cUIBottomMenu.MenuOnOff(false);
+        }
 
         #region Auto Attack Start
         if (Instance.IsNormalBattleMode())

@@ -471,6 +471,20 @@ namespace Game.Tests
     public class BattleTourTests : HostRun
     {
         [Fact]
+        public void CustomTutorial_WhereNoTopBarIsShown_StartsItsTouchStep()
+        {
+            Assert.True(Program.Drive());
+            UI_Manager.Instance.cTopBar = null;   // as in a battle
+            EngineLoop.LastException = null;
+
+            TutorialManager.Instance.CustomTriggerTutorial(new List<TutorialInfo> { new TutorialInfo { m_eType = TutorialInfo.eType.TOUCH } });
+            EngineLoop.RunFrames(30);
+
+            Assert.True(TutorialManager.Instance.m_cTutorial.m_cOutGameTutorial.m_cIndicator.gameObject.activeSelf);
+            Assert.Null(EngineLoop.LastException);
+        }
+
+        [Fact]
         public void TourBattle_NormalStageEnds_UnknownStageReturnsToLobby()
         {
             Assert.True(Program.Drive());
