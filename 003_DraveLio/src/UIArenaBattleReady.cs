@@ -153,9 +153,10 @@ public class UIArenaBattleReady : MonoBehaviour
 	public void SetOtherHero( ArenaMatchingInfo _info )
 	{
 		// 캐릭터 데이터
-		BaseListManager<OtherHeroManager, InvenHeroInfo, long>.getInstance().setCharacterList_FromServer( ref _info.m_cCharList, _info.m_cAccount.nickName );
+		BaseListManager<OtherHeroManager, InvenHeroInfo, long>.getInstance().setCharacterList_FromServer( ref _info.m_cCharList, _info.m_cAccount.nickName, false );
 		// Opponent heroes and items go into the OtherHero managers before getList reads them back.
-		BaseListManager<OtherHeroItemManager, InvenItemInfo, long>.getInstance().setItemList_FromServer( ref _info.m_cItemList );
+		// The opponent's lists are kept: its slot reads them again (SetData, OpenTeamManage).
+		BaseListManager<OtherHeroItemManager, InvenItemInfo, long>.getInstance().setItemList_FromServer( ref _info.m_cItemList, false );
 		BaseListManager<OtherHeroManager, InvenHeroInfo, long>.getInstance().SetMatchingInfo( _info );
 			
 		Dictionary<long, InvenHeroInfo>			_HeroList	= BaseListManager<OtherHeroManager, InvenHeroInfo, long>.getInstance().getList();

@@ -425,6 +425,30 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Arena_OpponentPickedOnTheReadyScreen_KeepsItsHeroesForTheTeamView()
+        {
+            Assert.True(Program.Drive());
+            GameApiServer.SignUp("arena-rival");
+            UIMainLobby lobby = UI_Manager.Instance.GetUI_Script<UIMainLobby>(eUI_InstanceType.EUI_MAIN_LOBBY);
+            lobby.MenuEvent(UIMainLobby.eLobbyMenuType.ARENA_FREE);
+            lobby.modeSelect.OpenUIArenaRankingMatch();
+            Assert.True(EngineLoop.RunUntil(() => UI_Manager.Instance.UI_CurInstanceType == eUI_InstanceType.EUI_ARENA, 60));
+            UIArena arena = UI_Manager.Instance.GetUI_Script<UIArena>(eUI_InstanceType.EUI_ARENA);
+            EngineLoop.RunFrames(30);
+            arena.SendMessage("OnBattleReady");
+            EngineLoop.RunFrames(30);
+
+            // The ready screen picked the opponent; the player picks it again and challenges it.
+            ArenaOtherHeroSlot rival = arena.GetComponentsInChildren<ArenaOtherHeroSlot>(true).First(x => x.m_lbUserName.text.Length > 0);
+            rival.SendMessage("OnClick");
+            rival.SendMessage("Challenge");
+            EngineLoop.RunFrames(5);
+
+            Assert.Equal(eUI_InstanceType.EUI_TEAM_MANAGE, UI_Manager.Instance.UI_CurInstanceType);
+            Assert.NotEmpty(BaseListManager<OtherHeroManager, InvenHeroInfo, long>.getInstance().getList());
+        }
+
+        [Fact]
         public void GuildCreate_TooLongNameConfirmed_WithNoMarkPicked_SendsNothing()
         {
             Assert.True(Program.Drive());
