@@ -714,14 +714,13 @@ public class ManagerBase<C> where C : new()
 	//float
 	protected float getFloatToString( string _strStr)
 	{
-		// float.Parse follows the current culture's number format, so the decimal separator
-		// depends on the device's settings.
+		// The stored data writes a dot as its decimal separator, whatever the device's settings.
 		float nCalc = -1;
 
 		if( _strStr==null || _strStr.Length <= 0 ) return nCalc;
 
 		try
-		{ nCalc = float.Parse(_strStr); }
+		{ nCalc = float.Parse(_strStr, System.Globalization.CultureInfo.InvariantCulture); }
 		catch
 		{
 			Debug.LogError("getFloatToString: Error - casting " + _strStr);
@@ -737,7 +736,7 @@ public class ManagerBase<C> where C : new()
 		if( _strStr==null || _strStr.Length <= 0 ) return nCalc;
 
 		try
-		{ nCalc = double.Parse(_strStr); }
+		{ nCalc = double.Parse(_strStr, System.Globalization.CultureInfo.InvariantCulture); }
 		catch
 		{
 			Debug.LogError("getDoubleToString: Error - casting");

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.IO;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using Servers;
 using UnityEngine;
@@ -194,6 +195,19 @@ namespace Game.Tests
             Assert.Equal(new[] { 2, 0 }, close.GetRewardGroupUIDs());
 
             Assert.Equal(2f, mgr.getItem<WorldBossInfo>(0, 2).getStatValue(ITEMTYPE.eOPTION.ATTACK_DISTANCE));
+
+            // A device whose culture writes a comma for the decimal point reads the table's 0.5 the same.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                mgr.clearValues();
+                Assert.Equal(1f, ManagerBase<WorldBossManager>.getInstance().getItem<WorldBossInfo>(0, 3).getStatValue(ITEMTYPE.eOPTION.ATTACK_DISTANCE));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]
