@@ -214,7 +214,8 @@ public class UIFormation_Slot : MonoBehaviour {
 		}
 		tHeroInfo.m_bIsAnotherHero = !_bIsMine;
 
-		// SetCharacter looks the UID up in the player's own inventory, whichever branch ran above.
+		// SetCharacter looks the UID up in the player's own inventory, or for other players'
+		// heroes (m_nOtherCharUID, set above) in OtherHeroManager.
 		SetCharacter(tHeroInfo.getResPath(0), tHeroInfo.m_eClassType, _nCharUID);
 		
 		// The element icon is set only when the battle power was looked up here, not passed in.
@@ -245,7 +246,9 @@ public class UIFormation_Slot : MonoBehaviour {
 		// This only re-shows the root and hides the element icon.
 		DeleteCharacter();
 
-		InvenHeroInfo pHeroInfo = BaseListManager<InvenHeroManager, InvenHeroInfo, long>.getInstance().getValueWithKey(_nCharUID);
+		InvenHeroInfo pHeroInfo = (m_nOtherCharUID == _nCharUID)
+			? BaseListManager<OtherHeroManager, InvenHeroInfo, long>.getInstance().getValueWithKey(_nCharUID)
+			: BaseListManager<InvenHeroManager, InvenHeroInfo, long>.getInstance().getValueWithKey(_nCharUID);
 		if(pHeroInfo == null)
 			return;
 		
