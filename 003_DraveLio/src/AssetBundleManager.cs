@@ -94,7 +94,8 @@ public partial class AssetBundleManager : MonoBehaviour {
 	private Dictionary<string, bool> m_dicDownloadList = new Dictionary<string, bool>();
 	private Dictionary<string, bool> m_dicDownloadCompletedList = new Dictionary<string, bool>();
 	/// <summary>
-	/// Static, so it is shared and outlives the instance; Init clears it before a new list is read.
+	/// Static, so it is shared and outlives the instance; Init clears it (or makes it again after
+	/// OnDestroy) before a new list is read.
 	/// </summary>
 	private static Dictionary<string, DataFileInfo> m_dicDataFile_List = new Dictionary<string, DataFileInfo>();
 
@@ -185,6 +186,8 @@ public partial class AssetBundleManager : MonoBehaviour {
 		if (m_dicDownloadCompletedList == null) m_dicDownloadCompletedList = new Dictionary<string, bool>();
 		m_dicDownloadCompletedList.Clear();
 
+		// OnDestroy sets this shared list to null, so a recreated manager makes it again.
+		if (m_dicDataFile_List == null) m_dicDataFile_List = new Dictionary<string, DataFileInfo>();
 		m_dicDataFile_List.Clear();
 
 		if (m_strAssetBundleNameList == null)
