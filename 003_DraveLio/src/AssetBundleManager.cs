@@ -854,9 +854,9 @@ public partial class AssetBundleManager : MonoBehaviour {
 
 	private void SceneChange_Login()
 	{
-		// Without a started download, the login scene begins loading bundles; during a download
-		// the download scene is skipped instead.
-		if (!m_bDownloadStart)
+		// Without a started download, the login scene begins loading bundles; during a download,
+		// or in the intro scene (no LoginScript), the download scene is skipped instead.
+		if (!m_bDownloadStart && UnityEngine.Object.FindObjectOfType<LoginScript>() != null)
 		{
 			Debug.Log("!m_bDownloadStart : IntroScene -----> LoginScene");
 

@@ -60,6 +60,32 @@ namespace Game.Tests
             Assert.True(EngineLoop.RunUntil(() => ChatManager.Instance.m_listContent.Any(m => m.Contains(tip)), MaxFrames));
         }
 
+        static bool InLobby()
+        {
+            return Application.loadedLevelName == SceneInfo.IN_GAME_MAIN && UnityEngine.Object.FindObjectOfType<UIMainLobby>() != null;
+        }
+
+        /// <summary>Restarts the game as a language change does; the player presses the start's buttons again.</summary>
+        static bool Restart()
+        {
+            SceneManager.Instance.RestartGame();
+            ((System.Collections.Generic.HashSet<string>)typeof(Program).GetField("s_pressed", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+            return EngineLoop.RunUntil(() => { Program.PressButtons(); return InLobby(); }, MaxFrames);
+        }
+
+        [Fact]
+        public void Restart_WithTheFilesIn_OrANewBundleManager_ReachesTheLobbyAgain()
+        {
+            Assert.True(RunStart(InLobby));
+
+            // The intro's patch check finds every file in and goes on to login.
+            Assert.True(Restart());
+
+            // A bundle manager made again after the last one was destroyed reads its file list anew.
+            UnityEngine.Object.DestroyImmediate(AssetBundleManager.Instance.gameObject);
+            Assert.True(Restart());
+        }
+
         [Fact]
         public void Maintenance_ShowsTheStatusPopup_AndNoSessionStarts()
         {
