@@ -856,11 +856,11 @@ public partial class AssetBundleManager : MonoBehaviour {
 	{
 		// Without a started download, the login scene begins loading bundles; during a download,
 		// or in the intro scene (no LoginScript), the download scene is skipped instead.
-		if (!m_bDownloadStart && UnityEngine.Object.FindObjectOfType<LoginScript>() != null)
+		LoginScript cLoginScript = UnityEngine.Object.FindObjectOfType<LoginScript>() as LoginScript;
+		if (!m_bDownloadStart && cLoginScript != null)
 		{
 			Debug.Log("!m_bDownloadStart : IntroScene -----> LoginScene");
 
-			LoginScript cLoginScript = UnityEngine.Object.FindObjectOfType<LoginScript>() as LoginScript;
 			if (cLoginScript != null)
 			{
 				Coroutine cCoroutine = StartCoroutine(cLoginScript.StartBundleLoading());
