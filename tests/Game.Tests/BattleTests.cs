@@ -147,7 +147,8 @@ namespace Game.Tests
 
         static void NoRolls(ObjectActor _cAttacker, ObjectActor _cDefender)
         {
-            // Rates below every roll: no block, no defence ignore.
+            // Rates below every roll: no dodge, no block, no defence ignore.
+            _cDefender.setBasicAbillity(ITEMTYPE.eOPTION.EVADE_PER, -10f);
             _cDefender.setBasicAbillity(ITEMTYPE.eOPTION.SHIELD_RATE_PER, -1f);
             _cDefender.refreshTotalAbillity(true);
             _cAttacker.setBasicAbillity(ITEMTYPE.eOPTION.IGNORE_DEFENSE_PER, -1f);
@@ -308,6 +309,8 @@ namespace Game.Tests
             cFar.Position = new Vector3(0f, 0f, 0f);
             cNear.Position = new Vector3(-4.5f, 0f, 0f);
             ObjectActor cMonster = MakeMonster(MONSTER_STONE_GIANT);
+            NoRolls(cMonster, cHero);
+            NoRolls(cMonster, cNear);
             SkillInfo cSkill = CasterSkill(cMonster, SKILL_POISON_ARROW);
             cSkill.m_eDamageType = eSKILLDAMAGETYPE.SKILLDAMAGETYPE_RANGE_TARGET_ALLY_HP;
             cSkill.m_nApplyTargetCount = 1;    // the first hero is the centre
@@ -333,6 +336,7 @@ namespace Game.Tests
             ObjectActor cNear = MakeHero(30, 100f);
             cNear.Position = new Vector3(-4.5f, 0f, 0f);
             ObjectActor cMonster = MakeMonster(MONSTER_STONE_GIANT);
+            NoRolls(cMonster, cHero);
             SkillInfo cSkill = CasterSkill(cMonster, SKILL_POISON_ARROW);
             cSkill.m_eDamageType = eSKILLDAMAGETYPE.SKILLDAMAGETYPE_TARGET_PROJECTILE;
             cSkill.m_nApplyTargetCount = 1;

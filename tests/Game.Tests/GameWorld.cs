@@ -86,6 +86,9 @@ namespace Game.Tests
         protected HostRun()
         {
             GameWorld.Start();
+            // A test before may have left the arena's opponent in OtherHeroManager, where the ordeal sea would take its
+            // heroes as its enemies; a fresh start has none.
+            BaseListManager<OtherHeroManager, InvenHeroInfo, long>.getInstance().Clear();
             GameApiServer.Reset();
             CdnServer.ServerStatus = 0;
             CdnServer.UpdateStatus = 0;
@@ -102,9 +105,6 @@ namespace Game.Tests
             CdnServer.UpdateStatus = 0;
             // The battles leave the lobby set to reopen their screens; a fresh start opens the lobby as at first.
             GlobalVariables.g_eOpenUIType = eUI_InstanceType.EUI_NONE;
-            // The arena's ready screen leaves its opponent's heroes in OtherHeroManager, which the ordeal sea would take
-            // as its enemies; a fresh start has none.
-            BaseListManager<OtherHeroManager, InvenHeroInfo, long>.getInstance().Clear();
         }
     }
 }
